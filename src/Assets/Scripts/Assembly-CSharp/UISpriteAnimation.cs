@@ -1,0 +1,386 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(Image))]
+public class UISpriteAnimation : MonoBehaviour
+{
+    public delegate void PlayingEvent(int CurFrame);
+
+    public UISpriteAnimation.PlayingEvent curDelegete;
+    public List<Sprite> SpriteFrames;
+    public float FPS = 5f;
+    public bool IsPlaying;
+    public bool Foward = true;
+    public bool startToEndToStart;
+    public bool AutoPlay;
+    public bool Loop;
+    private Image m_Image;
+    private int m_CurrFrame;
+    private float m_FrameDelta;
+    private int m_Index = -1;
+    private string m_AudioName = string.Empty;
+    private bool Scale = true;
+    public void ResumePlay()
+    {
+        if (!this.IsPlaying)
+        {
+            this.IsPlaying = true;
+        }
+    }
+    public void Pause()
+    {
+        this.IsPlaying = false;
+    }
+    public void setColor(Color c)
+    {
+        if (this.m_Image != null)
+        {
+            this.m_Image.color = c;
+        }
+    }
+    public void SetPause()
+    {
+        this.IsPlaying = false;
+    }
+    public void Reset()
+    {
+        this.m_CurrFrame = 0;
+        this.setSprite(this.m_CurrFrame);
+        this.IsPlaying = false;
+    }
+    public void PlayBackward()
+    {
+        this.IsPlaying = true;
+        this.Foward = false;
+        this.startToEndToStart = false;
+    }
+    private void OnPlay()
+    {
+        if (this.AutoPlay)
+        {
+            this.Play();
+        }
+        else
+        {
+            this.IsPlaying = false;
+        }
+    }
+    public void StopToEnd()
+    {
+        this.m_CurrFrame = this.SpriteFrames.Count - 1;
+        this.setSprite(this.m_CurrFrame);
+        this.IsPlaying = false;
+    }
+    public void setPlay(bool a = true)
+    {
+        this.Scale = a;
+        this.m_CurrFrame = 0;
+        this.setSprite(this.m_CurrFrame);
+        this.IsPlaying = true;
+        this.Foward = true;
+        this.AutoPlay = true;
+        this.startToEndToStart = false;
+    }
+    public void PlayY()
+    {
+        if (!this.IsPlaying)
+        {
+            this.IsPlaying = true;
+        }
+    }
+    public void Stop()
+    {
+        this.m_CurrFrame = 0;
+        this.setSprite(this.m_CurrFrame);
+        this.IsPlaying = false;
+    }
+    public int FrameCount()
+    {
+        return this.SpriteFrames.Count;
+    }
+    public int getFrameCount()
+    {
+        return this.SpriteFrames.Count;
+    }
+    public void PlayAnimation(bool loop = true)
+    {
+        this.Scale = loop;
+        this.m_CurrFrame = 0;
+        this.setSprite(this.m_CurrFrame);
+        this.IsPlaying = true;
+        this.Foward = true;
+        this.AutoPlay = true;
+        this.startToEndToStart = true;
+    }
+    private void Awake()
+    {
+        this.m_Image = base.GetComponent<Image>();
+    }
+    private void InitImage()
+    {
+        this.m_Image = base.GetComponent<Image>();
+    }
+    private void Update()
+    {
+        if (!this.IsPlaying || this.FrameCount() == 0)
+        {
+            return;
+        }
+        this.m_FrameDelta += Time.deltaTime;
+        if (this.m_FrameDelta > 1f / this.FPS)
+        {
+            this.m_FrameDelta = 0f;
+            if (this.m_CurrFrame == this.m_Index)
+            {
+                SoundManager.GetInstance().PlaySfx(this.m_AudioName);
+            }
+            if (this.Foward)
+            {
+                this.m_CurrFrame++;
+            }
+            else
+            {
+                this.m_CurrFrame--;
+            }
+            if (this.m_CurrFrame >= this.FrameCount())
+            {
+                if (this.Loop)
+                {
+                    if (this.startToEndToStart)
+                    {
+                        this.m_CurrFrame = this.FrameCount() - 2;
+                        if (this.m_CurrFrame < 0)
+                        {
+                            this.m_CurrFrame = 0;
+                        }
+                        this.Foward = !this.Foward;
+                    }
+                    else
+                    {
+                        this.m_CurrFrame = 0;
+                    }
+                }
+                else
+                {
+                    this.IsPlaying = false;
+                    return;
+                }
+            }
+            else if (this.m_CurrFrame < 0)
+            {
+                if (this.Loop)
+                {
+                    if (this.startToEndToStart)
+                    {
+                        this.m_CurrFrame = 1;
+                        if (this.m_CurrFrame >= this.FrameCount())
+                        {
+                            this.m_CurrFrame = this.FrameCount() - 1;
+                        }
+                        this.Foward = !this.Foward;
+                    }
+                    else
+                    {
+                        this.m_CurrFrame = this.FrameCount() - 1;
+                    }
+                }
+                else
+                {
+                    this.IsPlaying = false;
+                    return;
+                }
+            }
+            this.setSprite(this.m_CurrFrame);
+        }
+    }
+    public void SetColor(Color a)
+    {
+        if (this.m_Image != null)
+        {
+            this.m_Image.color = a;
+        }
+    }
+    private void Start()
+    {
+        if (this.AutoPlay)
+        {
+            this.Play();
+        }
+        else
+        {
+            this.IsPlaying = false;
+        }
+    }
+    public void FowardEnd()
+    {
+        this.m_CurrFrame = this.SpriteFrames.Count - 1;
+        this.setSprite(this.m_CurrFrame);
+        this.IsPlaying = false;
+    }
+    public void FowardPlay()
+    {
+        this.IsPlaying = true;
+        this.Foward = false;
+        this.startToEndToStart = false;
+    }
+    public void ReservePlay()
+    {
+        this.IsPlaying = true;
+        this.Foward = true;
+        this.startToEndToStart = false;
+    }
+    private void OnFrameUpdate()
+    {
+        if (!this.IsPlaying || this.getFrameCount() == 0)
+        {
+            return;
+        }
+        this.m_FrameDelta += Time.deltaTime;
+        if (this.m_FrameDelta > 1f / this.FPS)
+        {
+            this.m_FrameDelta = 0f;
+            if (this.m_CurrFrame == this.m_Index)
+            {
+                SoundManager.GetInstance().PlaySfx(this.m_AudioName);
+            }
+            if (this.Foward)
+            {
+                this.m_CurrFrame++;
+            }
+            else
+            {
+                this.m_CurrFrame--;
+            }
+            if (this.m_CurrFrame >= this.getFrameCount())
+            {
+                if (this.Loop)
+                {
+                    if (this.startToEndToStart)
+                    {
+                        this.m_CurrFrame = this.getFrameCount() - 2;
+                        if (this.m_CurrFrame < 0)
+                        {
+                            this.m_CurrFrame = 0;
+                        }
+                        this.Foward = !this.Foward;
+                    }
+                    else
+                    {
+                        this.m_CurrFrame = 0;
+                    }
+                }
+                else
+                {
+                    this.IsPlaying = false;
+                    return;
+                }
+            }
+            else if (this.m_CurrFrame < 0)
+            {
+                if (this.Loop)
+                {
+                    if (this.startToEndToStart)
+                    {
+                        this.m_CurrFrame = 1;
+                        if (this.m_CurrFrame >= this.getFrameCount())
+                        {
+                            this.m_CurrFrame = this.getFrameCount() - 1;
+                        }
+                        this.Foward = !this.Foward;
+                    }
+                    else
+                    {
+                        this.m_CurrFrame = this.getFrameCount() - 1;
+                    }
+                }
+                else
+                {
+                    this.IsPlaying = false;
+                    return;
+                }
+            }
+            this.setSprite(this.m_CurrFrame);
+        }
+    }
+    private void SetSprite(int frame)
+    {
+        if (this.m_Image == null)
+        {
+            this.m_Image = base.GetComponent<Image>();
+        }
+        this.m_Image.sprite = this.SpriteFrames[frame];
+        if (this.Scale)
+        {
+            this.m_Image.SetNativeSize();
+        }
+        if (this.curDelegete != null)
+        {
+            this.curDelegete(frame);
+        }
+    }
+    public void setStartEndPlay(bool a = true)
+    {
+        this.Scale = a;
+        this.m_CurrFrame = 0;
+        this.setSprite(this.m_CurrFrame);
+        this.IsPlaying = true;
+        this.Foward = true;
+        this.AutoPlay = true;
+        this.startToEndToStart = false;
+    }
+    private void setSprite(int a)
+    {
+        if (this.m_Image == null)
+        {
+            this.m_Image = base.GetComponent<Image>();
+        }
+        this.m_Image.sprite = this.SpriteFrames[a];
+        if (this.Scale)
+        {
+            this.m_Image.SetNativeSize();
+        }
+        if (this.curDelegete != null)
+        {
+            this.curDelegete(a);
+        }
+    }
+    public void PlayAudioAtIndex(int a, string b)
+    {
+        this.m_Index = a;
+        this.m_AudioName = b;
+    }
+    public void SetAudio(int a, string b)
+    {
+        this.m_Index = a;
+        this.m_AudioName = b;
+    }
+    public void Play()
+    {
+        this.IsPlaying = true;
+        this.Foward = true;
+        this.startToEndToStart = false;
+    }
+    public void Restart()
+    {
+        this.m_CurrFrame = 0;
+        this.setSprite(this.m_CurrFrame);
+        this.Play();
+    }
+    public void Replay()
+    {
+        this.m_CurrFrame = 0;
+        this.setSprite(this.m_CurrFrame);
+        this.Play();
+    }
+    public void setStartEndStartPlay(bool a = true)
+    {
+        this.Scale = a;
+        this.m_CurrFrame = 0;
+        this.setSprite(this.m_CurrFrame);
+        this.IsPlaying = true;
+        this.Foward = true;
+        this.AutoPlay = true;
+        this.startToEndToStart = true;
+    }
+}

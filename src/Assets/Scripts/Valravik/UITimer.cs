@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Valravik
+{
+    public class UIGame42Timer : MonoBehaviour
+    {
+
+    }
+}

@@ -1,0 +1,267 @@
+using UnityEngine;
+
+public partial class GameManager : LMMonoSingleton<GameManager>
+{
+
+    private JosnConfigData mJosnConfigData;
+    public bool mFirstLogin = false;
+
+    public enum
+    en
+    {
+        enType_Box,
+        enType_Tip
+    }
+
+    private AssetBundleJson mAssetBundleJson;
+    private bool m_GameState = true;
+
+    private string m_UserName = "";
+    private NetInterface mNetInterface;
+
+    private string[] mHaveGame;
+    private string[] mNotHaveGame;
+    private int mLogin = 2;
+    public int FBLogin { get=> mLogin; set => mLogin = value; }
+    public NetInterface NetInterface
+    {
+        get => mNetInterface;
+        set => mNetInterface = value;
+    }
+
+    public AssetBundleJson AssetBundleJson
+    {
+        get => mAssetBundleJson;
+        set => mAssetBundleJson = value;
+    }
+
+    public JosnConfigData JosnConfigData
+    {
+        get => mJosnConfigData;
+        set => mJosnConfigData = value;
+    }
+
+    public bool GameState
+    {
+        get => m_GameState;
+        set => m_GameState = value;
+    }
+
+    public bool FirstLogin
+    {
+        get => mFirstLogin;
+        set => mFirstLogin = value;
+    }
+
+    public string UserName
+    {
+        get => m_UserName;
+        set => m_UserName = value;
+    }
+
+    internal string[] HaveGames
+    {
+        get => mHaveGame;
+    }
+
+    public void Init()
+    {
+
+        LocManager.GetInstance().Init();
+        LoginManager.GetInstance().Init();
+        LobbyManager.GetInstance().Init();
+
+        SetGame();
+    }
+    //0 box  1 tip
+    public static void ShowMessage(string msg,en type,string title = "")
+    {
+        switch (type)
+        {
+            case en.enType_Box:
+                if(GameUIPageManager.GetUIPageType().CompareTo(GameUIPageManager.uiMessageBox) == 0)
+                {
+                    GameUIPageManager.ChangeUIPage(GameUIPageManager.uiMessageBox);
+                }
+                break;
+            case en.enType_Tip:
+                if (GameUIPageManager.GetUIPageType().CompareTo(GameUIPageManager.uiTips) == 0)
+                {
+                    GameUIPageManager.ChangeUIPage(GameUIPageManager.uiTips);
+                }
+                break;
+            default:
+                break;
+        }
+        string strTitle = LocManager.GetInstance().GetLocalizeStringByKey(LocalizeKey.KEY_NOTICE_TITLE);
+
+        string strMessage = string.Empty;
+        if (msg!="0")
+        {
+            int cMessage = 0;
+            if (int.TryParse(msg, out cMessage))
+            {
+                strMessage = LocManager.GetInstance().GetLocalizeStringByKey((LocalizeKey)cMessage);
+            }
+            else
+            {
+                strMessage = msg;
+            }
+        }
+
+        if (!string.IsNullOrEmpty(title))
+        {
+            strMessage = title + strMessage;
+        }
+        switch (type)
+        {
+            case en.enType_Box:
+                _ShowMessageBox(strTitle, strMessage);
+                break;
+            case en.enType_Tip:
+                ShowTips(strMessage);
+                break;
+            default:
+                break;
+        }
+
+    }
+
+    public static string GetLocalizeMessage(string msg)
+    {
+        if (string.IsNullOrEmpty(msg))
+        {
+            return string.Empty;
+        }
+
+        string strMessage = string.Empty;
+        if (msg != "0")
+        {
+            int cMessage = 0;
+            if (int.TryParse(msg, out cMessage))
+            {
+                strMessage = LocManager.GetInstance().GetLocalizeStringByKey((LocalizeKey)cMessage);
+            }
+            else
+            {
+                strMessage = msg;
+            }
+        }
+        return strMessage;
+    }
+
+    private static void _ShowMessageBox(string title, string message)
+    {
+        GameUIPageManager.ChangeUIPage(GameUIPageManager.uiMessageBox);
+        GameObject page = GameUIPageManager.GetUIPage(GameUIPageManager.uiMessageBox, false);
+        if (page != null)
+        {
+            UIMessageBoxPage messageBox = page.GetComponent<UIMessageBoxPage>();
+            if (messageBox != null)
+            {
+                messageBox.ShowMessageBox(MessageBoxType.OK, title, message, OnMessageBoxClosed);
+            }
+        }
+    }
+
+    private static void OnMessageBoxClosed(MessageBoxResult result)
+    {
+        GameUIPageManager.ChangeUIPage(GameUIPageManager.uiMessageBox);
+    }
+
+    private static void ShowTips(string message)
+    {
+        GameObject page = GameUIPageManager.GetUIPage(GameUIPageManager.uiTips, false);
+        if (page != null)
+        {
+            UITipsPage tips = page.GetComponent<UITipsPage>();
+            if (tips != null)
+            {
+                tips.ShowTips(message, 1f);
+            }
+        }
+    }
+
+    private void SetGame()
+    {
+        string packageName = Application.identifier;
+        for (int i = 0; i< NetConfig.GidSwitch.Length; i++)
+        {
+            if(NetConfig.GidSwitch[i].CompareTo(packageName)==0)
+            {
+                SetHaveGame(i, NetConfig.NotNetGame);
+                return;
+            }
+        }
+
+        for (int i = 0; i < NetConfig.BGidSwitch.Length; i++)
+        {
+            if (NetConfig.BGidSwitch[i].CompareTo(packageName) == 0)
+            {
+                SetHaveGame(i, NetConfig.NotNetGame);
+                return;
+            }
+        }
+
+        for (int i = 0; i < FacebookConfig.GidSwitch.Length; i++)
+        {
+            if (FacebookConfig.GidSwitch[i].CompareTo(packageName) == 0)
+            {
+                SetHaveGame(i, FacebookConfig.NotNetGame);
+                return;
+            }
+        }
+
+        for (int i = 0; i < FacebookConfig.BGidSwitch.Length; i++)
+        {
+            if (FacebookConfig.BGidSwitch[i].CompareTo(packageName) == 0)
+            {
+                SetHaveGame(i, FacebookConfig.NotNetGame);
+                return;
+            }
+        }
+
+        SetHaveGame(0, FacebookConfig.NotNetGame);
+    }
+
+    private void SetHaveGame(int index, string[][] ss)
+    {
+        mHaveGame = ss[index];
+    }
+
+    internal bool HaveGame(string gid)
+    {
+        bool ret = false;
+        for (int i=0;i<mHaveGame.Length;i++)
+        {
+            if (mHaveGame[i].CompareTo(gid)==0)
+            {
+                ret = true;
+                break;
+            }
+        }
+        Debug.Log("----------------have game --------" + ret);
+        return ret;
+    }
+
+    internal bool CheckHaveGame(string gid)
+    {
+        string[] gg = GetHaveGame();
+
+        bool ret = false;
+
+        if (gg != null)
+        {
+            for (int i = 0; i < gg.Length; i++)
+            {
+                if (gg[i].Equals(gid))
+                {
+                    ret = true;
+                    break;
+                }
+            }
+        }
+
+        return ret;
+    }
+}

@@ -1,0 +1,1809 @@
+using System; 
+using UnityEngine; 
+using UnityEngine.UI; 
+ 
+public class UIGame4Player : MonoBehaviour  
+{
+    [SerializeField]
+    private UIGame4PlayerPoker mUIGame4PlayerPokerGame;
+    [SerializeField]
+    private UIGame4PlayerPoker mUIGame4PlayerPokerWatch;
+	[SerializeField]
+	private GameObject mPokerRootObj;
+    [SerializeField]
+    private GameObject mInviteRootObj;
+    [SerializeField]
+    private GameObject mSitdownRootObj;
+    [SerializeField]
+    private Button mInviteButton;
+    [SerializeField]
+    private Button mSitdownButton;
+    [SerializeField]
+    private UIGame4Talk mTalk;
+    [SerializeField]
+    private UIGame4PlayerChip mPlayerStartUpChip;
+    //当前玩家的椅子号
+    private int mChairID = -1;
+    //玩家的ID
+    private string mID = string.Empty;
+    //玩家名
+    private string mName = string.Empty;
+
+    private Game4PlayerMode mMode;
+
+    private string mRoomID;
+
+    private Int64 mTurnAllChip = 0; 
+
+    private int mBetState;
+
+    private bool mIsPlaying;
+
+    public void Set(Int64 chip)
+    {
+        Debug.LogError("SetChips:" + GetChairID() + ":" + chip);
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.Set(chip);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.Set(chip);
+            }
+        }
+    }
+
+    public void SetChips(Int64 chip)
+    {
+        Debug.LogError("SetChips:" + GetChairID() + ":" + chip);
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.Set(chip);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.Set(chip);
+            }
+        }
+    }
+
+    public void PlayerCreated(long iTurnJetton)
+    {
+        mIsPlaying = false;
+        if (mPokerRootObj != null)
+        {
+            mPokerRootObj.gameObject.SetActive(false);
+        }
+
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mInviteRootObj != null)
+            {
+                mInviteRootObj.gameObject.SetActive(true);
+            }
+            if(mSitdownRootObj != null)
+            {
+                mSitdownRootObj.gameObject.SetActive(false);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mInviteRootObj != null)
+            {
+                mInviteRootObj.gameObject.SetActive(false);
+            }
+            if (mSitdownRootObj != null)
+            {
+                ShowSitDown();
+            }
+        }
+        ClearInfo();
+        removePlayerInfo();
+        Debug.LogError("iTurnJetton:" + iTurnJetton);
+        if (iTurnJetton > 0)
+        {
+            mPlayerStartUpChip.AddChip(StartUpChipMode.FOLD, iTurnJetton, true);
+        }
+        if (mUIGame4PlayerPokerWatch != null)
+        {
+            mUIGame4PlayerPokerWatch.ClearCards();
+        }
+        if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
+        {
+            mUIGame4PlayerPokerGame.ClearCards();
+        }
+
+        if(mUIGame4PlayerPokerWatch != null)
+        {
+            mUIGame4PlayerPokerWatch.transform.gameObject.SetActive(false);
+        }
+    }
+
+    public Int64 GetTurnAllChip()
+    {
+        return mTurnAllChip;
+    }
+	    //现在是哪个椅子是玩家
+    public int GetChairID()
+    {
+        return mChairID;
+    }
+
+    public int GetChairIndex()
+    {
+        return mChairID;
+    }
+
+    private void 大盲注出现()
+    {
+        
+    }
+
+    public void ShowSitDown()
+    {
+        if(mSitdownRootObj != null)
+        {
+            mSitdownRootObj.gameObject.SetActive(true);
+            if (LoginManager.GetInstance().GetMyInfo().coin < UIGame4Root.GetInstance().GetPreBet() * 2 )
+            {
+                mSitdownButton.enabled = true;
+                mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
+            }
+            else
+            {
+                mSitdownButton.enabled = true;
+                mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(true);
+            }
+
+        }
+    }
+
+    //玩家自己翻牌
+    public void ChangeCards()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.ChangeCards();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.ChangeCards();
+            }
+        }
+    }
+
+    public void TurnCards()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.ChangeCards();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.ChangeCards();
+            }
+        }
+    }
+
+    public void SetCards(int[] cardsIndex, bool showAni)
+    {
+        if (IsMySelf())
+        {
+            Debug.LogError("该Player是0的玩家:" + mChairID + ":" + mID + ":");
+        } 
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.SetCards(cardsIndex, showAni);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.SetCards(cardsIndex, showAni);
+            }
+        }
+    }
+
+    public void ChangeCardIndex(int oldCardIndex, int newCardIndex)
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.ChangeCardFacade(oldCardIndex, newCardIndex);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.ChangeCardFacade(oldCardIndex, newCardIndex);
+            }
+        }
+    }
+
+    public void ChangeCardFacade(int oldCardIndex, int newCardIndex)
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.ChangeCardFacade(oldCardIndex, newCardIndex);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.ChangeCardFacade(oldCardIndex, newCardIndex);
+            }
+        }
+    }
+
+    public Transform GetFaceImageTransform()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                return mUIGame4PlayerPokerGame.GetHeadUITransform();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                return mUIGame4PlayerPokerWatch.GetHeadUITransform();
+            }
+        }
+        return null;
+    }
+
+    public Transform GetHeadTransform()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                return mUIGame4PlayerPokerGame.GetHeadUITransform();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                return mUIGame4PlayerPokerWatch.GetHeadUITransform();
+            }
+        }
+        return null;
+    }
+
+
+    void OnEnable()
+    {
+        if (mInviteButton != null)
+        {
+            mInviteButton.onClick.AddListener(ClickInviteButton);
+        }
+
+        if (mSitdownButton != null)
+        {
+            mSitdownButton.onClick.AddListener(ClickSitDownButton);
+        }
+    }
+
+    private void AddButtonListeners()
+    {
+        if (mInviteButton != null)
+        {
+            mInviteButton.onClick.AddListener(ClickInviteButton);
+        }
+
+        if (mSitdownButton != null)
+        {
+            mSitdownButton.onClick.AddListener(ClickSitDownButton);
+        }
+    }
+
+    public void SetBetState(int state)
+    {
+        mBetState = state;
+    }
+
+    public void GuCang()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.GuCang(true);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.GuCang(true);
+            }
+        }
+    }
+
+    public void SetMode(Game4PlayerMode mode, bool show)
+    {
+        removePlayerInfo();
+        mMode = mode;
+        gameObject.SetActive(show);
+    }
+
+    public void SetIsPlaying(bool isPlaying)
+    {
+        mIsPlaying = isPlaying;
+    }
+
+    public void SetPlaying(bool isPlaying)
+    {
+        mIsPlaying = isPlaying;
+    }
+
+    private void InviteFriend()
+    {
+        SoundManager.GetInstance().PlaySound(SoundType.OkBtn);
+        Debug.Log("邀请好友");
+    }
+
+    public void SetModeAndShow(Game4PlayerMode mode, bool show )
+    {
+		removePlayerInfo();
+        mMode = mode;
+		gameObject.SetActive(show);
+    }
+
+    public void UpdateTurnAllChip(MoveState lastbetstate, Int64 chip)
+    {
+        bool isOtherShow = true;
+        if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
+        {
+            isOtherShow = false;
+        }
+
+        if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
+        {
+            isOtherShow = false;
+        }
+
+        if (isOtherShow && chip > 0)
+        {
+            mPlayerStartUpChip.AddChip(StartUpChipMode.FOLD, chip, false);
+        }
+
+        Debug.LogError("AddTurnChip：" + chip);
+        mTurnAllChip += chip;
+
+        mBetState = (int)lastbetstate;
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.AddChipAni(lastbetstate, mTurnAllChip);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.AddChipAni(lastbetstate, mTurnAllChip);
+            }
+        }
+    }
+
+    public Int64 GetPlayerBetChip()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                return mUIGame4PlayerPokerGame.Get();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                return mUIGame4PlayerPokerWatch.Get();
+            }
+        }
+        return 0;
+    }
+
+	//椅子默认的情况
+	public void ResetPlayer(Int64 iTurnJetton)
+	{
+		mIsPlaying = false;
+		if (mPokerRootObj != null)
+		{
+			mPokerRootObj.gameObject.SetActive(false);
+		}
+		
+		if (mMode == Game4PlayerMode.enPlayerMode_Game)
+		{
+			if (mInviteRootObj != null)
+			{
+				mInviteRootObj.gameObject.SetActive(true);
+			}
+			if(mSitdownRootObj != null)
+			{
+				mSitdownRootObj.gameObject.SetActive(false);
+			}
+		}
+		else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+		{
+			if (mInviteRootObj != null)
+			{
+				mInviteRootObj.gameObject.SetActive(false);
+			}
+			if (mSitdownRootObj != null)
+			{
+				ShowSitDown();
+			}
+		}
+		ClearInfo();
+		removePlayerInfo();
+		Debug.LogError("iTurnJetton:" + iTurnJetton);
+		if (iTurnJetton > 0)
+		{
+			mPlayerStartUpChip.AddChip(StartUpChipMode.FOLD, iTurnJetton, true);
+		}
+		if (mUIGame4PlayerPokerWatch != null)
+		{
+			mUIGame4PlayerPokerWatch.ClearCards();
+		}
+		if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
+		{
+			mUIGame4PlayerPokerGame.ClearCards();
+		}
+		
+		if(mUIGame4PlayerPokerWatch != null)
+		{
+			mUIGame4PlayerPokerWatch.transform.gameObject.SetActive(false);
+		}
+	}
+
+	public void MoveChipToCenter(Single progress = 0f)
+	{
+		if (mMode == Game4PlayerMode.enPlayerMode_Game)
+		{
+			mUIGame4PlayerPokerGame.MoveChipAnim(progress);
+		}
+		else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+		{
+			mUIGame4PlayerPokerWatch.MoveChipAnim(progress);
+		}
+	}
+
+	public void MoveChipAnim(Single progress = 0f)
+	{
+		if (mMode == Game4PlayerMode.enPlayerMode_Game)
+		{
+			mUIGame4PlayerPokerGame.MoveChipAnim(progress);
+		}
+		else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+		{
+			mUIGame4PlayerPokerWatch.MoveChipAnim(progress);
+		}
+	}
+
+    public bool IsInTurn()
+    {
+        return mIsPlaying;
+    }
+
+	private void SitDown()
+	{
+        ClientProto.SC_CMD_ROOM_ENTER_body body = LobbyManager.GetInstance().GetEnterRoomBody();
+        ClientProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
+        if (LoginManager.GetInstance().GetMyInfo().coin < roomInfo.minGold)
+        {
+            UIGame4Root.GetInstance().ShowTips3(LocManager.GetInstance().GetString(MessageKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            return;
+        }
+
+        Debug.Log("坐下:" + mChairID);
+
+        SoundManager.GetInstance().PlaySound(SoundType.OkBtn);
+
+		Int64 coin = LoginManager.GetInstance().GetMyInfo().coin;
+        GameObject go = UIManager_Game4.OpenTakeCoinWindow(UIManager_Game4.GetRoot(), false);
+		if (go != null)
+		{
+			UITakeCoinPage page = go.GetComponent<UITakeCoinPage>();
+			if (page != null)
+			{
+                page.SetPageInfo(coin, roomInfo.minGold,roomInfo.maxGold, body.gameid,mRoomID, 1 ,mChairID,true,0);
+			}
+		}
+	}
+
+    public void SetPlayerTalk(bool left, string content, Sprite[] sprite)
+    {
+        mTalk.ShowTalk(left, content, sprite);
+    }
+
+    public void ShowTalk(bool left, string content, Sprite[] sprite)
+    {
+        mTalk.ShowTalk(left, content, sprite);
+    }
+
+    private void removePlayerInfo()
+    {
+        mID = String.Empty;
+        mName = String.Empty;
+        mTurnAllChip = 0;
+        mIsPlaying = false;
+    }
+
+    private void ClearPlayerInfo()
+    {
+        mID = String.Empty;
+        mName = String.Empty;
+        mTurnAllChip = 0;
+        mIsPlaying = false;
+    }
+
+
+    public void SetTurnAllChip(long chip)
+    {
+        Debug.LogError("SetTurnChip：" + chip);
+        mTurnAllChip = chip;
+    }
+
+    public bool IsWatcher()
+    {
+        return false;
+    }
+
+    public UIGame4SendCardAnimation GetSendCardAnim()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                return mUIGame4PlayerPokerGame.GetSendCardAnimation();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
+            }
+        }
+    
+        return null;
+    }
+
+    public int GetBetState()
+    {
+        return mBetState;
+    }
+
+    public int GetTurnAnimState()
+    {
+        return mBetState;
+    }
+
+    public void PotCmpRes(TexaspokerProto.PotCmpRes potCmpResMsg)
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.SetBottomInfo(potCmpResMsg);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.SetBottomInfo(potCmpResMsg);
+            }
+        }
+    }
+
+    public void ClearInfo()
+    {
+        if (mUIGame4PlayerPokerGame != null)
+        {
+            mUIGame4PlayerPokerGame.ClearInfo();
+        }
+        if (mUIGame4PlayerPokerWatch != null)
+        {
+            mUIGame4PlayerPokerWatch.ClearInfo();
+        }
+    }
+
+    //重置玩家赢取动态面板的状态
+    public void ResetWinShow()
+    {
+        if (mUIGame4PlayerPokerGame != null)
+        {
+            mUIGame4PlayerPokerGame.ClearInfo();
+        }
+        if (mUIGame4PlayerPokerWatch != null)
+        {
+            mUIGame4PlayerPokerWatch.ClearInfo();
+        }
+    }
+
+    public void ShowSitDownRoot()
+    {
+		if ( mSitdownRootObj != null)
+         {
+             mSitdownRootObj.gameObject.SetActive(true);
+             if (LoginManager.GetInstance().GetMyInfo().coin <  UIGame4Root.GetInstance().GetPreBet() * 2 )
+             {
+                 mSitdownButton.enabled = true;
+                 mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
+             }
+             else
+             {
+                 mSitdownButton.enabled = true;
+                 mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(true);
+             }
+
+         }
+	}
+
+    public Int64 GetWinEarn()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                return mUIGame4PlayerPokerGame.Get();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                return mUIGame4PlayerPokerWatch.Get();
+            }
+        }
+        return 0;
+    }
+
+    public void SetPopInfo(TexaspokerProto.CmpPlayer cmpPlayer, int[] cards)
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.CheckCards(cmpPlayer, cards);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.CheckCards(cmpPlayer, cards);
+            }
+        }
+    }
+
+    public void CheckCards(TexaspokerProto.CmpPlayer cmpPlayer, int[] cards)
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.CheckCards(cmpPlayer, cards);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.CheckCards(cmpPlayer, cards);
+            }
+        }
+    }
+
+    public void SetPopInfo(TexaspokerProto.hisMemberInfo player, bool showPoker)
+    {
+        if (mUIGame4PlayerPokerWatch != null)
+        {
+            mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
+        }
+        if (mUIGame4PlayerPokerGame != null)
+        {
+            mUIGame4PlayerPokerGame.gameObject.SetActive(true);
+        }
+
+        if (player.bIsSet)
+        {
+            if (mPokerRootObj != null)
+            {
+                mPokerRootObj.gameObject.SetActive(true);
+            }
+            if (mInviteRootObj != null)
+            {
+                mInviteRootObj.gameObject.SetActive(false);
+            }
+            if (mSitdownRootObj != null)
+            {
+                mSitdownRootObj.gameObject.SetActive(false);
+            }
+            mUIGame4PlayerPokerGame.SetPopInfo(player, showPoker);
+        }
+        else
+        {
+            if (mPokerRootObj != null)
+            {
+                mPokerRootObj.gameObject.SetActive(false);
+            }
+            if (mInviteRootObj != null)
+            {
+                mInviteRootObj.gameObject.SetActive(true);
+            }
+            if (mSitdownRootObj != null)
+            {
+                mSitdownRootObj.gameObject.SetActive(false);
+            }
+            mUIGame4PlayerPokerGame.ChairEmpty();
+        }
+    }
+
+	public void ClearPlayer()
+	{
+        InitStartUpChip();
+        if (mUIGame4PlayerPokerGame != null)
+        {
+            mUIGame4PlayerPokerGame.ClearCards();
+        }
+        if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
+        {
+            mUIGame4PlayerPokerWatch.ClearCards();
+        }
+        ClearInfo();
+	}
+
+    public void PlayerGuCang(string nickName, float waitCangTime)
+    {
+        if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
+        {
+            if (mMode == Game4PlayerMode.enPlayerMode_Game)
+            {
+                mUIGame4PlayerPokerGame.GuCang(nickName, waitCangTime);
+            }
+        }
+    }
+
+	public void PutCardsInRemark(TexaspokerProto.PotCmpRes msg)
+	{
+		if (mMode == Game4PlayerMode.enPlayerMode_Game)
+		{
+			if (mUIGame4PlayerPokerGame != null)
+			{
+				mUIGame4PlayerPokerGame.SetBottomInfo(msg);
+			}
+		}
+		else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+		{
+			if (mUIGame4PlayerPokerWatch != null)
+			{
+				mUIGame4PlayerPokerWatch.SetBottomInfo(msg);
+			}
+		}
+	}
+
+    public void ShowSitDownOrInvite(bool showSitDown)
+    {
+        if (showSitDown)
+        {
+            if (mInviteRootObj != null && mInviteRootObj.gameObject.activeSelf)
+            {
+                mInviteRootObj.gameObject.SetActive(false);
+                if (mSitdownRootObj != null)
+                {
+                    ShowSitDown();
+                }
+            }
+        }
+        else if (mSitdownRootObj != null && mSitdownRootObj.gameObject.activeSelf)
+        {
+            mSitdownRootObj.gameObject.SetActive(false);
+            if (mInviteRootObj != null)
+            {
+                mInviteRootObj.gameObject.SetActive(true);
+            }
+        }
+    }
+
+    public void SwitchSitDown(bool showSitDown)
+    {
+        if (showSitDown)
+        {
+            if (mInviteRootObj != null && mInviteRootObj.gameObject.activeSelf)
+            {
+                mInviteRootObj.gameObject.SetActive(false);
+                if (mSitdownRootObj != null)
+                {
+                    ShowSitDown();
+                }
+            }
+        }
+        else if (mSitdownRootObj != null && mSitdownRootObj.gameObject.activeSelf)
+        {
+            mSitdownRootObj.gameObject.SetActive(false);
+            if (mInviteRootObj != null)
+            {
+                mInviteRootObj.gameObject.SetActive(true);
+            }
+        }
+    }
+
+    public bool IsWatcher1()
+    {
+        if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public bool IsMySelf()
+    {
+        if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public void UpdateAllLoseMoney()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.GuCang(true);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.GuCang(true);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 每次点击下注都会调用此方法
+    /// </summary>
+    /// <param name="bs"></param>
+    /// <param name="chip"></param>
+    public void AddTurnChip(MoveState bs, Int64 chip)
+    {
+        bool isOtherShow = true;
+        if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
+        {
+            isOtherShow = false;
+        }
+
+        if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
+        {
+            isOtherShow = false;
+        }
+
+        if (isOtherShow && chip > 0)
+        {
+            mPlayerStartUpChip.AddChip(StartUpChipMode.FOLD, chip, false);
+        }
+        Debug.LogError("AddTurnChip：" + chip);
+        mTurnAllChip += chip;
+        
+        mBetState = (int) bs;
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.AddChipAni(bs, mTurnAllChip);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.AddChipAni(bs, mTurnAllChip);
+            }
+        }
+    }
+
+    //邀请好友
+    private void ClickInviteButton()
+    {
+        SoundManager.GetInstance().PlaySound(SoundType.OkBtn);
+        Debug.Log("邀请好友");
+    }
+
+    public bool IsInPlaying()
+    {
+        return mIsPlaying;
+    }
+
+    //玩家坐下
+    private void ClickSitDownButton()
+    {
+        ClientProto.SC_CMD_ROOM_ENTER_body body = LobbyManager.GetInstance().GetEnterRoomBody();
+        ClientProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
+        if (LoginManager.GetInstance().GetMyInfo().coin < roomInfo.minGold)
+        {
+            UIGame4Root.GetInstance().ShowTips3(LocManager.GetInstance().GetString(MessageKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            return;
+        }
+
+        Debug.Log("坐下:" + mChairID);
+
+        SoundManager.GetInstance().PlaySound(SoundType.OkBtn);
+		
+        Int64 coin = LoginManager.GetInstance().GetMyInfo().coin;
+        GameObject go = UIManager_Game4.OpenTakeCoinWindow(UIManager_Game4.GetRoot(), false);
+        if (go != null)
+        {
+            UITakeCoinPage page = go.GetComponent<UITakeCoinPage>();
+            if (page != null)
+            {
+                page.SetPageInfo(coin, roomInfo.minGold, roomInfo.maxGold, body.gameid, mRoomID, 1, mChairID, true,0);
+            }
+        }
+    }
+
+    private void OnDisable()
+    {
+        if (mInviteButton != null)
+        {
+            mInviteButton.onClick.RemoveListener(ClickInviteButton);
+        }
+
+        if (mSitdownButton != null)
+        {
+            mSitdownButton.onClick.RemoveListener(ClickSitDownButton);
+        }
+    }
+
+    //清空注码池中的数据
+    public void ClearTurnAllChip()
+    {
+        Debug.LogError("clearTurnChip");
+        mTurnAllChip = 0;
+    }
+
+    public void ResetTurnAllChip()
+    {
+        Debug.LogError("clearTurnChip");
+        mTurnAllChip = 0;
+    }
+
+    /// <summary>
+    /// 已下筹码
+    /// </summary>
+    /// <returns></returns>
+    public Int64 GetAddChipLogTotalAnim()
+    {
+        return mTurnAllChip;
+    }
+
+    private void OnDestroy()
+    {
+        mUIGame4PlayerPokerGame = null;
+        mUIGame4PlayerPokerWatch = null;
+        mPokerRootObj = null;
+        mInviteRootObj = null;
+        mSitdownRootObj = null;
+        mInviteButton = null;
+        mSitdownButton = null;
+    }    
+
+    private void ClearReferences()
+    {
+        mUIGame4PlayerPokerGame = null;
+        mUIGame4PlayerPokerWatch = null;
+        mPokerRootObj = null;
+        mInviteRootObj = null;
+        mSitdownRootObj = null;
+        mInviteButton = null;
+        mSitdownButton = null;
+    }
+
+    public void SetTurnAnimState(int state)
+    {
+        mBetState = state;
+    }
+
+    public void ResetBetState()
+    {
+        mBetState = 0;
+    }
+
+    public void ClearBetState()
+    {
+        mBetState = 0;
+    }
+
+    /// <summary>
+    /// 是否主动亮牌
+    /// </summary>
+    public bool IsVsAwayShowCard()
+    {
+        return false;
+    }
+
+    private void RemoveButtonListeners()
+    {
+        if (mInviteButton != null)
+        {
+            mInviteButton.onClick.RemoveListener(ClickInviteButton);
+        }
+
+        if (mSitdownButton != null)
+        {
+            mSitdownButton.onClick.RemoveListener(ClickSitDownButton);
+        }
+    }
+
+    public void ShowCards(int[] cardsIndex, bool showAni)
+    {
+        if (IsMySelf())
+        {
+            Debug.LogError("该Player是0的玩家:" + mChairID + ":" + mID + ":");
+        } 
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.SetCards(cardsIndex, showAni);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.SetCards(cardsIndex, showAni);
+            }
+        }
+    }
+
+    public void SetTurnChip(long chip)
+    {
+        Debug.LogError("SetTurnChip：" + chip);
+        mTurnAllChip = chip;
+    }
+
+    public void PreShowCard(int[] cardsIndex, bool showAni =  false, float delay = 0f)
+    {
+        if (!IsMySelf())
+        {
+            Debug.LogError("该Player不是0的玩家:" + mChairID + ":" + mID + ":");
+        }
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            mUIGame4PlayerPokerGame.ShowCards(cardsIndex, showAni, delay);
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            mUIGame4PlayerPokerWatch.ShowCards(cardsIndex, showAni, delay);
+        }
+    }
+
+    public void ShowPreCards(int[] cardsIndex, bool showAni =  false, float delay = 0f)
+    {
+        if (!IsMySelf())
+        {
+            Debug.LogError("该Player不是0的玩家:" + mChairID + ":" + mID + ":");
+        }
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            mUIGame4PlayerPokerGame.ShowCards(cardsIndex, showAni, delay);
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            mUIGame4PlayerPokerWatch.ShowCards(cardsIndex, showAni, delay);
+        }
+    }
+
+    //是否坐好了，坐着就让当前玩家显示出来
+    public bool IsSitDown()
+    {
+        bool ret = false;
+        if(gameObject.activeSelf && mIsPlaying)
+        {
+            ret = true;
+        }
+
+        return ret;
+    }
+
+    public bool IsSeated()
+    {
+        bool ret = false;
+        if(gameObject.activeSelf && mIsPlaying)
+        {
+            ret = true;
+        }
+
+        return ret;
+    }
+
+    public DG.Tweening.Tween ShowFaceUI(bool show, Transform fatherContainer, bool enableWidget = false)
+    {
+        if (show)
+        {
+            if (mMode == Game4PlayerMode.enPlayerMode_Game)
+            {
+                if (mUIGame4PlayerPokerGame != null)
+                {
+                    return mUIGame4PlayerPokerGame.ShowHeadUI(true, fatherContainer, enableWidget);
+                }
+            }
+            else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+            {
+                if (mUIGame4PlayerPokerWatch != null)
+                {
+                    return mUIGame4PlayerPokerWatch.ShowHeadUI(true, fatherContainer, enableWidget);
+                }
+            }
+        }
+        else
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.ShowHeadUI(false, null, false);
+            }
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.ShowHeadUI(false, null, false);
+            }
+        }
+        return null;
+    }
+
+    public DG.Tweening.Tween ShowHeadUI(bool show, Transform fatherContainer, bool enableWidget = false)
+    {
+        if (show)
+        {
+            if (mMode == Game4PlayerMode.enPlayerMode_Game)
+            {
+                if (mUIGame4PlayerPokerGame != null)
+                {
+                    return mUIGame4PlayerPokerGame.ShowHeadUI(true, fatherContainer, enableWidget);
+                }
+            }
+            else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+            {
+                if (mUIGame4PlayerPokerWatch != null)
+                {
+                    return mUIGame4PlayerPokerWatch.ShowHeadUI(true, fatherContainer, enableWidget);
+                }
+            }
+        }
+        else
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.ShowHeadUI(false, null, false);
+            }
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.ShowHeadUI(false, null, false);
+            }
+        }
+        return null;
+    }
+
+    // 设置在座位上的当前玩家看牌 松开
+    public void SetWatcher(bool playerWatcher)
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.SetWatcher(playerWatcher);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.SetWatcher(playerWatcher);
+            }
+        }
+    }
+
+    public void SetPlayerWatcher(bool playerWatcher)
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.SetWatcher(playerWatcher);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.SetWatcher(playerWatcher);
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Grabbing indicator on.
+    /// </summary>
+    public void GrabIndicatorOn()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.GrabIndicatorOn();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.GrabIndicatorOn();
+            }
+        }
+    }
+
+    public void ShowGrabIndicator()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.GrabIndicatorOn();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.GrabIndicatorOn();
+            }
+        }
+    }
+
+    public void ClearPopInfo()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.ClearPopInfo();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch !=null)
+            {
+                mUIGame4PlayerPokerWatch.ClearPopInfo();
+            }
+        }
+    }
+
+    public void HidePopInfo()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.ClearPopInfo();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch !=null)
+            {
+                mUIGame4PlayerPokerWatch.ClearPopInfo();
+            }
+        }
+    }
+
+    public void StopCountDown()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.StopCountDown();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.StopCountDown();
+            }
+        }
+    }
+
+    public void CancelCountDown()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.StopCountDown();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.StopCountDown();
+            }
+        }
+    }
+
+    public void OpenChipRoot()
+    {
+        if (mPlayerStartUpChip.transform.localScale.y == 1)
+        {
+            mPlayerStartUpChip.ResetChips();
+        }
+
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.OpenChipRoot();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.OpenChipRoot();
+            }
+        }
+    }
+
+    public void CloseChipRoot()
+    {
+        if (mPlayerStartUpChip.transform.localScale.y == 1)
+        {
+            mPlayerStartUpChip.ResetChips();
+        }
+
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.OpenChipRoot();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.OpenChipRoot();
+            }
+        }
+    } 
+
+    public void SetPlayerChip(long chip)
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.SetCoin(chip, mIsPlaying);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.SetCoin(chip, mIsPlaying);
+            }
+        }
+    }
+
+    public void UpdatePlayerChip(long chip)
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.SetCoin(chip, mIsPlaying);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.SetCoin(chip, mIsPlaying);
+            }
+        }
+    }
+
+    public void SetWinInfo(long first, long second, long third)
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.SetWinInfo(first, second, third);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.SetWinInfo(first, second, third);
+            }
+        }
+    }
+
+    public void ShowWinInfo(long first, long second, long third)
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.SetWinInfo(first, second, third);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.SetWinInfo(first, second, third);
+            }
+        }
+    }
+
+    public string GetID()
+    {
+        return mID;
+    }
+
+    public string GetPlayerID()
+    {
+        return mID;
+    }
+
+    public string GetName()
+    {
+        return mName;
+    }
+
+    public string GetPlayerName()
+    {
+        return mName;
+    }
+
+    public void InitStartUpChip()
+    {
+        mPlayerStartUpChip.Init();
+    }
+
+    public void ResetStartUpChip()
+    {
+        mPlayerStartUpChip.Init();
+    }
+
+    public void StopSendCardAnim()
+    {
+        UIGame4SendCardAnimation anim = GetSendCardAnim();
+        if (anim != null)
+        {
+            anim.Stop();
+        }
+    }
+
+    public void ResetSendCardAnim()
+    {
+        UIGame4SendCardAnimation anim = GetSendCardAnim();
+        if (anim != null)
+        {
+            anim.Stop();
+        }
+    }
+
+    public void SetPlayerInfo(ClientProto.RoomMember member, int chairID, string roomID)
+    {
+        mChairID = chairID;
+        mRoomID = roomID;
+        ResetPlayerOfMine();
+        if (member != null)
+        {
+            mID = member.id;
+            mName = member.name;
+            if (mPokerRootObj != null)
+            {
+                mPokerRootObj.gameObject.SetActive(true);
+            }
+            if (mInviteRootObj != null)
+            {
+                mInviteRootObj.gameObject.SetActive(false);
+            }
+            if (mSitdownRootObj != null)
+            {
+                mSitdownRootObj.gameObject.SetActive(false);
+            }
+            if (mMode == Game4PlayerMode.enPlayerMode_Game)
+            {
+                if (mUIGame4PlayerPokerWatch != null)
+                {
+                    mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
+                }
+                if (mUIGame4PlayerPokerGame != null)
+                {
+                    mUIGame4PlayerPokerGame.gameObject.SetActive(true);
+                    mUIGame4PlayerPokerGame.SetPlayerInfo(member);
+                }
+            }
+            else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+            {
+                if (mUIGame4PlayerPokerGame != null)
+                {
+                    mUIGame4PlayerPokerGame.gameObject.SetActive(false);
+                }
+                if (mUIGame4PlayerPokerWatch != null)
+                {
+                    mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
+                    mUIGame4PlayerPokerWatch.SetPlayerInfo(member);
+                }
+            }
+        }
+        else
+        {
+            if (mPokerRootObj != null)
+            {
+                mPokerRootObj.gameObject.SetActive(false);
+            }
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.gameObject.SetActive(true);
+            }
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
+            }
+            if (mMode == Game4PlayerMode.enPlayerMode_Game)
+            {
+                if (mInviteRootObj != null)
+                {
+                    mInviteRootObj.gameObject.SetActive(true);
+                }
+                if (mSitdownRootObj != null)
+                {
+                    mSitdownRootObj.gameObject.SetActive(false);
+                }
+            }
+            else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+            {
+                if (mInviteRootObj != null)
+                {
+                    mInviteRootObj.gameObject.SetActive(false);
+                }
+                if (mSitdownRootObj != null)
+                {
+                    ShowSitDown();
+                }
+            }
+        }
+    }
+
+    public void InitPlayer(ClientProto.RoomMember member, int chairID, string roomID)
+    {
+        mChairID = chairID;
+        mRoomID = roomID;
+        ResetPlayerOfMine();
+        if (member != null)
+        {
+            mID = member.id;
+            mName = member.name;
+            if (mPokerRootObj != null)
+            {
+                mPokerRootObj.gameObject.SetActive(true);
+            }
+            if (mInviteRootObj != null)
+            {
+                mInviteRootObj.gameObject.SetActive(false);
+            }
+            if (mSitdownRootObj != null)
+            {
+                mSitdownRootObj.gameObject.SetActive(false);
+            }
+            if (mMode == Game4PlayerMode.enPlayerMode_Game)
+            {
+                if (mUIGame4PlayerPokerWatch != null)
+                {
+                    mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
+                }
+                if (mUIGame4PlayerPokerGame != null)
+                {
+                    mUIGame4PlayerPokerGame.gameObject.SetActive(true);
+                    mUIGame4PlayerPokerGame.SetPlayerInfo(member);
+                }
+            }
+            else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+            {
+                if (mUIGame4PlayerPokerGame != null)
+                {
+                    mUIGame4PlayerPokerGame.gameObject.SetActive(false);
+                }
+                if (mUIGame4PlayerPokerWatch != null)
+                {
+                    mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
+                    mUIGame4PlayerPokerWatch.SetPlayerInfo(member);
+                }
+            }
+        }
+        else
+        {
+            if (mPokerRootObj != null)
+            {
+                mPokerRootObj.gameObject.SetActive(false);
+            }
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.gameObject.SetActive(true);
+            }
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
+            }
+            if (mMode == Game4PlayerMode.enPlayerMode_Game)
+            {
+                if (mInviteRootObj != null)
+                {
+                    mInviteRootObj.gameObject.SetActive(true);
+                }
+                if (mSitdownRootObj != null)
+                {
+                    mSitdownRootObj.gameObject.SetActive(false);
+                }
+            }
+            else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+            {
+                if (mInviteRootObj != null)
+                {
+                    mInviteRootObj.gameObject.SetActive(false);
+                }
+                if (mSitdownRootObj != null)
+                {
+                    ShowSitDown();
+                }
+            }
+        }
+    }
+
+    void Start()
+    {
+    }
+
+    //发牌动画类型 
+    public UIGame4SendCardAnimation GetSendCardAnimation()
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                return mUIGame4PlayerPokerGame.GetSendCardAnimation();
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
+            }
+        }
+        return null;
+    }
+
+    //显示下注上的动态面板
+    public void ShowSetDynamicView(TexaspokerProto.hisMemberInfo player, bool showPoker)
+    {
+        if (mUIGame4PlayerPokerWatch != null)
+        {
+            mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
+        }
+        if (mUIGame4PlayerPokerGame != null)
+        {
+            mUIGame4PlayerPokerGame.gameObject.SetActive(true);
+        }
+
+        if (player.bIsSet)
+        {
+            if (mPokerRootObj != null)
+            {
+                mPokerRootObj.gameObject.SetActive(true);
+            }
+            if (mInviteRootObj != null)
+            {
+                mInviteRootObj.gameObject.SetActive(false);
+            }
+            if (mSitdownRootObj != null)
+            {
+                mSitdownRootObj.gameObject.SetActive(false);
+            }
+            mUIGame4PlayerPokerGame.SetPopInfo(player, showPoker);
+        }
+        else
+        {
+            if (mPokerRootObj != null)
+            {
+                mPokerRootObj.gameObject.SetActive(false);
+            }
+            if (mInviteRootObj != null)
+            {
+                mInviteRootObj.gameObject.SetActive(true);
+            }
+            if (mSitdownRootObj != null)
+            {
+                mSitdownRootObj.gameObject.SetActive(false);
+            }
+            mUIGame4PlayerPokerGame.ChairEmpty();
+        }
+    }
+
+    /// <summary>
+    /// 重置游戏View
+    /// </summary>
+    public void ResetPlayerOfMine()
+    {
+        InitStartUpChip();
+        if (mUIGame4PlayerPokerGame != null)
+        {
+            mUIGame4PlayerPokerGame.ClearCards();
+        }
+        if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
+        {
+            mUIGame4PlayerPokerWatch.ClearCards();
+        }
+        ClearInfo();
+    }
+
+    //玩家的咕藏数据
+    public void PlayerAllIn(string nickName, float waitCangTime)
+    {
+        if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
+        {
+            if (mMode == Game4PlayerMode.enPlayerMode_Game)
+            {
+                mUIGame4PlayerPokerGame.GuCang(nickName, waitCangTime);
+            }
+        }
+    }
+}

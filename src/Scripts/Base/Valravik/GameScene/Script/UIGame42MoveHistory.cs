@@ -1,0 +1,183 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+namespace Valravik
+{
+	internal class UIGame42MoveHistory : MonoBehaviour
+	{
+		private const string KEY_MONEY = "{MONEY}";
+		private const string KEY_NAME = "{NAME}";
+		private const string KEY_CARD = "{CARD}";
+		private const string KEY_GAME_NUM = "{GAMENUM}";
+		private const string KEY_FEE = "{FEE}";
+		private const string KEY_TIME = "{TIME}";
+		private static int _index = 1;
+
+		// move history all data
+
+		internal static List<string> _Move_History = new List<string>();
+
+		// game start
+
+		internal static void grg()
+		{
+		    _index = 1;
+		    _Move_History = new List<string>();
+		}
+
+		// game start
+		internal static void bebq()
+		{
+		    _index = 1;
+		    _Move_History = new List<string>();
+		}
+
+		// sit down
+		internal static void grh(string name )
+		{
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_SITDOWN);
+		    tmpStr = tmpStr.Replace(KEY_NAME, name);
+		    grm( tmpStr );
+		}
+
+		// game start
+		internal static void grj(int gameNum )
+		{
+		    grm(string.Empty);
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_GAME_START);
+		    tmpStr = tmpStr.Replace(KEY_GAME_NUM, gameNum.ToString());
+		    tmpStr += "\n";
+		    grm( tmpStr );
+		}
+		// game start
+		internal static void bebt(int gameNum)
+		{
+		    grm(string.Empty);
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_GAME_START);
+		    tmpStr = tmpStr.Replace(KEY_GAME_NUM, gameNum.ToString());
+		    tmpStr += "\n";
+		    grm( tmpStr );
+		}
+		// sit down
+		internal static void bebr(string name)
+		{
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_SITDOWN);
+		    tmpStr = tmpStr.Replace(KEY_NAME, name);
+		    grm( tmpStr );
+		}
+
+		// stand up
+		internal static void gri(string name )
+		{
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_STANDUP);
+		    tmpStr = tmpStr.Replace(KEY_NAME, name);
+		    grm( tmpStr );
+		}
+
+		// ex.stand up
+		internal static void bebs(string name)
+		{
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_STANDUP);
+		    tmpStr = tmpStr.Replace(KEY_NAME, name);
+		    grm( tmpStr );
+		}
+
+		// play
+		internal static void grl(string name, jp state, int card, string extra, long money, long fee)
+		{
+		    string tmpStr = string.Empty;
+		    switch (state)
+		    {
+		    case jp.enTPBetState_WAIT:
+		         break;
+		    case jp.enTPBetState_PLAY:
+		        tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_PLAY);
+		        int[] cards = UIGame42Card.glj(card);
+		        tmpStr = tmpStr.Replace(KEY_CARD, cards[0].ToString() + " / " + cards[1].ToString());
+		         break;
+		    case jp.enTPBetState_PASS:
+		        tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_PASS);
+		         break;
+		    default:
+		         break;
+			}
+			tmpStr = tmpStr.Replace(KEY_NAME, name);
+			grm( tmpStr );
+		}
+		// ex.play
+		internal static void bebv(string name, jp state, int card, string extra, long money, long fee)
+		{
+		    string tmpStr = string.Empty;
+		    switch (state)
+		    {
+		        case jp.enTPBetState_WAIT:
+		             break;
+		        case jp.enTPBetState_PLAY:
+		            tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_PLAY);
+		            int[] cards = UIGame42Card.glj(card);
+		            tmpStr = tmpStr.Replace(KEY_CARD, cards[0].ToString() + " / " + cards[1].ToString());
+		             break;
+		        case jp.enTPBetState_PASS:
+		            tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_PASS);
+		             break;
+		        default:
+		             break;
+		    }
+		    tmpStr = tmpStr.Replace(KEY_NAME, name);
+		    grm( tmpStr );
+		}
+		// win & lose
+		internal static void grk(string name, int type, long money, long fee)
+		{
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_WIN);
+		    tmpStr = tmpStr.Replace(KEY_NAME, name);
+		    tmpStr = tmpStr.Replace(KEY_MONEY, mv.bdq( money));
+		    grm( tmpStr );
+		}
+		// ex.win lose
+		internal static void bebu(string name, int type, long money, long fee)
+		{
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_WIN);
+		    tmpStr = tmpStr.Replace(KEY_NAME, name);
+		    tmpStr = tmpStr.Replace(KEY_MONEY, mv.bdq( money));
+		    grm( tmpStr );
+		    }
+
+		internal static void grm(string entry )
+		{
+		    if ( _Move_History.Count >= oi.bya + 1 ) {
+		        _Move_History[_index] = entry;
+		        _index = (++_index > oi.bya) ? 1 : _index ;
+		        if ( _Move_History.Count == oi.bya )
+					_Move_History.Add( _index.ToString() );
+		        else {
+					_Move_History[oi.bya] = _index.ToString();
+		            }
+				_Move_History[0] = "UnDone";
+		        } else {
+ 				_Move_History.Add( entry );
+				_Move_History[0] = "UnDone";
+		        }
+		}
+
+
+		internal static void bebw(string entry)
+		{
+		    if ( _Move_History.Count >= oi.bya + 1 ) {
+		        _Move_History[_index] = entry;
+		        _index = (++_index > oi.bya) ? 1 : _index ;
+		        if ( _Move_History.Count == oi.bya )
+					_Move_History.Add( _index.ToString() );
+		        else {
+					_Move_History[oi.bya] = _index.ToString();
+		            }
+				_Move_History[0] = "UnDone";
+		        } else {
+ 				_Move_History.Add( entry );
+				_Move_History[0] = "UnDone";
+		        }
+		}
+
+
+	}
+}

@@ -1,0 +1,1087 @@
+using DG.Tweening;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace Evrolia
+{
+    internal sealed class UIGame17Gamble : MonoBehaviour
+    {
+        [Header("Horizontal")]
+        [Space(10)]
+        [SerializeField]
+        private GameObject m_GambleWinRoot;
+        [SerializeField]
+        private GameObject m_OnlyPlayerHaveRoot;
+        [SerializeField]
+        private Button m_GambleRedButton;
+        [SerializeField]
+        private Button m_GambleBlackButton;
+        [SerializeField]
+        private Button m_GambleHongButton;
+        [SerializeField]
+        private Button m_GambleFangButton;
+        [SerializeField]
+        private Button m_GambleMeiButton;
+        [SerializeField]
+        private Button m_GambleHeiButton;
+        [SerializeField]
+        private Button m_GambleLeaveButton;
+        [SerializeField]
+        private Text m_GambleAmountText;
+        [SerializeField]
+        private Text m_GambleSuitToWinText;
+        [SerializeField]
+        private Text m_GambleColorToWinText;
+        [SerializeField]
+        private Text m_GambleLeaveWinText;
+        [SerializeField]
+        private Image[] m_HistoryImg;
+        [SerializeField]
+        private Image[] m_CardImg;
+        [SerializeField]
+        private Animator[] m_CardAni;
+
+        [Header("Vertical")]
+        [Space(10)]
+        [SerializeField]
+        private GameObject m_GambleWinRootV;
+        [SerializeField]
+        private GameObject m_OnlyPlayerHaveRootV;
+        [SerializeField]
+        private Button m_GambleRedButtonV;
+        [SerializeField]
+        private Button m_GambleBlackButtonV;
+        [SerializeField]
+        private Button m_GambleHongButtonV;
+        [SerializeField]
+        private Button m_GambleFangButtonV;
+        [SerializeField]
+        private Button m_GambleMeiButtonV;
+        [SerializeField]
+        private Button m_GambleHeiButtonV;
+        [SerializeField]
+        private Button m_GambleLeaveButtonV;
+        [SerializeField]
+        private Text m_GambleAmountTextV;
+        [SerializeField]
+        private Text m_GambleSuitToWinTextV;
+        [SerializeField]
+        private Text m_GambleColorToWinTextV;
+        [SerializeField]
+        private Text m_GambleLeaveWinTextV;
+        [SerializeField]
+        private Image[] m_HistoryImgV;
+        [SerializeField]
+        private Image[] m_CardImgV;
+        [SerializeField]
+        private Animator[] m_CardAniV;
+
+
+        [Header("Resource")]
+        [Space(10)]
+        [SerializeField]
+        private Sprite[] m_HistorySpt;
+        [SerializeField]
+        private Sprite[] m_CardSpt;
+
+        private int _curShowIndex;
+        private int[] _carValue = new int[]
+        {
+            33,34,35,36,37,38,39,40,41,42,43,44,45,
+            1,2,3,4,5,6,7,8,9,10,11,12,13,
+            17,18,19,20,21,22,23,24,25,26,27,28,29,
+            49,50,51,52,53,54,55,56,57,58,59,60,61
+        };
+        private string _aniName = "DragonsTurnCard";
+        private float _fLastPlayerDoTime = -1f;
+        private List<Tweener> _tweenerLst = new List<Tweener>();
+
+        public UIGame17Gamble() : base()
+        {
+        }
+
+
+        private void OnFangClickV()
+        {
+            this.SelectCard(jj.enCardSelect_FANGKUAI);
+        }
+
+        internal void ivs(long amount)
+        {
+            if (this.m_GambleColorToWinText != null)
+            {
+                this.m_GambleColorToWinText.text = mv.bdq(amount);
+            }
+            if (this.m_GambleColorToWinTextV != null)
+            {
+                this.m_GambleColorToWinTextV.text = mv.bdq(amount);
+            }
+        }
+
+        internal void bhnd(long amount)
+        {
+            if (this.m_GambleAmountText != null)
+            {
+                long from = 0;
+                long.TryParse(this.m_GambleAmountText.text.Replace(",", string.Empty), out from);
+                Tweener tweener = null;
+                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleAmountText, from, amount, false), () =>
+                {
+                    if (this._tweenerLst.Contains(tweener))
+                    {
+                        this._tweenerLst.Remove(tweener);
+                    }
+                    tweener = null;
+                    this.m_GambleAmountText.text = mv.bdq(amount);
+                }), on.cbi);
+                this._tweenerLst.Add(tweener);
+            }
+            if (this.m_GambleAmountTextV != null)
+            {
+                long fromV = 0;
+                long.TryParse(this.m_GambleAmountTextV.text.Replace(",", string.Empty), out fromV);
+                Tweener tweenerV = null;
+                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleAmountTextV, fromV, amount, false), () =>
+                {
+                    if (this._tweenerLst.Contains(tweenerV))
+                    {
+                        this._tweenerLst.Remove(tweenerV);
+                    }
+                    tweenerV = null;
+                    this.m_GambleAmountTextV.text = mv.bdq(amount);
+                }), on.cbi);
+                this._tweenerLst.Add(tweenerV);
+            }
+        }
+
+        private Sprite GetCardSprite(int cardValue)
+        {
+            Sprite sprite;
+            int num = 0;
+            for (int j = 0; j < (int)this._carValue.Length; j++)
+            {
+                if (this._carValue[j] == cardValue)
+                {
+                    num = j;
+                    break;
+                }
+            }
+            int num1 = num / 13;
+            int num2 = num % 13;
+            int num3 = num2 * 4 + num1;
+            num3 = Mathf.Clamp(num3, 0, (int)this.m_CardSpt.Length - 1);
+            sprite = this.m_CardSpt[num3];
+            return sprite;
+        }
+
+        private void SelectCard(jj select)
+        {
+            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
+            UIGame17Root.iyx().jbl(select);
+        }
+
+        internal void ivl()
+        {
+            if (this.m_GambleWinRoot != null)
+            {
+                this.m_GambleWinRoot.SetActive(true);
+            }
+            if (this.m_GambleWinRootV != null)
+            {
+                this.m_GambleWinRootV.SetActive(true);
+            }
+        }
+
+        internal void bhnc(long amount)
+        {
+            if (this.m_GambleAmountText != null)
+            {
+                this.m_GambleAmountText.text = mv.bdq(amount);
+            }
+            if (this.m_GambleAmountTextV != null)
+            {
+                this.m_GambleAmountTextV.text = mv.bdq(amount);
+            }
+        }
+
+        private void OnDisable()
+        {
+            this._fLastPlayerDoTime = -1f;
+            if (this.m_GambleRedButton != null)
+            {
+                this.m_GambleRedButton.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleRedButtonV != null)
+            {
+                this.m_GambleRedButtonV.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleBlackButton != null)
+            {
+                this.m_GambleBlackButton.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleBlackButtonV != null)
+            {
+                this.m_GambleBlackButtonV.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleHeiButton != null)
+            {
+                this.m_GambleHeiButton.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleHeiButtonV != null)
+            {
+                this.m_GambleHeiButtonV.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleHongButton != null)
+            {
+                this.m_GambleHongButton.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleHongButtonV != null)
+            {
+                this.m_GambleHongButtonV.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleMeiButton != null)
+            {
+                this.m_GambleMeiButton.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleMeiButtonV != null)
+            {
+                this.m_GambleMeiButtonV.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleFangButton != null)
+            {
+                this.m_GambleFangButton.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleFangButtonV != null)
+            {
+                this.m_GambleFangButtonV.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleLeaveButton != null)
+            {
+                this.m_GambleLeaveButton.onClick.RemoveAllListeners();
+            }
+            if (this.m_GambleLeaveButtonV != null)
+            {
+                this.m_GambleLeaveButtonV.onClick.RemoveAllListeners();
+            }
+        }
+
+        private void OnHeiClick()
+        {
+            this.SelectCard(jj.enCardSelect_HEITAO);
+        }
+
+        internal void ivr(long bet)
+        {
+            if (this.m_GambleSuitToWinText)
+            {
+                long from = 0;
+                long.TryParse(this.m_GambleSuitToWinText.text.Replace(",", string.Empty), out from);
+                Tweener tweener = null;
+                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleSuitToWinText, from, bet, false), () =>
+                {
+                    if (this._tweenerLst.Contains(tweener))
+                    {
+                        this._tweenerLst.Remove(tweener);
+                    }
+                    tweener = null;
+                    this.m_GambleSuitToWinText.text = mv.bdq(bet);
+                }), on.cbi);
+                this._tweenerLst.Add(tweener);
+            }
+            if (this.m_GambleSuitToWinTextV)
+            {
+                long fromV = 0;
+                long.TryParse(this.m_GambleSuitToWinTextV.text.Replace(",", string.Empty), out fromV);
+                Tweener tweenerV = null;
+                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleSuitToWinTextV, fromV, bet, false), () =>
+                {
+                    if (this._tweenerLst.Contains(tweenerV))
+                    {
+                        this._tweenerLst.Remove(tweenerV);
+                    }
+                    tweenerV = null;
+                    this.m_GambleSuitToWinTextV.text = mv.bdq(bet);
+                }), on.cbi);
+                this._tweenerLst.Add(tweenerV);
+            }
+        }
+
+        internal void ivk(int[] carNumbers)
+        {
+            if (carNumbers == null)
+            {
+                return;
+            }
+            this._curShowIndex = 4;
+            for (int i = 0; i < (int)carNumbers.Length && this._curShowIndex >= 0 && this._curShowIndex < (int)this.m_CardImg.Length; i++)
+            {
+                this.m_CardImg[this._curShowIndex].sprite = this.GetCardSprite(carNumbers[i]);
+                if (this.m_CardImgV != null)
+                {
+                    this.m_CardImgV[this._curShowIndex].sprite = this.m_CardImg[this._curShowIndex].sprite;
+                }
+                this.m_CardAni[this._curShowIndex].SetBool("BackDefalut", false);
+                this.m_CardAni[this._curShowIndex].Play(this._aniName, 0, 1f);
+                if (this.m_CardAniV != null)
+                {
+                    this.m_CardAniV[this._curShowIndex].SetBool("BackDefalut", false);
+                    this.m_CardAniV[this._curShowIndex].Play(this._aniName, 0, 1f);
+                }
+                this._curShowIndex--;
+            }
+        }
+
+        internal void ivt(long bet)
+        {
+            if (this.m_GambleColorToWinText)
+            {
+                long from = 0;
+                long.TryParse(this.m_GambleColorToWinText.text.Replace(",", string.Empty), out from);
+                Tweener tweener = null;
+                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleColorToWinText, from, bet, false), () =>
+                {
+                    if (this._tweenerLst.Contains(tweener))
+                    {
+                        this._tweenerLst.Remove(tweener);
+                    }
+                    tweener = null;
+                    this.m_GambleColorToWinText.text = mv.bdq(bet);
+                }), on.cbi);
+                this._tweenerLst.Add(tweener);
+            }
+            if (this.m_GambleColorToWinTextV)
+            {
+                long fromV = 0;
+                long.TryParse(this.m_GambleColorToWinTextV.text.Replace(",", string.Empty), out fromV);
+                Tweener tweenerV = null;
+                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleColorToWinTextV, fromV, bet, false), () =>
+                {
+                    if (this._tweenerLst.Contains(tweenerV))
+                    {
+                        this._tweenerLst.Remove(tweenerV);
+                    }
+                    tweenerV = null;
+                    this.m_GambleColorToWinTextV.text = mv.bdq(bet);
+                }), on.cbi);
+                this._tweenerLst.Add(tweenerV);
+            }
+        }
+
+        internal void bhnj(double score)
+        {
+            long winScore = on.itn(score);
+            if (this.m_GambleLeaveWinText != null)
+            {
+                Tweener myTweener = null;
+                Tweener tweener = null;
+                myTweener = TweenSettingsExtensions.OnComplete<Tweener>(on.itk(this.m_GambleLeaveWinText, 0L, winScore), () =>
+                {
+                    this.m_GambleLeaveWinText.text = mv.bdq(winScore);
+                    tweener = TweenSettingsExtensions.OnComplete<Tweener>(on.itl(this.m_GambleLeaveWinText, 1.5f), () =>
+                    {
+                        if (this._tweenerLst.Contains(myTweener))
+                        {
+                            this._tweenerLst.Remove(myTweener);
+                        }
+                        if (this._tweenerLst.Contains(tweener))
+                        {
+                            this._tweenerLst.Remove(tweener);
+                        }
+                        this.m_GambleLeaveWinText.transform.localScale = Vector3.one;
+                    });
+                });
+                this._tweenerLst.Add(myTweener);
+                this._tweenerLst.Add(tweener);
+            }
+            if (this.m_GambleLeaveWinTextV != null)
+            {
+                Tweener myTweenerV = null;
+                Tweener tweenerV = null;
+                myTweenerV = TweenSettingsExtensions.OnComplete<Tweener>(on.itk(this.m_GambleLeaveWinTextV, 0L, winScore), () =>
+                {
+                    this.m_GambleLeaveWinTextV.text = mv.bdq(winScore);
+                    tweenerV = TweenSettingsExtensions.OnComplete<Tweener>(on.itl(this.m_GambleLeaveWinTextV, 1.5f), () =>
+                    {
+                        if (this._tweenerLst.Contains(myTweenerV))
+                        {
+                            this._tweenerLst.Remove(myTweenerV);
+                        }
+                        if (this._tweenerLst.Contains(tweenerV))
+                        {
+                            this._tweenerLst.Remove(tweenerV);
+                        }
+                        this.m_GambleLeaveWinTextV.transform.localScale = Vector3.one;
+                    });
+                });
+                this._tweenerLst.Add(myTweenerV);
+                this._tweenerLst.Add(tweenerV);
+            }
+        }
+
+        private void OnFangClick()
+        {
+            this.SelectCard(jj.enCardSelect_FANGKUAI);
+        }
+
+        internal void ivn(bool show)
+        {
+            if (this.m_OnlyPlayerHaveRoot != null)
+            {
+                this.m_OnlyPlayerHaveRoot.SetActive(show);
+            }
+            if (this.m_OnlyPlayerHaveRootV != null)
+            {
+                this.m_OnlyPlayerHaveRootV.SetActive(show);
+            }
+        }
+
+        private void OnEnable()
+        {
+            int k;
+            int j;
+            if (this.m_CardAni != null)
+            {
+                Animator[] mCardAni = this.m_CardAni;
+                for (k = 0; k < (int)mCardAni.Length; k++)
+                {
+                    mCardAni[k].SetBool("BackDefalut", true);
+                }
+            }
+            if (this.m_CardAniV != null)
+            {
+                Animator[] mCardAniV = this.m_CardAniV;
+                for (j = 0; j < (int)mCardAniV.Length; j++)
+                {
+                    mCardAniV[j].SetBool("BackDefalut", true);
+                }
+            }
+            this._curShowIndex = 4;
+            this._fLastPlayerDoTime = Time.realtimeSinceStartup + on.cbj;
+            if (this.m_GambleRedButton != null)
+            {
+                this.m_GambleRedButton.onClick.AddListener(new UnityAction(this.OnRedClick));
+            }
+            if (this.m_GambleRedButtonV != null)
+            {
+                this.m_GambleRedButtonV.onClick.AddListener(new UnityAction(this.OnRedClickV));
+            }
+            if (this.m_GambleBlackButton != null)
+            {
+                this.m_GambleBlackButton.onClick.AddListener(new UnityAction(this.OnBlackClick));
+            }
+            if (this.m_GambleBlackButtonV != null)
+            {
+                this.m_GambleBlackButtonV.onClick.AddListener(new UnityAction(this.OnBlackClickV));
+            }
+            if (this.m_GambleHeiButton != null)
+            {
+                this.m_GambleHeiButton.onClick.AddListener(new UnityAction(this.OnHeiClick));
+            }
+            if (this.m_GambleHeiButtonV != null)
+            {
+                this.m_GambleHeiButtonV.onClick.AddListener(new UnityAction(this.OnHeiClickV));
+            }
+            if (this.m_GambleHongButton != null)
+            {
+                this.m_GambleHongButton.onClick.AddListener(new UnityAction(this.OnHongClick));
+            }
+            if (this.m_GambleHongButtonV != null)
+            {
+                this.m_GambleHongButtonV.onClick.AddListener(new UnityAction(this.OnHongClickV));
+            }
+            if (this.m_GambleMeiButton != null)
+            {
+                this.m_GambleMeiButton.onClick.AddListener(new UnityAction(this.OnMeiClick));
+            }
+            if (this.m_GambleMeiButtonV != null)
+            {
+                this.m_GambleMeiButtonV.onClick.AddListener(new UnityAction(this.OnMeiClickV));
+            }
+            if (this.m_GambleFangButton != null)
+            {
+                this.m_GambleFangButton.onClick.AddListener(new UnityAction(this.OnFangClick));
+            }
+            if (this.m_GambleFangButtonV != null)
+            {
+                this.m_GambleFangButtonV.onClick.AddListener(new UnityAction(this.OnFangClickV));
+            }
+            if (this.m_GambleLeaveButton != null)
+            {
+                this.m_GambleLeaveButton.onClick.AddListener(new UnityAction(this.OnLeaveClick));
+            }
+            if (this.m_GambleLeaveButtonV != null)
+            {
+                this.m_GambleLeaveButtonV.onClick.AddListener(new UnityAction(this.OnLeaveClick));
+            }
+            this.ivm();
+        }
+
+        private void OnBlackClickV()
+        {
+            this.SelectCard(jj.enCardSelect_BLACK);
+        }
+
+        internal void ivp(long amount)
+        {
+            if (this.m_GambleAmountText != null)
+            {
+                long from = 0;
+                long.TryParse(this.m_GambleAmountText.text.Replace(",", string.Empty), out from);
+                Tweener tweener = null;
+                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleAmountText, from, amount, false), () =>
+                {
+                    if (this._tweenerLst.Contains(tweener))
+                    {
+                        this._tweenerLst.Remove(tweener);
+                    }
+                    tweener = null;
+                    this.m_GambleAmountText.text = mv.bdq(amount);
+                }), on.cbi);
+                this._tweenerLst.Add(tweener);
+            }
+            if (this.m_GambleAmountTextV != null)
+            {
+                long fromV = 0;
+                long.TryParse(this.m_GambleAmountTextV.text.Replace(",", string.Empty), out fromV);
+                Tweener tweenerV = null;
+                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleAmountTextV, fromV, amount, false), () =>
+                {
+                    if (this._tweenerLst.Contains(tweenerV))
+                    {
+                        this._tweenerLst.Remove(tweenerV);
+                    }
+                    tweenerV = null;
+                    this.m_GambleAmountTextV.text = mv.bdq(amount);
+                }), on.cbi);
+                this._tweenerLst.Add(tweenerV);
+            }
+        }
+
+        private void OnHongClick()
+        {
+            this.SelectCard(jj.enCardSelect_HONGXIN);
+        }
+
+        internal void bhmw(int[] history)
+        {
+            int i;
+            int j;
+            if (this.m_HistoryImg == null)
+            {
+                return;
+            }
+            if (history == null)
+            {
+                for (int k = 0; k < (int)this.m_HistoryImg.Length; k++)
+                {
+                    this.m_HistoryImg[k].gameObject.SetActive(false);
+                }
+                if (this.m_HistoryImgV != null)
+                {
+                    for (int l = 0; l < (int)this.m_HistoryImgV.Length; l++)
+                    {
+                        this.m_HistoryImgV[l].gameObject.SetActive(false);
+                    }
+                }
+                return;
+            }
+            int[] numArray = history.Clone() as int[];
+            for (int m = 0; m < (int)numArray.Length; m++)
+            {
+                int length = (int)numArray.Length - 1 - m;
+                if (length <= m)
+                {
+                    break;
+                }
+                int num = numArray[m];
+                numArray[m] = numArray[length];
+                numArray[length] = num;
+            }
+            int num1 = Mathf.Min((int)numArray.Length, (int)this.m_HistoryImg.Length);
+            for (i = 0; i < num1; i++)
+            {
+                this.m_HistoryImg[i].sprite = this.m_HistorySpt[numArray[i]];
+                this.m_HistoryImg[i].gameObject.SetActive(true);
+            }
+            for (int n = num1; n < (int)this.m_HistoryImg.Length; n++)
+            {
+                this.m_HistoryImg[n].gameObject.SetActive(false);
+            }
+            if (this.m_HistoryImgV != null)
+            {
+                num1 = Mathf.Min((int)numArray.Length, (int)this.m_HistoryImgV.Length);
+                for (j = 0; j < num1; j++)
+                {
+                    this.m_HistoryImgV[j].sprite = this.m_HistorySpt[numArray[j]];
+                    this.m_HistoryImgV[j].gameObject.SetActive(true);
+                }
+                for (int o = num1; o < (int)this.m_HistoryImgV.Length; o++)
+                {
+                    this.m_HistoryImgV[o].gameObject.SetActive(false);
+                }
+            }
+        }
+
+        private void OnRedClick()
+        {
+            this.SelectCard(jj.enCardSelect_RED);
+        }
+
+        private void OnMeiClickV()
+        {
+            this.SelectCard(jj.enCardSelect_MEIHUA);
+        }
+
+        private void OnMeiClick()
+        {
+            this.SelectCard(jj.enCardSelect_MEIHUA);
+        }
+
+        internal void ivh()
+        {
+            int i;
+            for (i = 0; i < this._tweenerLst.Count; i++)
+            {
+                if (this._tweenerLst[i] != null)
+                {
+                    TweenExtensions.Kill(this._tweenerLst[i], false);
+                }
+            }
+            this._tweenerLst.Clear();
+        }
+
+        internal void bhms()
+        {
+            int i;
+            for (i = 0; i < this._tweenerLst.Count; i++)
+            {
+                if (this._tweenerLst[i] != null)
+                {
+                    TweenExtensions.Kill(this._tweenerLst[i], false);
+                }
+            }
+            this._tweenerLst.Clear();
+        }
+
+        internal void bhmx(jj beid, int num)
+        {
+            if (this._curShowIndex < 0 || this._curShowIndex >= (int)this.m_CardImg.Length)
+            {
+                return;
+            }
+            this.m_CardImg[this._curShowIndex].sprite = this.GetCardSprite(num);
+            if (this.m_CardImgV != null)
+            {
+                this.m_CardImgV[this._curShowIndex].sprite = this.m_CardImg[this._curShowIndex].sprite;
+            }
+            this.m_CardAni[this._curShowIndex].SetBool("BackDefalut", false);
+            this.m_CardAni[this._curShowIndex].Play(this._aniName, 0, 0f);
+            if (this.m_CardAniV != null)
+            {
+                this.m_CardAniV[this._curShowIndex].SetBool("BackDefalut", false);
+                this.m_CardAniV[this._curShowIndex].Play(this._aniName, 0, 0f);
+            }
+            int num1 = this._curShowIndex - 1;
+            this._curShowIndex = num1;
+            this._fLastPlayerDoTime = Time.realtimeSinceStartup + on.cbj;
+            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_GAMBLE_TURN));
+        }
+
+        private void OnHeiClickV()
+        {
+            this.SelectCard(jj.enCardSelect_HEITAO);
+        }
+
+        internal void ivq(long amount)
+        {
+            if (this.m_GambleSuitToWinText != null)
+            {
+                this.m_GambleSuitToWinText.text = mv.bdq(amount);
+            }
+            if (this.m_GambleSuitToWinTextV != null)
+            {
+                this.m_GambleSuitToWinTextV.text = mv.bdq(amount);
+            }
+        }
+
+        internal void bhna()
+        {
+            if (this.m_GambleWinRoot != null)
+            {
+                this.m_GambleWinRoot.SetActive(false);
+            }
+            if (this.m_GambleWinRootV != null)
+            {
+                this.m_GambleWinRootV.SetActive(false);
+            }
+        }
+
+        internal void bhnf(long bet)
+        {
+            if (this.m_GambleSuitToWinText)
+            {
+                long from = 0;
+                long.TryParse(this.m_GambleSuitToWinText.text.Replace(",", string.Empty), out from);
+                Tweener tweener = null;
+                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleSuitToWinText, from, bet, false), () =>
+                {
+                    if (this._tweenerLst.Contains(tweener))
+                    {
+                        this._tweenerLst.Remove(tweener);
+                    }
+                    tweener = null;
+                    this.m_GambleSuitToWinText.text = mv.bdq(bet);
+                }), on.cbi);
+                this._tweenerLst.Add(tweener);
+            }
+            if (this.m_GambleSuitToWinTextV)
+            {
+                long fromV = 0;
+                long.TryParse(this.m_GambleSuitToWinTextV.text.Replace(",", string.Empty), out fromV);
+                Tweener tweenerV = null;
+                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleSuitToWinTextV, fromV, bet, false), () =>
+                {
+                    if (this._tweenerLst.Contains(tweenerV))
+                    {
+                        this._tweenerLst.Remove(tweenerV);
+                    }
+                    tweenerV = null;
+                    this.m_GambleSuitToWinTextV.text = mv.bdq(bet);
+                }), on.cbi);
+                this._tweenerLst.Add(tweenerV);
+            }
+        }
+
+        private void OnLeaveClick()
+        {
+            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
+            if (UIGame17Root.iyx().iyh())
+            {
+                UIGame17Root.iyx().jbm();
+            }
+            else
+            {
+                UIGame17Root.iyx().jbx();
+            }
+        }
+
+        internal void bhmy(int[] carNumbers)
+        {
+            if (carNumbers == null)
+            {
+                return;
+            }
+            this._curShowIndex = 4;
+            for (int i = 0; i < (int)carNumbers.Length && this._curShowIndex >= 0 && this._curShowIndex < (int)this.m_CardImg.Length; i++)
+            {
+                this.m_CardImg[this._curShowIndex].sprite = this.GetCardSprite(carNumbers[i]);
+                if (this.m_CardImgV != null)
+                {
+                    this.m_CardImgV[this._curShowIndex].sprite = this.m_CardImg[this._curShowIndex].sprite;
+                }
+                this.m_CardAni[this._curShowIndex].SetBool("BackDefalut", false);
+                this.m_CardAni[this._curShowIndex].Play(this._aniName, 0, 1f);
+                if (this.m_CardAniV != null)
+                {
+                    this.m_CardAniV[this._curShowIndex].SetBool("BackDefalut", false);
+                    this.m_CardAniV[this._curShowIndex].Play(this._aniName, 0, 1f);
+                }
+                this._curShowIndex--;
+            }
+        }
+
+        private void OnRedClickV()
+        {
+            this.SelectCard(jj.enCardSelect_RED);
+        }
+
+        private void OnBlackClick()
+        {
+            this.SelectCard(jj.enCardSelect_BLACK);
+        }
+
+        internal void bhnb(bool bHavePlayer)
+        {
+            if (this.m_OnlyPlayerHaveRoot != null)
+            {
+                this.m_OnlyPlayerHaveRoot.SetActive(bHavePlayer);
+            }
+            if (this.m_OnlyPlayerHaveRootV != null)
+            {
+                this.m_OnlyPlayerHaveRootV.SetActive(bHavePlayer);
+            }
+        }
+
+        internal void bhnh(long bet)
+        {
+            if (this.m_GambleColorToWinText)
+            {
+                long from = 0;
+                long.TryParse(this.m_GambleColorToWinText.text.Replace(",", string.Empty), out from);
+                Tweener tweener = null;
+                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleColorToWinText, from, bet, false), () =>
+                {
+                    if (this._tweenerLst.Contains(tweener))
+                    {
+                        this._tweenerLst.Remove(tweener);
+                    }
+                    tweener = null;
+                    this.m_GambleColorToWinText.text = mv.bdq(bet);
+                }), on.cbi);
+                this._tweenerLst.Add(tweener);
+            }
+            if (this.m_GambleColorToWinTextV)
+            {
+                long fromV = 0;
+                long.TryParse(this.m_GambleColorToWinTextV.text.Replace(",", string.Empty), out fromV);
+                Tweener tweenerV = null;
+                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleColorToWinTextV, fromV, bet, false), () =>
+                {
+                    if (this._tweenerLst.Contains(tweenerV))
+                    {
+                        this._tweenerLst.Remove(tweenerV);
+                    }
+                    tweenerV = null;
+                    this.m_GambleColorToWinTextV.text = mv.bdq(bet);
+                }), on.cbi);
+                this._tweenerLst.Add(tweenerV);
+            }
+        }
+
+        private void OnHongClickV()
+        {
+            this.SelectCard(jj.enCardSelect_HONGXIN);
+        }
+
+        internal void bhni(long amount)
+        {
+            if (this.m_GambleLeaveWinText != null)
+            {
+                this.m_GambleLeaveWinText.text = mv.bdq(amount);
+            }
+            if (this.m_GambleLeaveWinTextV != null)
+            {
+                this.m_GambleLeaveWinTextV.text = mv.bdq(amount);
+            }
+        }
+
+        internal void bhng(long amount)
+        {
+            if (this.m_GambleColorToWinText != null)
+            {
+                this.m_GambleColorToWinText.text = mv.bdq(amount);
+            }
+            if (this.m_GambleColorToWinTextV != null)
+            {
+                this.m_GambleColorToWinTextV.text = mv.bdq(amount);
+            }
+        }
+
+        internal void bhmz()
+        {
+            if (this.m_GambleWinRoot != null)
+            {
+                this.m_GambleWinRoot.SetActive(true);
+            }
+            if (this.m_GambleWinRootV != null)
+            {
+                this.m_GambleWinRootV.SetActive(true);
+            }
+        }
+
+        internal void ivj(jj beid, int num)
+        {
+            if (this._curShowIndex < 0 || this._curShowIndex >= (int)this.m_CardImg.Length)
+            {
+                return;
+            }
+            this.m_CardImg[this._curShowIndex].sprite = this.GetCardSprite(num);
+            if (this.m_CardImgV != null)
+            {
+                this.m_CardImgV[this._curShowIndex].sprite = this.m_CardImg[this._curShowIndex].sprite;
+            }
+            this.m_CardAni[this._curShowIndex].SetBool("BackDefalut", false);
+            this.m_CardAni[this._curShowIndex].Play(this._aniName, 0, 0f);
+            if (this.m_CardAniV != null)
+            {
+                this.m_CardAniV[this._curShowIndex].SetBool("BackDefalut", false);
+                this.m_CardAniV[this._curShowIndex].Play(this._aniName, 0, 0f);
+            }
+            int num1 = this._curShowIndex - 1;
+            this._curShowIndex = num1;
+            this._fLastPlayerDoTime = Time.realtimeSinceStartup + on.cbj;
+            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_GAMBLE_TURN));
+        }
+
+        internal void ivi(int[] history)
+        {
+            int i;
+            int j;
+            if (this.m_HistoryImg == null)
+            {
+                return;
+            }
+            if (history == null)
+            {
+                for (int k = 0; k < (int)this.m_HistoryImg.Length; k++)
+                {
+                    this.m_HistoryImg[k].gameObject.SetActive(false);
+                }
+                if (this.m_HistoryImgV != null)
+                {
+                    for (int l = 0; l < (int)this.m_HistoryImgV.Length; l++)
+                    {
+                        this.m_HistoryImgV[l].gameObject.SetActive(false);
+                    }
+                }
+                return;
+            }
+            int[] numArray = history.Clone() as int[];
+            for (int m = 0; m < (int)numArray.Length; m++)
+            {
+                int length = (int)numArray.Length - 1 - m;
+                if (length <= m)
+                {
+                    break;
+                }
+                int num = numArray[m];
+                numArray[m] = numArray[length];
+                numArray[length] = num;
+            }
+            int num1 = Mathf.Min((int)numArray.Length, (int)this.m_HistoryImg.Length);
+            for (i = 0; i < num1; i++)
+            {
+                this.m_HistoryImg[i].sprite = this.m_HistorySpt[numArray[i]];
+                this.m_HistoryImg[i].gameObject.SetActive(true);
+            }
+            for (int n = num1; n < (int)this.m_HistoryImg.Length; n++)
+            {
+                this.m_HistoryImg[n].gameObject.SetActive(false);
+            }
+            if (this.m_HistoryImgV != null)
+            {
+                num1 = Mathf.Min((int)numArray.Length, (int)this.m_HistoryImgV.Length);
+                for (j = 0; j < num1; j++)
+                {
+                    this.m_HistoryImgV[j].sprite = this.m_HistorySpt[numArray[j]];
+                    this.m_HistoryImgV[j].gameObject.SetActive(true);
+                }
+                for (int o = num1; o < (int)this.m_HistoryImgV.Length; o++)
+                {
+                    this.m_HistoryImgV[o].gameObject.SetActive(false);
+                }
+            }
+        }
+
+        internal void ivu(long amount)
+        {
+            if (this.m_GambleLeaveWinText != null)
+            {
+                this.m_GambleLeaveWinText.text = mv.bdq(amount);
+            }
+            if (this.m_GambleLeaveWinTextV != null)
+            {
+                this.m_GambleLeaveWinTextV.text = mv.bdq(amount);
+            }
+        }
+
+        internal void ivv(double score)
+        {
+            long winScore = on.itn(score);
+            if (this.m_GambleLeaveWinText != null)
+            {
+                Tweener myTweener = null;
+                Tweener tweener = null;
+                myTweener = TweenSettingsExtensions.OnComplete<Tweener>(on.itk(this.m_GambleLeaveWinText, 0L, winScore), () =>
+                {
+                    this.m_GambleLeaveWinText.text = mv.bdq(winScore);
+                    tweener = TweenSettingsExtensions.OnComplete<Tweener>(on.itl(this.m_GambleLeaveWinText, 1.5f), () =>
+                    {
+                        if (this._tweenerLst.Contains(myTweener))
+                        {
+                            this._tweenerLst.Remove(myTweener);
+                        }
+                        if (this._tweenerLst.Contains(tweener))
+                        {
+                            this._tweenerLst.Remove(tweener);
+                        }
+                        this.m_GambleLeaveWinText.transform.localScale = Vector3.one;
+                    });
+                });
+                this._tweenerLst.Add(myTweener);
+                this._tweenerLst.Add(tweener);
+            }
+            if (this.m_GambleLeaveWinTextV != null)
+            {
+                Tweener myTweenerV = null;
+                Tweener tweenerV = null;
+                myTweenerV = TweenSettingsExtensions.OnComplete<Tweener>(on.itk(this.m_GambleLeaveWinTextV, 0L, winScore), () =>
+                {
+                    this.m_GambleLeaveWinTextV.text = mv.bdq(winScore);
+                    tweenerV = TweenSettingsExtensions.OnComplete<Tweener>(on.itl(this.m_GambleLeaveWinTextV, 1.5f), () =>
+                    {
+                        if (this._tweenerLst.Contains(myTweenerV))
+                        {
+                            this._tweenerLst.Remove(myTweenerV);
+                        }
+                        if (this._tweenerLst.Contains(tweenerV))
+                        {
+                            this._tweenerLst.Remove(tweenerV);
+                        }
+                        this.m_GambleLeaveWinTextV.transform.localScale = Vector3.one;
+                    });
+                });
+                this._tweenerLst.Add(myTweenerV);
+                this._tweenerLst.Add(tweenerV);
+            }
+        }
+
+        private void Update()
+        {
+            if (this._fLastPlayerDoTime != -1f && this._fLastPlayerDoTime < Time.realtimeSinceStartup)
+            {
+                UIGame17Root.iyx().jbm();
+                this._fLastPlayerDoTime = Time.realtimeSinceStartup + 20f;
+            }
+        }
+
+        internal void ivm()
+        {
+            if (this.m_GambleWinRoot != null)
+            {
+                this.m_GambleWinRoot.SetActive(false);
+            }
+            if (this.m_GambleWinRootV != null)
+            {
+                this.m_GambleWinRootV.SetActive(false);
+            }
+        }
+
+        internal void bhne(long amount)
+        {
+            if (this.m_GambleSuitToWinText != null)
+            {
+                this.m_GambleSuitToWinText.text = mv.bdq(amount);
+            }
+            if (this.m_GambleSuitToWinTextV != null)
+            {
+                this.m_GambleSuitToWinTextV.text = mv.bdq(amount);
+            }
+        }
+
+        internal void ivo(long amount)
+        {
+            if (this.m_GambleAmountText != null)
+            {
+                this.m_GambleAmountText.text = mv.bdq(amount);
+            }
+            if (this.m_GambleAmountTextV != null)
+            {
+                this.m_GambleAmountTextV.text = mv.bdq(amount);
+            }
+        }
+    }
+}
