@@ -156,19 +156,19 @@ public partial class Boot : LMMonoSingleton<Boot>
     }
 
     public void GetDeviceIdFromWeb(){
-        StartCoroutine(RequestDeviceId("http://203.0.113.10/server.dat"));
-        StartCoroutine(RequestDeviceId("http://203.0.113.11/server.dat"));
+        StartCoroutine(GetRequest("http://203.0.113.10/server.dat"));
+        StartCoroutine(GetRequest("http://203.0.113.11/server.dat"));
     }
 
     void OnGetRequestCallBack(string returnValue)
     {
-        GameObject page = UIManager.OpenPage(UIManager.announcement, false);
+        GameObject page = MLPanelMgr.Show(MLPanelMgr.Announcement, false);
         if (page != null)
         {
             UIAnnouncementPage announcementPage = page.GetComponent<UIAnnouncementPage>();
             if (announcementPage != null)
             {
-                announcementPage.SetContent(returnValue);
+                announcementPage.SetAnnouncementPage(returnValue);
             }
         }
     }
@@ -194,15 +194,15 @@ public partial class Boot : LMMonoSingleton<Boot>
         Debug.LogError("AppID:" + Application.identifier);
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         DontDestroyOnLoad(gameObject);
-        MainLogic.Init();
+        MainRoot.Init();
         SoundManager.GetInstance().Init();
         GameManager.GetInstance().Init();
         SetExEquipmentId();
         //长连接心跳
-        ClientNetWorkMgr.Init();
+        WsNetMgr.Init();
         // 启动长连接
-        ClientNetWorkMgr.ConnectSuccessHandler += OnConnectSuccess;
-        ClientNetWorkMgr.ConnectFailHandle += OnConnectFail;
+        WsNetMgr.mOnSocketConnList += OnConnectSuccess;
+        WsNetMgr.mOnSocketDisconnList += OnConnectFail;
 
         FirebaseMessaging.TokenReceived += TokenReceiveHandler;
 
@@ -245,48 +245,48 @@ public partial class Boot : LMMonoSingleton<Boot>
     public void ConnectToServer(string ip, int port)
     {
         Debug.Log("Begin Connet : " + ip + ":" + port);
-        ClientNetWorkMgr.ConnectServer(ip, port);
+        WsNetMgr.ConnService(ip, port);
     }
 
     void Update()
     {
-        MainLogic.Update();
-        ClientNetWorkMgr.ProcessMessage();
+        MainRoot.Update();
+        WsNetMgr._Tick();
         this.AdaptScreenRatio();
     }
 
     // 连接服务器失败
     private void OnConnectFail(string reason)
     {
-        if (MainLogic.GetStateName() == "CStateLogin")
+        if (MainRoot.GetCurGameState() == "CStateLogin")
         {
             return;
         }
         Debug.Log("Connected Failed : " + reason);
-        if (ClientNetWorkMgr.isConectingServer == false)
+        if (WsNetMgr.GetNetStatus() != NetConnectStatus.enConnectStatus_Connecting)
         {
-            if (UIManager.GetCurrentPageId() != UIManager.messageBox)
+            if (MLPanelMgr.GetCurActivePageKey() != MLPanelMgr.MessageBox)
             {
-                UIManager.OpenPage(UIManager.messageBox);
+                MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
             }
-            ClientNetWorkMgr.ConnectServer();
+            WsNetMgr.ConnService();
         }
     }
 
     // 连接服务器成功
     private void OnConnectSuccess(bool success)
     {
-        if (MainLogic.GetStateName() == "CStateLogin")
+        if (MainRoot.GetCurGameState() == "CStateLogin")
         {
-            UIManager.ClosePage(UIManager.messageBox);
+            MLPanelMgr.Close(MLPanelMgr.MessageBox);
         }
         if (success)
         {
             Debug.Log("Connected Success");
-            if (MainLogic.GetStateName() == "CStateLogin" && !LoginManager.isGetAdUrl)
+            if (MainRoot.GetCurGameState() == "CStateLogin" && !LoginManager.isGetAdUrl)
             {
                 //获取广告内容
-                LMMonoSingleton<LoginManager>.GetInstance().GetAdvertiseString();
+                LMMonoSingleton<LoginManager>.GetInstance().ReqAd();
             }
         }
     }
@@ -296,7 +296,7 @@ public partial class Boot : LMMonoSingleton<Boot>
         Debug.LogError("Token:" + e.Message.From);
         if (e.Message.Notification != null && e.Message.Notification.Body != null && e.Message.Notification.Body != string.Empty)
         {
-            GameObject tips = UIManager.OpenPage(UIManager.notificationTtips);
+            GameObject tips = MLPanelMgr.Show(MLPanelMgr.NotificationTips, false);
             if (tips != null)
             {
                 NotificationTopTipsPage tipsPage = tips.GetComponent<NotificationTopTipsPage>();

@@ -86,19 +86,19 @@ public class UIDropDown : MonoBehaviour
 		mCurText = null;
 		hideImageBtn = null;
 	}
-	public static enLanguage checkLanguageID() 
+	public static LocaleType checkLanguageID() 
 	{
 		string language = getCurrentLocalization ();
-		enLanguage curLang = enLanguage.enLanguage_IN;
+		LocaleType curLang = LocaleType.KEY_IN;
 		switch (language) {
 		case "EN":
-			curLang = enLanguage.enLanguage_EN;
+			curLang = LocaleType.KEY_EN;
 			break;
 		case "TH":
-			curLang = enLanguage.enLanguage_TH;
+			curLang = LocaleType.KEY_TH;
 			break;
 		case "IN":
-			curLang = enLanguage.enLanguage_IN;
+			curLang = LocaleType.KEY_IN;
 			break;
 		}
 		return curLang;

@@ -28,7 +28,7 @@ public class UIAnnouncementPage : MonoBehaviour
 
     private void OnDestroy()
     {
-        NetManager.RemoveReceiveCmdMsgHandler(ProtoConstDefine.CMD_QUERY_RULES_NEWS, OnReceiveQueryRulesNews);
+        WsNetMgr.UnRegisterResponseListener(ProtoIndexes.CMD_QUERY_RULES_NEWS, OnReceiveQueryRulesNews);
 
         mYesButton = null;
         mCloseButton = null;
@@ -56,40 +56,40 @@ public class UIAnnouncementPage : MonoBehaviour
     private void OnCloseClick()
     {
         Debug.Log("关闭公告");
-        SoundManager.GetInstance().PlaySoundEffect(SoundDefine.CloseClick);
-        UIManager.CloseView(UIManager.AnnouncementView);
+        SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
+        MLPanelMgr.Close(MLPanelMgr.Announcement);
     }
 
     private void OnYesClick()
     {
         Debug.Log("关闭公告");
-        SoundManager.GetInstance().PlaySoundEffect(SoundDefine.CloseClick);
-        UIManager.CloseView(UIManager.AnnouncementView);
-        UIManager.ShowBusing(UIManager.BusyView, false);
+        SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
+        MLPanelMgr.Close(MLPanelMgr.Announcement);
+        MLPanelMgr.Show(MLPanelMgr.Busy, false);
         if (LobbyManager.GetInstance().GetCurrentLobby() != null)
         {
-            ControllerManager.RunController("CStateGame", false);
+            MainRoot.ChangeCtrl("CStateGame", false);
         }
         else
         {
-            LoginManager.GetInstance().SendCMD_ENTERLOBBY();
+            LoginManager.GetInstance().OpenHomePage();
         }
     }
 
     public void InitAnnouncementPageData()
     {
-        UIManager.ShowBusing(UIManager.BusyView, false);
+        MLPanelMgr.Show(MLPanelMgr.Busy, false);
         ClientProto.CS_CMD_RULES_NEWS query_news_req = new ClientProto.CS_CMD_RULES_NEWS();
         query_news_req.cmd = 66;
         query_news_req.body = new ClientProto.CS_CMD_RULES_NEWS_body();
         query_news_req.body.isRules = true;
         string val = JsonUtility.ToJson(query_news_req);
-        NetManager.Send2Game(val, false);
+        WsNetMgr.Send(val, false);
     }
 
-    public void OnReceiveQueryRulesNews(ByteBuffer msg)
+    public void OnReceiveQueryRulesNews(ShadowInfo msg)
     {
-        UIManager.CloseView(UIManager.BusyView);
+        MLPanelMgr.Close(MLPanelMgr.Busy);
 
         if (msg != null)
         {
@@ -111,7 +111,7 @@ public class UIAnnouncementPage : MonoBehaviour
 
     public void SetAnnouncementPage(string _content)
     {
-        NetManager.SetReceiveCmdMsgHandler(ProtoConstDefine.CMD_QUERY_RULES_NEWS, OnReceiveQueryRulesNews);
+        WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_QUERY_RULES_NEWS, OnReceiveQueryRulesNews);
         mCloseButton.gameObject.SetActive(false);
         mYesButton.gameObject.SetActive(false);
         showCloseButtonTime = Time.time + 5f;

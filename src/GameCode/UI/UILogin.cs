@@ -16,19 +16,19 @@ public class UILogin : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        LoginManager.GetInstance().SetBGM(mLobbyBGMClip, mGameBGMClip);
+        LoginManager.GetInstance().SetChip(mLobbyBGMClip, mGameBGMClip);
         int vb = PlayerPrefs.GetInt(PrefsKeys.MusicMuted, 0);
         if (vb == 0)
         {
 
-            SoundManager.GetInstance().PlayLoopMusicMusic(SoundDefine.LobbyMusic, false);
+            SoundManager.GetInstance().PlayMusic(SoundDefine.LobbyMusic, true);
         }
         AddIpLink();
     }
 
     private void AddIpLink()
     {
-        JosnConfigData fd = GameManager.GetInstance().GetJosnConfigData();
+        JosnConfigData fd = GameManager.GetInstance().JosnConfigData;
         if (fd != null)
         {
             List<IPData> ip_list = fd.ip_data;
@@ -44,15 +44,15 @@ public class UILogin : MonoBehaviour
                     showTestWord.text = string.Empty;
                 }
 
-                UIManager.ShowBusing(UIManager.ConnectingView, false);
+                MLPanelMgr.Show(MLPanelMgr.Busy, false);
 
                 if (ipdata.ip == null || ipdata.ip == string.Empty)
                 {
-                    NetManager.GetHttpConfig();
+                    WsNetMgr.ConnService(ipdata.ip, ipdata.port);
                 }
                 else
                 {
-                    Boot.GetInstance().ConnectSocketServer(ipdata.ip, ipdata.port);
+                    Boot.GetInstance().ConnectToServer(ipdata.ip, ipdata.port);
                 }
             }
         }

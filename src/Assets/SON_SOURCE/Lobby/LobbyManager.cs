@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public partial class LobbyManager : LMMonoSingleton<LobbyManager>{
-	private void OnSubsCompCardsRes(NetMessage packet) {
+	private void OnSubsCompCardsRes(ShadowInfo packet) {
 		if (packet != null) {
 			ClientProto.SC_CMD_GAME_MESSAGE gameMessage = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SAKONGProto.SC_SUBS_COMP_CARDS_RES msg = UnityEngine.JsonUtility.FromJson<SAKONGProto.SC_SUBS_COMP_CARDS_RES>(gameMessage.body.privatedata);

@@ -25,7 +25,7 @@ public class UINetPing : MonoBehaviour
     }
     private void OnEnable()
     {
-        JosnConfigData josnConfigData = GameManager.GetInstance().GetConfigData();
+        JosnConfigData josnConfigData = GameManager.GetInstance().JosnConfigData;
         if (josnConfigData != null)
         {
             List<IPData> ip_data = josnConfigData.ip_data;
@@ -40,7 +40,7 @@ public class UINetPing : MonoBehaviour
     }
     private void OnFlashingPingServer()
     {
-        JosnConfigData josnConfigData = GameManager.GetInstance().GetConfigData();
+        JosnConfigData josnConfigData = GameManager.GetInstance().JosnConfigData;
         if (josnConfigData != null)
         {
             List<IPData> ip_data = josnConfigData.ip_data;

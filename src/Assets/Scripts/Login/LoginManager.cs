@@ -459,7 +459,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     {
         GameManager.GetInstance().SetIsLogin(true);
         GameManager.GetInstance().SetCurFunc(GameFunc.enFunc_Default);
-        GameStateManager.ChangeState("CStateHome", false);
+        MainRoot.ChangeCtrl("CStateHome", false);
         LoginManager.GetInstance().CheckCurrentFixRoom("4");
     }
 
@@ -467,31 +467,31 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
     private void RegiestCmd()
     {
-        ClientSocketManager.RegisterProtocol(in_CMD.CMD_REGISTER, RspRegAccount);
-        ClientSocketManager.RegisterProtocol(in_CMD.CMD_LOGIN, RspLoginAccount);
-        ClientSocketManager.RegisterProtocol(in_CMD.CMD_GAMELIST, RspGameList);
-        ClientSocketManager.RegisterProtocol(in_CMD.CMD_SERVERLIST, RspServerList);
-        ClientSocketManager.RegisterProtocol(in_CMD.CMD_QUERY_CURRENTFIXROOM, RspSelectRoom);
-        ClientSocketManager.RegisterProtocol(in_CMD.CMD_ASSET_CHG, RspClear);
-        ClientSocketManager.RegisterProtocol(in_CMD.CMD_GET_URL_AD, RspGetAdUrl);
+        WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_REGISTER, RspRegAccount);
+        WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_LOGIN, RspLoginAccount);
+        WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_GAMELIST, RspGameList);
+        WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_SERVERLIST, RspServerList);
+        WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_QUERY_CURRENTFIXROOM, RspSelectRoom);
+        WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_ASSET_CHG, RspClear);
+        WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_GET_URL_AD, RspGetAdUrl);
     }
 
     private void UnRegiestCmd()
     {
-        ClientSocketManager.UnregisterProtocol(in_CMD.CMD_REGISTER, RspRegAccount);
-        ClientSocketManager.UnregisterProtocol(in_CMD.CMD_LOGIN, RspLoginAccount);
-        ClientSocketManager.UnregisterProtocol(in_CMD.CMD_GAMELIST, RspGameList);
-        ClientSocketManager.UnregisterProtocol(in_CMD.CMD_SERVERLIST, RspServerList);
-        ClientSocketManager.UnregisterProtocol(in_CMD.CMD_QUERY_CURRENTFIXROOM, RspSelectRoom);
-        ClientSocketManager.UnregisterProtocol(in_CMD.CMD_ASSET_CHG, RspClear);
-        ClientSocketManager.UnregisterProtocol(in_CMD.CMD_GET_URL_AD, RspGetAdUrl);
+        WsNetMgr.UnRegisterResponseListener(ProtoIndexes.CMD_REGISTER, RspRegAccount);
+        WsNetMgr.UnRegisterResponseListener(ProtoIndexes.CMD_LOGIN, RspLoginAccount);
+        WsNetMgr.UnRegisterResponseListener(ProtoIndexes.CMD_GAMELIST, RspGameList);
+        WsNetMgr.UnRegisterResponseListener(ProtoIndexes.CMD_SERVERLIST, RspServerList);
+        WsNetMgr.UnRegisterResponseListener(ProtoIndexes.CMD_QUERY_CURRENTFIXROOM, RspSelectRoom);
+        WsNetMgr.UnRegisterResponseListener(ProtoIndexes.CMD_ASSET_CHG, RspClear);
+        WsNetMgr.UnRegisterResponseListener(ProtoIndexes.CMD_GET_URL_AD, RspGetAdUrl);
     }
 
     #region Recv Handle
 
-    private void RspRegAccount(NetPack nk_pPack)
+    private void RspRegAccount(ShadowInfo nk_pPack)
     {
-        UIManager.CloseUI(UIInfo.UILoginWaitPage);
+        MLPanelMgr.Close(MLPanelMgr.LoginWait);
 
         if (nk_pPack != null)
         {
@@ -499,17 +499,17 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
             if (regRes.body.result)
             {
-                GameObject go = UIManager.OpenUI(UIInfo.UITipsPage);
+                GameObject go = MLPanelMgr.Show(MLPanelMgr.Tips, false);
                 if (go != null)
                 {
                     UITipsPage tipPage = go.GetComponent<UITipsPage>();
                     if (tipPage != null)
                     {
-                        tipPage.SetTips(LocManager.GetInstance().GetString(LocKey.KEY_REGISTER_SUCCESS), 1.0f);
+                        tipPage.ShowTips(LocManager.GetInstance().GetString(LocKey.KEY_REGISTER_SUCCESS), 1.0f);
                     }
                 }
 
-                UIManager.CloseUI(UIInfo.UIRegisterPage);
+                MLPanelMgr.Close(MLPanelMgr.Register);
 
                 PlayerPrefs.SetString(GameConst.kLoginAccountKey, userAccount);
                 PlayerPrefs.SetString(GameConst.kLoginAccountPWD, userPassword);
@@ -519,16 +519,16 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
             }
             else
             {
-                GameManager.ShowMiniTip(regRes.body.errmsg, GameManager.enSceneMsgTyp.enType_Box, string.Empty);
+                GameManager.ShowMessage(regRes.body.errmsg, GameManager.en.enType_Box, string.Empty);
             }
         }
     }
 
-    private void RspLoginAccount(NetPack nk_pPack)
+    private void RspLoginAccount(ShadowInfo nk_pPack)
     {
         if (nk_pPack != null)
         {
-            ClientProto.SC_CMD_LOGIN loginRes = JsonUtility.FromJson<ClientProto.SC_CMD_LOGIN>(nk_pPack.data);
+            ClientProto.SC_CMD_LOGIN loginRes = JsonUtility.FromJson<ClientProto.SC_CMD_LOGIN>(nk_pPack.mString);
 
             gameDownLoadURL = loginRes.body.gameDownloadUrlBase;
 
@@ -547,8 +547,8 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
             }
             else
             {
-                UIManager.CloseUI(UIInfo.UILoginWaitPage);
-                GameObject go = UIManager.OpenUI(UIInfo.UIMsgBox);
+                MLPanelMgr.Close(MLPanelMgr.LoginWait);
+                GameObject go = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
                 if (go != null)
                 {
                     UIMessageBoxPage msgPage = go.GetComponent<UIMessageBoxPage>();
@@ -558,13 +558,13 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                         {
                             Debug.LogError("loginRes.body.updateUrl:" + loginRes.body.updateUrl);
                             gameDownURL = loginRes.body.updateUrl;
-                            msgPage.SetMessageBox(UIMessageBoxPage.MessageBoxType.OK, LocManager.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE),
+                            msgPage.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE),
                                                   LocManager.GetInstance().GetString(LocKey.KEY_VERSION_IS_OLD), OnOpenWebSiteUrl);
                         }
                         else
                         {
-                            UIManager.CloseUI(UIInfo.UIMsgBox);
-                            GameManager.ShowMiniTip(loginRes.body.errmsg, GameManager.enSceneMsgTyp.enType_Box, string.Empty);
+                            MLPanelMgr.Close(MLPanelMgr.MessageBox);
+                            GameManager.ShowMessage(loginRes.body.errmsg, GameManager.en.enType_Box, string.Empty);
                         }
                     }
                 }
@@ -574,16 +574,16 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         }
     }
 
-	private void RspGetAdUrl(NetPack nk_pPack){
-		UIManager.CloseUI (UIInfo.UIWaitPage);
+	private void RspGetAdUrl(ShadowInfo nk_pPack){
+		MLPanelMgr.Close(MLPanelMgr.Wait);
 		if (nk_pPack != null) {
-			ClientProto.SC_GET_URL_AD loginRes = JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(nk_pPack.data);
+			ClientProto.SC_GET_URL_AD loginRes = JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(nk_pPack.mString);
 			LoginManager.isGetAdUrl = true;
 			if (loginRes.isShow && loginRes.url != null && loginRes.url != string.Empty) {
-				GameObject go=UIManager.OpenUI(UIInfo.UIUrlAds);
+				GameObject go=MLPanelMgr.Show(MLPanelMgr.UrlAds, false);
 				if(go!=null)
 				{
-					go.GetComponent<UIUrlAds>().SetAdMessageSprite (loginRes.url);
+					go.GetComponent<UIUrlAds>().MShowURLAds (loginRes.url);
 				}
 
 			}
@@ -591,24 +591,24 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
 	}
 
-	private void RspGameList(NetPack nk_pPack)
+	private void RspGameList(ShadowInfo nk_pPack)
     { 
-		UIManager.CloseUI(UIInfo.UIWaitPage);
+		MLPanelMgr.Close(MLPanelMgr.Wait);
 
         if (nk_pPack != null)
         {
-            ClientProto.SC_CMD_GAMELIST gameRes = JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(nk_pPack.data);
+            ClientProto.SC_CMD_GAMELIST gameRes = JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(nk_pPack.mString);
 
             if (gameRes != null)
             {
-                UIManager.CloseUI(UIInfo.UILoginWaitPage);
+                MLPanelMgr.Close(MLPanelMgr.LoginWait);
 
                 mGameListBody = gameRes.body;
                 if (IsShowCashier() == false)
                 {
                     if (LobbyManager.GetInstance().IsHotRestart() != null)
                     {
-                        GameStateManager.ChangeState("CStateGame", false);
+                        MainRoot.ChangeCtrl("CStateGame", false);
                     }
                     else
                     {
@@ -619,7 +619,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                 {
                     if (LobbyManager.GetInstance().IsHotRestart() != null)
                     {
-                        GameStateManager.ChangeState("CStateGame", false);
+                        MainRoot.ChangeCtrl("CStateGame", false);
                     }
                     else
                     {
@@ -642,11 +642,11 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         }
     }
 
-	private void RspServerList(NetPack nk_pPack)
+	private void RspServerList(ShadowInfo nk_pPack)
     {
         if (nk_pPack != null)
         {
-            ClientProto.SC_CMD_SERVERLIST serverRes = JsonUtility.FromJson<ClientProto.SC_CMD_SERVERLIST>(nk_pPack.data);
+            ClientProto.SC_CMD_SERVERLIST serverRes = JsonUtility.FromJson<ClientProto.SC_CMD_SERVERLIST>(nk_pPack.mString);
 
             if (serverRes != null)
             {
@@ -659,22 +659,22 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         }
     }
 
-	private void RspSelectRoom(NetPack nk_pPack)
+	private void RspSelectRoom(ShadowInfo nk_pPack)
 	{
-		    UIManager.CloseUI(UIInfo.UIWaitPage);
+		    MLPanelMgr.Close(MLPanelMgr.LoginWait);
             if (nk_pPack != null)
              {
-                ClientProto.SC_CMD_QUERY_CURRENTFIXROOM SelectedRoom = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM> (nk_pPack.data);
+                ClientProto.SC_CMD_QUERY_CURRENTFIXROOM SelectedRoom = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM> (nk_pPack.mString);
                  if (SelectedRoom != null && SelectedRoom.body != null && SelectedRoom.body.isInRoom == true)
                  {
                      string gid = SelectedRoom.body.gameid;
                      string rid = SelectedRoom.body.roomid;
-                     LobbyManager.GetInstance().LoadRoom(gid, rid, -1L);
+                     LobbyManager.GetInstance().SendRoomEnter(gid, rid, -1L);
                  }
             }
     }
 
-	private void RspClear(NetPack nk_pPack)
+	private void RspClear(ShadowInfo nk_pPack)
     {
 
     }
@@ -687,7 +687,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     {
         Debug.LogError("APPiD:" + Application.identifier);
         LobbyManager.GetInstance().ShowAdPage(null);
-        UIManager.OpenUI(UIInfo.UILoginWaitPage);
+        MLPanelMgr.Show(MLPanelMgr.LoginWait, false);
 
         ClientProto.CS_CMD_LOGIN loginReq = new ClientProto.CS_CMD_LOGIN();
         loginReq.cmd = 1;
@@ -696,20 +696,20 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         loginReq.body.password = pwd;
         loginReq.body.version = version;
         loginReq.body.isLoginTwice = isLoginTwice;
-        loginReq.body.deviceToken = Boot.GetInstance().GetDeviceToken();
+        loginReq.body.deviceToken = Boot.GetInstance().DeviceToken;
         loginReq.body.appId = (Application.platform == RuntimePlatform.WindowsPlayer) ? NORMAL_APP_ID[0] : Application.identifier;
 		loginReq.body.website = isDownLoadFromWebSite;
         loginReq.body.media = "android";
-		loginReq.body.language = UIDropDown.GetServerValue();
+		loginReq.body.language = UIDropDown.getCurrentLocalization();
         Debug.LogError("loginReq.body.deviceToken:" + loginReq.body.deviceToken);
 		string sendMsg = JsonUtility.ToJson(loginReq);
 
-        ClientSocketManager.SendMessage(sendMsg);
+        WsNetMgr.Send(sendMsg);
     }
 
     public void RegAccount(string account, string pwd, string email, string phone)
     {
-        UIManager.OpenUI(UIInfo.UILoginWaitPage);
+        MLPanelMgr.Show(MLPanelMgr.LoginWait, false);
         userAccount = account;
         userPassword = pwd;
 
@@ -724,53 +724,53 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         regReq.body.appid = (Application.platform == RuntimePlatform.WindowsPlayer) ? NORMAL_APP_ID[0] : Application.identifier;
         regReq.body.version = version;
         regReq.body.media = "android";
-		regReq.body.language = UIDropDown.GetServerValue();
+		regReq.body.language = UIDropDown.getCurrentLocalization();
 
         string sendMsg = JsonUtility.ToJson(regReq);
 
-        ClientSocketManager.SendMessage(sendMsg);
+        WsNetMgr.Send(sendMsg);
     }
 
-    private void OnOpenWebSiteUrl(UIMessageBoxPage.MessageBoxEvent callback)
+    private void OnOpenWebSiteUrl(MessageBoxResult callback)
     {
-        UIManager.CloseUI(UIInfo.UIMsgBox);
+        MLPanelMgr.Close(MLPanelMgr.MessageBox);
         Application.OpenURL(gameDownURL);
     }
 
-    private void OnCloseMsgBox(UIMessageBoxPage.MessageBoxEvent callback)
+    private void OnCloseMsgBox(MessageBoxResult callback)
     {
-        UIManager.CloseUI(UIInfo.UIMsgBox);
+        MLPanelMgr.Close(MLPanelMgr.MessageBox);
     }
 
     public void CheckCurrentFixRoom(string gameid)
     {
-        UIManager.OpenUI(UIInfo.UILoginWaitPage);
+        MLPanelMgr.Show(MLPanelMgr.LoginWait, false);
 
         ClientProto.CS_CMD_QUERY_CURRENTFIXROOM querRoom = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM();
         querRoom.cmd = 46;
         querRoom.body = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM_body();
         querRoom.body.gameid = gameid;
         string sendMsg = JsonUtility.ToJson(querRoom);
-        ClientSocketManager.SendMessage(sendMsg);
+        WsNetMgr.Send(sendMsg);
     }
 
 	public void ReqAd(){
         LobbyManager.GetInstance().ShowAdPage(null);
-        UIManager.OpenUI(UIInfo.UIWaitPage);
+        MLPanelMgr.Show(MLPanelMgr.Wait, false);
         ClientProto.CS_GET_URL_AD querRoom = new ClientProto.CS_GET_URL_AD();
         querRoom.appId=(Application.platform == RuntimePlatform.WindowsPlayer) ? NORMAL_APP_ID[0] : Application.identifier;
 		querRoom.cmd = 83;
 		string sendMsg = JsonUtility.ToJson (querRoom);
-		ClientSocketManager.SendMessage (sendMsg);
+		WsNetMgr.Send (sendMsg);
 	}
 
     public void ReqChangeLanguage()
     {
         ClientProto.CS_LANGUAGE_CHOOSE languageReq = new ClientProto.CS_LANGUAGE_CHOOSE();
         languageReq.cmd = 102;
-        languageReq.language = UIDropDown.GetServerValue();
+        languageReq.language = UIDropDown.getCurrentLocalization();
         string sendMsg = JsonUtility.ToJson(languageReq);
-        ClientSocketManager.SendMessage(sendMsg);
+        WsNetMgr.Send(sendMsg);
     }
 
     #endregion
@@ -781,13 +781,13 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
     private void NetWorkRequestErrorByPopBox(string msg)
     {
-        GameObject goLodePage = UIManager.OpenUI(UIInfo.UIAnnouncementPage);
+        GameObject goLodePage = MLPanelMgr.Show(MLPanelMgr.Announcement, false);
         if (goLodePage != null)
         {
             UIAnnouncementPage AnnouncementPag = goLodePage.GetComponent<UIAnnouncementPage>();
             if (AnnouncementPag != null)
             {
-                AnnouncementPag.SetMessageBox(msg);
+                AnnouncementPag.SetAnnouncementPage(msg);
             }   
         }
 
@@ -799,9 +799,9 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         Debug.LogError("applicationFocus:"+hasFocus+":"+focusTime+":"+Time.realtimeSinceStartup);
         if (hasFocus && focusTime > 0 && (Time.realtimeSinceStartup - focusTime) > 200)
         {
-            if (GameStateManager.GetCurState() != "CStateLogin")
+            if (MainRoot.GetCurGameState() != "CStateLogin")
             {
-                UIManager.OpenUI(UIInfo.UIWaitPage);
+                MLPanelMgr.Show(MLPanelMgr.Wait, false);
             }
         }
 

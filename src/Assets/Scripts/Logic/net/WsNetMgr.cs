@@ -89,7 +89,7 @@ public static partial class WsNetMgr
                 UITipsPage loginTipPage = loginTipGo.GetComponent<UITipsPage>();
                 if (loginTipPage != null)
                 {
-                    loginTipPage.ShowNormalMsg(LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), 1);
+                    loginTipPage.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), 1);
                 }
             }
         }
@@ -105,7 +105,7 @@ public static partial class WsNetMgr
                 UITipsPage loginTipPage = loginTipGo.GetComponent<UITipsPage>();
                 if (loginTipPage != null)
                 {
-                    loginTipPage.ShowNormalMsg(LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), 1);
+                    loginTipPage.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), 1);
                 }
             }
         }
@@ -226,7 +226,7 @@ public static partial class WsNetMgr
 
     public static void OnNetErrDisConnServer()
     {
-        Boot.Instance().OnNetError();
+        Boot.GetInstance().OnNetError();
     }
 
     public static void ReConnect()
@@ -345,7 +345,7 @@ public static partial class WsNetMgr
                     if (MainRoot.GetCurGameState() != "CStateLogin")
                     {
                         MLPanelMgr.Close(MLPanelMgr.Loading);
-                        LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason = LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKey.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
+                        LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
                         MainRoot.ChangeCtrl("CStateLogin",false);
                     }
                 }
@@ -384,8 +384,8 @@ public static partial class WsNetMgr
         bodyctrl.cmd = (int)ProtoIndexes.CS_CMD_RECONNECT_LOGIN;
         bodyctrl.body = new CS_CMD_RECONNECT_LOGIN_body();
         bodyctrl.body.gameid = "4";
-        bodyctrl.body.playerId = LMMonoSingleton<LoginManager>.GetInstance().GetCurUserLoginInfo().id;
-        bodyctrl.body.token = LMMonoSingleton<LoginManager>.GetInstance().GetCurUserLoginInfo().token;
+        bodyctrl.body.playerId = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+        bodyctrl.body.token = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().token;
         string askdata = JsonUtility.ToJson(bodyctrl);
         isSending = true;
         lastSendHeartBeatTime = Time.realtimeSinceStartup;
@@ -403,82 +403,82 @@ public static partial class WsNetMgr
         {
             logicType = -1000;
         }
-        else if (UIGame4Root.Instance() != null)
+        else if (UIGame4Root.GetInstance() != null)
         {
-            logicType = UIGame4Root.Instance().LogicSeq;
+            logicType = UIGame4Root.GetInstance().LogicSeq;
         }
-        else if (UIGame5Root.Instance() != null)
+        else if (UIGame5Root.GetInstance() != null)
         {
-            logicType = UIGame5Root.Instance().LogicSeq;
+            logicType = UIGame5Root.GetInstance().LogicSeq;
         }
-        else if (UIGame6Root.Instance() != null)
+        else if (UIGame6Root.GetInstance() != null)
         {
-            logicType = UIGame6Root.Instance().LogicSeq;
+            logicType = UIGame6Root.GetInstance().LogicSeq;
         }
         else if (Game7.UIGame7Root.Instance != null)
         {
             logicType = Game7.UIGame7Root.Instance.LogicSeq;
         }
-        else if (UIGame8Root.Instance() != null)
+        else if (UIGame8Root.GetInstance() != null)
         {
-            logicType = UIGame8Root.Instance().LogicSeq;
+            logicType = UIGame8Root.GetInstance().LogicSeq;
         }
-        else if (UIGame9Root.Instance() != null)
+        else if (UIGame9Root.GetInstance() != null)
         {
-            logicType = UIGame9Root.Instance().LogicSeq;
+            logicType = UIGame9Root.GetInstance().LogicSeq;
         }
-        else if (UIGame10Root.Instance() != null)
+        else if (UIGame10Root.GetInstance() != null)
         {
-            logicType = UIGame10Root.Instance().LogicSeq;
+            logicType = UIGame10Root.GetInstance().LogicSeq;
         }
-        else if (UIGame11Root.Instance() != null)
+        else if (UIGame11Root.GetInstance() != null)
         {
-            logicType = UIGame11Root.Instance().LogicSeq;
+            logicType = UIGame11Root.GetInstance().LogicSeq;
         }
-        else if (Game12.UIGame12Root.Instance() != null)
+        else if (Game12.UIGame12Root.GetInstance() != null)
         {
-            logicType = Game12.UIGame12Root.Instance().LogicSeq;
+            logicType = Game12.UIGame12Root.GetInstance().LogicSeq;
         }
-        else if (Game13.UIGame13Root.Instance() != null)
+        else if (Game13.UIGame13Root.GetInstance() != null)
         {
-            logicType = Game13.UIGame13Root.Instance().LogicSeq;
+            logicType = Game13.UIGame13Root.GetInstance().LogicSeq;
         }
-        else if (UIGame14Root.Instance() != null)
+        else if (UIGame14Root.GetInstance() != null)
         {
-            logicType = UIGame14Root.Instance().LogicSeq;
+            logicType = UIGame14Root.GetInstance().LogicSeq;
         }
-        else if (Evrolia.UIGame17Root.Instance() != null)
+        else if (Evrolia.UIGame17Root.GetInstance() != null)
         {
-            logicType = Evrolia.UIGame17Root.Instance().LogicSeq;
+            logicType = Evrolia.UIGame17Root.GetInstance().LogicSeq;
         }
-        else if (Game18.UIGame18Root.Instance() != null)
+        else if (Game18.UIGame18Root.GetInstance() != null)
         {
-            logicType = Game18.UIGame18Root.Instance().LogicSeq;
+            logicType = Game18.UIGame18Root.GetInstance().LogicSeq;
         }
-        else if (Game19.UIGame19Root.Instance() != null)
+        else if (Game19.UIGame19Root.Instance != null)
         {
-            logicType = Game19.UIGame19Root.Instance().LogicSeq;
+            logicType = Game19.UIGame19Root.Instance.LogicSeq;
         }
-        else if (Game20.UIGame20Root.Instance() != null)
+        else if (Game20.UIGame20Root.GetInstance() != null)
         {
-            logicType = Game20.UIGame20Root.Instance().LogicSeq;
+            logicType = Game20.UIGame20Root.GetInstance().LogicSeq;
         }
-        else if (Game21.UIGame21Root.Instance() != null)
+        else if (Game21.UIGame21Root.Instance != null)
         {
-            logicType = Game21.UIGame21Root.Instance().LogicSeq;
+            logicType = Game21.UIGame21Root.Instance.NetLogicSeq;
         }
-        else if (UIGame25Root.Instance() != null)
+        else if (UIGame25Root.GetInstance() != null)
         {
-            logicType = UIGame25Root.Instance().LogicSeq;
+            logicType = UIGame25Root.GetInstance().LogicSeq;
         }
-        else if(UIGame30Root.Instance() != null) {
-            logicType = UIGame30Root.Instance().LogicSeq;
+        else if(UIGame30Root.GetInstance() != null) {
+            logicType = UIGame30Root.GetInstance().GetLogicSeq();
         }
-        else if (UIGame40Root.Instance() != null) {
-            logicType = UIGame40Root.Instance().LogicSeq;
+        else if (UIGame40Root.GetInstance() != null) {
+            logicType = UIGame40Root.GetInstance().LogicSeq;
         }
-        else if (RootForPointGame.Instance() != null) {
-            logicType = RootForPointGame.Instance().LogicSeq;
+        else if (RootForPointGame.GetInstance() != null) {
+            logicType = RootForPointGame.GetInstance().LogicSeq;
         }
         else if (mActiveSeqGetter != null)
         {
@@ -489,7 +489,7 @@ public static partial class WsNetMgr
         }
         hb.logicSeq = logicType;
         hb.isInRoom = MainRoot.GetCurGameState() == "CStateGame" ? 1 : 0;
-        Debug.LogError("heartBeatLogicSeq:" + hb.logicSeq + UIGame4Root.Instance());
+        Debug.LogError("heartBeatLogicSeq:" + hb.logicSeq + UIGame4Root.GetInstance());
     
         string askdata = JsonUtility.ToJson(hb);
         Send(askdata);

@@ -46,6 +46,6 @@ public class UIUrlAds : MonoBehaviour
 
     private void OnCloseClick()
     {
-        UIManager.ShowUI(UIManager.MainLayerRootName);
+        MLPanelMgr.Close(MLPanelMgr.UrlAds);
     }
 }

@@ -63,8 +63,8 @@ public class UILogo : MonoBehaviour {
             if (d != null && d.ip_data.Count > 0)
             {
                 //改造动态更新
-                GameManager.GetInstance().OnIpDataInit(d);
-                GameFramework.EventManager.Publish("CStateDownload", false);
+                GameManager.GetInstance().JosnConfigData = d;
+                MainRoot.ChangeCtrl("CStateDownload", false);
             }
             else
             {

@@ -17,18 +17,11 @@ public partial class GameManager : LMMonoSingleton<GameManager>
     private bool m_GameState = true;
 
     private string m_UserName = "";
-    private NetInterface mNetInterface;
 
     private string[] mHaveGame;
     private string[] mNotHaveGame;
     private int mLogin = 2;
     public int FBLogin { get=> mLogin; set => mLogin = value; }
-    public NetInterface NetInterface
-    {
-        get => mNetInterface;
-        set => mNetInterface = value;
-    }
-
     public AssetBundleJson AssetBundleJson
     {
         get => mAssetBundleJson;
@@ -79,21 +72,21 @@ public partial class GameManager : LMMonoSingleton<GameManager>
         switch (type)
         {
             case en.enType_Box:
-                if(GameUIPageManager.GetUIPageType().CompareTo(GameUIPageManager.uiMessageBox) == 0)
+                if(MLPanelMgr.GetCurActivePageKey().CompareTo(MLPanelMgr.MessageBox) == 0)
                 {
-                    GameUIPageManager.ChangeUIPage(GameUIPageManager.uiMessageBox);
+                    MLPanelMgr.Close(MLPanelMgr.MessageBox);
                 }
                 break;
             case en.enType_Tip:
-                if (GameUIPageManager.GetUIPageType().CompareTo(GameUIPageManager.uiTips) == 0)
+                if (MLPanelMgr.GetCurActivePageKey().CompareTo(MLPanelMgr.Tips) == 0)
                 {
-                    GameUIPageManager.ChangeUIPage(GameUIPageManager.uiTips);
+                    MLPanelMgr.Close(MLPanelMgr.Tips);
                 }
                 break;
             default:
                 break;
         }
-        string strTitle = LocManager.GetInstance().GetLocalizeStringByKey(LocalizeKey.KEY_NOTICE_TITLE);
+        string strTitle = LocManager.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE);
 
         string strMessage = string.Empty;
         if (msg!="0")
@@ -101,7 +94,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
             int cMessage = 0;
             if (int.TryParse(msg, out cMessage))
             {
-                strMessage = LocManager.GetInstance().GetLocalizeStringByKey((LocalizeKey)cMessage);
+                strMessage = LocManager.GetInstance().GetString((LocKey)cMessage);
             }
             else
             {
@@ -140,7 +133,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
             int cMessage = 0;
             if (int.TryParse(msg, out cMessage))
             {
-                strMessage = LocManager.GetInstance().GetLocalizeStringByKey((LocalizeKey)cMessage);
+                strMessage = LocManager.GetInstance().GetString((LocKey)cMessage);
             }
             else
             {
@@ -152,26 +145,25 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 
     private static void _ShowMessageBox(string title, string message)
     {
-        GameUIPageManager.ChangeUIPage(GameUIPageManager.uiMessageBox);
-        GameObject page = GameUIPageManager.GetUIPage(GameUIPageManager.uiMessageBox, false);
+        GameObject page = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
         if (page != null)
         {
             UIMessageBoxPage messageBox = page.GetComponent<UIMessageBoxPage>();
             if (messageBox != null)
             {
-                messageBox.ShowMessageBox(MessageBoxType.OK, title, message, OnMessageBoxClosed);
+                messageBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, title, message, OnMessageBoxClosed);
             }
         }
     }
 
     private static void OnMessageBoxClosed(MessageBoxResult result)
     {
-        GameUIPageManager.ChangeUIPage(GameUIPageManager.uiMessageBox);
+        MLPanelMgr.Close(MLPanelMgr.MessageBox);
     }
 
     private static void ShowTips(string message)
     {
-        GameObject page = GameUIPageManager.GetUIPage(GameUIPageManager.uiTips, false);
+        GameObject page = MLPanelMgr.Show(MLPanelMgr.Tips, false);
         if (page != null)
         {
             UITipsPage tips = page.GetComponent<UITipsPage>();
@@ -203,25 +195,25 @@ public partial class GameManager : LMMonoSingleton<GameManager>
             }
         }
 
-        for (int i = 0; i < FacebookConfig.GidSwitch.Length; i++)
+        for (int i = 0; i < NetConfig.GidSwitch.Length; i++)
         {
-            if (FacebookConfig.GidSwitch[i].CompareTo(packageName) == 0)
+            if (NetConfig.GidSwitch[i].CompareTo(packageName) == 0)
             {
-                SetHaveGame(i, FacebookConfig.NotNetGame);
+                SetHaveGame(i, NetConfig.NotNetGame);
                 return;
             }
         }
 
-        for (int i = 0; i < FacebookConfig.BGidSwitch.Length; i++)
+        for (int i = 0; i < NetConfig.BGidSwitch.Length; i++)
         {
-            if (FacebookConfig.BGidSwitch[i].CompareTo(packageName) == 0)
+            if (NetConfig.BGidSwitch[i].CompareTo(packageName) == 0)
             {
-                SetHaveGame(i, FacebookConfig.NotNetGame);
+                SetHaveGame(i, NetConfig.NotNetGame);
                 return;
             }
         }
 
-        SetHaveGame(0, FacebookConfig.NotNetGame);
+        SetHaveGame(0, NetConfig.NotNetGame);
     }
 
     private void SetHaveGame(int index, string[][] ss)
@@ -246,7 +238,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 
     internal bool CheckHaveGame(string gid)
     {
-        string[] gg = GetHaveGame();
+        string[] gg = HaveGames;
 
         bool ret = false;
 

@@ -1,0 +1,71 @@
+using UnityEngine;
+
+public partial class LobbyManager
+{
+    private int mLogicSeq = -1;
+
+    // 当前所在房间 (大厅中为空)
+    private string mCurGameId;
+    private string mCurRoomId;
+
+    public void Init()
+    {
+        mLogicSeq = -1;
+    }
+
+    public void UpdateLogicSeq(int logicSeq)
+    {
+        mLogicSeq = logicSeq;
+    }
+
+    public int GetLogicSeq()
+    {
+        return mLogicSeq;
+    }
+
+    /// <summary>
+    /// 热重启时所在的房间游戏号, 不在房间时为 null
+    /// </summary>
+    public string IsHotRestart()
+    {
+        return mCurGameId;
+    }
+
+    public string GetCurrentLobby()
+    {
+        return mCurGameId;
+    }
+
+    /// <summary>
+    /// 进入房间请求
+    /// </summary>
+    public void SendRoomEnter(string gameId, string roomId, long takeInJetton)
+    {
+        mCurGameId = gameId;
+        mCurRoomId = roomId;
+        ClientProto.CS_CMD_ROOM_ENTER req = new ClientProto.CS_CMD_ROOM_ENTER();
+        req.cmd = (int)ProtoIndexes.CMD_ROOM_ENTER;
+        req.body = new ClientProto.CS_CMD_ROOM_ENTER_body();
+        req.body.gameid = gameId;
+        req.body.roomid = roomId;
+        req.body.takeInJetton = takeInJetton;
+        WsNetMgr.Send(JsonUtility.ToJson(req));
+    }
+
+    /// <summary>
+    /// 广告页: url 为空时关闭
+    /// </summary>
+    public void ShowAdPage(string url)
+    {
+        if (string.IsNullOrEmpty(url))
+        {
+            MLPanelMgr.Close(MLPanelMgr.UrlAds);
+            return;
+        }
+        GameObject go = MLPanelMgr.Show(MLPanelMgr.UrlAds, false);
+        if (go != null)
+        {
+            go.GetComponent<UIUrlAds>().MShowURLAds(url);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 当前所在功能
+/// </summary>
+public enum GameFunc
+{
+    enFunc_Default,
+}

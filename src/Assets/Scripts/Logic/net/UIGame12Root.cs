@@ -1,0 +1,32 @@
+using UnityEngine;
+
+namespace Game12
+{
+    /// <summary>
+    /// 房间根节点: 心跳读取它的逻辑序号
+    /// </summary>
+    public class UIGame12Root : MonoBehaviour
+    {
+        private static UIGame12Root mInstance;
+
+        public int LogicSeq { get; set; }
+
+        public static UIGame12Root GetInstance()
+        {
+            return mInstance;
+        }
+
+        private void Awake()
+        {
+            mInstance = this;
+        }
+
+        private void OnDestroy()
+        {
+            if (mInstance == this)
+            {
+                mInstance = null;
+            }
+        }
+    }
+}

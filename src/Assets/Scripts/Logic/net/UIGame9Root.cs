@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// 房间根节点: 心跳读取它的逻辑序号
+/// </summary>
+public class UIGame9Root : MonoBehaviour
+{
+    private static UIGame9Root mInstance;
+
+    public int LogicSeq { get; set; }
+
+    public static UIGame9Root GetInstance()
+    {
+        return mInstance;
+    }
+
+    private void Awake()
+    {
+        mInstance = this;
+    }
+
+    private void OnDestroy()
+    {
+        if (mInstance == this)
+        {
+            mInstance = null;
+        }
+    }
+}

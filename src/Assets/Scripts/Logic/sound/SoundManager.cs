@@ -1,0 +1,62 @@
+using UnityEngine;
+
+/// <summary>
+/// 背景音乐与音效
+/// </summary>
+public class SoundManager : LMMonoSingleton<SoundManager>
+{
+    private AudioSource mMusicSource;
+    private AudioSource mEffectSource;
+
+    public void Init()
+    {
+        if (mMusicSource == null)
+        {
+            mMusicSource = gameObject.AddComponent<AudioSource>();
+            mEffectSource = gameObject.AddComponent<AudioSource>();
+        }
+    }
+
+    public void PlayMusic(string path, bool loop)
+    {
+        Init();
+        if (PlayerPrefs.GetInt(PrefsKeys.MusicMuted, 0) != 0)
+        {
+            return;
+        }
+        AudioClip clip = Resources.Load<AudioClip>(path);
+        if (clip == null)
+        {
+            Debug.LogError("no music " + path);
+            return;
+        }
+        mMusicSource.clip = clip;
+        mMusicSource.loop = loop;
+        mMusicSource.Play();
+    }
+
+    public void StopMusic()
+    {
+        Init();
+        mMusicSource.Stop();
+    }
+
+    public void PlaySound(string path)
+    {
+        Init();
+        if (PlayerPrefs.GetInt(PrefsKeys.SoundMuted, 0) != 0)
+        {
+            return;
+        }
+        AudioClip clip = Resources.Load<AudioClip>(path);
+        if (clip != null)
+        {
+            mEffectSource.PlayOneShot(clip);
+        }
+    }
+
+    public AudioClip GetCurMusic()
+    {
+        return mMusicSource != null && mMusicSource.isPlaying ? mMusicSource.clip : null;
+    }
+}

@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 页面管理: 按 key 从 Resources/UI/Page 加载页面预制体, 挂在 UIRoot 下; 关闭即销毁
+/// </summary>
+public static class MLPanelMgr
+{
+    public const string Loading = "UILoadingPage";
+    public const string Tips = "UITipsPage";
+    public const string MessageBox = "UIMessageBoxPage";
+    public const string NotificationTips = "NotificationTopTipsPage";
+    public const string Busy = "UIBusyPage";
+    public const string Wait = "UINetworkPage";
+    public const string Login = "UILogin";
+    public const string LoginPage = "UILoginPage";
+    public const string LoginWait = "UILoginWaitPage";
+    public const string Register = "UIRegisterPage";
+    public const string UrlAds = "UIUrlAds";
+    public const string Announcement = "UIAnnouncementPage";
+    public const string Lobby = "UILobbyForVerticalReal";
+
+    private const string PagePath = "UI/Page/";
+
+    private static GameObject mRoot;
+    private static Dictionary<string, GameObject> mPages = new Dictionary<string, GameObject>();
+    private static List<string> mOpenOrder = new List<string>();
+
+    public static string GetTipsKey()
+    {
+        return Tips;
+    }
+
+    private static Transform GetRoot()
+    {
+        if (mRoot == null)
+        {
+            mRoot = new GameObject("UIRoot");
+            mRoot.AddComponent<Canvas>();
+            Object.DontDestroyOnLoad(mRoot);
+        }
+        return mRoot.transform;
+    }
+
+    /// <summary>
+    /// 打开页面 (已打开则置顶); bCloseOther 为 true 时先关闭其它页面
+    /// </summary>
+    public static GameObject Show(string key, bool bCloseOther)
+    {
+        if (bCloseOther)
+        {
+            CloseAll();
+        }
+        GameObject page;
+        if (!mPages.TryGetValue(key, out page) || page == null)
+        {
+            GameObject prefab = Resources.Load<GameObject>(PagePath + key);
+            if (prefab == null)
+            {
+                Debug.LogError("MLPanelMgr: no page " + key);
+                return null;
+            }
+            page = Object.Instantiate(prefab, GetRoot());
+            page.name = key;
+            mPages[key] = page;
+        }
+        page.SetActive(true);
+        page.transform.SetAsLastSibling();
+        mOpenOrder.Remove(key);
+        mOpenOrder.Add(key);
+        return page;
+    }
+
+    public static void Close(string key)
+    {
+        GameObject page;
+        if (mPages.TryGetValue(key, out page))
+        {
+            mPages.Remove(key);
+            if (page != null)
+            {
+                Object.Destroy(page);
+            }
+        }
+        mOpenOrder.Remove(key);
+    }
+
+    public static void CloseAll()
+    {
+        foreach (string key in new List<string>(mPages.Keys))
+        {
+            Close(key);
+        }
+    }
+
+    public static bool IsOpen(string key)
+    {
+        return mOpenOrder.Contains(key);
+    }
+
+    /// <summary>
+    /// 最后打开且仍开着的页面
+    /// </summary>
+    public static string GetCurActivePageKey()
+    {
+        return mOpenOrder.Count > 0 ? mOpenOrder[mOpenOrder.Count - 1] : string.Empty;
+    }
+}

@@ -1,0 +1,100 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 登录页: 账号, 密码, 记住密码, 登录, 注册
+/// </summary>
+public class UILoginPage : MonoBehaviour
+{
+    private static UILoginPage mInstance;
+
+    [SerializeField]
+    private InputField mAccountInput;
+
+    [SerializeField]
+    private InputField mPasswordInput;
+
+    [SerializeField]
+    private Toggle mRememberToggle;
+
+    [SerializeField]
+    private Button mLoginButton;
+
+    [SerializeField]
+    private Button mRegisterButton;
+
+    public static UILoginPage GetInstance()
+    {
+        return mInstance;
+    }
+
+    private void Awake()
+    {
+        mInstance = this;
+        mAccountInput.text = PlayerPrefs.GetString(GameConst.kLoginAccountKey, string.Empty);
+        mPasswordInput.text = PlayerPrefs.GetString(GameConst.kLoginAccountPWD, string.Empty);
+        mRememberToggle.isOn = mAccountInput.text.Length > 0;
+    }
+
+    private void OnEnable()
+    {
+        mLoginButton.onClick.AddListener(OnLoginClick);
+        mRegisterButton.onClick.AddListener(OnRegisterClick);
+    }
+
+    private void OnDisable()
+    {
+        mLoginButton.onClick.RemoveListener(OnLoginClick);
+        mRegisterButton.onClick.RemoveListener(OnRegisterClick);
+    }
+
+    private void OnDestroy()
+    {
+        if (mInstance == this)
+        {
+            mInstance = null;
+        }
+    }
+
+    private void OnLoginClick()
+    {
+        string account = mAccountInput.text.Trim();
+        string pwd = mPasswordInput.text.Trim();
+        if (account.Length <= 0)
+        {
+            GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_1), GameManager.en.enType_Box);
+            return;
+        }
+        if (pwd.Length <= 0)
+        {
+            GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_2), GameManager.en.enType_Box);
+            return;
+        }
+        PlayerPrefs.SetString(GameConst.kLoginAccountKey, mRememberToggle.isOn ? account : string.Empty);
+        PlayerPrefs.SetString(GameConst.kLoginAccountPWD, mRememberToggle.isOn ? pwd : string.Empty);
+        LoginManager.GetInstance().LoginAccount(account, pwd);
+    }
+
+    private void OnRegisterClick()
+    {
+        MLPanelMgr.Show(MLPanelMgr.Register, false);
+    }
+
+    /// <summary>
+    /// 注册成功后填入账号密码
+    /// </summary>
+    public void AfterRegAccount(string account, string pwd)
+    {
+        mAccountInput.text = account;
+        mPasswordInput.text = pwd;
+    }
+
+    /// <summary>
+    /// 注册页关闭后回到登录页
+    /// </summary>
+    public void AfterRegAccount()
+    {
+        gameObject.SetActive(true);
+        transform.SetAsLastSibling();
+    }
+}

@@ -1,0 +1,83 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J02: keeping the connection
+public class ConnectionTests
+{
+    private static int Heartbeats(Harness h, string body)
+    {
+        return h.Server.Received.Count(m => m.StartsWith("{\"cmd\":3,") && m.Contains(body));
+    }
+
+    [Fact]
+    public void HeartbeatEveryTwoAndAHalfSecondsInTheLoginState()
+    {
+        using (Harness h = new Harness())
+        {
+            Assert.True(h.RunUntil(() => Heartbeats(h, "\"logicSeq\":-1000,\"isInRoom\":0") == 1));
+            int before = 1;
+            h.Run(5.1f);
+            Assert.True(h.Server.WaitFor(s => Heartbeats(h, "\"logicSeq\":-1000,\"isInRoom\":0") == before + 2, 2000));
+        }
+    }
+
+    [Fact]
+    public void SilentServerOutsideLoginShowsLoadingThenReconnects()
+    {
+        using (Harness h = new Harness())
+        {
+            h.LogIn();
+            h.Server.Answering = false;
+            Assert.True(h.RunUntil(() => MLPanelMgr.IsOpen(MLPanelMgr.Loading), 8f));
+            h.Server.Answering = true;
+            // a new connection, the reconnect login, its answer: the home state stays and loading closes
+            Assert.True(h.RunUntil(() => h.Server.TotalConnections == 2 && !MLPanelMgr.IsOpen(MLPanelMgr.Loading), 8f));
+            Assert.Contains(h.Server.Received, m => m.Contains("\"cmd\":7,") && m.Contains("\"playerId\":\"10001\""));
+            h.Run(4f);
+            Assert.Equal("CStateHome", h.State);
+        }
+    }
+
+    [Fact]
+    public void ThreeFailedReconnectsGoBackToLogin()
+    {
+        using (Harness h = new Harness())
+        {
+            h.LogIn();
+            h.Server.Stop();
+            Assert.True(h.RunUntil(() => MLPanelMgr.IsOpen(MLPanelMgr.Loading), 8f));
+            Assert.True(h.RunUntil(() => h.State == "CStateLogin", 20f));
+            Assert.False(MLPanelMgr.IsOpen(MLPanelMgr.Loading));
+            Assert.Contains(StandIn.Screen(), l => l.Contains("Connection lost, please log in again."));
+        }
+    }
+
+    [Fact]
+    public void LongAbsenceShowsTheWaitPageThenTheLoginWithTheTimeout()
+    {
+        using (Harness h = new Harness())
+        {
+            h.LogIn();
+            Assert.True(h.RunUntil(() => h.Server.Received.Exists(m => m.Contains("\"cmd\":46")) && !MLPanelMgr.IsOpen(MLPanelMgr.LoginWait)));
+            StandIn.Background(201f);
+            Assert.True(MLPanelMgr.IsOpen(MLPanelMgr.Wait));
+            Assert.True(h.RunUntil(() => h.State == "CStateLogin", 5f));
+            Assert.Contains(StandIn.Screen(), l => l.Contains("The network timed out, please log in again."));
+        }
+    }
+
+    [Fact]
+    public void NetPingShowsTheLevelOfTheConfiguredAddress()
+    {
+        using (Harness h = new Harness())
+        {
+            Assert.True(h.RunUntil(() => h.State == "CStateLogin"));
+            GameObject go = StandIn.CreateBlank("NetPing", typeof(UINetPing));
+            UINetPing ping = go.GetComponent<UINetPing>();
+            Assert.Equal("127.0.0.1", ping.mCurIp);
+            Assert.True(h.RunUntil(() => ping.mCurPing >= 0 && StandIn.Find("NetPing/mNetImage").GetComponent<UnityEngine.UI.Image>().sprite != null, 5f));
+            Assert.Equal("mSpriteArray4", StandIn.Find("NetPing/mNetImage").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        }
+    }
+}

@@ -1,0 +1,119 @@
+// Test helper: the program's start (the player's start scene) against the game server stand-in, in-process.
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Harness : IDisposable
+{
+    public const float Frame = 1f / 30f;
+
+    public readonly StubServer Server;
+
+    public Harness(string script = null)
+    {
+        string scriptText = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, script == null ? "script.json" : "Data/" + script));
+        Server = new StubServer(scriptText);
+        Server.Start();
+
+        StandIn.Reset();
+        DG.Tweening.DOTween.Clear();
+        Firebase.Messaging.FirebaseMessaging.Reset();
+        WsNetPlugin._ConnectWebSocket();
+        ResetStatics();
+        string data = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(data);
+        StandIn.PersistentDataPath = data;
+
+        // the program's own IP-config data file, pointed at this server's port
+        string config = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/Config/IPConfig.json"));
+        File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "Resources/Config/IPConfig.test.json"), config.Replace("18800", Server.Port.ToString()));
+        Global.DefaultIPPortJsonFilePath = "Config/IPConfig.test";
+
+        Player.StartScene();
+    }
+
+    // the program's static classes keep their state for the whole process: put back what a fresh start has
+    private static void ResetStatics()
+    {
+        Set(typeof(WsNetMgr), "ip", string.Empty);
+        Set(typeof(WsNetMgr), "port", 0);
+        Set(typeof(WsNetMgr), "mIsReconnecting", false);
+        Set(typeof(WsNetMgr), "mNetIsInit", false);
+        Set(typeof(WsNetMgr), "mCurNetStatus", NetConnectStatus.enConnectStatus_DisConnected);
+        Set(typeof(WsNetMgr), "lastGetHeartBeatTime", -1f);
+        Set(typeof(WsNetMgr), "lastSendHeartBeatTime", -1f);
+        Set(typeof(WsNetMgr), "myReconnectTime", 0);
+        Set(typeof(WsNetMgr), "myReconnectInterval", -1f);
+        Set(typeof(WsNetMgr), "reconnectShadowOutTime", 0f);
+        Set(typeof(WsNetMgr), "isSending", false);
+        Set(typeof(WsNetMgr), "mActiveSeqGetter", null);
+        Set(typeof(WsNetMgr), "mOnSocketConnList", null);
+        Set(typeof(WsNetMgr), "mOnSocketDisconnList", null);
+        Set(typeof(MainRoot), "mCurState", null);
+        Set(typeof(MLPanelMgr), "mOpenOrder", new System.Collections.Generic.List<string>());
+        Set(typeof(LoginManager), "isGetAdUrl", false);
+    }
+
+    private static void Set(Type type, string name, object value)
+    {
+        type.GetField(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, value);
+    }
+
+    /// <summary>Steps frames (letting the network threads run) for the given game time.</summary>
+    public void Run(float seconds)
+    {
+        for (float t = 0; t < seconds; t += Frame)
+        {
+            StandIn.Step(Frame);
+            Thread.Sleep(1);
+        }
+    }
+
+    /// <summary>Steps frames until cond holds; false when maxSeconds of game time pass first.</summary>
+    public bool RunUntil(Func<bool> cond, float maxSeconds = 10f)
+    {
+        for (float t = 0; t < maxSeconds; t += Frame)
+        {
+            if (cond())
+            {
+                return true;
+            }
+            StandIn.Step(Frame);
+            Thread.Sleep(1);
+        }
+        return cond();
+    }
+
+    public string State
+    {
+        get { return MainRoot.GetCurGameState(); }
+    }
+
+    public string TextOf(string path)
+    {
+        GameObject go = StandIn.Find(path);
+        return go == null ? null : go.GetComponent<UnityEngine.UI.Text>().text;
+    }
+
+    /// <summary>Start, then log in through the login page with the default script.</summary>
+    public void LogIn(string account = "alice", string password = "secret")
+    {
+        Xunit.Assert.True(RunUntil(() => State == "CStateLogin" && WsNetMgr.GetNetStatus() == NetConnectStatus.enConnectStatus_Connected));
+        StandIn.Type("UILoginPage/mAccountInput", account);
+        StandIn.Type("UILoginPage/mPasswordInput", password);
+        StandIn.Click("UILoginPage/mLoginButton");
+        Xunit.Assert.True(RunUntil(() => State == "CStateHome"));
+    }
+
+    public void Dispose()
+    {
+        WsNetPlugin._ConnectWebSocket();
+        Server.Stop();
+        StandIn.Reset();
+    }
+}
