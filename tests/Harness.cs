@@ -14,6 +14,8 @@ public sealed class Harness : IDisposable
 
     public readonly StubServer Server;
 
+    private readonly string data;
+
     public Harness(string script = null)
     {
         string scriptText = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, script == null ? "script.json" : "Data/" + script));
@@ -25,7 +27,7 @@ public sealed class Harness : IDisposable
         Firebase.Messaging.FirebaseMessaging.Reset();
         WsNetPlugin._ConnectWebSocket();
         ResetStatics();
-        string data = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
+        data = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(data);
         StandIn.PersistentDataPath = data;
 
@@ -115,5 +117,6 @@ public sealed class Harness : IDisposable
         WsNetPlugin._ConnectWebSocket();
         Server.Stop();
         StandIn.Reset();
+        Directory.Delete(data, true);
     }
 }
