@@ -29,11 +29,13 @@ public class ConnectionTests
         {
             h.LogIn();
             h.Server.Answering = false;
+            // five seconds without an answer: the loading page, and a reconnect begins
             Assert.True(h.RunUntil(() => MLPanelMgr.IsOpen(MLPanelMgr.Loading), 8f));
+            Assert.Contains(StandIn.LogLines, l => l.Contains("StartReconnect:True"));
             h.Server.Answering = true;
-            // a new connection, the reconnect login, its answer: the home state stays and loading closes
+            // a new connection, the reconnect login and its answer: the home state stays and loading closes
             Assert.True(h.RunUntil(() => h.Server.TotalConnections == 2 && !MLPanelMgr.IsOpen(MLPanelMgr.Loading), 8f));
-            Assert.Contains(h.Server.Received, m => m.Contains("\"cmd\":7,") && m.Contains("\"playerId\":\"10001\""));
+            Assert.True(h.Server.WaitFor(s => s.Received.Exists(m => m.Contains("\"cmd\":7,") && m.Contains("\"playerId\":\"10001\"")), 2000));
             h.Run(4f);
             Assert.Equal("CStateHome", h.State);
         }

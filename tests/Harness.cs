@@ -72,7 +72,7 @@ public sealed class Harness : IDisposable
         for (float t = 0; t < seconds; t += Frame)
         {
             StandIn.Step(Frame);
-            Thread.Sleep(1);
+            Thread.Sleep(3);
         }
     }
 
@@ -86,7 +86,7 @@ public sealed class Harness : IDisposable
                 return true;
             }
             StandIn.Step(Frame);
-            Thread.Sleep(1);
+            Thread.Sleep(3);
         }
         return cond();
     }
