@@ -1,29 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// 房间根节点: 心跳读取它的逻辑序号
+/// 游戏 10 的房间根节点
 /// </summary>
-public class UIGame10Root : MonoBehaviour
+public class UIGame10Root : GameRoot<UIGame10Root>
 {
-    private static UIGame10Root mInstance;
-
-    public int LogicSeq { get; set; }
-
-    public static UIGame10Root GetInstance()
-    {
-        return mInstance;
-    }
-
-    private void Awake()
-    {
-        mInstance = this;
-    }
-
-    private void OnDestroy()
-    {
-        if (mInstance == this)
-        {
-            mInstance = null;
-        }
-    }
 }

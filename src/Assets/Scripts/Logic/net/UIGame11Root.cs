@@ -1,29 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// 房间根节点: 心跳读取它的逻辑序号
+/// 游戏 11 的房间根节点
 /// </summary>
-public class UIGame11Root : MonoBehaviour
+public class UIGame11Root : GameRoot<UIGame11Root>
 {
-    private static UIGame11Root mInstance;
-
-    public int LogicSeq { get; set; }
-
-    public static UIGame11Root GetInstance()
-    {
-        return mInstance;
-    }
-
-    private void Awake()
-    {
-        mInstance = this;
-    }
-
-    private void OnDestroy()
-    {
-        if (mInstance == this)
-        {
-            mInstance = null;
-        }
-    }
 }

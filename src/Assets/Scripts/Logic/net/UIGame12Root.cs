@@ -1,32 +1,9 @@
-using UnityEngine;
-
 namespace Game12
 {
     /// <summary>
-    /// 房间根节点: 心跳读取它的逻辑序号
+    /// 游戏 12 的房间根节点
     /// </summary>
-    public class UIGame12Root : MonoBehaviour
+    public class UIGame12Root : GameRoot<UIGame12Root>
     {
-        private static UIGame12Root mInstance;
-
-        public int LogicSeq { get; set; }
-
-        public static UIGame12Root GetInstance()
-        {
-            return mInstance;
-        }
-
-        private void Awake()
-        {
-            mInstance = this;
-        }
-
-        private void OnDestroy()
-        {
-            if (mInstance == this)
-            {
-                mInstance = null;
-            }
-        }
     }
 }

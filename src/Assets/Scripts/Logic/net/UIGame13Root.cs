@@ -1,32 +1,9 @@
-using UnityEngine;
-
 namespace Game13
 {
     /// <summary>
-    /// 房间根节点: 心跳读取它的逻辑序号
+    /// 游戏 13 的房间根节点
     /// </summary>
-    public class UIGame13Root : MonoBehaviour
+    public class UIGame13Root : GameRoot<UIGame13Root>
     {
-        private static UIGame13Root mInstance;
-
-        public int LogicSeq { get; set; }
-
-        public static UIGame13Root GetInstance()
-        {
-            return mInstance;
-        }
-
-        private void Awake()
-        {
-            mInstance = this;
-        }
-
-        private void OnDestroy()
-        {
-            if (mInstance == this)
-            {
-                mInstance = null;
-            }
-        }
     }
 }

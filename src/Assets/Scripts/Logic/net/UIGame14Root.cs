@@ -1,29 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// 房间根节点: 心跳读取它的逻辑序号
+/// 游戏 14 的房间根节点
 /// </summary>
-public class UIGame14Root : MonoBehaviour
+public class UIGame14Root : GameRoot<UIGame14Root>
 {
-    private static UIGame14Root mInstance;
-
-    public int LogicSeq { get; set; }
-
-    public static UIGame14Root GetInstance()
-    {
-        return mInstance;
-    }
-
-    private void Awake()
-    {
-        mInstance = this;
-    }
-
-    private void OnDestroy()
-    {
-        if (mInstance == this)
-        {
-            mInstance = null;
-        }
-    }
 }

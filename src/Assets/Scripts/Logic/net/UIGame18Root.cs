@@ -1,32 +1,9 @@
-using UnityEngine;
-
 namespace Game18
 {
     /// <summary>
-    /// 房间根节点: 心跳读取它的逻辑序号
+    /// 游戏 18 的房间根节点
     /// </summary>
-    public class UIGame18Root : MonoBehaviour
+    public class UIGame18Root : GameRoot<UIGame18Root>
     {
-        private static UIGame18Root mInstance;
-
-        public int LogicSeq { get; set; }
-
-        public static UIGame18Root GetInstance()
-        {
-            return mInstance;
-        }
-
-        private void Awake()
-        {
-            mInstance = this;
-        }
-
-        private void OnDestroy()
-        {
-            if (mInstance == this)
-            {
-                mInstance = null;
-            }
-        }
     }
 }

@@ -1,32 +1,9 @@
-using UnityEngine;
-
 namespace Game20
 {
     /// <summary>
-    /// 房间根节点: 心跳读取它的逻辑序号
+    /// 游戏 20 的房间根节点
     /// </summary>
-    public class UIGame20Root : MonoBehaviour
+    public class UIGame20Root : GameRoot<UIGame20Root>
     {
-        private static UIGame20Root mInstance;
-
-        public int LogicSeq { get; set; }
-
-        public static UIGame20Root GetInstance()
-        {
-            return mInstance;
-        }
-
-        private void Awake()
-        {
-            mInstance = this;
-        }
-
-        private void OnDestroy()
-        {
-            if (mInstance == this)
-            {
-                mInstance = null;
-            }
-        }
     }
 }

@@ -1,29 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// 房间根节点: 心跳读取它的逻辑序号
+/// 游戏 25 的房间根节点
 /// </summary>
-public class UIGame25Root : MonoBehaviour
+public class UIGame25Root : GameRoot<UIGame25Root>
 {
-    private static UIGame25Root mInstance;
-
-    public int LogicSeq { get; set; }
-
-    public static UIGame25Root GetInstance()
-    {
-        return mInstance;
-    }
-
-    private void Awake()
-    {
-        mInstance = this;
-    }
-
-    private void OnDestroy()
-    {
-        if (mInstance == this)
-        {
-            mInstance = null;
-        }
-    }
 }

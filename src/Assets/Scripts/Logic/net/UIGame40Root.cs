@@ -1,29 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// 房间根节点: 心跳读取它的逻辑序号
+/// 游戏 40 的房间根节点
 /// </summary>
-public class UIGame40Root : MonoBehaviour
+public class UIGame40Root : GameRoot<UIGame40Root>
 {
-    private static UIGame40Root mInstance;
-
-    public int LogicSeq { get; set; }
-
-    public static UIGame40Root GetInstance()
-    {
-        return mInstance;
-    }
-
-    private void Awake()
-    {
-        mInstance = this;
-    }
-
-    private void OnDestroy()
-    {
-        if (mInstance == this)
-        {
-            mInstance = null;
-        }
-    }
 }

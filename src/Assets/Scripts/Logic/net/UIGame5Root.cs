@@ -1,29 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// 房间根节点: 心跳读取它的逻辑序号
+/// 游戏 5 的房间根节点
 /// </summary>
-public class UIGame5Root : MonoBehaviour
+public class UIGame5Root : GameRoot<UIGame5Root>
 {
-    private static UIGame5Root mInstance;
-
-    public int LogicSeq { get; set; }
-
-    public static UIGame5Root GetInstance()
-    {
-        return mInstance;
-    }
-
-    private void Awake()
-    {
-        mInstance = this;
-    }
-
-    private void OnDestroy()
-    {
-        if (mInstance == this)
-        {
-            mInstance = null;
-        }
-    }
 }

@@ -1,29 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// 房间根节点: 心跳读取它的逻辑序号
+/// 游戏 8 的房间根节点
 /// </summary>
-public class UIGame8Root : MonoBehaviour
+public class UIGame8Root : GameRoot<UIGame8Root>
 {
-    private static UIGame8Root mInstance;
-
-    public int LogicSeq { get; set; }
-
-    public static UIGame8Root GetInstance()
-    {
-        return mInstance;
-    }
-
-    private void Awake()
-    {
-        mInstance = this;
-    }
-
-    private void OnDestroy()
-    {
-        if (mInstance == this)
-        {
-            mInstance = null;
-        }
-    }
 }

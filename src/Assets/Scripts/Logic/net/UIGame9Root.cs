@@ -1,29 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// 房间根节点: 心跳读取它的逻辑序号
+/// 游戏 9 的房间根节点
 /// </summary>
-public class UIGame9Root : MonoBehaviour
+public class UIGame9Root : GameRoot<UIGame9Root>
 {
-    private static UIGame9Root mInstance;
-
-    public int LogicSeq { get; set; }
-
-    public static UIGame9Root GetInstance()
-    {
-        return mInstance;
-    }
-
-    private void Awake()
-    {
-        mInstance = this;
-    }
-
-    private void OnDestroy()
-    {
-        if (mInstance == this)
-        {
-            mInstance = null;
-        }
-    }
 }
