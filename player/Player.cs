@@ -132,13 +132,16 @@ public static class Player
                     Console.WriteLine("! no key " + rest);
                 }
                 break;
+            case "push":
+                Firebase.Messaging.FirebaseMessaging.Deliver("player", "Notice", rest);
+                break;
             case "wait":
                 wait = Parse(rest);
                 break;
             case "quit":
                 return false;
             default:
-                Console.WriteLine("! commands: screen, click PATH, type PATH TEXT, drag PATH DX DY, key KEYCODE, wait SECONDS, quit");
+                Console.WriteLine("! commands: screen, click PATH, type PATH TEXT, drag PATH DX DY, key KEYCODE, push TEXT, wait SECONDS, quit");
                 break;
         }
         return true;

@@ -6,18 +6,18 @@ public class UGUIGame10LocText : MonoBehaviour
 {
 	public int locID;
 
-	public d locType;
+	public LocKey locType;
 
 	public void UpdateLocText()
 	{
 		string text = string.Empty;
 		if (this.locID > 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().bun((d)this.locID);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString((LocKey)this.locID);
 		}
 		else
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().bun(this.locType);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString(this.locType);
 		}
 		if (text != null && text.Length > 0)
 		{
@@ -39,7 +39,7 @@ public class UGUIGame10LocText : MonoBehaviour
 		this.UpdateLocText();
 	}
 
-	public void SetLoc(d locKey)
+	public void SetLoc(LocKey locKey)
 	{
 		this.locID = (int)locKey;
 		this.UpdateLocText();

@@ -18,7 +18,7 @@ public sealed class Harness : IDisposable
 
     public Harness(string script = null)
     {
-        string scriptText = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, script == null ? "script.json" : "Data/" + script));
+        string scriptText = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, script == null ? "script.json" : "scripts/" + script));
         Server = new StubServer(scriptText);
         Server.Start();
 
@@ -36,6 +36,15 @@ public sealed class Harness : IDisposable
         File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "Resources/Config/IPConfig.test.json"), config.Replace("18800", Server.Port.ToString()));
         Global.DefaultIPPortJsonFilePath = "Config/IPConfig.test";
 
+        Player.StartScene();
+    }
+
+    /// <summary>Quits and starts the program again on the same data (PlayerPrefs stay).</summary>
+    public void Restart()
+    {
+        WsNetPlugin._ConnectWebSocket();
+        StandIn.Reset();
+        ResetStatics();
         Player.StartScene();
     }
 
@@ -105,11 +114,30 @@ public sealed class Harness : IDisposable
     /// <summary>Start, then log in through the login page with the default script.</summary>
     public void LogIn(string account = "alice", string password = "secret")
     {
+        TypeLogin(account, password);
+        Xunit.Assert.True(RunUntil(() => State == "CStateHome"));
+    }
+
+    /// <summary>Once connected in the login state, types the account and password and clicks login.</summary>
+    public void TypeLogin(string account, string password)
+    {
         Xunit.Assert.True(RunUntil(() => State == "CStateLogin" && WsNetMgr.GetNetStatus() == NetConnectStatus.enConnectStatus_Connected));
         StandIn.Type("UILoginPage/mAccountInput", account);
         StandIn.Type("UILoginPage/mPasswordInput", password);
         StandIn.Click("UILoginPage/mLoginButton");
-        Xunit.Assert.True(RunUntil(() => State == "CStateHome"));
+    }
+
+    /// <summary>Steps frames until the server gets a request containing all the given parts.</summary>
+    public string Got(params string[] parts)
+    {
+        string found = null;
+        RunUntil(() => (found = Server.Received.Find(m => System.Array.TrueForAll(parts, m.Contains))) != null, 5f);
+        return found;
+    }
+
+    public bool Shows(string text)
+    {
+        return StandIn.Screen().Exists(l => l.Contains(text));
     }
 
     public void Dispose()

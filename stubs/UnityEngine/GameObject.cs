@@ -100,7 +100,8 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             var r = Descend(this, includeInactive).Select(g => g.FindComp(type)).FirstOrDefault(c => c != null);
-            if (r == null && blank) r = GetComponent(type);
+            // blank: made on a child named after the type, which a later Find("..._Text") takes as its own (see Transform.Find)
+            if (r == null && blank && !destroyed && Blank.Concrete(type) != null) r = Blank.Child(this, type.Name, false, false).GetComponent(type);
             return r;
         }
 

@@ -111,7 +111,13 @@ namespace UnityEngine
                 if (seg.Length == 0) continue;
                 Transform next = null;
                 foreach (var c in cur.children) if (c.go.name == seg) { next = c; break; }
-                if (next == null) { if (!cur.go.blank) return null; next = Blank.Child(cur.go, seg, false, false).tr; }
+                if (next == null)
+                {
+                    if (!cur.go.blank) return null;
+                    // a child made for GetComponentInChildren<Text> is the one later asked for as "Item_Text"
+                    foreach (var c in cur.children) if (c.go.blank && seg.EndsWith("_" + c.go.name) && c.go.comps.Exists(k => !(k is Transform) && k.GetType().Name == c.go.name)) { c.go.name = seg; next = c; break; }
+                    if (next == null) next = Blank.Child(cur.go, seg, false, false).tr;
+                }
                 cur = next;
             }
             return cur;

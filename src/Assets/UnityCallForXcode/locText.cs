@@ -46,10 +46,10 @@ public class UGUILocText : MonoBehaviour {
     string message = string.Empty;
 
     if (locID > 0) {
-      message = LocManager.GetInstance().GetText((LocManager.Locs)locID);
+      message = LocManager.GetInstance().GetString((LocManager.Locs)locID);
     }
     else {
-      message = LocManager.GetInstance().GetText(locType);
+      message = LocManager.GetInstance().GetString(locType);
     }
 
     if (message != null && message.Length > 0)

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 登录页: 账号, 密码, 记住密码, 登录, 注册
+/// 登录页: 账号, 密码, 记住密码, 登录, 注册, 语言
 /// </summary>
 public class UILoginPage : MonoBehaviour
 {
@@ -23,6 +23,18 @@ public class UILoginPage : MonoBehaviour
     [SerializeField]
     private Button mRegisterButton;
 
+    [SerializeField]
+    private UIDropDown mLanguageDropDown;
+
+    [SerializeField]
+    private UGUILocText mTitleText;
+
+    [SerializeField]
+    private UGUILocText mAccountText;
+
+    [SerializeField]
+    private UGUILocText mPasswordText;
+
     public static UILoginPage GetInstance()
     {
         return mInstance;
@@ -34,6 +46,29 @@ public class UILoginPage : MonoBehaviour
         mAccountInput.text = PlayerPrefs.GetString(GameConst.kLoginAccountKey, string.Empty);
         mPasswordInput.text = PlayerPrefs.GetString(GameConst.kLoginAccountPWD, string.Empty);
         mRememberToggle.isOn = mAccountInput.text.Length > 0;
+        mTitleText.SetLocType(LocManager.Locs.LOGIN_TITLE);
+        mAccountText.SetLocType(LocManager.Locs.LOGIN_ACCOUNT);
+        mPasswordText.SetLocType(LocManager.Locs.LOGIN_PASSWORD);
+        // 语言: 当前语言在前
+        string current = UIDropDown.getCurrentLocalization();
+        mLanguageDropDown.CService();
+        mLanguageDropDown.AddItem(current);
+        foreach (string language in Languages)
+        {
+            if (language != current)
+            {
+                mLanguageDropDown.AddItem(language);
+            }
+        }
+        mLanguageDropDown.onValueChange = OnLanguageChange;
+    }
+
+    private static readonly string[] Languages = { "EN", "TH", "IN" };
+
+    private void OnLanguageChange(string language)
+    {
+        LocManager.GetInstance().ChangeLanguage(language);
+        LoginManager.GetInstance().ReqChangeLanguage();
     }
 
     private void OnEnable()
@@ -77,7 +112,11 @@ public class UILoginPage : MonoBehaviour
 
     private void OnRegisterClick()
     {
-        MLPanelMgr.Show(MLPanelMgr.Register, false);
+        GameObject page = MLPanelMgr.Show(MLPanelMgr.Register, false);
+        if (page != null)
+        {
+            page.GetComponent<UIRegisterPage>().InitUIRegisterPage(AfterRegAccount);
+        }
     }
 
     /// <summary>

@@ -11,6 +11,7 @@ public partial class LobbyManager
     public void Init()
     {
         mLogicSeq = -1;
+        RegisterProfileCmd();
     }
 
     public void UpdateLogicSeq(int logicSeq)

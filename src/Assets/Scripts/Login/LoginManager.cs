@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 using Debug = UnityEngine.Debug;
 
-public sealed class LoginManager : LMMonoSingleton<LoginManager>
+public sealed partial class LoginManager : LMMonoSingleton<LoginManager>
 {
 	private enum LoginHuanpi
 		{

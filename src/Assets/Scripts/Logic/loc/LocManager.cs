@@ -1,10 +1,32 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// 多语言文本
 /// </summary>
 public class LocManager : LMMonoSingleton<LocManager>
 {
+    /// <summary>LocManagerBase 的消息类别</summary>
+    public enum Msg
+    {
+    }
+
+    /// <summary>UGUILocText 的界面文本</summary>
+    public enum Locs
+    {
+        LOGIN_TITLE = 1,
+        LOGIN_ACCOUNT,
+        LOGIN_PASSWORD,
+    }
+
+    // 界面文本: 英文, 泰文, 印尼文 (按 LocaleType 顺序)
+    private static readonly Dictionary<Locs, string[]> mLocs = new Dictionary<Locs, string[]>
+    {
+        { Locs.LOGIN_TITLE, new string[] { "Login", "เข้าสู่ระบบ", "Masuk" } },
+        { Locs.LOGIN_ACCOUNT, new string[] { "Account", "บัญชี", "Akun" } },
+        { Locs.LOGIN_PASSWORD, new string[] { "Password", "รหัสผ่าน", "Kata sandi" } },
+    };
+
     private static readonly Dictionary<LocKey, string> mEnglish = new Dictionary<LocKey, string>
     {
         { LocKey.KEY_NOTICE_TITLE, "Notice" },
@@ -23,6 +45,9 @@ public class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_REGISTER_LOCAL_TIPS_8, "The verification code is wrong." },
         { LocKey.KEY_REGISTER_LOCAL_TIPS_10, "The two passwords are different." },
         { LocKey.KEY_REGISTER_LOCAL_TIPS_11, "The account needs at least 5 characters." },
+        { LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH, "The name must be shorter than 13 characters." },
+        { LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN, "The name needs at least 3 characters." },
+        { LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL, "Please enter a name." },
     };
 
     private LocaleType mLocalType = LocaleType.KEY_EN;
@@ -35,6 +60,34 @@ public class LocManager : LMMonoSingleton<LocManager>
     public LocaleType GetLocalType()
     {
         return mLocalType;
+    }
+
+    public string GetString(Locs key)
+    {
+        string[] texts;
+        if (mLocs.TryGetValue(key, out texts))
+        {
+            return texts[(int)mLocalType];
+        }
+        return string.Empty;
+    }
+
+    /// <summary>
+    /// 切换语言: 记住选择, 刷新界面上的多语言文本
+    /// </summary>
+    public void ChangeLanguage(string language)
+    {
+        PlayerPrefs.SetString(Config.PROPERTY_GAME_LANGUAGE, language);
+        mLocalType = UIDropDown.checkLanguageID();
+        foreach (UGUILocText text in Object.FindObjectsOfType<UGUILocText>())
+        {
+            text.RefreshText();
+        }
+        foreach (UGUIGame10LocText text in Object.FindObjectsOfType<UGUIGame10LocText>())
+        {
+            text.UpdateLocText();
+        }
+        GlobalEventNotify.GetInstance().Notify(EventKey.LANGUAGE_CHANGE, language);
     }
 
     public string GetString(LocKey key)

@@ -5,4 +5,6 @@ public static class SoundDefine
 {
     public const string LobbyMusic = "Sound/lobby_bgm";
     public const string CloseClick = "Sound/close_click";
+    public const string NormalClick = "Sound/normal_click";
+    public const string UIOpen = "Sound/ui_open";
 }

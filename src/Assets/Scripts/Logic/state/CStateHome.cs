@@ -1,5 +1,7 @@
+using UnityEngine;
+
 /// <summary>
-/// 大厅状态
+/// 大厅状态; 还没有名字时先起名
 /// </summary>
 public class CStateHome : CStateBase
 {
@@ -7,5 +9,14 @@ public class CStateHome : CStateBase
     {
         MLPanelMgr.CloseAll();
         MLPanelMgr.Show(MLPanelMgr.Lobby, false);
+        ClientProto.AccountBaseInfo account = LoginManager.GetInstance().GetAccountBaseInfo();
+        if (account != null && string.IsNullOrEmpty(account.name))
+        {
+            GameObject page = MLPanelMgr.Show(MLPanelMgr.InputName, false);
+            if (page != null)
+            {
+                page.GetComponent<UIInputNamePage>().OnInit();
+            }
+        }
     }
 }

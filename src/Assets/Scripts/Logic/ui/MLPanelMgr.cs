@@ -19,6 +19,7 @@ public static class MLPanelMgr
     public const string UrlAds = "UIUrlAds";
     public const string Announcement = "UIAnnouncementPage";
     public const string Lobby = "UILobbyForVerticalReal";
+    public const string InputName = "UIInputNamePage";
 
     private const string PagePath = "UI/Page/";
 

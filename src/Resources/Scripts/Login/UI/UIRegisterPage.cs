@@ -71,62 +71,62 @@ public class UIRegisterPage : MonoBehaviour
 	private void OnCreateButton()
 	{
 		TrimInput();
-		LMMonoSingleton<SoundManager>.GetInstance().PlayNormalBtnClick();
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
 
-		string tips = LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_NOTICE_TITLE);
+		string tips = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE);
 		string describe = string.Empty;
 
 		if (mUserNameInputField == null || mPasswordInputField == null || mEmailInputField == null ||
 			mPhoneInputField == null || mConfirmPasswordInputField == null || mEnterTheCodeShowInputField == null)
 		{
-			describe = LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_0);
+			describe = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_0);
 		}
 		if (mUserNameInputField.text.Length <= 0)
 		{
-			describe = LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_1);
+			describe = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_1);
 		}
 		else if (mPasswordInputField.text.Length <= 0)
 		{
-			describe = LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_2);
+			describe = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_2);
 		}
 		else if (mEmailInputField.text.Length <= 0)
 		{
-			describe = LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_3);
+			describe = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_3);
 		}
 		else if (mPhoneInputField.text.Length <= 0)
 		{
-			describe = LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_4);
+			describe = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_4);
 		}
 		else if (mConfirmPasswordInputField.text.Length <= 0)
 		{
-			describe = LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_5);
+			describe = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_5);
 		}
 		else if (mEnterTheCodeShowInputField.text.Length <= 0)
 		{
-			describe = LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_6);
+			describe = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_6);
 		}
 		else if (mConfirmPasswordInputField.text != mPasswordInputField.text)
 		{
-			describe = LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_10);
+			describe = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_10);
 		}
 		//输入验证码错误
 		else if (mEnterTheCodeShowInputField.text.Length > 0 && !mEnterTheCodeShowInputField.text.Equals(mCodeText.text))
 		{
-			describe = LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_8);
+			describe = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_8);
 		}
 
 		else if (mUserNameInputField.text.Length < 5)
 		{
-			describe = LMMonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_11);
+			describe = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_11);
 		}
 
 		if (describe !=null && describe.Length > 1)
 		{
-			MessageBox_N(MiviVio.Notice.EnMessageBoxType.OK, tips, describe, (MiviVio.Notice.MessageboxDelegate)OnSubmitButton);
+			MessageBox_N(MessageBoxType.enMessageBoxType_OK, tips, describe, OnSubmitButton);
 			return;
 		}
 
-		LMMonoSingleton<LoginManager>.GetInstance().GameRegister_N(mUserNameInputField.text, mPasswordInputField.text,
+		LMMonoSingleton<LoginManager>.GetInstance().RegAccount(mUserNameInputField.text, mPasswordInputField.text,
 		mEmailInputField.text, mPhoneInputField.text);
 	}
 
@@ -152,7 +152,7 @@ public class UIRegisterPage : MonoBehaviour
 
 	private void OnCloseButton()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlayNormalBackBtnClick();
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.CloseClick);
 		ClosePage();
 		if(eventClose != null)eventClose();
 	}
@@ -188,7 +188,7 @@ public class UIRegisterPage : MonoBehaviour
 		mConfirmPasswordInputField.text = string.Empty;
 		mEnterTheCodeShowInputField.text = string.Empty;
 		this.gameObject.SetActive(false);
-		UIManager.ShowUI(UIManager.SecondLayerBackground);
+		MLPanelMgr.Close(MLPanelMgr.Register);
 	}
 	/// <summary>
 	/// 用于关闭页面
@@ -202,12 +202,12 @@ public class UIRegisterPage : MonoBehaviour
 		mConfirmPasswordInputField.text = string.Empty;
 		mEnterTheCodeShowInputField.text = string.Empty;
 		this.gameObject.SetActive(false);
-		UIManager.ShowUI(UIManager.SecondLayerBackground);
+		MLPanelMgr.Close(MLPanelMgr.Register);
 	}
 
-	private void OnSubmitButton(MiviVio.Notice.MBButton mbButton)
+	private void OnSubmitButton(MessageBoxResult mbButton)
 	{
-		UIManager.ShowUI(UIManager.CurrentLayerRootName);
+		MLPanelMgr.Close(MLPanelMgr.MessageBox);
 	}
 
 	private void OnEnable()
@@ -224,9 +224,9 @@ public class UIRegisterPage : MonoBehaviour
 		mCloseButton.onClick.RemoveListener(OnCloseButton);
 	}
 
-	private void MessageBox_N(MiviVio.Notice.EnMessageBoxType type, string tips, string describe, MiviVio.Notice.MessageboxDelegate eventCallBack)
+	private void MessageBox_N(MessageBoxType type, string tips, string describe, MessageBoxCallback eventCallBack)
 	{
-		GameObject kMBGameObj = UIManager.InstantiateGameObject(UIManager.CurrentLayerRootName, false);
+		GameObject kMBGameObj = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
 		if (kMBGameObj == null)
 		{
 			return;
@@ -236,7 +236,7 @@ public class UIRegisterPage : MonoBehaviour
 		{
 			return;
 		}
-		messageBoxMgr.AddMBButton(type, tips, describe, eventCallBack);
+		messageBoxMgr.ShowMessageBox(type, tips, describe, eventCallBack);
 
 	}
 	/// <summary>
@@ -244,7 +244,7 @@ public class UIRegisterPage : MonoBehaviour
 	/// </summary>
 	private void OnCancleButton()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlayNormalBackBtnClick();
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.CloseClick);
 		ClosePage();
 	}
 }

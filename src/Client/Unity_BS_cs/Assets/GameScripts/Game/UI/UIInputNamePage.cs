@@ -22,7 +22,7 @@ public class UIInputNamePage : MonoBehaviour
         mHeadItemPrefab = null;
         mHeadImage = null;
         mNameInputField = null;
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveMessage(MSG_TYPE.MSG_GAME4_INPUTNAME_HEAD_ICON, GotoLoginPage);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EventKey.USERINFO_CHANGE, GotoLoginPage);
     }
 
     void OnDisable()
@@ -56,7 +56,7 @@ public class UIInputNamePage : MonoBehaviour
                 return;
             }
         }
-        Sprite sprite = CHelper.GetHeadIcon(iHeadIconValue);
+        Sprite sprite = HeadIconUtil.GetHeadIcon(iHeadIconValue);
         if (sprite != null && mHeadImage != null)
         {
             mHeadImage.sprite = sprite;
@@ -72,39 +72,39 @@ public class UIInputNamePage : MonoBehaviour
     void OnClickSubmit()
     {
         RemoveFirstCharToLower();
-        LMMonoSingleton<SoundManager>.GetInstance().PostEvent(SOUND_MAIN.EVENT_Name_Confirm);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
         Debug.Log("提交");
         string strTipMessage = string.Empty;
         if (mNameInputField.text != null && mNameInputField.text.Length > 0)
         {
             if (mNameInputField.text != null && mNameInputField.text.Length < 13 && mNameInputField.text.Length >= 3)
             {
-                LMMonoSingleton<LobbyManager>.GetInstance().ReqCreateName(mNameInputField.text);
+                LMMonoSingleton<LobbyManager>.GetInstance().SendCmd_CanngeAccname(mNameInputField.text);
                 return;
             }
             else
             {
                 if (mNameInputField.text.Length >= 13)
                 {
-                    strTipMessage = LMMonoSingleton<LocManager>.GetInstance().GetStrByKey(KEY.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
+                    strTipMessage = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
                 }
                 else
                 {
-                    strTipMessage = LMMonoSingleton<LocManager>.GetInstance().GetStrByKey(KEY.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
+                    strTipMessage = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
                 }
             }
         }
         else
         {
-            strTipMessage = LMMonoSingleton<LocManager>.GetInstance().GetStrByKey(KEY.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
+            strTipMessage = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
         }
             
-        GameObject go = CHelper.AddGlobalItemUI(CHelper.GetTipsUIStyle(), false);
+        GameObject go = MLPanelMgr.Show(MLPanelMgr.GetTipsKey(), false);
         if (go != null)
         {
 			UITipsPage comp = go.GetComponent<UITipsPage>();
 			if (comp != null)
-					comp.ShowTip(strTipMessage, 1f);
+					comp.ShowTips(strTipMessage, 1f);
         }
     }
 
@@ -112,19 +112,19 @@ public class UIInputNamePage : MonoBehaviour
 
     private void GotoLoginPageImp()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PostEvent(SOUND_MAIN.EVENT_Enter_Main);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.UIOpen);
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveMessage(MSG_TYPE.MSG_GAME4_INPUTNAME_HEAD_ICON, GotoLoginPage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.USERINFO_CHANGE, GotoLoginPage);
         }
         if (!LMMonoSingleton<LoginManager>.GetInstance().IsOffline())
         {
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD req = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD();
             req.cmd = 92;
             string json = JsonUtility.ToJson(req);
-            NetManager.SendMsg(json, false);
+            WsNetMgr.Send(json, false);
         }
-        CHelper.ShowUIPage(CHelper.MainPage);
+        MLPanelMgr.Show(MLPanelMgr.Lobby, true);
     }
 
     private void InitHeadIcons()
@@ -143,12 +143,12 @@ public class UIInputNamePage : MonoBehaviour
                 iHeadIconValue = int.Parse(headIcon);
             }
         }
-        Sprite sprite = CHelper.GetHeadIcon(iHeadIconValue);
+        Sprite sprite = HeadIconUtil.GetHeadIcon(iHeadIconValue);
         if (sprite != null)
         {
             mHeadImage.sprite = sprite;
         }
-        Sprite[] arrSprite = CHelper.GetHeadSpriteArray();
+        Sprite[] arrSprite = HeadIconUtil.GetHeadIcons();
         for (int i = 0; i < arrSprite.Length; i++)
         {
             GameObject iter = Instantiate(mHeadItemPrefab);
@@ -161,23 +161,23 @@ public class UIInputNamePage : MonoBehaviour
                 UIProfilePageItem item = iter.GetComponent<UIProfilePageItem>();
                 if (item != null)
                 {
-                    item.Init(arrSprite[i], i, delegate(UIProfilePageItem go)
+                    item.UpAllData(arrSprite[i], i, delegate(UIProfilePageItem go)
                     {
                         for (int k = 0; k < mRootObject.transform.childCount; k++)
                         {
                             UIProfilePageItem itemLoop = mRootObject.transform.GetChild(k).GetComponent<UIProfilePageItem>();
-                            itemLoop.SetNotSelect();
+                            itemLoop.CloseMark();
                         }
-                        go.SetSelect();
-                        LMMonoSingleton<LobbyManager>.GetInstance().SetChangeIcon(go.GetHeadIconIndex().ToString());
+                        go.ShowMark();
+                        LMMonoSingleton<LobbyManager>.GetInstance().SendCmd_ChangeIcon(go.GetIDNum().ToString());
                     });
                     if (iHeadIconValue == i)
                     {
-                        item.SetSelect();
+                        item.ShowMark();
                     }
                     else
                     {
-                        item.SetNotSelect();
+                        item.CloseMark();
                     }
                 }
             }
@@ -189,7 +189,7 @@ public class UIInputNamePage : MonoBehaviour
     /// </summary>
     public void OnInit()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddMessage(MSG_TYPE.MSG_GAME4_INPUTNAME_HEAD_ICON, GotoLoginPage);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.USERINFO_CHANGE, GotoLoginPage);
         InitHeadIcons();
         ClientProto.AccountBaseInfo accountInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)

@@ -56,7 +56,7 @@ public class UIProfilePageItem : MonoBehaviour
     }
     private void OnClickButton()
     {
-        SoundManager.GetInstance().PlaySound(LMSoundManager.Key.EffectSound_UI_open);
+        SoundManager.GetInstance().PlaySound(SoundDefine.UIOpen);
         if (onHeadItemEvent != null)
         {
             onHeadItemEvent(this);
