@@ -68,6 +68,7 @@ public sealed class Harness : IDisposable
         Set(typeof(MainRoot), "mCurState", null);
         Set(typeof(MLPanelMgr), "mOpenOrder", new System.Collections.Generic.List<string>());
         Set(typeof(LoginManager), "isGetAdUrl", false);
+        UIQuickSeatPage.sTableLimitIndex = UIQuickSeatPage.sPlayerLimitIndex = UIQuickSeatPage.sSpeedLimitIndex = 0;
     }
 
     private static void Set(Type type, string name, object value)

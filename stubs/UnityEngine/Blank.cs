@@ -12,7 +12,7 @@ namespace UnityEngine
     internal static class Blank
     {
         internal const int MaxDepth = 6;
-        const int ListSize = 6;
+        const int ListSize = 4, AssetListSize = 6;
 
         // Children asked for by Find/GetChild keep their parent's depth; those made to fill a field are one deeper.
         internal static GameObject Child(GameObject parent, string name, bool forceNew = false, bool forField = true)
@@ -91,12 +91,17 @@ namespace UnityEngine
                 var el = Ser.ElementType(ft);
                 if (el == null || !typeof(Object).IsAssignableFrom(el)) continue;
                 var cur = f.GetValue(c) as IList;
-                int n = cur == null || cur.Count == 0 ? ListSize : cur.Count;
+                // a few: four objects (tabs, rows, seats), six assets (the sprites of a state)
+                bool objects = el == typeof(GameObject) || typeof(Component).IsAssignableFrom(el);
+                int n = cur == null || cur.Count == 0 ? (objects ? ListSize : AssetListSize) : cur.Count;
                 var items = new List<Object>();
+                // objects of a list stand under a child named after the field, each named by its index ("mTabs/2")
+                GameObject holder = null;
                 for (int i = 0; i < n; i++)
                 {
                     var o = cur != null && i < cur.Count ? cur[i] as Object : null;
-                    items.Add(o != null ? o : Make(go, el, f.Name + i));
+                    if (o == null && objects && holder == null) holder = Child(go, f.Name);
+                    items.Add(o != null ? o : objects ? Make(holder, el, i.ToString()) : Make(go, el, f.Name + i));
                 }
                 if (ft.IsArray)
                 {

@@ -180,7 +180,7 @@ public class UIQuickSeatPage : MonoBehaviour
 	private void OnSpeedChangeClick(int inputIndex)
 	{
 		Debug.LogError("onClick:" + inputIndex);
-		SoundManager.GetInstance().PlayButtonSound(SOUND_ASSET_PATH.COMMON_BUTTON_SOUND);
+		SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 		UIQuickSeatPage.sSpeedLimitIndex = inputIndex;
 		this.ReFreshSpeedLimitView();
 	}
@@ -188,7 +188,7 @@ public class UIQuickSeatPage : MonoBehaviour
 	private void OnTableLimitChangeClick(int inputIndex)
 	{
 		Debug.LogError("onClick:" + inputIndex);
-		SoundManager.GetInstance().PlayButtonSound(SOUND_ASSET_PATH.COMMON_BUTTON_SOUND);
+		SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 		UIQuickSeatPage.sTableLimitIndex = inputIndex;
 		this.ReFreshTableLimitView();
 		this.RemoveSomeLimit();
@@ -213,7 +213,7 @@ public class UIQuickSeatPage : MonoBehaviour
 	private void OnPlayerLimitChangeClick(int inputIndex)
 	{
 		Debug.LogError("onClick:" + inputIndex);
-		SoundManager.GetInstance().PlayButtonSound(SOUND_ASSET_PATH.COMMON_BUTTON_SOUND);
+		SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 		UIQuickSeatPage.sPlayerLimitIndex = inputIndex;
 		this.ReFreshPlayerLimitView();
 		this.RemoveSomeLimit();
@@ -227,7 +227,7 @@ public class UIQuickSeatPage : MonoBehaviour
 	{
 		this.mSearchBtn.enabled = false;
 		this.mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
-		SoundManager.GetInstance().PlayButtonSound(SOUND_ASSET_PATH.COMMON_BUTTON_SOUND);
+		SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 		LMMonoSingleton<LobbyManager>.GetInstance().QuickSeat(this.mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
 	}
 
@@ -242,8 +242,8 @@ public class UIQuickSeatPage : MonoBehaviour
 
 	private void _onCloseBtnClicked()
 	{
-		SoundManager.GetInstance().PlayButtonSound(SOUND_ASSET_PATH.COMMON_BACK_BUTTON_SOUND);
-		UIManager.GetInstance().ReturenPrePage();
+		SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
+		MLPanelMgr.Close(MLPanelMgr.QuickSeat);
 	}
 
 	private void ReFreshPlayerLimitView()

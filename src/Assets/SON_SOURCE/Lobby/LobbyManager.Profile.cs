@@ -52,6 +52,7 @@ public partial class LobbyManager
                 account.name = res.body.name;
             }
         }
+        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_PROFILE_CHANGE_OK), GameManager.en.enType_Tip);
         GlobalEventNotify.GetInstance().Notify(EventKey.USERINFO_CHANGE, account);
     }
 }

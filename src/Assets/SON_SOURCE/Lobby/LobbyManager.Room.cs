@@ -12,6 +12,7 @@ public partial class LobbyManager
     {
         mLogicSeq = -1;
         RegisterProfileCmd();
+        RegisterLobbyCmd();
     }
 
     public void UpdateLogicSeq(int logicSeq)
@@ -42,8 +43,6 @@ public partial class LobbyManager
     /// </summary>
     public void SendRoomEnter(string gameId, string roomId, long takeInJetton)
     {
-        mCurGameId = gameId;
-        mCurRoomId = roomId;
         ClientProto.CS_CMD_ROOM_ENTER req = new ClientProto.CS_CMD_ROOM_ENTER();
         req.cmd = (int)ProtoIndexes.CMD_ROOM_ENTER;
         req.body = new ClientProto.CS_CMD_ROOM_ENTER_body();

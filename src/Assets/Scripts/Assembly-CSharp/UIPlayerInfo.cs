@@ -18,7 +18,7 @@ public class UIPlayerInfo : MonoBehaviour
     private void HandleModifyPlayerIcon(int eventid, object data)
     {
         int icon_id = 0;
-        AccountBaseInfo accountData = LoginManager.GetInstance().GetAccountData();
+        AccountBaseInfo accountData = LoginManager.GetInstance().GetAccountBaseInfo();
         if (accountData != null)
         {
             string icon = accountData.icon;
@@ -31,7 +31,7 @@ public class UIPlayerInfo : MonoBehaviour
                 icon_id = int.Parse(icon);
             }
         }
-        Sprite roleIconByID = LNTools.GetRoleIconByID(icon_id);
+        Sprite roleIconByID = HeadIconUtil.GetHeadIcon(icon_id);
         if (roleIconByID != null && this.mHeadImage != null)
         {
             this.mHeadImage.sprite = roleIconByID;
@@ -43,7 +43,7 @@ public class UIPlayerInfo : MonoBehaviour
     }
     private void HandleSelfCoinChange(int eventid, object data)
     {
-        AccountBaseInfo accountData = LoginManager.GetInstance().GetAccountData();
+        AccountBaseInfo accountData = LoginManager.GetInstance().GetAccountBaseInfo();
         if (accountData != null)
         {
             long coin = accountData.coin;
@@ -51,21 +51,21 @@ public class UIPlayerInfo : MonoBehaviour
             {
                 coin /= 100L;
             }
-            this.mChipsText.text = StageUtility.NetScoreToShowScore(coin);
+            this.mChipsText.text = MoneyUtil.FormatMoney(coin);
         }
     }
     private void OnDisable()
     {
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().OnRemoveListen(3, new OnEventCallBack(this.HandleModifyPlayerIcon));
-            GlobalEventNotify.GetInstanceWithoutCreate().OnRemoveListen(18, new OnEventCallBack(this.HandleSelfCoinChange));
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(3, new GlobalEventNotify.GlobalDelegate(this.HandleModifyPlayerIcon));
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(18, new GlobalEventNotify.GlobalDelegate(this.HandleSelfCoinChange));
         }
         this.mHeadButton.onClick.RemoveListener(new UnityAction(this.OnProfileClick));
     }
     private void Start()
     {
-        AccountBaseInfo accountData = LoginManager.GetInstance().GetAccountData();
+        AccountBaseInfo accountData = LoginManager.GetInstance().GetAccountBaseInfo();
         if (accountData != null)
         {
             string name = accountData.name;
@@ -75,7 +75,7 @@ public class UIPlayerInfo : MonoBehaviour
             {
                 coin /= 100L;
             }
-            this.mChipsText.text = StageUtility.NetScoreToShowScore(coin);
+            this.mChipsText.text = MoneyUtil.FormatMoney(coin);
             int icon_id = 0;
             string icon = accountData.icon;
             if (icon == null || (icon != null && icon.Length == 0))
@@ -86,7 +86,7 @@ public class UIPlayerInfo : MonoBehaviour
             {
                 icon_id = int.Parse(icon);
             }
-            Sprite roleIconByID = LNTools.GetRoleIconByID(icon_id);
+            Sprite roleIconByID = HeadIconUtil.GetHeadIcon(icon_id);
             if (roleIconByID != null)
             {
                 this.mHeadImage.sprite = roleIconByID;
@@ -103,41 +103,41 @@ public class UIPlayerInfo : MonoBehaviour
     private void OnProfileClick()
     {
         Debug.Log("弹出用户详情");
-        SoundManager.GetInstance().PlaySfx(AudioConfig.CommonBtn);
-        GameObject globalUICanvas = LNTools.GetGlobalUICanvas(LNTools.GetBgLayer(), false);
+        SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
+        GameObject globalUICanvas = MLPanelMgr.Show(MLPanelMgr.Profile, false);
         if (globalUICanvas != null)
         {
             UIProfilePage component = globalUICanvas.GetComponent<UIProfilePage>();
             if (component != null)
             {
-                component.ShowPage();
+                component.Init();
             }
         }
     }
     private void OnEnable()
     {
-        GlobalEventNotify.GetInstance().AddListen(3, new OnEventCallBack(this.HandleModifyPlayerIcon));
-        GlobalEventNotify.GetInstance().AddListen(18, new OnEventCallBack(this.HandleSelfCoinChange));
+        GlobalEventNotify.GetInstance().AddEventListener(3, new GlobalEventNotify.GlobalDelegate(this.HandleModifyPlayerIcon));
+        GlobalEventNotify.GetInstance().AddEventListener(18, new GlobalEventNotify.GlobalDelegate(this.HandleSelfCoinChange));
         this.mHeadButton.onClick.AddListener(new UnityAction(this.OnProfileClick));
     }
     private void OnShowPlayerInfo()
     {
         Debug.Log("弹出用户详情");
-        SoundManager.GetInstance().PlaySfx(AudioConfig.CommonBtn);
-        GameObject globalUICanvas = LNTools.GetGlobalUICanvas(LNTools.GetBgLayer(), false);
+        SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
+        GameObject globalUICanvas = MLPanelMgr.Show(MLPanelMgr.Profile, false);
         if (globalUICanvas != null)
         {
             UIProfilePage component = globalUICanvas.GetComponent<UIProfilePage>();
             if (component != null)
             {
-                component.ShowPage();
+                component.Init();
             }
         }
     }
     private void OnAddListen()
     {
-        GlobalEventNotify.GetInstance().AddListen(3, new OnEventCallBack(this.HandleModifyPlayerIcon));
-        GlobalEventNotify.GetInstance().AddListen(18, new OnEventCallBack(this.HandleSelfCoinChange));
+        GlobalEventNotify.GetInstance().AddEventListener(3, new GlobalEventNotify.GlobalDelegate(this.HandleModifyPlayerIcon));
+        GlobalEventNotify.GetInstance().AddEventListener(18, new GlobalEventNotify.GlobalDelegate(this.HandleSelfCoinChange));
         this.mHeadButton.onClick.AddListener(new UnityAction(this.OnProfileClick));
     }
     private void OnDestroyHandle()
@@ -149,7 +149,7 @@ public class UIPlayerInfo : MonoBehaviour
     }
     private void OnPlayerInfoStart()
     {
-        AccountBaseInfo accountData = LoginManager.GetInstance().GetAccountData();
+        AccountBaseInfo accountData = LoginManager.GetInstance().GetAccountBaseInfo();
         if (accountData != null)
         {
             string name = accountData.name;
@@ -159,7 +159,7 @@ public class UIPlayerInfo : MonoBehaviour
             {
                 coin /= 100L;
             }
-            this.mChipsText.text = StageUtility.NetScoreToShowScore(coin);
+            this.mChipsText.text = MoneyUtil.FormatMoney(coin);
             int icon_id = 0;
             string icon = accountData.icon;
             if (icon == null || (icon != null && icon.Length == 0))
@@ -170,7 +170,7 @@ public class UIPlayerInfo : MonoBehaviour
             {
                 icon_id = int.Parse(icon);
             }
-            Sprite roleIconByID = LNTools.GetRoleIconByID(icon_id);
+            Sprite roleIconByID = HeadIconUtil.GetHeadIcon(icon_id);
             if (roleIconByID != null)
             {
                 this.mHeadImage.sprite = roleIconByID;
@@ -181,15 +181,15 @@ public class UIPlayerInfo : MonoBehaviour
     {
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().OnRemoveListen(3, new OnEventCallBack(this.HandleModifyPlayerIcon));
-            GlobalEventNotify.GetInstanceWithoutCreate().OnRemoveListen(18, new OnEventCallBack(this.HandleSelfCoinChange));
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(3, new GlobalEventNotify.GlobalDelegate(this.HandleModifyPlayerIcon));
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(18, new GlobalEventNotify.GlobalDelegate(this.HandleSelfCoinChange));
         }
         this.mHeadButton.onClick.RemoveListener(new UnityAction(this.OnProfileClick));
     }
     private void OnModifyPlayerIcon(int a, object b)
     {
         int icon_id = 0;
-        AccountBaseInfo accountData = LoginManager.GetInstance().GetAccountData();
+        AccountBaseInfo accountData = LoginManager.GetInstance().GetAccountBaseInfo();
         if (accountData != null)
         {
             string icon = accountData.icon;
@@ -202,7 +202,7 @@ public class UIPlayerInfo : MonoBehaviour
                 icon_id = int.Parse(icon);
             }
         }
-        Sprite roleIconByID = LNTools.GetRoleIconByID(icon_id);
+        Sprite roleIconByID = HeadIconUtil.GetHeadIcon(icon_id);
         if (roleIconByID != null && this.mHeadImage != null)
         {
             this.mHeadImage.sprite = roleIconByID;
@@ -214,7 +214,7 @@ public class UIPlayerInfo : MonoBehaviour
     }
     private void OnSelfCoinChange(int a, object b)
     {
-        AccountBaseInfo accountData = LoginManager.GetInstance().GetAccountData();
+        AccountBaseInfo accountData = LoginManager.GetInstance().GetAccountBaseInfo();
         if (accountData != null)
         {
             long coin = accountData.coin;
@@ -222,7 +222,7 @@ public class UIPlayerInfo : MonoBehaviour
             {
                 coin /= 100L;
             }
-            this.mChipsText.text = StageUtility.NetScoreToShowScore(coin);
+            this.mChipsText.text = MoneyUtil.FormatMoney(coin);
         }
     }
 }

@@ -133,7 +133,7 @@ public class UISpriteAnimation : MonoBehaviour
             this.m_FrameDelta = 0f;
             if (this.m_CurrFrame == this.m_Index)
             {
-                SoundManager.GetInstance().PlaySfx(this.m_AudioName);
+                SoundManager.GetInstance().PlaySound(this.m_AudioName);
             }
             if (this.Foward)
             {
@@ -242,7 +242,7 @@ public class UISpriteAnimation : MonoBehaviour
             this.m_FrameDelta = 0f;
             if (this.m_CurrFrame == this.m_Index)
             {
-                SoundManager.GetInstance().PlaySfx(this.m_AudioName);
+                SoundManager.GetInstance().PlaySound(this.m_AudioName);
             }
             if (this.Foward)
             {

@@ -42,7 +42,7 @@ public class UISpriteAnimationPro : MonoBehaviour
             this.m_FrameDelta = 0f;
             if (this.m_CurrFrame == this.m_Index)
             {
-                SoundManager.GetInstance().PlaySfx(this.m_AudioName);
+                SoundManager.GetInstance().PlaySound(this.m_AudioName);
             }
             if (this.Foward)
             {
@@ -141,7 +141,7 @@ public class UISpriteAnimationPro : MonoBehaviour
             this.m_FrameDelta = 0f;
             if (this.m_CurrFrame == this.m_Index)
             {
-                SoundManager.GetInstance().PlaySfx(this.m_AudioName);
+                SoundManager.GetInstance().PlaySound(this.m_AudioName);
             }
             if (this.Foward)
             {

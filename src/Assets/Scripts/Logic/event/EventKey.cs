@@ -8,4 +8,16 @@ public static class EventKey
 
     /// <summary>切换语言</summary>
     public const int LANGUAGE_CHANGE = 5;
+
+    /// <summary>游戏消息 (GameEventData)</summary>
+    public const int GAME_MESSAGE = 9;
+
+    /// <summary>彩金中奖名单 (GCRspQueryJackpotWinList)</summary>
+    public const int JACKPOT_WINLIST = 15;
+
+    /// <summary>自己的金币变化</summary>
+    public const int COIN_CHANGE = 18;
+
+    /// <summary>快速入座的选项</summary>
+    public const int QUICKSEAT_INFO = 19;
 }

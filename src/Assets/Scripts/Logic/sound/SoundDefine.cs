@@ -7,4 +7,5 @@ public static class SoundDefine
     public const string CloseClick = "Sound/close_click";
     public const string NormalClick = "Sound/normal_click";
     public const string UIOpen = "Sound/ui_open";
+    public const string MoveMenu = "Sound/move_menu";
 }

@@ -20,6 +20,9 @@ public static class MLPanelMgr
     public const string Announcement = "UIAnnouncementPage";
     public const string Lobby = "UILobbyForVerticalReal";
     public const string InputName = "UIInputNamePage";
+    public const string Profile = "UIProfilePage";
+    public const string QuickSeat = "UIQuickSeatPage";
+    public const string Jackpot = "UIJackpotPage";
 
     private const string PagePath = "UI/Page/";
 

@@ -72,14 +72,14 @@ public class UIJackpotPage : MonoBehaviour
 	private void HandleBackButtonClick()
 	{
 		Debug.Log("关闭 Jackpot");
-		LMMonoSingleton<SoundManager>.GetInstance().PlayUISfx(Sfx_UI.UI_CLICK_BTN_BACK);
-		PageManager.ClosePage(PageManager.JackpotPage);
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.CloseClick);
+		MLPanelMgr.Close(MLPanelMgr.Jackpot);
 	}
 
 	private void Awake()
 	{
-		mTexasItemButton.gameObject.transform.Find("Value").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetString(TXLocManager.KEY_TITLE);
-		mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetString(DQLocManager.KEY_TITLE);
+		mTexasItemButton.gameObject.transform.Find("Value").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_TITLE);
+		mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_TITLE);
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(15, HandleQueryJackpotWinList);
 		mTapBar[0].GetComponent<Button>().onClick.AddListener(SelectBar0);
 		mTapBar[1].GetComponent<Button>().onClick.AddListener(SelectBar1);
@@ -190,22 +190,22 @@ public class UIJackpotPage : MonoBehaviour
 		switch (mENCurGame)
 		{
 		case EN_CUR_GAME.TEXAS:
-			mWinTypeStrs[0] = LMMonoSingleton<LocManager>.GetInstance().GetString(TXLocManager.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
-			mWinTypeStrs[1] = LMMonoSingleton<LocManager>.GetInstance().GetString(TXLocManager.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
-			mWinTypeStrs[2] = LMMonoSingleton<LocManager>.GetInstance().GetString(TXLocManager.KEY_GAME4_CARDTYPE_4KIND);
-			mWinTypeStrs[3] = LMMonoSingleton<LocManager>.GetInstance().GetString(TXLocManager.KEY_GAME4_CARDTYPE_FULL_HOUSE);
+			mWinTypeStrs[0] = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
+			mWinTypeStrs[1] = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
+			mWinTypeStrs[2] = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_CARDTYPE_4KIND);
+			mWinTypeStrs[3] = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_CARDTYPE_FULL_HOUSE);
 			break;
 		case EN_CUR_GAME.DOMINO:
-			mWinTypeStrs[0] = LMMonoSingleton<LocManager>.GetInstance().GetString(DQLocManager.KEY_GAME5_WIN_TYPE_SIX_GOD);
-			mWinTypeStrs[1] = LMMonoSingleton<LocManager>.GetInstance().GetString(DQLocManager.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
-			mWinTypeStrs[2] = LMMonoSingleton<LocManager>.GetInstance().GetString(DQLocManager.KEY_GAME5_WIN_TYPE_BIG_SERIES);
-			mWinTypeStrs[3] = LMMonoSingleton<LocManager>.GetInstance().GetString(DQLocManager.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+			mWinTypeStrs[0] = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+			mWinTypeStrs[1] = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+			mWinTypeStrs[2] = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+			mWinTypeStrs[3] = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
 			break;
 		default:
-			mWinTypeStrs[0] = LMMonoSingleton<LocManager>.GetInstance().GetString(TXLocManager.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
-			mWinTypeStrs[1] = LMMonoSingleton<LocManager>.GetInstance().GetString(TXLocManager.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
-			mWinTypeStrs[2] = LMMonoSingleton<LocManager>.GetInstance().GetString(TXLocManager.KEY_GAME4_CARDTYPE_4KIND);
-			mWinTypeStrs[3] = LMMonoSingleton<LocManager>.GetInstance().GetString(TXLocManager.KEY_GAME4_CARDTYPE_FULL_HOUSE);
+			mWinTypeStrs[0] = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
+			mWinTypeStrs[1] = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
+			mWinTypeStrs[2] = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_CARDTYPE_4KIND);
+			mWinTypeStrs[3] = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_CARDTYPE_FULL_HOUSE);
 			break;
 		}
 	}
@@ -248,7 +248,7 @@ public class UIJackpotPage : MonoBehaviour
 
 	private void doTexasButtonClick(GameObject go)
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlayUISfx(Sfx_UI.UI_OPEN_LV2);
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.UIOpen);
 		ChargeItemButtonMarkUI(go);
 		mWaitCircle.gameObject.SetActive(true);
 		mENCurGame = EN_CUR_GAME.TEXAS;
@@ -257,7 +257,7 @@ public class UIJackpotPage : MonoBehaviour
 
 	private void doDominoButtonClick(GameObject go)
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlayUISfx(Sfx_UI.UI_OPEN_LV2);
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.UIOpen);
 		ChargeItemButtonMarkUI(go);
 		mWaitCircle.gameObject.SetActive(true);
 		mENCurGame = EN_CUR_GAME.DOMINO;

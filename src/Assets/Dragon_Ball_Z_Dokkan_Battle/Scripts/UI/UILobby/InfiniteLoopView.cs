@@ -378,7 +378,7 @@ internal class InfiniteLoopView : MonoBehaviour
             return;
         }
 
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySe(SoundDefine.SE_ID.GAME_MOVE_MENUBUTTON);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.MoveMenu);
 
         if(!IsMoveConsiderEvent(itemName)) return;
 
@@ -394,8 +394,8 @@ internal class InfiniteLoopView : MonoBehaviour
 
     void UpdateFreeGachaState()
     {
-        if (LMMonoSingleton<LoginManager>.GetInstance().UnlockedOptionList == null ||
-             LMMonoSingleton<LoginManager>.GetInstance().UnlockedOptionList.Length == 0)
+        if (LMMonoSingleton<LoginManager>.GetInstance().showChips == null ||
+             LMMonoSingleton<LoginManager>.GetInstance().showChips.Length == 0)
         {
             return;
         }
@@ -409,13 +409,13 @@ internal class InfiniteLoopView : MonoBehaviour
                 if (items[i].gameObject.name == "17")
                 {
                     bIsFind = false;
-                    for (int j = 0; j < LMMonoSingleton<LoginManager>.GetInstance().UnlockedOptionList.Length; j++)
+                    for (int j = 0; j < LMMonoSingleton<LoginManager>.GetInstance().showChips.Length; j++)
                     {
-                        if (LMMonoSingleton<LoginManager>.GetInstance().UnlockedOptionList[j] == 17
-                             || LMMonoSingleton<LoginManager>.GetInstance().UnlockedOptionList[j] == 18
-                             || LMMonoSingleton<LoginManager>.GetInstance().UnlockedOptionList[j] == 19
-                             || LMMonoSingleton<LoginManager>.GetInstance().UnlockedOptionList[j] == 20
-                             || LMMonoSingleton<LoginManager>.GetInstance().UnlockedOptionList[j] == 21)
+                        if (LMMonoSingleton<LoginManager>.GetInstance().showChips[j] == 17
+                             || LMMonoSingleton<LoginManager>.GetInstance().showChips[j] == 18
+                             || LMMonoSingleton<LoginManager>.GetInstance().showChips[j] == 19
+                             || LMMonoSingleton<LoginManager>.GetInstance().showChips[j] == 20
+                             || LMMonoSingleton<LoginManager>.GetInstance().showChips[j] == 21)
                         {
                             bIsFind = true;
                             break;
@@ -429,9 +429,9 @@ internal class InfiniteLoopView : MonoBehaviour
                      !items[i].gameObject.name.EndsWith("_dontdestroy"))
                 {
                     bIsFind = false;
-                    for (int j = 0; j < LMMonoSingleton<LoginManager>.GetInstance().UnlockedOptionList.Length; j++)
+                    for (int j = 0; j < LMMonoSingleton<LoginManager>.GetInstance().showChips.Length; j++)
                     {
-                        if (LMMonoSingleton<LoginManager>.GetInstance().UnlockedOptionList[j].ToString().Equals(items[i].gameObject.name))
+                        if (LMMonoSingleton<LoginManager>.GetInstance().showChips[j].ToString().Equals(items[i].gameObject.name))
                         {
                             bIsFind = true;
                             break;
@@ -458,11 +458,11 @@ internal class InfiniteLoopView : MonoBehaviour
             item.SetNoticeIconStatus(false);
         });
 
-        if (LMMonoSingleton<LoginManager>.GetInstance().NoticeOptionList != null)
+        if (LMMonoSingleton<LoginManager>.GetInstance().showNew != null)
         {
-            for (int i = 0; i < LMMonoSingleton<LoginManager>.GetInstance().NoticeOptionList.Length; i++)
+            for (int i = 0; i < LMMonoSingleton<LoginManager>.GetInstance().showNew.Length; i++)
             {
-                string strOptionName = LMMonoSingleton<LoginManager>.GetInstance().NoticeOptionList[i].ToString();
+                string strOptionName = LMMonoSingleton<LoginManager>.GetInstance().showNew[i].ToString();
                 InfiniteLoopViewItem noticeItem = m_ItemLst.Find(delegate(InfiniteLoopViewItem item)
                 {
                     return item.gameObject.name.CompareTo(strOptionName) == 0;
@@ -474,7 +474,7 @@ internal class InfiniteLoopView : MonoBehaviour
             }
         }
 
-        string strLastLobbyName = LMMonoSingleton<LoginManager>.GetInstance().LastLobbyId.ToString();
+        string strLastLobbyName = LMMonoSingleton<LoginManager>.GetInstance().centerGameId.ToString();
         m_iStartIndex = m_ItemLst.FindIndex(delegate(InfiniteLoopViewItem item)
         {
             return item.name.CompareTo(strLastLobbyName) == 0;
@@ -490,10 +490,10 @@ internal class InfiniteLoopView : MonoBehaviour
         if (!String.IsNullOrEmpty(LMMonoSingleton<LobbyManager>.GetInstance().GameName) &&
             lobbyName.CompareTo(LMMonoSingleton<LobbyManager>.GetInstance().GameName) != 0)
         {
-            string txt = LMMonoSingleton<LocManager>.GetInstance().GetText(global::StringTableID.KEY_STILL_AT_GAME);
+            string txt = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_STILL_AT_GAME);
             txt = txt.Replace("{GAMENAME}", GameNameUtil.GetDisplayName(LMMonoSingleton<LobbyManager>.GetInstance().GameName));
 
-            GameManager.PopMsgDlg(txt, GameManager.enMsgStatus.enType_Box, string.Empty);
+            GameManager.ShowMessage(txt, GameManager.en.enType_Box, string.Empty);
             bRes = false;
         }
 

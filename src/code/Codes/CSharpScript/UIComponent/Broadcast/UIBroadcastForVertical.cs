@@ -25,7 +25,7 @@ public class UIBroadcastForVertical : MonoBehaviour {
         {
             if (msg.StartsWith("24"))
             {
-                if (Game7.UIGame7Root.Instance.CurTableType != Game7.enTableType.T15)
+                if (Game7.UIGame7Root.Instance.CurTableType != Game7.enTableType.T24)
                 {
                     msg = null;
                     ret = false;
@@ -74,9 +74,9 @@ public class UIBroadcastForVertical : MonoBehaviour {
     public void Play(string msg)
     {
         string[] msgArr = msg.Split('^');
-        if (mCurGameId.CompareTo("6") == 0 && msgArr.Length>= 2 && UIGame6Root.ctf()!=null)
+        if (mCurGameId.CompareTo("6") == 0 && msgArr.Length>= 2 && UIGame6Root.GetInstance()!=null)
         {
-            UIGame6Root.ctf().cuz(msgArr[1]);
+            UIGame6Root.GetInstance().PlayJappySoundByKey(msgArr[1]);
 
         }
         if (_showHTw != null)
@@ -97,9 +97,9 @@ public class UIBroadcastForVertical : MonoBehaviour {
             var msgarr = msg.Split('`');
             if (msgarr.Length > 1)
             {
-                if (Evrolia.UIGame17Root.iyx() != null)
+                if (Evrolia.UIGame17Root.GetInstance() != null)
                 {
-                    Evrolia.UIGame17Root.iyx().jcn(msgarr[0]);
+                    Evrolia.UIGame17Root.GetInstance().jcn(msgarr[0]);
                 }
                 msg = msgarr[1];
             }
@@ -151,9 +151,9 @@ public class UIBroadcastForVertical : MonoBehaviour {
 
     bool CheckHasMsg()
     {
-        if (LMMonoSingleton<LobbyManager>.GetInstance().bks().Count > 0 && !bPlaying)
+        if (LMMonoSingleton<LobbyManager>.GetInstance().GetBroadcastMsgs().Count > 0 && !bPlaying)
         {
-            string tempStr =LMMonoSingleton<LobbyManager>.GetInstance().bks().Dequeue();
+            string tempStr =LMMonoSingleton<LobbyManager>.GetInstance().GetBroadcastMsgs().Dequeue();
             if (string.IsNullOrEmpty(tempStr))
                 return false;
 

@@ -47,10 +47,10 @@ public class UIProfilePage : MonoBehaviour
     }
     public void Init()
     {
-        GlobalEventNotify.GetInstance().addEventListener(GlobalEvent.USERINFO_CHANGE, UpDateLobbyUserInfo);
+        GlobalEventNotify.GetInstance().AddEventListener(EventKey.USERINFO_CHANGE, UpDateLobbyUserInfo);
         UpdateHeadItemList();
 
-        ClientProto.AccountBaseInfo accountInfo = LoginManager.GetInstance().GetAccountInfo();
+        ClientProto.AccountBaseInfo accountInfo = LoginManager.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             mNameInputField.text = accountInfo.name;
@@ -59,7 +59,7 @@ public class UIProfilePage : MonoBehaviour
     void UpdateHeadItemList()
     {
         int MyHeadImageNum = 0;
-        ClientProto.AccountBaseInfo accountInfo = LoginManager.GetInstance().GetAccountInfo();
+        ClientProto.AccountBaseInfo accountInfo = LoginManager.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             string icon = accountInfo.icon;
@@ -72,7 +72,7 @@ public class UIProfilePage : MonoBehaviour
                MyHeadImageNum = int.Parse(icon); 
             }
         }
-        Sprite headSprite = LMUIHelper.getUserHeadIconById(MyHeadImageNum);
+        Sprite headSprite = HeadIconUtil.GetHeadIcon(MyHeadImageNum);
         if (headSprite != null)
         {
             mHeadImage.sprite = headSprite;
@@ -81,7 +81,7 @@ public class UIProfilePage : MonoBehaviour
         Debug.Log("MyheadTexure:" + mHeadImage.sprite.texture);
         Debug.Log("MyheadTexure2:" + mHeadImage.sprite.texture.name);
 
-        Sprite[] mSprites = LMUIHelper.getUserHeadIconSprites();
+        Sprite[] mSprites = HeadIconUtil.GetHeadIcons();
         for (int i = 0; i < mSprites.Length; i++)
         {
             GameObject itemGameObject = GameObject.Instantiate(mHeadItemPrefab);
@@ -111,7 +111,7 @@ public class UIProfilePage : MonoBehaviour
     private void UpDateLobbyUserInfo(int id, object data)
     {
         int MyHeadImageNum = 0;
-        ClientProto.AccountBaseInfo accountInfo = LoginManager.GetInstance().GetAccountInfo();
+        ClientProto.AccountBaseInfo accountInfo = LoginManager.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             string icon = accountInfo.icon;
@@ -125,7 +125,7 @@ public class UIProfilePage : MonoBehaviour
             }
             mNameInputField.text = accountInfo.name;
         }
-        Sprite headSprite = LMUIHelper.getUserHeadIconById(MyHeadImageNum);
+        Sprite headSprite = HeadIconUtil.GetHeadIcon(MyHeadImageNum);
         if (headSprite != null && mHeadImage != null)
         {
             mHeadImage.sprite = headSprite;
@@ -150,20 +150,20 @@ public class UIProfilePage : MonoBehaviour
     /// </summary>
     private void OnBackButtonClick()
     {
-        SoundManager.GetInstance().PlaySound(LMSoundManager.Key.EffectSound_UI_close_ui);
+        SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
         Debug.Log("关闭用户详情");
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().removeEventListener(GlobalEvent.USERINFO_CHANGE, UpDateLobbyUserInfo);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(EventKey.USERINFO_CHANGE, UpDateLobbyUserInfo);
         }
-        LMUIHelper.CloseWindow(LMUIHelper.GetProfileWindowName());
+        MLPanelMgr.Close(MLPanelMgr.Profile);
     }
     /// <summary>
     /// 点击编辑用户名按钮回调
     /// </summary>
     private void OnNameEditClick()
     {
-        SoundManager.GetInstance().PlaySound(LMSoundManager.Key.EffectSound_UI_open);
+        SoundManager.GetInstance().PlaySound(SoundDefine.UIOpen);
         Debug.Log("编辑用户名");
         mNameInputField.interactable = true;
         mNameInputField.readOnly = false;
@@ -183,7 +183,7 @@ public class UIProfilePage : MonoBehaviour
     /// </summary>
     private void OnSubmitPWClick()
     {
-        SoundManager.GetInstance().PlaySound(LMSoundManager.Key.EffectSound_UI_open);
+        SoundManager.GetInstance().PlaySound(SoundDefine.UIOpen);
         Debug.Log("提交密码修改");
         //检查一下旧密码、新密码、确认密码是否为空
         string tipsText = string.Empty;
@@ -201,30 +201,30 @@ public class UIProfilePage : MonoBehaviour
                     }
                     else
                     {
-                        tipsText = LocManager.GetInstance().GetValue(LocalizationTextKey.KEY_PROFILE_CHECK_OLD_AND_NEW);
+                        tipsText = LocManager.GetInstance().GetString(LocKey.KEY_PROFILE_CHECK_OLD_AND_NEW);
                     }
                 }
                 else
                 {
-                    tipsText = LocManager.GetInstance().GetValue(LocalizationTextKey.KEY_PROFILE_CHECK_CONFIRMPASS);
+                    tipsText = LocManager.GetInstance().GetString(LocKey.KEY_PROFILE_CHECK_CONFIRMPASS);
                 }
             }
             else
             {
-                tipsText = LocManager.GetInstance().GetValue(LocalizationTextKey.KEY_PROFILE_CHECK_NEWPASS);
+                tipsText = LocManager.GetInstance().GetString(LocKey.KEY_PROFILE_CHECK_NEWPASS);
             }
         }
         else
         {
-            tipsText = LocManager.GetInstance().GetValue(LocalizationTextKey.KEY_PROFILE_CHECK_OLDPASS);
+            tipsText = LocManager.GetInstance().GetString(LocKey.KEY_PROFILE_CHECK_OLDPASS);
         }
-        GameObject mTipsView = LMUIHelper.ShowWindow(LMUIHelper.GetTipsPageName(), false);
+        GameObject mTipsView = MLPanelMgr.Show(MLPanelMgr.Tips, false);
         if (mTipsView != null)
         {
             UITipsPage mTipsPage = mTipsView.GetComponent<UITipsPage>();
             if (mTipsPage != null)
             {
-                mTipsPage.UpdateTipText(tipsText, 1f);
+                mTipsPage.ShowTips(tipsText, 1f);
             }
         }
 

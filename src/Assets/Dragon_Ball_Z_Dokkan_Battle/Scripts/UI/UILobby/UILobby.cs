@@ -1,0 +1,107 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 大厅: 玩家信息, 游戏轮播, 快速入座, 彩金名单, 广播
+/// </summary>
+public class UILobby : MonoBehaviour
+{
+    public static UILobby Instance { get; private set; }
+
+    [SerializeField]
+    private UIPlayerInfo mPlayerInfo;
+
+    [SerializeField]
+    private InfiniteLoopView mLoopView;
+
+    [SerializeField]
+    private GameObject mGameItemPrefab;
+
+    [SerializeField]
+    private Button mTexasQuickSeatButton;
+
+    [SerializeField]
+    private Button mDominoQuickSeatButton;
+
+    [SerializeField]
+    private Button mJackpotButton;
+
+    [SerializeField]
+    private UIBroadcastForVertical mBroadcast;
+
+    private void Awake()
+    {
+        Instance = this;
+        // 大厅的广播条播放发给所有人的广播
+        mBroadcast.mCurGameId = "0";
+        ClientProto.SC_CMD_GAMELIST_body gameList = LoginManager.GetInstance().GetGameListBody();
+        if (gameList != null && gameList.gamelist != null)
+        {
+            foreach (ClientProto.GameDefineInfo game in gameList.gamelist)
+            {
+                GameObject go = Instantiate(mGameItemPrefab, mLoopView.transform);
+                go.name = game.gameid;
+                go.SetActive(true);
+                go.GetComponent<InfiniteLoopViewItem>().SetName(game.name);
+            }
+        }
+    }
+
+    private void OnEnable()
+    {
+        mTexasQuickSeatButton.onClick.AddListener(OnTexasQuickSeatClick);
+        mDominoQuickSeatButton.onClick.AddListener(OnDominoQuickSeatClick);
+        mJackpotButton.onClick.AddListener(OnJackpotClick);
+    }
+
+    private void OnDisable()
+    {
+        mTexasQuickSeatButton.onClick.RemoveListener(OnTexasQuickSeatClick);
+        mDominoQuickSeatButton.onClick.RemoveListener(OnDominoQuickSeatClick);
+        mJackpotButton.onClick.RemoveListener(OnJackpotClick);
+    }
+
+    private void OnDestroy()
+    {
+        if (Instance == this)
+        {
+            Instance = null;
+        }
+    }
+
+    /// <summary>
+    /// 选中一个游戏: 取它的房间列表
+    /// </summary>
+    public void ChangeLobby(string gameId)
+    {
+        LobbyManager.GetInstance().QueryGameRoomList(gameId, (int)RoomType.enRoomType_Smallest);
+    }
+
+    private void OnTexasQuickSeatClick()
+    {
+        OpenQuickSeat("4");
+    }
+
+    private void OnDominoQuickSeatClick()
+    {
+        OpenQuickSeat("5");
+    }
+
+    private void OpenQuickSeat(string gameId)
+    {
+        GameObject page = MLPanelMgr.Show(MLPanelMgr.QuickSeat, false);
+        if (page != null)
+        {
+            page.GetComponent<UIQuickSeatPage>().OpenQuickSeatPage(gameId);
+        }
+    }
+
+    private void OnJackpotClick()
+    {
+        GameObject page = MLPanelMgr.Show(MLPanelMgr.Jackpot, false);
+        if (page != null)
+        {
+            page.GetComponent<UIJackpotPage>().HandleBackButtonClickTmp();
+        }
+    }
+}
