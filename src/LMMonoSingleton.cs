@@ -16,7 +16,8 @@ public class LMMonoSingleton<T> : MonoBehaviour where T : LMMonoSingleton<T>
 
     public static T GetInstance()
     {
-        if (mInstance == null)
+        // 按 Object 比较: 已销毁的实例算作空
+        if ((Object)mInstance == null)
         {
             T[] exists = Object.FindObjectsOfType<T>();
             if (exists != null && exists.Length > 0)
@@ -44,6 +45,6 @@ public class LMMonoSingleton<T> : MonoBehaviour where T : LMMonoSingleton<T>
 
     public static T GetInstanceWithoutCreate()
     {
-        return mInstance;
+        return (Object)mInstance != null ? mInstance : null;
     }
 }

@@ -207,9 +207,13 @@ namespace UnityEngine
 
         internal static void ResetAll()
         {
-            foreach (var g in Roots.ToArray())
+            // objects made by OnDisable/OnDestroy while the scene goes are destroyed too (a few passes at most)
+            for (int pass = 0; pass < 5 && Roots.Count > 0; pass++)
             {
-                try { DestroyNow(g); } catch (Exception e) { Debug.LogException(e); }
+                foreach (var g in Roots.ToArray())
+                {
+                    try { DestroyNow(g); } catch (Exception e) { Debug.LogException(e); }
+                }
             }
             Roots.Clear(); Behaviours.Clear(); StartQueue.Clear(); PendingDestroy.Clear();
             Coroutines.All.Clear(); Invokes.All.Clear();
