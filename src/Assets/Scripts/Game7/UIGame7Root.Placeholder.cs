@@ -1,34 +1,15 @@
-using UnityEngine;
-
 namespace Game7
 {
     /// <summary>
     /// 占位: 心跳和广播条读取的成员, 引入该游戏时删除
     /// </summary>
-    public class UIGame7Root : MonoBehaviour
+    public class UIGame7Root : GameRoot<UIGame7Root>
     {
-        private static UIGame7Root mInstance;
-
-        public int LogicSeq { get; set; }
-
-        public enTableType CurTableType = enTableType.T50;
-
         public static UIGame7Root Instance
         {
-            get { return mInstance; }
+            get { return GetInstance(); }
         }
 
-        private void Awake()
-        {
-            mInstance = this;
-        }
-
-        private void OnDestroy()
-        {
-            if (mInstance == this)
-            {
-                mInstance = null;
-            }
-        }
+        public enTableType CurTableType = enTableType.T50;
     }
 }
