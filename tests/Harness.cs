@@ -119,10 +119,16 @@ public sealed class Harness : IDisposable
         Xunit.Assert.True(RunUntil(() => State == "CStateHome"));
     }
 
+    /// <summary>Steps frames until the login scene is up and connected.</summary>
+    public void WaitLoginScreen()
+    {
+        Xunit.Assert.True(RunUntil(() => State == "CStateLogin" && WsNetMgr.GetNetStatus() == NetConnectStatus.enConnectStatus_Connected));
+    }
+
     /// <summary>Once connected in the login state, types the account and password and clicks login.</summary>
     public void TypeLogin(string account, string password)
     {
-        Xunit.Assert.True(RunUntil(() => State == "CStateLogin" && WsNetMgr.GetNetStatus() == NetConnectStatus.enConnectStatus_Connected));
+        WaitLoginScreen();
         StandIn.Type("UILoginPage/mAccountInput", account);
         StandIn.Type("UILoginPage/mPasswordInput", password);
         StandIn.Click("UILoginPage/mLoginButton");

@@ -51,11 +51,11 @@ public class LoginTests
     {
         using (Harness h = new Harness("login.json"))
         {
-            Assert.True(h.RunUntil(() => h.State == "CStateLogin"));
+            h.WaitLoginScreen();
             StandIn.Click("UILoginPage/mRememberToggle");
             h.LogIn("carol", "pw1");
             h.Restart();
-            Assert.True(h.RunUntil(() => h.State == "CStateLogin"));
+            h.WaitLoginScreen();
             Assert.True(h.Shows("mAccountInput  input=\"carol\""));
             Assert.True(h.Shows("mPasswordInput  input=\"pw1\""));
         }
@@ -66,7 +66,7 @@ public class LoginTests
     {
         using (Harness h = new Harness("login.json"))
         {
-            Assert.True(h.RunUntil(() => h.State == "CStateLogin"));
+            h.WaitLoginScreen();
             StandIn.Click("UILoginPage/mRegisterButton");
             string code = h.TextOf("UIRegisterPage/mCodeText");
             StandIn.Type("UIRegisterPage/mUserNameInputField", "dave01");
@@ -89,7 +89,7 @@ public class LoginTests
     {
         using (Harness h = new Harness("login.json"))
         {
-            Assert.True(h.RunUntil(() => h.State == "CStateLogin"));
+            h.WaitLoginScreen();
             StandIn.Click("UILoginPage/mRegisterButton");
             StandIn.Click("UIRegisterPage/mCreateButton");
             Assert.True(h.Shows("Please enter your account."));
@@ -130,7 +130,7 @@ public class LoginTests
     {
         using (Harness h = new Harness("login.json"))
         {
-            Assert.True(h.RunUntil(() => h.State == "CStateLogin"));
+            h.WaitLoginScreen();
             // the list starts open on a blank page: the first click closes it, the second opens it
             StandIn.Click("mLanguageDropDown/mDropDownBtn");
             StandIn.Click("mLanguageDropDown/mDropDownBtn");
