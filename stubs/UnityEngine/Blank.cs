@@ -93,10 +93,13 @@ namespace UnityEngine
                 var cur = f.GetValue(c) as IList;
                 int n = cur == null || cur.Count == 0 ? ListSize : cur.Count;
                 var items = new List<Object>();
+                // objects of a list are siblings under one blank holder named after the field, each named by its index
+                // (as a prefab's tab bar or row list); assets keep the field's name and the index
+                bool objects = (el == typeof(GameObject) || typeof(Component).IsAssignableFrom(el)) && f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) < 0;
                 for (int i = 0; i < n; i++)
                 {
                     var o = cur != null && i < cur.Count ? cur[i] as Object : null;
-                    items.Add(o != null ? o : Make(go, el, f.Name + i));
+                    items.Add(o != null ? o : objects ? Make(Child(go, f.Name), el, i.ToString()) : Make(go, el, f.Name + i));
                 }
                 if (ft.IsArray)
                 {
