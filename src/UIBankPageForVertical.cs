@@ -121,9 +121,9 @@ public class UIBankPageForVertical : MonoBehaviour
             m_WithdrawSubmitV.gameObject.SetActive(false);
         }
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(20, handQueryBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(21, handAccountInsertEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(28, handBankRuleEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(20, handQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(21, handAccountInsertEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(28, handBankRuleEvent);
         transform.GetComponent<UIWhirlScp>().enabled = LoginManager.IsVerticalMode;
         _mustVertical = _mustV;
         if (_mustV)
@@ -137,7 +137,7 @@ public class UIBankPageForVertical : MonoBehaviour
         ssr.body.ruleType = 0;
 
         string zwr = JsonUtility.ToJson(ssr);
-        NetworkManager.Send(zwr, false);
+        WsNetMgr.Send(zwr, false);
     }
 
 
@@ -229,8 +229,8 @@ public class UIBankPageForVertical : MonoBehaviour
         m_WithdrawAccountNameH.text = data.body.bank.accName;
         m_WithdrawAccountNameV.text = data.body.bank.accName;
 
-        m_WithdrawBalanceH.text = StringUtility.GetNumberFormat(data.body.balance);
-        m_WithdrawBalanceV.text = StringUtility.GetNumberFormat(data.body.balance);
+        m_WithdrawBalanceH.text = MoneyUtil.FormatMoney(data.body.balance);
+        m_WithdrawBalanceV.text = MoneyUtil.FormatMoney(data.body.balance);
 
         m_WithdrawPasswordH.text = string.Empty;
         m_WithdrawPasswordV.text = string.Empty;
@@ -294,7 +294,7 @@ public class UIBankPageForVertical : MonoBehaviour
     #region Querybank
     void handQueryBankEvent(int _eventid, object _data)
     {
-        Global.CloseLockNet();
+        MLPanelMgr.Close(MLPanelMgr.Wait);
 
         QueryGroupResult result = (QueryGroupResult)_data;
         Debug.LogError("handQueryBankEvent" + (result.queryBankBonus != null) + ":" + (result.queryBankDeposit != null) + ":" + (result.queryBankWithdraw != null) + ":" + (result.queryBankStatus != null) + ":" + (result.queryBank != null));
@@ -387,7 +387,7 @@ public class UIBankPageForVertical : MonoBehaviour
     #region Insertbankevent
     void handAccountInsertEvent(int _eventid, object _data)
     {
-        Global.CloseLockNet();
+        MLPanelMgr.Close(MLPanelMgr.Wait);
 
         InsertGroupResult result = (InsertGroupResult)_data;
         string message = string.Empty;
@@ -399,20 +399,20 @@ public class UIBankPageForVertical : MonoBehaviour
             if (result.insertBank.body.result == true)
             {
                 isshowpay = true;
-                message = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_INSERT_BANK_OK);
+                message = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_INSERT_BANK_OK);
             }
             else
             {
                 message = string.Empty;
 
-                GameManager.spMessageTip(result.insertBank.body.errmsg, GameManager.MessageType.enType_Box);
+                GameManager.ShowMessage(result.insertBank.body.errmsg, GameManager.en.enType_Box);
             }
         }
         else if (result.doingDeposit != null)
         {
             if (result.doingDeposit.body.result == true)
             {
-                message = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_DOING_DEPOSIT_OK);
+                message = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_DOING_DEPOSIT_OK);
 
                 clickBankData(m_BankTapArrayH[2].gameObject, null);
                 clickBankData(m_BankTapArrayV[2].gameObject, null);
@@ -420,7 +420,7 @@ public class UIBankPageForVertical : MonoBehaviour
             else
             {
                 message = string.Empty;
-                GameManager.spMessageTip(result.doingDeposit.body.errmsg, GameManager.MessageType.enType_Box);
+                GameManager.ShowMessage(result.doingDeposit.body.errmsg, GameManager.en.enType_Box);
             }
 
         }
@@ -428,7 +428,7 @@ public class UIBankPageForVertical : MonoBehaviour
         {
             if (result.doingWithdraw.body.result == true)
             {
-                message = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_DOING_WITHDRAW_OK);
+                message = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
 
                 clickBankData(m_BankTapArrayH[2].gameObject, null);
                 clickBankData(m_BankTapArrayV[2].gameObject, null);
@@ -436,14 +436,14 @@ public class UIBankPageForVertical : MonoBehaviour
             else
             {
                 message = string.Empty;
-                GameManager.spMessageTip(result.doingWithdraw.body.errmsg, GameManager.MessageType.enType_Box);
+                GameManager.ShowMessage(result.doingWithdraw.body.errmsg, GameManager.en.enType_Box);
             }
         }
 
         if (!string.IsNullOrEmpty(message))
         {
 
-            GameObject tips = GameManager.Instance.mUICommonPageRoot.getChildStackTopPageByRoot(false);
+            GameObject tips = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
 
 
             if (tips != null)
@@ -452,37 +452,37 @@ public class UIBankPageForVertical : MonoBehaviour
                 if (tipboxpage != null)
                 {
                     if (isshowpay)
-                        tipboxpage.ShowMessageBox(en_MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_NOTICE_TITLE), message, Close);
+                        tipboxpage.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), message, Close);
                     else
-                        tipboxpage.ShowMessageBox(en_MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_NOTICE_TITLE), message, Close1);
+                        tipboxpage.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), message, Close1);
                 }
             }
         }
     }
-    void Close1(GameManager.PopupPageEvent ev)
+    void Close1(MessageBoxResult ev)
     {
-        GameManager.Instance.mUICommonPageRoot.DestoryCurrentPage();
+        MLPanelMgr.Close(MLPanelMgr.MessageBox);
     }
-    void Close(GameManager.PopupPageEvent ev)
+    void Close(MessageBoxResult ev)
     {
 
         UnityEngine.Debug.LogError("inserBanskcallBack:");
         m_InsertBankPageH.gameObject.SetActive(false);
         m_InsertBankPageV.gameObject.SetActive(false);
-        GameManager.Instance.mUICommonPageRoot.DestoryCurrentPage();
+        MLPanelMgr.Close(MLPanelMgr.MessageBox);
         //Request bank info
         LobbyManager.GetInstance().QueryBankList(1, isLobby,tbcode);
     }
     void showNoticeBox(string content)
     {
-        string title = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_NOTICE_TITLE);
-        GameObject tips = GameManager.Instance.mUICommonPageRoot.getChildStackTopPageByRoot(false);
+        string title = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE);
+        GameObject tips = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
         if (tips != null)
         {
             UIMessageBoxPage tipboxpage = tips.GetComponent<UIMessageBoxPage>();
             if (tipboxpage != null)
             {
-                tipboxpage.ShowMessageBox(en_MessageBoxType.enMessageBoxType_OK, title, content, Close1);
+                tipboxpage.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, title, content, Close1);
             }
         }
     }
@@ -492,29 +492,29 @@ public class UIBankPageForVertical : MonoBehaviour
     {
         if (!a.body.result)
         {
-            Global.CloseLockNet();
+            MLPanelMgr.Close(MLPanelMgr.Wait);
 
-            GameManager.spMessageTip(a.body.errmsg, GameManager.MessageType.enType_Box);
+            GameManager.ShowMessage(a.body.errmsg, GameManager.en.enType_Box);
             return;
         }
 
-        Global.CloseLockNet();
+        MLPanelMgr.Close(MLPanelMgr.Wait);
         if (a.body.bank == null)
         {
-            Global.CloseLockNet();
-            GameManager.spMessageTip("Something Error", GameManager.MessageType.enType_Box);
+            MLPanelMgr.Close(MLPanelMgr.Wait);
+            GameManager.ShowMessage("Something Error", GameManager.en.enType_Box);
             return;
         }
         this._bankNameAndLengthInfo = a.body.bank;
 
-        m_InsertBankNameH.ClearOptions();
-        m_InsertBankNameV.ClearOptions();
+        m_InsertBankNameH.CService();
+        m_InsertBankNameV.CService();
 
         for (int i = 0; i < this._bankNameAndLengthInfo.Length; ++i)
         {
             if (string.IsNullOrEmpty(this._bankNameAndLengthInfo[i].bankName)) continue;
-            m_InsertBankNameH.AddOption(this._bankNameAndLengthInfo[i].bankName);
-            m_InsertBankNameV.AddOption(this._bankNameAndLengthInfo[i].bankName);
+            m_InsertBankNameH.AddItem(this._bankNameAndLengthInfo[i].bankName);
+            m_InsertBankNameV.AddItem(this._bankNameAndLengthInfo[i].bankName);
         }
     }
 
@@ -544,7 +544,7 @@ public class UIBankPageForVertical : MonoBehaviour
         }
         else
         {
-            GameManager.spMessageTip(result.bankRule.body.errmsg, GameManager.MessageType.enType_Box);
+            GameManager.ShowMessage(result.bankRule.body.errmsg, GameManager.en.enType_Box);
         }
     }
 
@@ -592,8 +592,8 @@ public class UIBankPageForVertical : MonoBehaviour
     }
     void onDepositAmountInput(long a)
     {
-        m_DepositAmountH.text = StringUtility.GetNumberFormat(a);
-        m_DepositAmountV.text = StringUtility.GetNumberFormat(a);
+        m_DepositAmountH.text = MoneyUtil.FormatMoney(a);
+        m_DepositAmountV.text = MoneyUtil.FormatMoney(a);
     }
     void openWithdrawAmountInput()
     {
@@ -612,28 +612,27 @@ public class UIBankPageForVertical : MonoBehaviour
 
         if (!hasString(this.m_DepositAmountH.text))
         {
-            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_CHECK_STRING_NOT_NULL);
+            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (this.getInputAmount(this.m_DepositAmountH.text) < 0)
         {
-            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_CHECK_STRING_MUST_NUMBER);
+            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
 
         if (errorMsg == null)
         {
-            LobbyManager.GetInstance().DoingDeposit(getInputAmount(this.m_DepositAmountH.text), formatDepositDate(mDepositDateH.GetDate().ToString("yyyy-MM-dd")));
-            LobbyManager.GetInstance().DoingDeposit(getInputAmount(this.m_DepositAmountV.text), formatDepositDate(mDepositDateV.GetDate().ToString("yyyy-MM-dd")));
+            LobbyManager.GetInstance().DoingDeposit(getInputAmount(this.m_DepositAmountH.text), mDepositDateH.GetDate().ToString("yyyy-MM-dd"));
         }
         else
         {
             //show error String
-            GameObject popUpBoxPage = GameManager.Instance.mUICommonPageRoot.getChildStackTopPage();
+            GameObject popUpBoxPage = MLPanelMgr.Show(MLPanelMgr.Tips, false);
             if (popUpBoxPage != null)
             {
                 UITipsPage tipsPage = popUpBoxPage.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.setTipsTxt(errorMsg, 1.0f);
+                    tipsPage.ShowTips(errorMsg, 1.0f);
                 }
             }
         }
@@ -649,11 +648,11 @@ public class UIBankPageForVertical : MonoBehaviour
 
         if (!hasString(this.m_WithdrawAmountH.text))
         {
-            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_CHECK_STRING_NOT_NULL);
+            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (this.getInputAmount(this.m_WithdrawAmountH.text) < 0)
         {
-            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_CHECK_STRING_MUST_NUMBER);
+            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
 
         if (errorMsg == null)
@@ -661,7 +660,7 @@ public class UIBankPageForVertical : MonoBehaviour
             long check = getInputAmount(this.m_WithdrawAmountH.text);
             if (check > mQueryWithdrawCache.body.balance)      //超出余额
             {
-                errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_WITHDRAW_BALANCE);
+                errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
@@ -672,13 +671,13 @@ public class UIBankPageForVertical : MonoBehaviour
         if (errorMsg != null)
         {
             //show error String
-            GameObject popUpBoxPage = GameManager.Instance.mUICommonPageRoot.getChildStackTopPage();
+            GameObject popUpBoxPage = MLPanelMgr.Show(MLPanelMgr.Tips, false);
             if (popUpBoxPage != null)
             {
                 UITipsPage tipsPage = popUpBoxPage.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.setTipsTxt(errorMsg, 1.0f);
+                    tipsPage.ShowTips(errorMsg, 1.0f);
                 }
             }
         }
@@ -689,19 +688,19 @@ public class UIBankPageForVertical : MonoBehaviour
 
         if (!hasString(this.m_InsertAccountNameH.text))
         {
-            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_NEW_ACCOUNT_NAME) + " " + LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_CHECK_STRING_NOT_NULL);
+            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " " + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (!this.beLetter(this.m_InsertAccountNameH.text))
         {
-            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_NEW_ACCOUNT_NAME) + " " + LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_CHECK_STRING_MUST_CHARACTER);
+            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " " + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_MUST_CHARACTER);
         }
         else if (!hasString(this.m_InsertAccountNumberH.text))
         {
-            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_CHECK_STRING_NOT_NULL);
+            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (!this.beNumber(this.m_InsertAccountNumberH.text))
         {
-            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_CHECK_STRING_MUST_NUMBER);
+            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
         else
         {
@@ -725,7 +724,7 @@ public class UIBankPageForVertical : MonoBehaviour
 
             if (!Checkstringlength(this.m_InsertAccountNumberH.text, length))
             {
-                errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(Global.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
+                errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
                 errorMsg = errorMsg.Replace("{BANKNAME}", banknameOnBoard);
                 errorMsg = errorMsg.Replace("{LENGTH}", length.ToString());
             }
@@ -745,13 +744,13 @@ public class UIBankPageForVertical : MonoBehaviour
         else
         {
             //show error String
-            GameObject popUpBoxPage = GameManager.Instance.mUICommonPageRoot.getChildStackTopPage();
+            GameObject popUpBoxPage = MLPanelMgr.Show(MLPanelMgr.Tips, false);
             if (popUpBoxPage != null)
             {
                 UITipsPage tipsPage = popUpBoxPage.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.setTipsTxt(errorMsg, 1.0f);
+                    tipsPage.ShowTips(errorMsg, 1.0f);
                 }
             }
         }
@@ -767,8 +766,8 @@ public class UIBankPageForVertical : MonoBehaviour
 
     void onWithdrawAmountInput(long a)
     {
-        m_WithdrawAmountH.text = StringUtility.GetNumberFormat(a);
-        m_WithdrawAmountV.text = StringUtility.GetNumberFormat(a);
+        m_WithdrawAmountH.text = MoneyUtil.FormatMoney(a);
+        m_WithdrawAmountV.text = MoneyUtil.FormatMoney(a);
     }
     void onHistoryRefresh()
     {
@@ -803,8 +802,8 @@ public class UIBankPageForVertical : MonoBehaviour
         }
         else
         {
-            Global.CloseLockNet();
-            GameManager.spMessageTip(a.body.errmsg, GameManager.MessageType.enType_Box);
+            MLPanelMgr.Close(MLPanelMgr.Wait);
+            GameManager.ShowMessage(a.body.errmsg, GameManager.en.enType_Box);
         }
     }
     void showAnnouncePage(string a)
@@ -1002,12 +1001,12 @@ public class UIBankPageForVertical : MonoBehaviour
         {
 
             string _strM_LBtContent = "The interval between two clicks of the button is one minute.";
-            GameObject _Prompt = GameManager.Instance.mUICommonPageRoot.getChildStackTopPage();
+            GameObject _Prompt = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
 
             if (_Prompt)
             {
                 UIMessageBoxPage _TipsPage = _Prompt.GetComponent<UIMessageBoxPage>();
-                _TipsPage.ShowMessageBox(en_MessageBoxType.enMessageBoxType_OK, "Please wait", _strM_LBtContent, nd_CloseUI);
+                _TipsPage.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, "Please wait", _strM_LBtContent, nd_CloseUI);
             }
             return false;
         }
@@ -1015,9 +1014,9 @@ public class UIBankPageForVertical : MonoBehaviour
 
     }
 
-    static void nd_CloseUI(GameManager.PopupPageEvent _Event)
+    static void nd_CloseUI(MessageBoxResult _Event)
     {
-        GameManager.Instance.mUICommonPageRoot.DestoryCurrentPage();
+        MLPanelMgr.Close(MLPanelMgr.MessageBox);
     }
 
     long m_LIntervalsTime = 60;
@@ -1031,9 +1030,9 @@ public class UIBankPageForVertical : MonoBehaviour
 
         m_BankTapArrayH = null;
         m_BankTapArrayV = null;
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEvent(20, handQueryBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEvent(21, handAccountInsertEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEvent(28, handBankRuleEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(20, handQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(21, handAccountInsertEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(28, handBankRuleEvent);
     }
     /// <summary>
     /// 判断字符串是否为字母
@@ -1154,11 +1153,11 @@ public class UIBankPageForVertical : MonoBehaviour
     /// </summary>
     void closeBankPage()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayKaBa_UI_Button(SOUND.SND_UI_COMMON_BACK_MENU);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.CloseClick);
 
-        GameManager.Instance.mUICommonPageRoot.DestoryCurrentPage();
+        MLPanelMgr.Close(MLPanelMgr.Bank);
 
-        GameManager.Instance.mUICommonPageRoot.getChildStackTopPage().SetActive(true);
+        MLPanelMgr.Show(MLPanelMgr.GetCurActivePageKey(), false);
 
         LobbyManager.GetInstance().OnBankPageClose();
     }

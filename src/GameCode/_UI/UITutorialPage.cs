@@ -29,7 +29,7 @@ public class UITutorialPage : MonoBehaviour
 
     public void SetAnnouncementPage()
     {
-        ClientProto.SC_CMD_GAMELIST_body room_list_body = LoginManager.GetInstance().GetRoomListMsgBody();
+        ClientProto.SC_CMD_GAMELIST_body room_list_body = LoginManager.GetInstance().GetGameListBody();
         if (room_list_body != null && room_list_body.gamelist != null)
         {
             for (int i = 0; i < room_list_body.gamelist.Length; i++)
@@ -55,7 +55,7 @@ public class UITutorialPage : MonoBehaviour
 
     private void OnPlayClick()
     {
-        SoundManager.GetInstance().PlaySoundEffect(SoundDefine.PlayClick);
+        SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
         Debug.Log("打开教程链接");
         Application.OpenURL("https://video.example/tutorial");
     }
@@ -63,7 +63,7 @@ public class UITutorialPage : MonoBehaviour
     private void OnBackClick()
     {
         Debug.Log("关闭邮件");
-        SoundManager.GetInstance().PlaySoundEffect(SoundDefine.CloseClick);
-        UIManager.CloseView(UIManager.TutorialView);
+        SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
+        MLPanelMgr.Close(MLPanelMgr.Tutorial);
     }
 }

@@ -12,6 +12,7 @@ public partial class LobbyManager
     {
         mLogicSeq = -1;
         RegisterProfileCmd();
+        RegisterBankCmd();
     }
 
     public void UpdateLogicSeq(int logicSeq)

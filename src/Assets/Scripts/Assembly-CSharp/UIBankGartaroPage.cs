@@ -74,7 +74,7 @@ public class UIBankGartaroPage : MonoBehaviour
 		mHistoryRefreshBtn.onClick.AddListener(OnRefreshBtnPress);
 		((Component)((Component)mWithdrawAmount).transform.parent).GetComponent<Button>().onClick.AddListener(OnWithdrawAmountFieldClick);
 		mWithdrawSubmit.onClick.AddListener(OnWithdrawSubmitBtnClick);
-		LMMonoSingleton<LobbyManager>.GetInstance().g_ShowBankPageByPageIndex(2, isLobby, tbcode);
+		LMMonoSingleton<LobbyManager>.GetInstance().QueryBankList(2, isLobby, tbcode);
 		mInputNumPage.Init();
 	}
 
@@ -85,33 +85,33 @@ public class UIBankGartaroPage : MonoBehaviour
 			string text = null;
 			if (!CheckStringNotNull(mWithdrawAmount.text))
 			{
-				text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+				text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_NOT_NULL);
 			}
 			else if (Number(mWithdrawAmount.text) < 0)
 			{
-				text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+				text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
 			}
 			if (text == null)
 			{
 				long num = Number(mWithdrawAmount.text);
 				if (num > mQueryWithdrawCache.body.balance)
 				{
-					text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
+					text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_BALANCE);
 				}
 				else
 				{
-					LMMonoSingleton<LobbyManager>.GetInstance().CS_LOBBY_DOING_WITHDRAW(num);
+					LMMonoSingleton<LobbyManager>.GetInstance().DoingWithdraw(num);
 				}
 			}
 			if (text != null)
 			{
-				GameObject gameObject = GameObjectUtils.FindCanvas(GameObjectUtils.TipsCanvas(), false);
+				GameObject gameObject = MLPanelMgr.Show(MLPanelMgr.Tips, false);
 				if ((bool)gameObject)
 				{
 					UITipsPage component = gameObject.GetComponent<UITipsPage>();
 					if ((bool)component)
 					{
-						component.ShowTipsInfo(text, 1f);
+						component.ShowTips(text, 1f);
 					}
 				}
 			}
@@ -121,9 +121,9 @@ public class UIBankGartaroPage : MonoBehaviour
 	private void OnCloseBtnPress()
 	{
 		UnityEngine.Debug.Log((object)"关闭银行");
-		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundType.ButtonClick);
-		GameObjectUtils.SafeDestroy(GameObjectUtils.FindSubCanvasBank());
-		LMMonoSingleton<LobbyManager>.GetInstance().g_CS_LOBBY_USERBANK_CLOSE();
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
+		MLPanelMgr.Close(MLPanelMgr.BankGartaro);
+		LMMonoSingleton<LobbyManager>.GetInstance().OnBankPageClose();
 	}
 
 	private bool TimeCountdown(string key)
@@ -138,23 +138,23 @@ public class UIBankGartaroPage : MonoBehaviour
 			return true;
 		}
 		string content = "The interval between two clicks of the button is one minute.";
-		GameObject gameObject = GameObjectUtils.FindCanvas(GameObjectUtils.ModalCanvas(), false);
+		GameObject gameObject = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
 		if ((bool)gameObject)
 		{
 			UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-			component.ShowMessageBoxPage(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK, "Please wait", content, CloseModalCanvas);
+			component.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, "Please wait", content, CloseModalCanvas);
 		}
 		return false;
 	}
 
-	private static void CloseModalCanvas(ErrorInfo err)
+	private static void CloseModalCanvas(MessageBoxResult err)
 	{
-		GameObjectUtils.SafeDestroy(GameObjectUtils.ModalCanvas());
+		MLPanelMgr.Close(MLPanelMgr.MessageBox);
 	}
 
-	private void mQueryBankWithdrawBack(ErrorInfo err)
+	private void mQueryBankWithdrawBack(MessageBoxResult err)
 	{
-		GameObjectUtils.SafeDestroy(GameObjectUtils.ModalCanvas());
+		MLPanelMgr.Close(MLPanelMgr.MessageBox);
 	}
 
 	private bool CheckStringNotNull(string mString)
@@ -208,51 +208,51 @@ public class UIBankGartaroPage : MonoBehaviour
 
 	protected void handQueryBankEvent(int eventid, object sender)
 	{
-		GameObjectUtils.SafeDestroy(GameObjectUtils.LoadingCanvas);
-		MessageHandle messageHandle = (MessageHandle)sender;
-		UnityEngine.Debug.LogError((object)("handQueryBankEvent" + (messageHandle.status != null) + ":" + (messageHandle.network != null) + ":" + (messageHandle.msgQueryWithdraw != null) + ":" + (messageHandle.msgQueryStatus != null) + ":" + (messageHandle.msgQueryBank != null)));
-		if (messageHandle.msgQueryWithdraw != null)
+		MLPanelMgr.Close(MLPanelMgr.Wait);
+		QueryGroupResult messageHandle = (QueryGroupResult)sender;
+		UnityEngine.Debug.LogError((object)("handQueryBankEvent" + (messageHandle.queryBankBonus != null) + ":" + (messageHandle.queryBankDeposit != null) + ":" + (messageHandle.queryBankWithdraw != null) + ":" + (messageHandle.queryBankStatus != null) + ":" + (messageHandle.queryBank != null)));
+		if (messageHandle.queryBankWithdraw != null)
 		{
-			handleQueryWithdraw(messageHandle.msgQueryWithdraw);
+			handleQueryWithdraw(messageHandle.queryBankWithdraw);
 		}
-		else if (messageHandle.msgQueryStatus != null)
+		else if (messageHandle.queryBankStatus != null)
 		{
-			handleQueryHistory(messageHandle.msgQueryStatus);
+			handleQueryHistory(messageHandle.queryBankStatus);
 		}
-		else if (messageHandle.msgQueryBank != null)
+		else if (messageHandle.queryBank != null)
 		{
-			handleQueryBankResult(messageHandle.msgQueryBank);
+			handleQueryBankResult(messageHandle.queryBank);
 		}
 	}
 
 	protected virtual void insertBackEvent(int eventid, object sender)
 	{
-		GameObjectUtils.SafeDestroy(GameObjectUtils.LoadingCanvas);
-		WithdrawMessageHandle messageHandle = (WithdrawMessageHandle)sender;
+		MLPanelMgr.Close(MLPanelMgr.Wait);
+		InsertGroupResult messageHandle = (InsertGroupResult)sender;
 		string text = string.Empty;
-		UnityEngine.Debug.LogError((object)string.Concat(new object[] { "insertBack:", messageHandle.status, ":", messageHandle.network, ":", messageHandle.msgDoingWithdraw }));
-		if (messageHandle.msgDoingWithdraw != null)
+		UnityEngine.Debug.LogError((object)string.Concat(new object[] { "insertBack:", messageHandle.insertBank, ":", messageHandle.doingDeposit, ":", messageHandle.doingWithdraw }));
+		if (messageHandle.doingWithdraw != null)
 		{
-			if (messageHandle.msgDoingWithdraw.body.result)
+			if (messageHandle.doingWithdraw.body.result)
 			{
-				text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
+				text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
 				OnGetOrDepositOrDespoitRecordTap(((Component)mBankTapArray[1]).gameObject, null);
 			}
 			else
 			{
 				text = string.Empty;
-				GameManager.AddACommonHint(messageHandle.msgDoingWithdraw.body.errmsg, GameManager.enCommonHintType.enType_Box, string.Empty);
+				GameManager.ShowMessage(messageHandle.doingWithdraw.body.errmsg, GameManager.en.enType_Box, string.Empty);
 			}
 		}
 		if (!string.IsNullOrEmpty(text))
 		{
-			GameObject gameObject = GameObjectUtils.FindCanvas(GameObjectUtils.ModalCanvas(), false);
+			GameObject gameObject = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
 			if ((bool)gameObject)
 			{
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 				if ((bool)component)
 				{
-					component.ShowMessageBoxPage(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), text, mQueryBankWithdrawBack);
+					component.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), text, mQueryBankWithdrawBack);
 				}
 			}
 		}
@@ -271,8 +271,8 @@ public class UIBankGartaroPage : MonoBehaviour
 	{
 		if (!body.body.result)
 		{
-			GameObjectUtils.SafeDestroy(GameObjectUtils.LoadingCanvas);
-			GameManager.AddACommonHint(body.body.errmsg, GameManager.enCommonHintType.enType_Box, string.Empty);
+			MLPanelMgr.Close(MLPanelMgr.Wait);
+			GameManager.ShowMessage(body.body.errmsg, GameManager.en.enType_Box, string.Empty);
 		}
 	}
 
@@ -280,7 +280,7 @@ public class UIBankGartaroPage : MonoBehaviour
 	{
 		ClearWithdrawInputs();
 		mQueryWithdrawCache = body;
-		mWithdrawBalance.text = NumberFormatter.FormatCoin(body.body.balance);
+		mWithdrawBalance.text = MoneyUtil.FormatMoney(body.body.balance);
 		mWithdrawPassword.text = string.Empty;
 		mWithdrawAmount.text = string.Empty;
 		mWithdrawPage.gameObject.SetActive(true);
@@ -321,13 +321,13 @@ public class UIBankGartaroPage : MonoBehaviour
 
 	private void OnInputFinish(long value)
 	{
-		mWithdrawAmount.text = NumberFormatter.FormatCoin(value);
+		mWithdrawAmount.text = MoneyUtil.FormatMoney(value);
 	}
 
 	private void OnWithdrawAmountFieldClick()
 	{
 		mInputNumPage.onInputOk = OnInputFinish;
-		mInputNumPage.Show();
+		mInputNumPage.OpenPage();
 		((Component)mInputNumPage).gameObject.SetActive(true);
 	}
 
@@ -349,14 +349,14 @@ public class UIBankGartaroPage : MonoBehaviour
 
 	private void OkWithdraw(string title)
 	{
-		string content = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
-		GameObject gameObject = GameObjectUtils.FindCanvas(GameObjectUtils.ModalCanvas(), false);
+		string content = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE);
+		GameObject gameObject = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
 		if ((bool)gameObject)
 		{
 			UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 			if ((bool)component)
 			{
-				component.ShowMessageBoxPage(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK, content, title, mQueryBankWithdrawBack);
+				component.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, content, title, mQueryBankWithdrawBack);
 			}
 		}
 	}
@@ -397,7 +397,7 @@ public class UIBankGartaroPage : MonoBehaviour
 				((Graphic)component2).color = Color.white;
 			}
 		}
-		LMMonoSingleton<LobbyManager>.GetInstance().g_ShowBankPageByPageIndex(1 + num, isLobby, tbcode);
+		LMMonoSingleton<LobbyManager>.GetInstance().QueryBankList(1 + num, isLobby, tbcode);
 	}
 
 	public string DateTimeConvert(string dateStr)

@@ -61,7 +61,7 @@ internal static class UITools
     {
         if (withPoint)
         {
-            text.text = ExtractNumAsm.FormatWithPoint(value);
+            text.text = MoneyUtil.FormatMoney(value);
         }
         else
         {
@@ -82,7 +82,7 @@ internal static class UITools
     {
         if (withPoint)
         {
-            text.text = ExtractNumAsm.FormatWithPoint(value);
+            text.text = MoneyUtil.FormatMoney(value);
         }
         else
         {
@@ -153,7 +153,7 @@ internal static class UITools
     {
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject obj2 = HallMainUI.FindUI(LseHall.MainUIHallDataManager.NormalBankEnterType, false);
+            GameObject obj2 = MLPanelMgr.Show(MLPanelMgr.Bank, false);
             if (obj2 != null)
             {
                 UIBankPageForVertical component = obj2.GetComponent<UIBankPageForVertical>();
@@ -165,7 +165,7 @@ internal static class UITools
         }
         else
         {
-            GameObject obj3 = HallMainUI.FindUI(LseHall.MainUIHallDataManager.GartaroBankEnterType, false);
+            GameObject obj3 = MLPanelMgr.Show(MLPanelMgr.BankGartaro, false);
             if (obj3 != null)
             {
                 UIBankGartaroPage page2 = obj3.GetComponent<UIBankGartaroPage>();
@@ -181,7 +181,7 @@ internal static class UITools
     {
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject obj2 = HallMainUI.FindUI(LseHall.MainUIHallDataManager.NormalBankEnterType, false);
+            GameObject obj2 = MLPanelMgr.Show(MLPanelMgr.Bank, false);
             if (obj2 != null)
             {
                 UIBankPageForVertical component = obj2.GetComponent<UIBankPageForVertical>();
@@ -193,7 +193,7 @@ internal static class UITools
         }
         else
         {
-            GameObject obj3 = HallMainUI.FindUI(LseHall.MainUIHallDataManager.GartaroBankEnterType, false);
+            GameObject obj3 = MLPanelMgr.Show(MLPanelMgr.BankGartaro, false);
             if (obj3 != null)
             {
                 UIBankGartaroPage page2 = obj3.GetComponent<UIBankGartaroPage>();
@@ -225,7 +225,7 @@ internal static class UITools
         {
             if (withPoint)
             {
-                target.text = ExtractNumAsm.FormatWithPoint(value);
+                target.text = MoneyUtil.FormatMoney(value);
             }
             else
             {
@@ -242,7 +242,7 @@ internal static class UITools
         {
             if (withPoint)
             {
-                target.text = ExtractNumAsm.FormatWithPoint(value);
+                target.text = MoneyUtil.FormatMoney(value);
             }
             else
             {

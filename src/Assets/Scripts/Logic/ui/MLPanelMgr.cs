@@ -20,6 +20,13 @@ public static class MLPanelMgr
     public const string Announcement = "UIAnnouncementPage";
     public const string Lobby = "UILobbyForVerticalReal";
     public const string InputName = "UIInputNamePage";
+    // bank
+    public const string Bank = "UIBankPageForVertical";
+    public const string BankGartaro = "UIBankGartaroPage";
+    public const string BankRecord = "UIBankRecordPage";
+    public const string TakeCoin = "UIGame42TakeCoinPage";
+    public const string Store = "UIStorePage";
+    public const string Tutorial = "UITutorialPage";
 
     private const string PagePath = "UI/Page/";
 

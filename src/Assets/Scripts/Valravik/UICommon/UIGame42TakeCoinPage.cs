@@ -91,7 +91,7 @@ namespace Valravik
             }
 
             mStepMinMoney = p_nMaxMoney / 200;
-            mMinMaxText.text = LocManager.GetInstance().GetText(KeyDefine.KEY_TAKEMONEY_MIN_MAX_NOTICE) + VT.GetSimpleDecStrByLong(p_nMinMoney, 2) + "/" + VT.GetSimpleDecStrByLong(p_nMaxMoney, 2);
+            mMinMaxText.text = LocManager.GetInstance().GetString(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + VT.GetSimpleDecStrByLong(p_nMinMoney, 2) + "/" + VT.GetSimpleDecStrByLong(p_nMaxMoney, 2);
 
             mTakeMoney = (p_nAllMoney > p_nMaxMoney ? p_nMaxMoney : p_nAllMoney);
 
@@ -100,13 +100,13 @@ namespace Valravik
                 mTakeMoney = p_nMinMoney;
             }
 
-            mAllMoneyText.text = VT.GetSimpleMoneyStr(p_nAllMoney - p_nBaseMoney);
+            mAllMoneyText.text = MoneyUtil.FormatMoney(p_nAllMoney - p_nBaseMoney);
 
             mAddSubFrameCount = Time.frameCount;
 
             if (mMaxMoney <= mMinMoney)
             {
-                UITools.CloseUI(UITools.UITakeCoinPage);
+                MLPanelMgr.Close(MLPanelMgr.TakeCoin);
                 return;
             }
 
@@ -117,12 +117,12 @@ namespace Valravik
             if(p_sendNetRequest)
             {
                 ClientProto.CS_OPEN_INPUT_MONEY sendData = new ClientProto.CS_OPEN_INPUT_MONEY();
-                sendData.cmd = (int)ClientProto.CS_CMD.CS_CMD_SERVER_OPEN_SETTLE_BOX_PAGE;
+                sendData.cmd = (int)ProtoIndexes.CS_CMD_SERVER_OPEN_SETTLE_BOX_PAGE;
                 sendData.gameid = p_gameId;
                 sendData.sitNum = p_chairId;
 
                 string content = JsonUtility.ToJson(sendData);
-                NetManager.SendCommonData(content, false);
+                WsNetMgr.Send(content, false);
             }
         }
 
@@ -171,15 +171,15 @@ namespace Valravik
 
         private void OnClickShowInputBtn()
         {
-            SoundManager.GetInstance().PlaySound(EffectSoundType.BUTTON_CLICK);
-            mInputNumPage.RefreshUI();
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
+            mInputNumPage.OpenPage();
             mInputNumPage.gameObject.SetActive(true);
         }
 
         private void OnClickShowInputBtn2()
         {
-            SoundManager.GetInstance().PlaySound(EffectSoundType.BUTTON_CLICK);
-            mInputNumPage.RefreshUI();
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
+            mInputNumPage.OpenPage();
             mInputNumPage.gameObject.SetActive(true);
         }
 
@@ -202,7 +202,7 @@ namespace Valravik
         {
             if (_ptr == null)
             {
-                GameObject go = UITools.CreateUI(UITools.UITakeCoinPage, PageDef.GameType.Gaple.ToString());
+                GameObject go = MLPanelMgr.Show(MLPanelMgr.TakeCoin, false);
                 if (go != null)
                 {
                     _ptr = go.GetComponent<UIGame42TakeCoinPage>();
@@ -224,8 +224,8 @@ namespace Valravik
         {
             if (_ptr != null)
             {
-                SoundManager.GetInstance().PlaySound(Game42LocManager.GetInstance().GetSoundName(Game42SoundDef.UICLOSE));
-                UITools.CloseUI(UITools.UITakeCoinPage);
+                SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
+                MLPanelMgr.Close(MLPanelMgr.TakeCoin);
                 _ptr = null;
             }
         }
@@ -234,20 +234,20 @@ namespace Valravik
         {
             if (_ptr != null)
             {
-                SoundManager.GetInstance().PlaySound(Game42LocManager.GetInstance().GetSoundName(Game42SoundDef.UICLOSE));
-                UITools.CloseUI(UITools.UITakeCoinPage);
+                SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
+                MLPanelMgr.Close(MLPanelMgr.TakeCoin);
                 _ptr = null;
             }
         }
 
         private void UpdateTakeMoneyText()
         {
-            mTakeMoneyText.text = VT.GetSimpleMoneyStr(mTakeMoney);
+            mTakeMoneyText.text = MoneyUtil.FormatMoney(mTakeMoney);
         }
 
         private void UpdateTakeMoneyText2()
         {
-            mTakeMoneyText.text = VT.GetSimpleMoneyStr(mTakeMoney);
+            mTakeMoneyText.text = MoneyUtil.FormatMoney(mTakeMoney);
         }
         #region Add or Sub or Drag
         public void OnClickScrollBar(PointerEventData eventDataDrag)
@@ -366,7 +366,7 @@ namespace Valravik
         {
             if (_ptr == null)
             {
-                GameObject go = UITools.CreateUI(UITools.UITakeCoinPage, PageDef.GameType.Gaple.ToString());
+                GameObject go = MLPanelMgr.Show(MLPanelMgr.TakeCoin, false);
                 if (go != null)
                 {
                     _ptr = go.GetComponent<UIGame42TakeCoinPage>();
@@ -384,14 +384,14 @@ namespace Valravik
 
         private void HandleBuyNowEvent()
         {
-            SoundManager.GetInstance().PlaySound(EffectSoundType.BUTTON_CLICK);
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
             if (mIsBuyNow)
             {
                 if (LoginManager.GetInstance().IsNormalLoginType() && !LoginManager.GetInstance().IsInMatchScene())
                 {
                     if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
                     {
-                        GameObject go = UITools.OpenUI(UITools.GetBankDialog(), false);
+                        GameObject go = MLPanelMgr.Show(MLPanelMgr.Bank, false);
                         if (go != null)
                         {
                             if (LoginManager.IsBankRequireRule)
@@ -406,7 +406,7 @@ namespace Valravik
                             else
                             {
 
-                                UIBankPage mBankPage = go.GetComponent<UIBankPage>();
+                                UIBankPageForVertical mBankPage = go.GetComponent<UIBankPageForVertical>();
 
                                 if (mBankPage != null)
                                 {
@@ -420,26 +420,26 @@ namespace Valravik
             }
             else
             {
-                if (UIGame42Root.GetInstance().HaveHeadPlayer(mChairId))
+                if (UIGame42Root.GetInstance() != null && UIGame42Root.GetInstance().HaveHeadPlayer(mChairId))
                 {
                     //有玩家
-                    string keyStr = LocManager.GetInstance().GetText(KeyDefine.KEY_SEAT_HAVE_PLAYER);
-                    GameManager.DisplayMessage(keyStr, GameManager.EnMessageType.enType_Tip, string.Empty);
-                    UITools.CloseUI(UITools.UITakeCoinPage);
+                    string keyStr = LocManager.GetInstance().GetString(LocKey.KEY_SEAT_HAVE_PLAYER);
+                    GameManager.ShowMessage(keyStr, GameManager.en.enType_Tip, string.Empty);
+                    MLPanelMgr.Close(MLPanelMgr.TakeCoin);
                     return;
                 }
 
                 if (mOpenType == OPENTYPE_SITDOWN)
                 {
                     ClientProto.CS_CMD_ROOM_SITDOWN sendData = new ClientProto.CS_CMD_ROOM_SITDOWN();
-                    sendData.cmd = (int)ClientProto.CS_CMD.CS_CMD_ROOM_SITDOWN;
+                    sendData.cmd = (int)ProtoIndexes.CS_CMD_ROOM_SITDOWN;
                     sendData.body = new ClientProto.CS_CMD_ROOM_SITDOWN_body();
                     sendData.body.chair = mChairId;
                     sendData.body.roomid = mRoomId;
                     sendData.body.takeInJetton = mTakeMoney;
 
                     string content = JsonUtility.ToJson(sendData);
-                    NetManager.SendCommonData(content, false);
+                    WsNetMgr.Send(content, false);
                 }
 
                 else if (mOpenType == OPENTYPE_ENTER_ROOM)
@@ -451,20 +451,20 @@ namespace Valravik
                 {
                     LobbyManager.GetInstance().SendAddChips(mGameId, mTakeMoney);
                 }
-                UITools.CloseUI(UITools.UITakeCoinPage);
+                MLPanelMgr.Close(MLPanelMgr.TakeCoin);
             }
         }
 
         private void HandleBuyNowEvent2()
         {
-            SoundManager.GetInstance().PlaySound(EffectSoundType.BUTTON_CLICK);
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
             if (mIsBuyNow)
             {
                 if (LoginManager.GetInstance().IsNormalLoginType() && !LoginManager.GetInstance().IsInMatchScene())
                 {
                     if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
                     {
-                        GameObject go = UITools.OpenUI(UITools.GetBankDialog(), false);
+                        GameObject go = MLPanelMgr.Show(MLPanelMgr.Bank, false);
                         if (go != null)
                         {
                             if (LoginManager.IsBankRequireRule)
@@ -478,7 +478,7 @@ namespace Valravik
                             }
                             else
                             {
-                                UIBankPage mBankPage = go.GetComponent<UIBankPage>();
+                                UIBankPageForVertical mBankPage = go.GetComponent<UIBankPageForVertical>();
 
                                 if (mBankPage != null)
                                 {
@@ -491,25 +491,25 @@ namespace Valravik
             }
             else
             {
-                if (UIGame42Root.GetInstance().HaveHeadPlayer(mChairId))
+                if (UIGame42Root.GetInstance() != null && UIGame42Root.GetInstance().HaveHeadPlayer(mChairId))
                 {
-                    string keyStr = LocManager.GetInstance().GetText(KeyDefine.KEY_SEAT_HAVE_PLAYER);
-                    GameManager.DisplayMessage(keyStr, GameManager.EnMessageType.enType_Tip, string.Empty);
-                    UITools.CloseUI(UITools.UITakeCoinPage);
+                    string keyStr = LocManager.GetInstance().GetString(LocKey.KEY_SEAT_HAVE_PLAYER);
+                    GameManager.ShowMessage(keyStr, GameManager.en.enType_Tip, string.Empty);
+                    MLPanelMgr.Close(MLPanelMgr.TakeCoin);
                     return;
                 }
 
                 if (mOpenType == OPENTYPE_SITDOWN)
                 {
                     ClientProto.CS_CMD_ROOM_SITDOWN sendData = new ClientProto.CS_CMD_ROOM_SITDOWN();
-                    sendData.cmd = (int)ClientProto.CS_CMD.CS_CMD_ROOM_SITDOWN;
+                    sendData.cmd = (int)ProtoIndexes.CS_CMD_ROOM_SITDOWN;
                     sendData.body = new ClientProto.CS_CMD_ROOM_SITDOWN_body();
                     sendData.body.chair = mChairId;
                     sendData.body.roomid = mRoomId;
                     sendData.body.takeInJetton = mTakeMoney;
 
                     string content = JsonUtility.ToJson(sendData);
-                    NetManager.SendCommonData(content, false);
+                    WsNetMgr.Send(content, false);
                 }
                 else if (mOpenType == OPENTYPE_ENTER_ROOM)
                 {
@@ -520,7 +520,7 @@ namespace Valravik
                 {
                     LobbyManager.GetInstance().SendAddChips(mGameId, mTakeMoney);
                 }
-                UITools.CloseUI(UITools.UITakeCoinPage);
+                MLPanelMgr.Close(MLPanelMgr.TakeCoin);
             }
         }
 
@@ -562,18 +562,18 @@ namespace Valravik
                 if (LoginManager.GetInstance().IsNormalLoginType() && !LoginManager.GetInstance().IsInMatchScene())
                 {
                     mBuyBtn.GetComponent<Image>().sprite = mBuySprite;
-                    mBuyBtnText.text = LocManager.GetInstance().GetText(KeyDefine.KEY_TAKECOIN_BTN_BUY);
+                    mBuyBtnText.text = LocManager.GetInstance().GetString(LocKey.KEY_TAKECOIN_BTN_BUY);
                 }
                 else
                 {
                     mBuyBtn.GetComponent<Image>().sprite = mGraySprite;
-                    mBuyBtnText.text = LocManager.GetInstance().GetText(KeyDefine.KEY_TAKECOIN_BTN_ADD);
+                    mBuyBtnText.text = LocManager.GetInstance().GetString(LocKey.KEY_TAKECOIN_BTN_ADD);
                 }
             }
             else
             {
                 mBuyBtn.GetComponent<Image>().sprite = mAddSprite;
-                mBuyBtnText.text = LocManager.GetInstance().GetText(KeyDefine.KEY_TAKECOIN_BTN_ADD);
+                mBuyBtnText.text = LocManager.GetInstance().GetString(LocKey.KEY_TAKECOIN_BTN_ADD);
             }
         }
 
@@ -593,18 +593,18 @@ namespace Valravik
                 if (LoginManager.GetInstance().IsNormalLoginType() && !LoginManager.GetInstance().IsInMatchScene())
                 {
                     mBuyBtn.GetComponent<Image>().sprite = mBuySprite;
-                    mBuyBtnText.text = LocManager.GetInstance().GetText(KeyDefine.KEY_TAKECOIN_BTN_BUY);
+                    mBuyBtnText.text = LocManager.GetInstance().GetString(LocKey.KEY_TAKECOIN_BTN_BUY);
                 }
                 else
                 {
                     mBuyBtn.GetComponent<Image>().sprite = mGraySprite;
-                    mBuyBtnText.text = LocManager.GetInstance().GetText(KeyDefine.KEY_TAKECOIN_BTN_ADD);
+                    mBuyBtnText.text = LocManager.GetInstance().GetString(LocKey.KEY_TAKECOIN_BTN_ADD);
                 }
             }
             else
             {
                 mBuyBtn.GetComponent<Image>().sprite = mAddSprite;
-                mBuyBtnText.text = LocManager.GetInstance().GetText(KeyDefine.KEY_TAKECOIN_BTN_ADD);
+                mBuyBtnText.text = LocManager.GetInstance().GetString(LocKey.KEY_TAKECOIN_BTN_ADD);
             }
         }
 
@@ -614,14 +614,14 @@ namespace Valravik
 
         private void HandleCloseEvent()
         {
-            SoundManager.GetInstance().PlaySound(Game42LocManager.GetInstance().GetSoundName(Game42SoundDef.UICLOSE));
-            UITools.CloseUI(UITools.UITakeCoinPage);
+            SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
+            MLPanelMgr.Close(MLPanelMgr.TakeCoin);
         }
 
         private void HandleCloseEvent2()
         {
-            SoundManager.GetInstance().PlaySound(Game42LocManager.GetInstance().GetSoundName(Game42SoundDef.UICLOSE));
-            UITools.CloseUI(UITools.UITakeCoinPage);
+            SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
+            MLPanelMgr.Close(MLPanelMgr.TakeCoin);
         }
 
         void OnDisable()
@@ -679,7 +679,7 @@ namespace Valravik
             }
 
             mStepMinMoney = p_nMaxMoney / 200;
-            mMinMaxText.text = LocManager.GetInstance().GetText(KeyDefine.KEY_TAKEMONEY_MIN_MAX_NOTICE) + VT.GetSimpleDecStrByLong(p_nMinMoney, 2) + "/" + VT.GetSimpleDecStrByLong(p_nMaxMoney, 2);
+            mMinMaxText.text = LocManager.GetInstance().GetString(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + VT.GetSimpleDecStrByLong(p_nMinMoney, 2) + "/" + VT.GetSimpleDecStrByLong(p_nMaxMoney, 2);
 
             mTakeMoney = (p_nAllMoney > p_nMaxMoney ? p_nMaxMoney : p_nAllMoney);
 
@@ -688,13 +688,13 @@ namespace Valravik
                 mTakeMoney = p_nMinMoney;
             }
 
-            mAllMoneyText.text = VT.GetSimpleMoneyStr(p_nAllMoney - p_nBaseMoney);
+            mAllMoneyText.text = MoneyUtil.FormatMoney(p_nAllMoney - p_nBaseMoney);
 
             mAddSubFrameCount = Time.frameCount;
 
             if (mMaxMoney <= mMinMoney)
             {
-                UITools.CloseUI(UITools.UITakeCoinPage);
+                MLPanelMgr.Close(MLPanelMgr.TakeCoin);
                 return;
             }
 
@@ -705,12 +705,12 @@ namespace Valravik
             if (p_sendNetRequest)
             {
                 ClientProto.CS_OPEN_INPUT_MONEY sendData = new ClientProto.CS_OPEN_INPUT_MONEY();
-                sendData.cmd = (int)ClientProto.CS_CMD.CS_CMD_SERVER_OPEN_SETTLE_BOX_PAGE;
+                sendData.cmd = (int)ProtoIndexes.CS_CMD_SERVER_OPEN_SETTLE_BOX_PAGE;
                 sendData.gameid = p_gameId;
                 sendData.sitNum = p_chairId;
 
                 string content = JsonUtility.ToJson(sendData);
-                NetManager.SendCommonData(content, false);
+                WsNetMgr.Send(content, false);
             }
         }
 

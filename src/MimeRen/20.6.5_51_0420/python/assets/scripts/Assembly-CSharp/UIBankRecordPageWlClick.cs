@@ -12,7 +12,7 @@ internal sealed class UIBankRecordPageWlClick : UnityEngine.MonoBehaviour, Unity
 		if (eventData.pointerEnter != null)
 		{
 			string timeText = base.gameObject.transform.parent.Find("time").GetComponent<UnityEngine.UI.Text>().text;
-			LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
 			timeText = timeText.Split(new char[]
 			{
 				' '
@@ -20,11 +20,11 @@ internal sealed class UIBankRecordPageWlClick : UnityEngine.MonoBehaviour, Unity
 			switch (this.recordSource)
 			{
 			case UIBankRecordPageWlClick.RecordSource.Lobby:
-				LMMonoSingleton<LobbyManager>.GetInstance().bpn(67, timeText, 1);
+				LMMonoSingleton<LobbyManager>.GetInstance().QueryRecordDetail(67, timeText, 1);
 				break;
 			case UIBankRecordPageWlClick.RecordSource.NumberGame:
 				UnityEngine.Debug.Log("cur is number game 。。。。 ");
-				LMMonoSingleton<LobbyManager>.GetInstance().bpo(88, timeText, 1);
+				LMMonoSingleton<LobbyManager>.GetInstance().QueryRecordDetail(88, timeText, 1);
 				break;
 			}
 		}
@@ -36,7 +36,7 @@ internal sealed class UIBankRecordPageWlClick : UnityEngine.MonoBehaviour, Unity
 		if (flag)
 		{
 			string timeText = base.gameObject.transform.parent.Find("time").GetComponent<UnityEngine.UI.Text>().text;
-			LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
 			timeText = timeText.Split(new char[]
 			{
 				' '
@@ -44,7 +44,7 @@ internal sealed class UIBankRecordPageWlClick : UnityEngine.MonoBehaviour, Unity
 			bool flag2 = this.recordSource == UIBankRecordPageWlClick.RecordSource.Lobby;
 			if (flag2)
 			{
-				LMMonoSingleton<LobbyManager>.GetInstance().bpn(67, timeText, 1);
+				LMMonoSingleton<LobbyManager>.GetInstance().QueryRecordDetail(67, timeText, 1);
 			}
 			else
 			{
@@ -52,7 +52,7 @@ internal sealed class UIBankRecordPageWlClick : UnityEngine.MonoBehaviour, Unity
 				if (flag3)
 				{
 					UnityEngine.Debug.Log("cur is number game 。。。。 ");
-					LMMonoSingleton<LobbyManager>.GetInstance().bpo(88, timeText, 1);
+					LMMonoSingleton<LobbyManager>.GetInstance().QueryRecordDetail(88, timeText, 1);
 				}
 			}
 		}

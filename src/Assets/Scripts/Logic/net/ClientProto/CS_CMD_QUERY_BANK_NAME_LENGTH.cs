@@ -1,0 +1,10 @@
+using System;
+
+namespace ClientProto
+{
+    [Serializable]
+    public class CS_CMD_QUERY_BANK_NAME_LENGTH
+    {
+        public int cmd;
+    }
+}
