@@ -46,7 +46,6 @@ namespace UnityEngine.Purchasing
     {
         readonly List<Product> products;
         internal ProductCollection(List<Product> products) { this.products = products; }
-        public Product[] all => products.ToArray();
         public Product WithID(string id) => products.FirstOrDefault(p => p.definition.id == id);
     }
 
