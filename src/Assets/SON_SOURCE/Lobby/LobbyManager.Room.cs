@@ -13,6 +13,7 @@ public partial class LobbyManager
         mLogicSeq = -1;
         RegisterProfileCmd();
         RegisterLobbyCmd();
+        RegisterBankCmd();
     }
 
     public void UpdateLogicSeq(int logicSeq)

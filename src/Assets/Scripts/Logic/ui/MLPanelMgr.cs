@@ -23,6 +23,13 @@ public static class MLPanelMgr
     public const string Profile = "UIProfilePage";
     public const string QuickSeat = "UIQuickSeatPage";
     public const string Jackpot = "UIJackpotPage";
+    // bank
+    public const string Bank = "UIBankPageForVertical";
+    public const string BankGartaro = "UIBankGartaroPage";
+    public const string BankRecord = "UIBankRecordPage";
+    public const string TakeCoin = "UIGame42TakeCoinPage";
+    public const string Store = "UIStorePage";
+    public const string Tutorial = "UITutorialPage";
 
     private const string PagePath = "UI/Page/";
 

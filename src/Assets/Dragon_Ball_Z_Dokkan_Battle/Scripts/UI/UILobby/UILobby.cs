@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 大厅: 玩家信息, 游戏轮播, 快速入座, 彩金名单, 广播
+/// 大厅: 玩家信息, 游戏轮播, 快速入座, 彩金名单, 广播, 银行, 商店, 教程
 /// </summary>
 public class UILobby : MonoBehaviour
 {
@@ -29,6 +29,15 @@ public class UILobby : MonoBehaviour
     [SerializeField]
     private UIBroadcastForVertical mBroadcast;
 
+    [SerializeField]
+    private Button mCashierButton;
+
+    [SerializeField]
+    private Button mStoreButton;
+
+    [SerializeField]
+    private Button mTutorialButton;
+
     private void Awake()
     {
         Instance = this;
@@ -52,6 +61,9 @@ public class UILobby : MonoBehaviour
         mTexasQuickSeatButton.onClick.AddListener(OnTexasQuickSeatClick);
         mDominoQuickSeatButton.onClick.AddListener(OnDominoQuickSeatClick);
         mJackpotButton.onClick.AddListener(OnJackpotClick);
+        mCashierButton.onClick.AddListener(OnCashierClick);
+        mStoreButton.onClick.AddListener(OnStoreClick);
+        mTutorialButton.onClick.AddListener(OnTutorialClick);
     }
 
     private void OnDisable()
@@ -59,6 +71,9 @@ public class UILobby : MonoBehaviour
         mTexasQuickSeatButton.onClick.RemoveListener(OnTexasQuickSeatClick);
         mDominoQuickSeatButton.onClick.RemoveListener(OnDominoQuickSeatClick);
         mJackpotButton.onClick.RemoveListener(OnJackpotClick);
+        mCashierButton.onClick.RemoveListener(OnCashierClick);
+        mStoreButton.onClick.RemoveListener(OnStoreClick);
+        mTutorialButton.onClick.RemoveListener(OnTutorialClick);
     }
 
     private void OnDestroy()
@@ -103,5 +118,20 @@ public class UILobby : MonoBehaviour
         {
             page.GetComponent<UIJackpotPage>().HandleBackButtonClickTmp();
         }
+    }
+
+    private void OnCashierClick()
+    {
+        UITools.OpenBankPage(false);
+    }
+
+    private void OnStoreClick()
+    {
+        MLPanelMgr.Show(MLPanelMgr.Store, false);
+    }
+
+    private void OnTutorialClick()
+    {
+        MLPanelMgr.Show(MLPanelMgr.Tutorial, false);
     }
 }
