@@ -1,8 +1,9 @@
-// Stands in for EventTriggerListener, the common UGUI helper script (not in this repository) that hands an object's
-// pointer clicks to a delegate: Get adds it to the object once, a click calls onClick with the object and the event.
 using UnityEngine;
 using UnityEngine.EventSystems;
 
+/// <summary>
+/// 把物体的点击交给委托: Get 只加一次
+/// </summary>
 public class EventTriggerListener : MonoBehaviour, IPointerClickHandler
 {
     public delegate void VoidDelegate(GameObject go, PointerEventData eventData);
