@@ -74,12 +74,11 @@ public class ConnectionTests
     {
         using (Harness h = new Harness())
         {
-            Assert.True(h.RunUntil(() => h.State == "CStateLogin"));
-            GameObject go = StandIn.CreateBlank("NetPing", typeof(UINetPing));
-            UINetPing ping = go.GetComponent<UINetPing>();
+            h.LogIn();
+            UINetPing ping = StandIn.Find("UILobbyForVerticalReal/mNetPing").GetComponent<UINetPing>();
             Assert.Equal("127.0.0.1", ping.mCurIp);
-            Assert.True(h.RunUntil(() => ping.mCurPing >= 0 && StandIn.Find("NetPing/mNetImage").GetComponent<UnityEngine.UI.Image>().sprite != null, 5f));
-            Assert.Equal("mSpriteArray4", StandIn.Find("NetPing/mNetImage").GetComponent<UnityEngine.UI.Image>().sprite.name);
+            Assert.True(h.RunUntil(() => h.Shows("mNetPing/mNetImage  sprite=mSpriteArray4"), 5f));
+            Assert.True(ping.mCurPing >= 0);
         }
     }
 }

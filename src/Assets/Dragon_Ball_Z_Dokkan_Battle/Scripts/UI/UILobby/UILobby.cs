@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 大厅: 玩家信息, 游戏轮播, 快速入座, 彩金名单, 广播, 银行, 商店, 教程
+/// 大厅: 玩家信息, 网络信号, 游戏轮播, 快速入座, 彩金名单, 广播, 银行, 商店, 教程
 /// </summary>
 public class UILobby : MonoBehaviour
 {
@@ -10,6 +10,9 @@ public class UILobby : MonoBehaviour
 
     [SerializeField]
     private UIPlayerInfo mPlayerInfo;
+
+    [SerializeField]
+    private UINetPing mNetPing;
 
     [SerializeField]
     private InfiniteLoopView mLoopView;
