@@ -7,4 +7,20 @@ public sealed partial class LoginManager
     {
         return WsNetMgr.GetNetStatus() != NetConnectStatus.enConnectStatus_Connected;
     }
+
+    /// <summary>
+    /// 正式包 (不是换皮包) 的登录: 可以带入超过身上的钱, 不够时去银行
+    /// </summary>
+    public bool IsNormalLoginType()
+    {
+        return LoginState == LoginHuanpi.Normal || LoginState == LoginHuanpi.Normal_Live;
+    }
+
+    /// <summary>
+    /// 在比赛场中: 本程序没有比赛场
+    /// </summary>
+    public bool IsInMatchScene()
+    {
+        return false;
+    }
 }

@@ -35,12 +35,6 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         mMusicSource.Play();
     }
 
-    public void StopMusic()
-    {
-        Init();
-        mMusicSource.Stop();
-    }
-
     public void PlaySound(string path)
     {
         Init();
@@ -53,10 +47,5 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         {
             mEffectSource.PlayOneShot(clip);
         }
-    }
-
-    public AudioClip GetCurMusic()
-    {
-        return mMusicSource != null && mMusicSource.isPlaying ? mMusicSource.clip : null;
     }
 }

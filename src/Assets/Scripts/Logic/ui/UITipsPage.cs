@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 提示条: 显示几秒后自动关闭
+/// 提示条: 显示几秒后自动关闭 (关闭的是它所在的页面)
 /// </summary>
 public class UITipsPage : MonoBehaviour
 {
@@ -22,7 +22,7 @@ public class UITipsPage : MonoBehaviour
         if (mCloseTime > 0 && Time.time >= mCloseTime)
         {
             mCloseTime = -1f;
-            MLPanelMgr.Close(MLPanelMgr.Tips);
+            MLPanelMgr.Close(gameObject.name);
         }
     }
 }
