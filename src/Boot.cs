@@ -276,7 +276,7 @@ public partial class Boot : LMMonoSingleton<Boot>
     // 连接服务器成功
     private void OnConnectSuccess(bool success)
     {
-        if (MainRoot.GetCurGameState() == "CStateLogin")
+        if (success && MainRoot.GetCurGameState() == "CStateLogin")
         {
             MLPanelMgr.Close(MLPanelMgr.MessageBox);
         }

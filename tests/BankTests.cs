@@ -84,23 +84,18 @@ public class BankTests
         {
             h.LogIn();
             StandIn.Click("mCashierButton");
-            // the blank page puts both amount texts on the page itself, so one button would open the keypad for both:
-            // before the page's Start wires them, give the deposit amount its own box, as the prefab does
-            GameObject box = new GameObject("mDepositAmountBox", typeof(UnityEngine.UI.Button));
-            box.transform.SetParent(StandIn.Find("UIBankPageForVertical").transform);
-            StandIn.Find("m_DepositAmountH").transform.SetParent(box.transform);
-            StandIn.Find("m_DepositAmountV").transform.SetParent(box.transform);
             Assert.True(h.RunUntil(() => h.Shows("m_AnnounceValueTextH  text=\"Deposits")));
             StandIn.Click("m_AnnounceYesButtonH");
             Assert.True(h.RunUntil(() => h.Shows("m_DepositTransToAccountNumberH  text=\"8800112233\"")));
-            StandIn.Click("mDepositAmountBox");
+            // each amount box opens the keypad for itself
+            StandIn.Click("m_DepositAmountH");
             Keypad("UIBankPageForVertical", "50000");
             Assert.True(h.Shows("m_DepositAmountH  text=\"50,000\""));
             StandIn.Type("mDepositDateH/m_DateField", "2026-01-20");
             StandIn.Click("m_DepositSubmitH");
             Assert.NotNull(h.Got("{\"cmd\":69,", "\"amount\":50000,", "\"date\":\"2026-01-20\""));
             Assert.True(h.RunUntil(() => h.Shows("mContentText  text=\"Your deposit has been submitted.\"")));
-            Assert.True(h.RunUntil(() => h.Shows("m_HistoryItemContentH/m_HistoryItemTemplateH(Clone)/depositWithdraw  text=\"Withdraw\"")));
+            Assert.True(h.RunUntil(() => h.Shows("m_HistoryItemContentH/m_HistoryItemTemplateH(Clone)[1]/depositWithdraw  text=\"Withdraw\"")));
             Assert.Single(h.Server.Received.FindAll(m => m.StartsWith("{\"cmd\":69,")));
         }
     }
@@ -114,7 +109,7 @@ public class BankTests
             StandIn.Click("m_BankTapArrayH/1");
             Assert.NotNull(h.Got("{\"cmd\":60,", "\"page\":2,"));
             Assert.True(h.RunUntil(() => h.Shows("m_WithdrawBalanceH  text=\"250,000\"")));
-            StandIn.Click("UIBankPageForVertical");
+            StandIn.Click("m_WithdrawAmountH");
             Keypad("UIBankPageForVertical", "200000");
             StandIn.Click("m_WithdrawSubmitH");
             Assert.NotNull(h.Got("{\"cmd\":70,", "\"amount\":200000"));
@@ -135,12 +130,12 @@ public class BankTests
             OpenBank(h);
             StandIn.Click("m_BankTapArrayH/1");
             Assert.True(h.RunUntil(() => h.Shows("m_WithdrawBalanceH  text=\"250,000\"")));
-            StandIn.Click("UIBankPageForVertical");
+            StandIn.Click("m_WithdrawAmountH");
             Keypad("UIBankPageForVertical", "250001");
             StandIn.Click("m_WithdrawSubmitH");
             Assert.True(h.Shows("mTipsText  text=\"Withdraw amount > balance\""));
             // the whole balance may go, but the refused submit above started the minute
-            StandIn.Click("UIBankPageForVertical");
+            StandIn.Click("m_WithdrawAmountH");
             Keypad("UIBankPageForVertical", "250000");
             StandIn.Click("m_WithdrawSubmitH");
             Assert.True(h.Shows("mContentText  text=\"The interval between two clicks of the button is one minute.\""));
@@ -168,13 +163,13 @@ public class BankTests
             StandIn.Click("mCashierButton");
             Assert.NotNull(h.Got("{\"cmd\":60,", "\"page\":2,"));
             Assert.True(h.RunUntil(() => h.Shows("UIBankGartaroPage/mWithdrawBalance  text=\"250,000\"")));
-            StandIn.Click("UIBankGartaroPage");
+            StandIn.Click("UIBankGartaroPage/mWithdrawAmount");
             Keypad("UIBankGartaroPage", "300000");
             StandIn.Click("mWithdrawSubmit");
             Assert.True(h.Shows("mTipsText  text=\"Withdraw amount > balance\""));
             Assert.Null(h.Server.Received.Find(m => m.StartsWith("{\"cmd\":70,")));
             PlayerPrefs.SetString("TIME_CLICL_WITHDRAW_GARTARO", SecondsSince1970(-61).ToString());
-            StandIn.Click("UIBankGartaroPage");
+            StandIn.Click("UIBankGartaroPage/mWithdrawAmount");
             Keypad("UIBankGartaroPage", "1000");
             StandIn.Click("mWithdrawSubmit");
             Assert.NotNull(h.Got("{\"cmd\":70,", "\"amount\":1000"));
@@ -196,7 +191,7 @@ public class BankTests
             OpenBank(h);
             StandIn.Click("m_BankTapArrayH/2");
             Assert.NotNull(h.Got("{\"cmd\":60,", "\"page\":3,"));
-            Assert.True(h.RunUntil(() => h.Shows("m_HistoryItemContentH/m_HistoryItemTemplateH(Clone)/time  text=\"2026-01-13 18:05:00\"")));
+            Assert.True(h.RunUntil(() => h.Shows("m_HistoryItemContentH/m_HistoryItemTemplateH(Clone)[1]/time  text=\"2026-01-13 18:05:00\"")));
             StandIn.Click("m_BankTapArrayH/3");
             Assert.True(h.RunUntil(() => h.Shows("m_BonusItemContentH/m_BonusItemTemplateH(Clone)/bonus  text=\"2500\"")));
 

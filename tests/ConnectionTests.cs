@@ -42,7 +42,7 @@ public class ConnectionTests
     }
 
     [Fact]
-    public void ThreeFailedReconnectsGoBackToLogin()
+    public void ThreeFailedReconnectsGoBackToLoginWhichConnectsWhenTheServerIsBack()
     {
         using (Harness h = new Harness())
         {
@@ -51,7 +51,14 @@ public class ConnectionTests
             Assert.True(h.RunUntil(() => MLPanelMgr.IsOpen(MLPanelMgr.Loading), 8f));
             Assert.True(h.RunUntil(() => h.State == "CStateLogin", 20f));
             Assert.False(MLPanelMgr.IsOpen(MLPanelMgr.Loading));
-            Assert.Contains(StandIn.Screen(), l => l.Contains("Connection lost, please log in again."));
+            // the reason stays up while the login scene tries again
+            Assert.True(h.RunUntil(() => h.Shows("Connection lost, please log in again."), 5f));
+            h.Run(7f);
+            Assert.True(h.Shows("Connection lost, please log in again."));
+            h.Server.Start();
+            StandIn.Click("UIMessageBoxPage/mOkButton");
+            h.LogIn();
+            Assert.Equal(2, h.Server.TotalConnections);
         }
     }
 
@@ -65,7 +72,9 @@ public class ConnectionTests
             StandIn.Background(201f);
             Assert.True(MLPanelMgr.IsOpen(MLPanelMgr.Wait));
             Assert.True(h.RunUntil(() => h.State == "CStateLogin", 5f));
-            Assert.Contains(StandIn.Screen(), l => l.Contains("The network timed out, please log in again."));
+            Assert.True(h.RunUntil(() => h.Shows("The network timed out, please log in again."), 5f));
+            h.Run(1f);
+            Assert.True(h.Shows("The network timed out, please log in again."));
         }
     }
 

@@ -38,8 +38,7 @@ public class LobbyTests
         using (Harness h = LoggedIn())
         {
             StandIn.Click("mPlayerInfo/mHeadButton");
-            Transform heads = StandIn.Find("UIProfilePage/mRootObject").transform;
-            heads.GetChild(3).Find("mHeadItemButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.True(StandIn.Click("UIProfilePage/mRootObject/mHeadItemPrefab(Clone)[3]/mHeadItemButton"));
             Assert.NotNull(h.Got("\"cmd\":11,", "\"icon\":\"3\""));
             Assert.True(h.RunUntil(() => h.Shows("mPlayerInfo/mHeadImage  sprite=head_3")));
             StandIn.Click("UIProfilePage/mEditButton");
@@ -88,6 +87,8 @@ public class LobbyTests
             Assert.True(h.RunUntil(() => !h.Shows("mPlayerLimitTapBar/0 ")));
             Assert.True(h.Shows("mPlayerLimitTapBar/2 "));
             Assert.True(h.Shows("mPlayerLimitTapBar/3 "));
+            // a table of nine: the eighth player button
+            Assert.True(h.Shows("mPlayerLimitTapBar/7 "));
             StandIn.Click("UIQuickSeatPage/mPlayerLimitTapBar/3");
             Assert.True(h.Shows("mSpeedLimitTapBar/1 "));
             Assert.False(h.Shows("mSpeedLimitTapBar/0 "));
@@ -95,6 +96,9 @@ public class LobbyTests
             Assert.NotNull(h.Got("\"cmd\":14,", "\"gameid\":\"4\",\"roomType\":2,\"maxPlayer\":5,\"isFast\":1"));
             Assert.True(h.RunUntil(() => h.State == "CStateGame"));
             Assert.Equal("q1", LobbyManager.GetInstance().GetRoomEnterBody().roomid);
+            h.Run(0.1f);
+            Assert.False(MLPanelMgr.IsOpen(MLPanelMgr.QuickSeat));
+            Assert.False(h.Shows("UIQuickSeatPage"));
         }
     }
 

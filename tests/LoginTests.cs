@@ -156,7 +156,7 @@ public class LoginTests
             Assert.True(h.Shows("The name needs at least 3 characters."));
             Transform heads = StandIn.Find("UIInputNamePage/mRootObject").transform;
             Assert.Equal(HeadIconUtil.HeadIconCount, heads.childCount);
-            heads.GetChild(3).Find("mHeadItemButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.True(StandIn.Click("UIInputNamePage/mRootObject/mHeadItemPrefab(Clone)[3]/mHeadItemButton"));
             Assert.NotNull(h.Got("\"cmd\":11,", "\"icon\":\"3\""));
             StandIn.Type("UIInputNamePage/mNameInputField", "Newbie");
             StandIn.Click("UIInputNamePage/mSubmitButton");

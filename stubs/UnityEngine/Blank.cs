@@ -25,10 +25,55 @@ namespace UnityEngine
             return g;
         }
 
-        // A blank, inactive-template prefab (not in the scene) carrying the program's MonoBehaviour of that name, if any.
-        internal static GameObject Prefab(string name)
+        // A blank widget asked for its parent gets one of its own, as in a real prefab (a holder between it and its owner).
+        internal static void OwnParent(GameObject g)
         {
-            var g = new GameObject(name, false, true) { blank = true };
+            g.ownParentPending = false;
+            var owner = g.tr.parentT;
+            if (owner == null) return;
+            var h = new GameObject(g.name, owner.go.inScene, true) { blank = true, holder = true, blankDepth = g.blankDepth, activeSelfFlag = true };
+            int at = owner.children.IndexOf(g.tr);
+            h.tr.Attach(owner);
+            owner.children.Remove(h.tr);
+            owner.children.Insert(at, h.tr);
+            h.tr.localPosition = Vector3.zero;
+            g.tr.Attach(h.tr);
+        }
+
+        // The children as paths show them: a holder's children stand in its place.
+        internal static IEnumerable<Transform> Shown(Transform t)
+        {
+            foreach (var c in t.children.ToArray())
+                if (c.go.holder) foreach (var d in Shown(c)) yield return d;
+                else yield return c;
+        }
+
+        // The size the nearest prefab's view gives a list field, if it names one.
+        static int? ViewSize(GameObject go, string field)
+        {
+            for (var t = go.tr; t != null; t = t.parentT)
+                if (t.go.view != null && t.go.view.TryGetValue(field, out int n)) return n;
+            return null;
+        }
+
+        // A prefab's view in the program's Resources: {"lists": {"mField": 8}}.
+        static Dictionary<string, int> View(string path)
+        {
+            var f = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path + ".view.json");
+            if (!System.IO.File.Exists(f)) return null;
+            using var doc = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(f));
+            var res = new Dictionary<string, int>();
+            if (doc.RootElement.TryGetProperty("lists", out var lists))
+                foreach (var p in lists.EnumerateObject()) res[p.Name] = p.Value.GetInt32();
+            return res;
+        }
+
+        // A blank, inactive-template prefab (not in the scene) carrying the program's MonoBehaviour of that name, if any.
+        internal static GameObject Prefab(string path)
+        {
+            int slash = path.TrimEnd('/').LastIndexOf('/');
+            string name = slash < 0 ? path.TrimEnd('/') : path.TrimEnd('/').Substring(slash + 1);
+            var g = new GameObject(name, false, true) { blank = true, view = View(path) };
             var t = ProgramType(name);
             if (t != null) g.AddComponent(t);
             return g;
@@ -68,6 +113,7 @@ namespace UnityEngine
                 var k = t == typeof(GameObject) ? t : Concrete(t);
                 if (k == null) return null;
                 var g = prefab ? new GameObject(name, false, true) { blank = true, blankDepth = owner.blankDepth + 1 } : Child(owner, name);
+                if (!prefab && g.tr.parentT == owner.tr) g.ownParentPending = true;
                 if (t == typeof(GameObject)) return g;
                 return typeof(Transform).IsAssignableFrom(k) ? g.tr : g.GetComponent(k);
             }
@@ -93,7 +139,7 @@ namespace UnityEngine
                 var cur = f.GetValue(c) as IList;
                 // a few: four objects (tabs, rows, seats), six assets (the sprites of a state)
                 bool objects = el == typeof(GameObject) || typeof(Component).IsAssignableFrom(el);
-                int n = cur == null || cur.Count == 0 ? (objects ? ListSize : AssetListSize) : cur.Count;
+                int n = cur == null || cur.Count == 0 ? ViewSize(go, f.Name) ?? (objects ? ListSize : AssetListSize) : cur.Count;
                 var items = new List<Object>();
                 // objects of a list stand under a child named after the field, each named by its index ("mTabs/2")
                 GameObject holder = null;

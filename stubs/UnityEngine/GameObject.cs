@@ -14,6 +14,10 @@ namespace UnityEngine
         internal Transform tr;
         internal bool activeSelfFlag = true, inScene, blank, dontDestroy;
         internal int blankDepth;
+        // blank: made to fill a field, it gets a parent of its own when its parent is asked for; that parent is a holder, left out of paths
+        internal bool ownParentPending, holder;
+        // a prefab's view: how many widgets each list field holds (Resources/<path>.view.json)
+        internal Dictionary<string, int> view;
         string tagName = "Untagged";
 
         public GameObject() : this("New Game Object") { }

@@ -396,8 +396,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rng = new System.Random(12345);
-        internal static void Reset() => rng = new System.Random(12345);
+        // Unity seeds the generator differently on every start
+        static System.Random rng = new System.Random();
+        internal static void Reset() => rng = new System.Random();
         public static void InitState(int seed) => rng = new System.Random(seed);
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
         public static float Range(float min, float max) => min + (max - min) * (float)rng.NextDouble();

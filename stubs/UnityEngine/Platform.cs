@@ -342,7 +342,7 @@ namespace UnityEngine
             if (o != null) cache[key] = o;
             return o;
         }
-        static GameObject Prefab(string path) => (GameObject)Cached("prefab|" + path, () => Blank.Prefab(Last(path)));
+        static GameObject Prefab(string path) => (GameObject)Cached("prefab|" + path, () => Blank.Prefab(path));
         static TextAsset Text(string path) => (TextAsset)Cached("text|" + path, () =>
         {
             foreach (var ext in exts)

@@ -137,11 +137,26 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> AllObjects(bool activeOnly) => Engine.Walk(activeOnly).ToList();
 
+        // Each object's name from the root down; holders are left out, and siblings that share a name are told apart
+        // by their index among them from the second on ("mHeadItemPrefab(Clone)[1]").
         public static string PathOf(GameObject go)
         {
             if (go == null) return "";
             var parts = new List<string>();
-            for (var t = go.tr; t != null; t = t.parentT) parts.Add(t.go.name);
+            for (var t = go.tr; t != null; t = t.parentT)
+            {
+                if (t.go.holder) continue;
+                var up = t.parentT;
+                while (up != null && up.go.holder) up = up.parentT;
+                var siblings = up != null ? Blank.Shown(up) : Engine.Roots.Select(r => r.tr);
+                int same = 0;
+                foreach (var s in siblings)
+                {
+                    if (s == t) break;
+                    if (s.go.name == t.go.name) same++;
+                }
+                parts.Add(same == 0 ? t.go.name : t.go.name + "[" + same + "]");
+            }
             parts.Reverse();
             return string.Join("/", parts);
         }
@@ -149,7 +164,7 @@ namespace UnityEngine
         public static GameObject Find(string path)
         {
             if (string.IsNullOrEmpty(path)) return null;
-            var all = Engine.Walk(true).Select(g => (g, p: PathOf(g))).ToList();
+            var all = Engine.Walk(true).Where(g => !g.holder).Select(g => (g, p: PathOf(g))).ToList();
             foreach (var x in all) if (x.p == path) return x.g;
             foreach (var x in all) if (x.p.EndsWith("/" + path)) return x.g;
             return null;
@@ -160,6 +175,7 @@ namespace UnityEngine
             var res = new List<string>();
             foreach (var g in Engine.Walk(true))
             {
+                if (g.holder) continue;
                 var sb = new StringBuilder(PathOf(g));
                 if (g.FindComp(typeof(Text)) is Text t && t.enabledFlag) sb.Append("  text=\"").Append(OneLine(t.text)).Append('"');
                 if (g.FindComp(typeof(InputField)) is InputField f) sb.Append("  input=\"").Append(OneLine(f.text)).Append('"');

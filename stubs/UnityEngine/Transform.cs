@@ -69,13 +69,14 @@ namespace UnityEngine
         public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
 
         // ---- hierarchy ----
-        public Transform parent { get => parentT; set => SetParent(value, true); }
+        public Transform parent { get { if (go.ownParentPending) Blank.OwnParent(go); return parentT; } set => SetParent(value, true); }
         public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount => children.Count;
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == null) p = null;
+            go.ownParentPending = false;
             if (ReferenceEquals(p, parentT)) return;
             if (p != null && p.IsChildOf(this)) { Debug.LogError("Cannot make '" + name + "' a child of its own descendant."); return; }
             bool was = go.activeInHierarchy;
@@ -109,8 +110,7 @@ namespace UnityEngine
             foreach (var seg in n.Split('/'))
             {
                 if (seg.Length == 0) continue;
-                Transform next = null;
-                foreach (var c in cur.children) if (c.go.name == seg) { next = c; break; }
+                Transform next = Blank.Shown(cur).FirstOrDefault(c => c.go.name == seg);
                 if (next == null)
                 {
                     if (!cur.go.blank) return null;

@@ -359,6 +359,13 @@ public static partial class WsNetMgr
         }
         else
         {
+            // 登录状态下断开了: 每隔 reconnect_interval 再连一次
+            if (MainRoot.GetCurGameState() == "CStateLogin" && GetNetStatus() == NetConnectStatus.enConnectStatus_DisConnected && Time.realtimeSinceStartup > myReconnectInterval)
+            {
+                myReconnectInterval = Time.realtimeSinceStartup + reconnect_interval;
+                ConnService();
+                return;
+            }
             if (lastGetHeartBeatTime > 0 && Time.realtimeSinceStartup > lastGetHeartBeatTime + 5 && MainRoot.GetCurGameState() != "CStateLogin")
             {
                 if (MLPanelMgr.GetCurActivePageKey() != MLPanelMgr.Loading)
