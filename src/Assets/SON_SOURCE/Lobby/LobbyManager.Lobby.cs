@@ -71,7 +71,12 @@ public partial class LobbyManager
         string page;
         if (mGameRootPages.TryGetValue(mCurGameId, out page))
         {
+            bool wasOpen = MLPanelMgr.IsOpen(page);
             MLPanelMgr.Show(page, false);
+            if (wasOpen)
+            {
+                GlobalEventNotify.GetInstance().Notify(EventKey.ROOM_ENTER, mRoomEnterBody);
+            }
         }
         else
         {

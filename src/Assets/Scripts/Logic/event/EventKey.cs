@@ -12,6 +12,9 @@ public static class EventKey
     /// <summary>游戏消息 (GameEventData)</summary>
     public const int GAME_MESSAGE = 9;
 
+    /// <summary>已开着的房间又收到进房应答 (断线重连, 回到房间): 房间按 LobbyManager.GetRoomEnterBody() 刷新</summary>
+    public const int ROOM_ENTER = 14;
+
     /// <summary>彩金中奖名单 (GCRspQueryJackpotWinList)</summary>
     public const int JACKPOT_WINLIST = 15;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class WsNetMgr
@@ -15,6 +16,22 @@ public static partial class WsNetMgr
     private class MessageHeadBody
     {
         public string gameid;
+        public string privatedata;
+    }
+
+    /// <summary>
+    /// 把一个游戏的消息 (子命令, privatedata) 转成它的房间读的消息体
+    /// </summary>
+    public delegate object GameMessageParser(int subcmd, string privatedata);
+
+    private static Dictionary<string, GameMessageParser> mGameMessageParsers = new Dictionary<string, GameMessageParser>();
+
+    /// <summary>
+    /// 这个游戏的消息转成消息体后, 以全局事件 9 (EventKey.GAME_MESSAGE) 发给它的房间
+    /// </summary>
+    public static void RegisterGameMessageParser(string gameId, GameMessageParser parser)
+    {
+        mGameMessageParsers[gameId] = parser;
     }
 
     /// <summary>
@@ -58,6 +75,15 @@ public static partial class WsNetMgr
                 && seqList.TryGetValue(head.subcmd, out callback) && callback != null)
             {
                 callback(info);
+            }
+            GameMessageParser parser;
+            if (mGameMessageParsers.TryGetValue(head.body.gameid, out parser))
+            {
+                object data = parser(head.subcmd, head.body.privatedata);
+                if (data != null)
+                {
+                    GlobalEventNotify.GetInstance().Notify(EventKey.GAME_MESSAGE, data);
+                }
             }
         }
     }

@@ -88,11 +88,16 @@ public class UILobby : MonoBehaviour
     }
 
     /// <summary>
-    /// 选中一个游戏: 取它的房间列表
+    /// 选中一个游戏: 有房间列表页的游戏打开它, 其它的取房间列表
     /// </summary>
     public void ChangeLobby(string gameId)
     {
-        LobbyManager.GetInstance().QueryGameRoomList(gameId, (int)RoomType.enRoomType_Smallest);
+        switch (gameId)
+        {
+            default:
+                LobbyManager.GetInstance().QueryGameRoomList(gameId, (int)RoomType.enRoomType_Smallest);
+                break;
+        }
     }
 
     private void OnTexasQuickSeatClick()
