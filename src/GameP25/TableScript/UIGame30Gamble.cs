@@ -90,7 +90,7 @@ public class UIGame30Gamble : MonoBehaviour
         string data = JsonUtility.ToJson(select);
         Debug.Log("发送小的 当前type为" + betType);
         mask.SetActive(true);
-        Common.SendMessageToServer(MainCmd.CMD_GAME_MESSAGE, "30",
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, "30",
             (int) JokerPokerProto.Child_CMD.CMD_Game_SC_GAMBLE_SELECT, data);
     }
 
@@ -112,7 +112,7 @@ public class UIGame30Gamble : MonoBehaviour
         string data = JsonUtility.ToJson(select);
         Debug.Log("发送大的 当前type为" + betType);
         mask.SetActive(true);
-        Common.SendMessageToServer(MainCmd.CMD_GAME_MESSAGE, "30",
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, "30",
             (int) JokerPokerProto.Child_CMD.CMD_Game_SC_GAMBLE_SELECT, data);
     }
     
@@ -203,11 +203,11 @@ public class UIGame30Gamble : MonoBehaviour
         if (gambolWin > 0) //这个用来后面收回结算的金币
         {
             isSend = true;
-            UIGame30Root.Instance().JumpingNumber(0, txtGambleAmount, true, false, 0, -1);
-            UIGame30Root.Instance().JumpingNumber(0, txtGambleAmountS, true, false, 0, -1);
+            UIGame30Root.GetInstance().JumpingNumber(0, txtGambleAmount, true, false, 0, -1);
+            UIGame30Root.GetInstance().JumpingNumber(0, txtGambleAmountS, true, false, 0, -1);
 
-            UIGame30Root.Instance().JumpingNumber(allJetton, txtCoin, true, false, 0, -1);
-            float time = UIGame30Root.Instance().JumpingNumber(allJetton, txtCoinS, true, false, 0, -1);
+            UIGame30Root.GetInstance().JumpingNumber(allJetton, txtCoin, true, false, 0, -1);
+            float time = UIGame30Root.GetInstance().JumpingNumber(allJetton, txtCoinS, true, false, 0, -1);
 
             sendBack = GambBackLobby(time + 1);
         }
@@ -226,12 +226,12 @@ public class UIGame30Gamble : MonoBehaviour
     IEnumerator GambBackLobby(float time)
     {
         yield return new WaitForSeconds(time);
-        SoundManager.GetInstance().PlaySoundOneShot(LocManager.GetInstance().GetAudioClip(Game25AudioScene.FivePoker_CLICK));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPath(AudioKey.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START start = new JokerPokerProto.CS_SUBS_GAME_START();
         start.iBet = (int)myWinCoin;
         Debug.Log("退出GAMBLE  " + myWinCoin);
         string data = JsonUtility.ToJson(start);
-        Common.SendMessageToServer(MainCmd.CMD_GAME_MESSAGE, "30",
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, "30",
             (int) JokerPokerProto.Child_CMD.CMD_Game_SC_GAMBLE_GO_ON, data);
     }
 
@@ -241,7 +241,7 @@ public class UIGame30Gamble : MonoBehaviour
         start.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string str = JsonUtility.ToJson(start);
-        Common.SendMessageToServer(MainCmd.CMD_GAME_MESSAGE, "30",
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, "30",
             (int)JokerPokerProto.Child_CMD.CMD_Game_SC_GAMBLE_GO_ON, str);
     }
 
@@ -293,9 +293,9 @@ public class UIGame30Gamble : MonoBehaviour
         btnBackLobby.onClick.AddListener(ClickBtnBackLobby);
         btnBackLobbyS.onClick.AddListener(ClickBtnBackLobby);
 
-        if (UIGame30Root.Instance() != null)
+        if (UIGame30Root.GetInstance() != null)
         {
-            if (UIGame30Root.Instance().state == UIGame30Root.JokerPokerState.meAudience)
+            if (UIGame30Root.GetInstance().playerState == UIGame30Root.JokerPokerState.meAudience)
             {
                 viewmode.gameObject.SetActive(true);
                 btnBackLobby.gameObject.SetActive(true);
@@ -418,19 +418,19 @@ public class UIGame30Gamble : MonoBehaviour
     /// </summary>
     void ClickBtnBackLobby()
     {
-        GameObject window = Common.OpenPage(Common.GetTipsPageName(), false);
+        GameObject window = MLPanelMgr.Show(MLPanelMgr.Tips, false);
         if (window != null)
         {
             UITipsPage page = window.GetComponent<UITipsPage>();
             if (page != null)
             {
-                string str = LocManager.GetInstance().GetString(GameStringKey.KEY_GAME5POKER_BACKTITLE);
-                page.SetTips(str, 1f);
+                string str = LocManager.GetInstance().GetString(LocKey.KEY_GAME5POKER_BACKTITLE);
+                page.ShowTips(str, 1f);
             }
         }
-        SoundManager.GetInstance().PlaySoundOneShot(LocManager.GetInstance().GetAudioClip(Game25AudioScene.FivePoker_GAME_OUT));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPath(AudioKey.FivePoker_GAME_OUT));
 
-        Common.ClosePage(Common.BackPageName);
+        MLPanelMgr.Close(MLPanelMgr.BackPage);
         ShowBackLobbyBox();
     }
 
@@ -439,27 +439,27 @@ public class UIGame30Gamble : MonoBehaviour
     /// </summary>
     void ShowBackLobbyBox()
     {
-        GameObject box = Common.OpenPage(Common.GetMessageBoxPageName(), false);
+        GameObject box = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
         UIMessageBoxPage page = box.GetComponent<UIMessageBoxPage>();
         if (page != null)
         {
-            page.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
-                LocManager.GetInstance().GetCommonString(StringKey.KEY_NOTICE_TITLE),
-                LocManager.GetInstance().GetCommonString(StringKey.KEY_BACKPAGE_BACK_MAKESURE),
+            page.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
+                LocManager.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE),
+                LocManager.GetInstance().GetString(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
                 new MessageBoxCallback(OnBackLobbyResult));
         }
     }
 
     void OnBackLobbyResult(MessageBoxResult result)
     {
-        Common.ClosePage(Common.GetMessageBoxPageName());
+        MLPanelMgr.Close(MLPanelMgr.MessageBox);
         if (result == MessageBoxResult.enMessageBoxResult_OK)
         {
-            Common.OpenPage(Common.LoadingPageName, false);
-            GameManager.GetInstance().SetCurFunc(FuncType.enFunc_5Joker);
+            MLPanelMgr.Show(MLPanelMgr.Loading, false);
+            GameManager.GetInstance().SetCurFunc(GameFunc.enFunc_5Joker);
             GameManager.GetInstance().LeaveGame("30");
             string data = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
-            NetClient.SendMessage(data, false);
+            WsNetMgr.Send(data, false);
         }
     }
 
@@ -477,14 +477,14 @@ public class UIGame30Gamble : MonoBehaviour
 
         txtName.text = rooInfo.NickName;
         txtCoin.text = NumData.NumToTenThousand(rooInfo.ChipsCount - gambleSelectStart.GambleAmount);
-        imgHead.sprite = Common.LoadHeadSprite(int.Parse(rooInfo.Face));
+        imgHead.sprite = HeadIconUtil.GetHeadIcon(int.Parse(rooInfo.Face));
         SetGambleAmount(gambleSelectStart.GambleAmount);
 
         txtCumulative.text = "0";
         
         txtNameS.text = rooInfo.NickName;
         txtCoinS.text = NumData.NumToTenThousand(rooInfo.ChipsCount - gambleSelectStart.GambleAmount);
-        imgHeadS.sprite = Common.LoadHeadSprite(int.Parse(rooInfo.Face));
+        imgHeadS.sprite = HeadIconUtil.GetHeadIcon(int.Parse(rooInfo.Face));
         txtGambleAmountS.text = NumData.NumToTenThousand(gambleSelectStart.GambleAmount);
         txtCumulativeS.text = "0";
 
@@ -511,15 +511,15 @@ public class UIGame30Gamble : MonoBehaviour
         betType = GambleBetType.enGambleBetType_Normal;
 
         txtName.text = rooInfo.NickName;
-        imgHead.sprite = Common.LoadHeadSprite(int.Parse(rooInfo.Face));
+        imgHead.sprite = HeadIconUtil.GetHeadIcon(int.Parse(rooInfo.Face));
         SetGambleAmount(scene.GambleAmount);
-        txtCumulative.text = NumData.NumToString(scene.GambleWin);
+        txtCumulative.text = MoneyUtil.FormatMoney(scene.GambleWin);
         txtCoin.text = NumData.NumToTenThousand(myMoney);
 
         txtNameS.text = rooInfo.NickName;
-        imgHeadS.sprite = Common.LoadHeadSprite(int.Parse(rooInfo.Face));
-        txtGambleAmountS.text = NumData.NumToString(scene.GambleAmount);
-        txtCumulativeS.text = NumData.NumToString(scene.GambleWin);
+        imgHeadS.sprite = HeadIconUtil.GetHeadIcon(int.Parse(rooInfo.Face));
+        txtGambleAmountS.text = MoneyUtil.FormatMoney(scene.GambleAmount);
+        txtCumulativeS.text = MoneyUtil.FormatMoney(scene.GambleWin);
         txtCoinS.text = NumData.NumToTenThousand(myMoney);
 
         List<int> buttons = new List<int>();
@@ -544,16 +544,16 @@ public class UIGame30Gamble : MonoBehaviour
         {
             Debug.Log("是大王牌");
             myCard.transform.Find("0").GetComponent<Image>().sprite =
-            UIGame30Root.Instance().bigCard[53];
+            UIGame30Root.GetInstance().bigCard[53];
             myCardS.transform.Find("0").GetComponent<Image>().sprite =
-                UIGame30Root.Instance().bigCard[53];
+                UIGame30Root.GetInstance().bigCard[53];
         }
         else
         {
             myCard.transform.Find("0").GetComponent<Image>().sprite =
-                 UIGame30Root.Instance().bigCard[(cardValue / 16) * 13 + cardValue % 16];
+                 UIGame30Root.GetInstance().bigCard[(cardValue / 16) * 13 + cardValue % 16];
             myCardS.transform.Find("0").GetComponent<Image>().sprite =
-                UIGame30Root.Instance().bigCard[(cardValue / 16) * 13 + cardValue % 16];
+                UIGame30Root.GetInstance().bigCard[(cardValue / 16) * 13 + cardValue % 16];
         }
         myMoney = gambleSelect.allPacketJetton - gambleSelect.GambleAmount;
         Debug.Log("当前我的钱为" + myMoney + "我带进来的钱为" + myWinCoin + "我赢得钱为" + gambleSelect.curWin + "当前我选择的类型为" + (int)betType);
@@ -567,7 +567,7 @@ public class UIGame30Gamble : MonoBehaviour
         myWinCoin = gambleSelect.GambleAmount;
         gambolWin = gambleSelect.gambolWin;
         allJetton = gambleSelect.allPacketJetton;
-        UIGame30Root.Instance().SetTotal(gambleSelect.allPacketJetton);
+        UIGame30Root.GetInstance().SetTotal(gambleSelect.allPacketJetton);
         if (gambleSelect.curWin > 0)
         {
             SetDoubleState(false);

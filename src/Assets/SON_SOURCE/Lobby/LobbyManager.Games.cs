@@ -5,5 +5,9 @@ public partial class LobbyManager
     /// </summary>
     private void RegisterGames()
     {
+        // Joker Poker (30)
+        AddGameRootPage("30", MLPanelMgr.Game30);
+        WsNetMgr.RegisterGameMessageParser("30", GameBaseEvent.Parse);
+        WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_ROOM_BACKLOBBY, RspRoomBackLobby);
     }
 }

@@ -79,7 +79,7 @@ public partial class UIGame30Root : MonoBehaviour
     }
     private void OddsSelect(int a)
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayEffectSound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundKey.FivePoker_GAME_coinend));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FivePoker_GAME_coinend));
         myOdds = betArry[a];
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -94,7 +94,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         if (!isDeal && myMoney < myOdds)
         {
-           string noticeTitle = LMMonoSingleton<LocManager>.GetInstance().GetTipText(TipKey.KEY_GAME5POKER_BALANCENT);
+           string noticeTitle = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5POKER_BALANCENT);
            ShowTips(noticeTitle);
             return;
         }
@@ -109,18 +109,18 @@ public partial class UIGame30Root : MonoBehaviour
                 (oddsScroll.transform as RectTransform).DOSizeDelta(new Vector2(143f, 0), .2f);
                 openOdd = false;
             }
-            LMMonoSingleton<SoundManager>.GetInstance().PlayEffectSound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundKey.FivePoker_GAME_START));
-            LMMonoSingleton<SoundManager>.GetInstance().PlayEffectSound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundKey.FivePoker_GAME_BET));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FivePoker_GAME_START));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FivePoker_GAME_BET));
 
             //发送开始
             JokerPokerProto.CS_SUBS_GAME_START mCSsubsGameStart = new JokerPokerProto.CS_SUBS_GAME_START();
             mCSsubsGameStart.iBet = myOdds;
             string mJsonStartInfo = JsonUtility.ToJson(mCSsubsGameStart);
-            GameUtil.SendGameMessage(ClientMain.CMD_GAME_MESSAGE, "30", 1, mJsonStartInfo);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, "30", 1, mJsonStartInfo);
         }
         else
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayEffectSound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundKey.FivePoker_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FivePoker_CLICK));
             //发送hold
             JokerPokerProto.CS_SUBS_HOLD_CARD mCSsubsHoldCard = new JokerPokerProto.CS_SUBS_HOLD_CARD();
             mCSsubsHoldCard.holdCardIndexList = myCard.ToArray();
@@ -130,7 +130,7 @@ public partial class UIGame30Root : MonoBehaviour
             }
             Debug.Log("一共Hold了" + myCard.Count);
             string mJsonHoldInfo = JsonUtility.ToJson(mCSsubsHoldCard);
-            GameUtil.SendGameMessage(ClientMain.CMD_GAME_MESSAGE, "30", 2, mJsonHoldInfo);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, "30", 2, mJsonHoldInfo);
         }
     }
     private void HoldEffect(bool ishold)
@@ -207,12 +207,12 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void SendGambleStart()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayEffectSound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundKey.FivePoker_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START mCSsubsGameStart = new JokerPokerProto.CS_SUBS_GAME_START();
         mCSsubsGameStart.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string mJsonStartInfo = JsonUtility.ToJson(mCSsubsGameStart);
-        GameUtil.SendGameMessage(ClientMain.CMD_GAME_MESSAGE, "30", 14, mJsonStartInfo);
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, "30", 14, mJsonStartInfo);
     }
     /// <summary>
     /// 注册或移除倍率按钮事件.
@@ -238,7 +238,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             UIGame30Gamble gamble = mGamble.GetComponent<UIGame30Gamble>();
             myGambleCount = _msg.GambleAmount;
-            gamble.SetGambleSelect(_msg);
+            gamble.SC_SUBS_GAMBLE_SELECT(_msg);
         }
     }
     /// <summary>
@@ -373,27 +373,27 @@ public partial class UIGame30Root : MonoBehaviour
         if (IsPlayBGEffectSound) {
             if (mEffectAudioSource.isPlaying) {
                 if (LMMonoSingleton<SoundManager>.GetInstance().HasEffectBGSoundPlayed()) {
-                    LMMonoSingleton<SoundManager>.GetInstance().stopEffectBGSound();
+                    LMMonoSingleton<SoundManager>.GetInstance().StopEffectBGSound();
                 }
             } else {
                 if (!LMMonoSingleton<SoundManager>.GetInstance().HasEffectBGSoundPlayed()) {
-                    LMMonoSingleton<SoundManager>.GetInstance().playEffectBGSound();
+                    LMMonoSingleton<SoundManager>.GetInstance().PlayEffectBGSound();
                 }
             }
         } else {
             if (!LMMonoSingleton<SoundManager>.GetInstance().HasEffectBGSoundPlayed()) {
-                LMMonoSingleton<SoundManager>.GetInstance().playEffectBGSound();
+                LMMonoSingleton<SoundManager>.GetInstance().PlayEffectBGSound();
             }
         }
     }
     private void ShowQuitTipsDialog()
     {
-        var tipsPage = GameUtil.OpenPage(GameUtil.GetMessageBoxPagePath(), false);
+        var tipsPage = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
         UIMessageBoxPage uiMsgBoxPage = tipsPage.GetComponent<UIMessageBoxPage>();
 
         if (uiMsgBoxPage != null)
         {
-            uiMsgBoxPage.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetLangText(LangKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetLangText(LangKey.KEY_BACKPAGE_BACK_MAKESURE), OnQuitConfirm);
+            uiMsgBoxPage.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnQuitConfirm);
         }
     }
     /// <summary>
@@ -452,7 +452,7 @@ public partial class UIGame30Root : MonoBehaviour
         JokerPokerProto.CS_SUBS_GAME_START mCSsubsGameStart = new JokerPokerProto.CS_SUBS_GAME_START();
         mCSsubsGameStart.iBet = 0;
         string mJsonStartInfo = JsonUtility.ToJson(mCSsubsGameStart);
-        GameUtil.SendGameMessage(ClientMain.CMD_GAME_MESSAGE, "30", 19, mJsonStartInfo);
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, "30", 19, mJsonStartInfo);
     }
     /// <summary>
     /// 设置jokerpot牌型显示.
@@ -507,11 +507,11 @@ public partial class UIGame30Root : MonoBehaviour
     }
     private void CashierClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayEffectSound(SoundConfig.ClickSound);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
         Debug.Log("现金兑换");
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-			GameObject go = GameUtil.OpenPage(GameUtil.GetBankPagePath(), false);
+			GameObject go = MLPanelMgr.Show(MLPanelMgr.Bank, false);
 			if (go != null) {
                 if (LoginManager.IsBankRequireRule) {
                     UIBankPageForVertical script =  go.GetComponent<UIBankPageForVertical>();
@@ -520,7 +520,7 @@ public partial class UIGame30Root : MonoBehaviour
                         script.OpenBankPage(true, false, "30", false);
                     }
                 }else {
-                    UIBankPage script =  go.GetComponent<UIBankPage>();
+                    UIBankPageForVertical script =  go.GetComponent<UIBankPageForVertical>();
                     if(null != script)
                     {
                         script.OpenBankPage(true, false, "30");
@@ -530,7 +530,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else
         {
-            GameObject go = GameUtil.OpenPage(GameUtil.GetBankGartaroPagePath(), false);
+            GameObject go = MLPanelMgr.Show(MLPanelMgr.BankGartaro, false);
             if (go != null)
             {
                 UIBankGartaroPage script = go.GetComponent<UIBankGartaroPage>();
@@ -565,8 +565,8 @@ public partial class UIGame30Root : MonoBehaviour
         }
         myMoney = upkefen;
         Debug.Log("gamble结束 我的钱为" + upkefen);
-        textMoney.text = NumberHelper.FormatMoney(myMoney);
-        textMoneyS.text = NumberHelper.FormatMoney(myMoney);
+        textMoney.text = MoneyUtil.FormatMoney(myMoney);
+        textMoneyS.text = MoneyUtil.FormatMoney(myMoney);
     }
     /// <summary>
     /// 声音播放开关.
@@ -591,13 +591,13 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void RefreshCoin()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayEffectSound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundKey.FivePoker_CLICK));
-        GameUtil.OpenPage(GameUtil.LoadingPage, false);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FivePoker_CLICK));
+        MLPanelMgr.Show(MLPanelMgr.Loading, false);
         JokerPokerProto.CS_SUBS_GAME_START mCSsubsGameStart = new JokerPokerProto.CS_SUBS_GAME_START();
         mCSsubsGameStart.iBet = (int)myWinCoin;
         Debug.Log("发送刷新钱币的消息");
         string mJsonStartInfo = JsonUtility.ToJson(mCSsubsGameStart);
-        GameUtil.SendGameMessage(ClientMain.CMD_GAME_MESSAGE, "30", 18, mJsonStartInfo);
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, "30", 18, mJsonStartInfo);
     }
     /// <summary>
     /// 还原牌.
@@ -634,12 +634,12 @@ public partial class UIGame30Root : MonoBehaviour
     }
     private void ShowQuitTips()
     {
-        var tipsPage = GameUtil.OpenPage(GameUtil.GetMessageBoxPagePath(), false);
+        var tipsPage = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
         UIMessageBoxPage uiMsgBoxPage = tipsPage.GetComponent<UIMessageBoxPage>();
 
         if (uiMsgBoxPage != null)
         {
-            uiMsgBoxPage.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetLangText(LangKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetLangText(LangKey.KEY_BACKPAGE_BACK_MAKESURE), OnQuitConfirm);
+            uiMsgBoxPage.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnQuitConfirm);
         }
     }
     /// <summary>
@@ -715,11 +715,11 @@ public partial class UIGame30Root : MonoBehaviour
     public void InitRoootEvent()
     {
         IsPlayBGEffectSound = true;
-        LMMonoSingleton<SoundManager>.GetInstance().PlayLongSound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundKey.FivePoker_BG), true);
-        LMMonoSingleton<SoundManager>.GetInstance().PlayEffectSound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundKey.FivePoker_GAME_IN));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().Subscribe(6, UpdateRoomData);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().Subscribe(9, HandleEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().Subscribe(14, HandleRoomEvent);
+        LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FivePoker_BG), true);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FivePoker_GAME_IN));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(6, UpdateRoomData);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, HandleEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, HandleRoomEvent);
         getChoose();
         winPanel();
         InvokeRepeating("SendJokerpotScore", 10f, 10f);

@@ -4,4 +4,6 @@
 public enum GameFunc
 {
     enFunc_Default,
+    /// <summary>Joker Poker (30): 回大厅时打开它的机台列表</summary>
+    enFunc_5Joker,
 }

@@ -90,6 +90,29 @@ public class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_STORE_UNAVAILABLE, "The store is not available now." },
         { LocKey.KEY_STORE_PURCHASE_FAILED, "The purchase did not go through; no chips were added." },
         { LocKey.KEY_STORE_PURCHASE_OK, "Your chips have been added." },
+        // Joker Poker (30)
+        { LocKey.KEY_GAME6_PLAY, "Play" },
+        { LocKey.KEY_GAME6_VIEW, "View" },
+        { LocKey.KEY_GAME5POKER_BALANCENT, "Your balance is not enough for this bet." },
+        { LocKey.KEY_GAME5POKER_BACKTITLE, "Leaving the machine." },
+        { LocKey.KEY_BACKPAGE_BACK_MAKESURE, "Are you sure you want to leave?" },
+    };
+
+    // Joker Poker (30) 的牌型名称, 按牌型号
+    private static readonly Dictionary<BaseLocType, string> mGame30English = new Dictionary<BaseLocType, string>
+    {
+        { BaseLocType.KEY_GAME30_CARDTYPE_1, "One Pair" },
+        { BaseLocType.KEY_GAME30_CARDTYPE_2, "Kings or Better" },
+        { BaseLocType.KEY_GAME30_CARDTYPE_3, "Two Pair" },
+        { BaseLocType.KEY_GAME30_CARDTYPE_4, "Three of a Kind" },
+        { BaseLocType.KEY_GAME30_CARDTYPE_5, "Straight" },
+        { BaseLocType.KEY_GAME30_CARDTYPE_6, "Flush" },
+        { BaseLocType.KEY_GAME30_CARDTYPE_7, "Full House" },
+        { BaseLocType.KEY_GAME30_CARDTYPE_8, "Four of a Kind" },
+        { BaseLocType.KEY_GAME30_CARDTYPE_9, "Straight Flush" },
+        { BaseLocType.KEY_GAME30_CARDTYPE_10, "Five of a Kind" },
+        { BaseLocType.KEY_GAME30_CARDTYPE_11, "Royal Flush" },
+        { BaseLocType.KEY_GAME30_CARDTYPE_12, "Natural Royal Flush" },
     };
 
     private LocaleType mLocalType = LocaleType.KEY_EN;
@@ -140,5 +163,23 @@ public class LocManager : LMMonoSingleton<LocManager>
             return text;
         }
         return key.ToString();
+    }
+
+    public string GetString(BaseLocType key)
+    {
+        string text;
+        if (mGame30English.TryGetValue(key, out text))
+        {
+            return text;
+        }
+        return string.Empty;
+    }
+
+    /// <summary>
+    /// 游戏音效的路径: Resources/Sound/{key}
+    /// </summary>
+    public string GetSoundPath(AudioKey key)
+    {
+        return "Sound/" + key;
     }
 }

@@ -48,4 +48,28 @@ public class SoundManager : LMMonoSingleton<SoundManager>
             mEffectSource.PlayOneShot(clip);
         }
     }
+
+    /// <summary>背景音乐是否在播放</summary>
+    public bool HasEffectBGSoundPlayed()
+    {
+        return mMusicSource != null && mMusicSource.isPlaying;
+    }
+
+    public void StopEffectBGSound()
+    {
+        if (mMusicSource != null)
+        {
+            mMusicSource.Stop();
+        }
+    }
+
+    /// <summary>接着放停下的背景音乐</summary>
+    public void PlayEffectBGSound()
+    {
+        Init();
+        if (mMusicSource.clip != null && PlayerPrefs.GetInt(PrefsKeys.MusicMuted, 0) == 0)
+        {
+            mMusicSource.Play();
+        }
+    }
 }

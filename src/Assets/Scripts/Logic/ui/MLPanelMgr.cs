@@ -30,6 +30,12 @@ public static class MLPanelMgr
     public const string TakeCoin = "UIGame42TakeCoinPage";
     public const string Store = "UIStorePage";
     public const string Tutorial = "UITutorialPage";
+    // Joker Poker (30)
+    public const string RoomFive = "UIRoomFivePage";
+    public const string Game30 = "UIGame30Root";
+    public const string Game30History = "UIGame30HistoryPage";
+    public const string BetPage = "UIBetPage";
+    public const string BackPage = "UIBackPage";
 
     private const string PagePath = "UI/Page/";
 
@@ -79,6 +85,20 @@ public static class MLPanelMgr
         page.transform.SetAsLastSibling();
         mOpenOrder.Remove(key);
         mOpenOrder.Add(key);
+        return page;
+    }
+
+    /// <summary>
+    /// 打开页面, 再把页面上的 IDialogBase 交给 onShow
+    /// </summary>
+    public static GameObject Show(string key, System.Action<IDialogBase> onShow)
+    {
+        GameObject page = Show(key, false);
+        IDialogBase dialog = page != null ? page.GetComponent<IDialogBase>() : null;
+        if (dialog != null && onShow != null)
+        {
+            onShow(dialog);
+        }
         return page;
     }
 

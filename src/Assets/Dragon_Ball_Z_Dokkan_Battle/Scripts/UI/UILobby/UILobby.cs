@@ -94,6 +94,9 @@ public class UILobby : MonoBehaviour
     {
         switch (gameId)
         {
+            case "30":
+                MLPanelMgr.Show(MLPanelMgr.RoomFive, false);
+                break;
             default:
                 LobbyManager.GetInstance().QueryGameRoomList(gameId, (int)RoomType.enRoomType_Smallest);
                 break;

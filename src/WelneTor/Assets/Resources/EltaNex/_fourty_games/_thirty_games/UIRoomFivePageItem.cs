@@ -196,17 +196,17 @@ public class UIRoomFivePageItem : MonoBehaviour
         mNoText.text = item.RoomId.ToString();
         if (string.IsNullOrEmpty(item.PlayerName))
         {
-            mJoinButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetStringByKey(LocConstant.KEY_GAME6_PLAY);
+            mJoinButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetString(LocKey.KEY_GAME6_PLAY);
             mJoinButton.GetComponent<Image>().sprite = mBtnRedSprite;
             mNameText.text = string.Empty;
         }
         else
         {
-            mJoinButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetStringByKey(LocConstant.KEY_GAME6_VIEW);
+            mJoinButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetString(LocKey.KEY_GAME6_VIEW);
             mJoinButton.GetComponent<Image>().sprite = mBtnGraySprite;
             mNameText.text = item.PlayerName;
         }
-        mMoneyText.text = GameUtils.FormatMoney(item.Money);
+        mMoneyText.text = MoneyUtil.FormatMoney(item.Money);
 
         string typeText = string.Empty;
         string otherText = string.Empty;
@@ -248,17 +248,17 @@ public class UIRoomFivePageItem : MonoBehaviour
         mNoText.text = item.RoomId.ToString();
         if (string.IsNullOrEmpty(item.PlayerName))
         {
-            mJoinButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetStringByKey(LocConstant.KEY_GAME6_PLAY);
+            mJoinButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetString(LocKey.KEY_GAME6_PLAY);
             mJoinButton.GetComponent<Image>().sprite = mBtnRedSprite;
             mNameText.text = string.Empty;
         }
         else
         {
-            mJoinButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetStringByKey(LocConstant.KEY_GAME6_VIEW);
+            mJoinButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetString(LocKey.KEY_GAME6_VIEW);
             mJoinButton.GetComponent<Image>().sprite = mBtnGraySprite;
             mNameText.text = item.PlayerName;
         }
-        mMoneyText.text = GameUtils.FormatMoney(item.Money);
+        mMoneyText.text = MoneyUtil.FormatMoney(item.Money);
 
         string typeText = string.Empty;
         string otherText = string.Empty;
@@ -331,10 +331,10 @@ public class UIRoomFivePageItem : MonoBehaviour
 
     void OnClickTextHistoryTipsExtra()
     {
-        SoundManager.GetInstance().PlayEffectAudio(LocManager.GetInstance().GetAudioClip(AudioConstant.SevenPoker_CLICK));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLICK));
 
-        GameObject mHistoryPage = UIManager.Show(UIManager.S_GAME30_HISTORYPAGE, new System.Action<IDialogBase>(dialog => { dialog.ToFront(); }));
-        UIManager.Hide(UIManager.S_BETPAGE, false);
+        GameObject mHistoryPage = MLPanelMgr.Show(MLPanelMgr.Game30History, new System.Action<IDialogBase>(dialog => { dialog.ToFront(); }));
+        MLPanelMgr.Close(MLPanelMgr.BetPage);
 
         if (mHistoryPage != null)
         {
@@ -348,10 +348,10 @@ public class UIRoomFivePageItem : MonoBehaviour
 
     private void OnClickTextHistoryTips()
     {
-        SoundManager.GetInstance().PlayEffectAudio(LocManager.GetInstance().GetAudioClip(AudioConstant.SevenPoker_CLICK));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLICK));
 
-        GameObject mHistoryPage = UIManager.Show(UIManager.S_GAME30_HISTORYPAGE, new System.Action<IDialogBase>(dialog => { dialog.ToFront(); }));
-        UIManager.Hide(UIManager.S_BETPAGE, false);
+        GameObject mHistoryPage = MLPanelMgr.Show(MLPanelMgr.Game30History, new System.Action<IDialogBase>(dialog => { dialog.ToFront(); }));
+        MLPanelMgr.Close(MLPanelMgr.BetPage);
 
         if (mHistoryPage != null)
         {
@@ -374,9 +374,9 @@ public class UIRoomFivePageItem : MonoBehaviour
     {
         print("enter room : " + name);
 
-        SoundManager.GetInstance().PlayEffectAudio(LocManager.GetInstance().GetAudioClip(AudioConstant.SevenPoker_CLICK));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLICK));
 
-        LobbyManager.GetInstance().SendGoRoomRequest(mGameId.ToString(), mRoomId.ToString(), -1L);
+        LobbyManager.GetInstance().SendRoomEnter(mGameId.ToString(), mRoomId.ToString(), -1L);
     }
 
 
@@ -384,9 +384,9 @@ public class UIRoomFivePageItem : MonoBehaviour
     {
         print("enter room : " + name);
 
-        SoundManager.GetInstance().PlayEffectAudio(LocManager.GetInstance().GetAudioClip(AudioConstant.SevenPoker_CLICK));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLICK));
 
-        LobbyManager.GetInstance().SendGoRoomRequest(mGameId.ToString(), mRoomId.ToString(), -1L);
+        LobbyManager.GetInstance().SendRoomEnter(mGameId.ToString(), mRoomId.ToString(), -1L);
     }
 
 
