@@ -26,7 +26,7 @@ namespace Game7
         /// </summary>
         public void OpenDefaultPage()
         {
-            if (CurShowingPage == null && UIGame7Root.Instance.GetCurScenceStatus() == UIGame7Root.enScenceStatus.CountDown)
+            if (CurShowingPage == null && UIGame7Root.Instance.GetCurScenceStatus() == enSceneStatus.HorizontalScreen)
             {
                 CurShowingPage = mDataPayout;
                 CurShowingPage.Show();

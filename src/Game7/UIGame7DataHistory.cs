@@ -88,8 +88,8 @@ namespace Game7
                     item.GetComponentsInChildren<Text>()[2].text = data.type;
                     item.GetComponentsInChildren<Text>()[3].text = MoneyUtil.FormatMoney(data.amount);
                     item.GetComponentsInChildren<Text>()[4].text = MoneyUtil.FormatMoney(data.balance);
-                    UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[3], 18);
-                    UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[4], 18);
+                    UITools.FitFontSize(item.GetComponentsInChildren<Text>()[3], 18);
+                    UITools.FitFontSize(item.GetComponentsInChildren<Text>()[4], 18);
                     item.name = data.roomId.ToString();
                     content.transform.parent.parent.GetComponent<ScrollRect>().verticalNormalizedPosition = 1f;
                     item.GetComponent<Button>().onClick.AddListener(delegate

@@ -1,4 +1,4 @@
-// Stands in for the game server's network side: a WebSocket server on 127.0.0.1, text frames, many clients.
+// Stands in for the game server's network side: a WebSocket server on 127.0.0.1, text frames, many clients; a plain GET is a live stream.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -199,8 +199,9 @@ namespace GameServer
             try { c.Tcp.Close(); } catch (Exception) { }
         }
 
-        // The HTTP upgrade: read the request head, answer 101 with Sec-WebSocket-Accept.
-        static async Task<bool> Handshake(NetworkStream stream)
+        // The HTTP upgrade: read the request head, answer 101 with Sec-WebSocket-Accept. A plain GET is a live stream
+        // asked for by the media player stand-in: answered 200 (no frames) and logged.
+        async Task<bool> Handshake(NetworkStream stream)
         {
             var head = new StringBuilder();
             var one = new byte[1];
@@ -223,7 +224,12 @@ namespace GameServer
                 if (name.Equals("Upgrade", StringComparison.OrdinalIgnoreCase) && value.Equals("websocket", StringComparison.OrdinalIgnoreCase)) upgrade = true;
             }
             string answer;
-            if (!head.ToString().StartsWith("GET ") || !upgrade || string.IsNullOrEmpty(key))
+            if (head.ToString().StartsWith("GET ") && !upgrade)
+            {
+                AddLog("stream " + head.ToString().Split("\r\n")[0]);
+                answer = "HTTP/1.1 200 OK\r\nContent-Type: video/mp2t\r\nConnection: close\r\nContent-Length: 0\r\n\r\n";
+            }
+            else if (!head.ToString().StartsWith("GET ") || !upgrade || string.IsNullOrEmpty(key))
                 answer = "HTTP/1.1 400 Bad Request\r\nConnection: close\r\nContent-Length: 0\r\n\r\n";
             else
             {

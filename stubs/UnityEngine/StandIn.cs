@@ -181,6 +181,7 @@ namespace UnityEngine
                 if (g.FindComp(typeof(InputField)) is InputField f) sb.Append("  input=\"").Append(OneLine(f.text)).Append('"');
                 if (g.FindComp(typeof(Toggle)) is Toggle tg) sb.Append("  toggle=").Append(tg.isOn ? "on" : "off");
                 if (g.FindComp(typeof(Image)) is Image im && im.enabledFlag && im.sprite != null) sb.Append("  sprite=").Append(im.sprite.name);
+                if (g.FindComp(typeof(RawImage)) is RawImage ri && ri.enabledFlag && ri.texture != null) sb.Append("  texture=").Append(ri.texture.name);
                 if (g.FindComp(typeof(Button)) is Button) sb.Append("  (button)");
                 res.Add(sb.ToString());
             }

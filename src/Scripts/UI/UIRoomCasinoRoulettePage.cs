@@ -98,7 +98,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
 
     private void RefreshRoomDataLst(Game7.enTableType enTable) // 24 36 50
     {
-        SoundManager.GetInstance().PlayUISound(EUISoundType.ButtonClick);
+        SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
         if (RoomItemDataDic.ContainsKey(enTable))
         {
             List<UIRoomCasinoRoulettePageItem.sData> itemDatalst = RoomItemDataDic[enTable];
@@ -106,15 +106,15 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         }
     }
 
-    private void OnShowMessageOK(ENUI___MessageBox_T msgBoxType)
+    private void OnShowMessageOK(MessageBoxResult msgBoxType)
     {
-        UICenterPage.OpenPage(EUICenterPage.MAINMENU);
+        MLPanelMgr.Show(MLPanelMgr.Lobby, false);
     }
 
     private void Start()
     {
-        mCashierBtn.gameObject.SetActive(LoginManager.GetInstance().IsShowBank());
-        mCashierBtnV.gameObject.SetActive(LoginManager.GetInstance().IsShowBank());
+        mCashierBtn.gameObject.SetActive(LoginManager.GetInstance().IsShowCashier());
+        mCashierBtnV.gameObject.SetActive(LoginManager.GetInstance().IsShowCashier());
     }
 
     private void OnEnable()
@@ -193,8 +193,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         if (aIndex < dataLst.Count)
         {
             print("enter room : " + name);
-            SoundManager.GetInstance().PlayUISound(EUISoundType.ButtonClick);
-            LobbyManager.GetInstance().SendEnterRoom(GameID, dataLst[aIndex].roomId.ToString(), -1L);
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
+            LobbyManager.GetInstance().SendRoomEnter(GameID, dataLst[aIndex].roomId.ToString(), -1L);
         }
     }
     #endregion
@@ -208,15 +208,15 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
     private void ReceiveEnterRouletteScrollView(int aEvnet, object data)
     {
         _nextRequireTime = Time.time + _requireClipTime;
-        SC_RouletteEventArgs _getData = (SC_RouletteEventArgs)data;
-        SC_SUBS_QUERY_ROOMLIST _roomListData = _getData._SC_SUBS_QUERY_ROOMLIST;
+        NotifyGameMessage _getData = (NotifyGameMessage)data;
+        SC_SUBS_QUERY_ROOMLIST _roomListData = _getData.sC_SUBS_QUERY_ROOMLIST;
         if (_roomListData.willShowMessage != null && _roomListData.willShowMessage.Length > 0)
         {
             int _messageID = 0;
             string _message = string.Empty;
             if(int.TryParse(_roomListData.willShowMessage, out _messageID))
             {
-                _message = LocManager.GetInstance().GetText((KeyWord)_messageID);
+                _message = LocManager.GetInstance().GetString((LocKey)_messageID);
             }
             else
             {
@@ -224,18 +224,18 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
             }
             if (_message != null && _message != string.Empty)
             {
-                GameObject _root = UICenterPage.GetCenterPageRootObject(EUICenterPage.MESSAGE_BOX);
+                GameObject _root = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
                 if (_root != null)
                 {
                     UIMessageBoxPage _msgBox = _root.GetComponent<UIMessageBoxPage>();
                     if (_msgBox != null)
                     {
-                        _msgBox.ShowPageAndSetInfo(UIManager___MessageBox_T.enMessageBoxType_OK, LocManager.GetInstance().GetText(KeyWord.KEY_NOTICE_TITLE), _message, OnShowMessageOK);
+                        _msgBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), _message, OnShowMessageOK);
                     }
                 }
             }
         }
-        UICenterPage.ClosePage(EUICenterPage.LOADING);
+        MLPanelMgr.Close(MLPanelMgr.Loading);
         mTable24Item.gameObject.SetActive(false);
         mTable24ItemV.gameObject.SetActive(false);
         mTable36Item.gameObject.SetActive(false);
@@ -246,13 +246,13 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         {
             if(string.IsNullOrEmpty(_roomListData.willShowMessage))
             {
-                GameObject _root = UICenterPage.GetCenterPageRootObject(EUICenterPage.MESSAGE_BOX);
+                GameObject _root = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
                 if (_root != null)
                 {
                     UIMessageBoxPage _msgBox = _root.GetComponent<UIMessageBoxPage>();
                     if (_msgBox != null)
                     {
-                        _msgBox.ShowPageAndSetInfo(UIManager___MessageBox_T.enMessageBoxType_OK, LocManager.GetInstance().GetText(KeyWord.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(KeyWord.KEY_GAME4_QUERY_FIXROOM_GAME_IS_CLOSE), OnShowMessageOK);
+                        _msgBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), LocManager.GetInstance().GetString(LocKey.KEY_GAME4_QUERY_FIXROOM_GAME_IS_CLOSE), OnShowMessageOK);
                     }
                 }
 
@@ -393,24 +393,24 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
 
     private void ReceiveLeaveNumberGame(int aEvnet, object data)
     {
-        ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY _data = ((SC_GalvaliaNet_EventArgs)data)._SC_SUBS_LEAVE_NUMBERGAME_LOBBY;
+        ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY _data = (ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY)data;
         if (_data.isOk)
         {
-            if (UILobby.GetInstance() != null)
+            if (UILobby.Instance != null)
             {
-                UILobby.GetInstance().ShowPage();
+                UILobby.Instance.ShowPage();
             }
-            else if (UILobbyForVerticalReal.GetInstance() != null)
+            else if (UILobbyForVerticalReal.Instance != null)
             {
-                UILobbyForVerticalReal.GetInstance().ShowPage();
+                UILobbyForVerticalReal.Instance.ShowPage();
             }
         }
         else
         {
-            GameObject _tip = UICenterPage.GetCenterPageRootObject(EUICenterPage.TIPS);
+            GameObject _tip = MLPanelMgr.Show(MLPanelMgr.Tips, false);
             if (_tip)
             {
-                string _errMsg = LocManager.GetInstance().GetText(KeyWord.KEY_GAME7_LOBBY_LEAVE_ERROR);
+                string _errMsg = LocManager.GetInstance().GetString(LocKey.KEY_GAME7_LOBBY_LEAVE_ERROR);
 
                 _errMsg = _errMsg.Replace("{ROOMID}", _data.inRoomId.ToString());
                 _errMsg = _errMsg.Replace("{BLINDMIN}", Game7.UIGame7Config.GetKg(_data.blindMin));
@@ -419,13 +419,13 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
                 switch (_data.roomType)
                 {
                     case 2:
-                        _roomTyp = LocManager.GetInstance().GetText(KeyWord.KEY_GAME7_LOBBY_TABLE_TITLE_24);
+                        _roomTyp = LocManager.GetInstance().GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_24);
                         break;
                     case 3:
-                        _roomTyp = LocManager.GetInstance().GetText(KeyWord.KEY_GAME7_LOBBY_TABLE_TITLE_36);
+                        _roomTyp = LocManager.GetInstance().GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_36);
                         break;
                     case 4:
-                        _roomTyp = LocManager.GetInstance().GetText(KeyWord.KEY_GAME7_LOBBY_TABLE_TITLE_50);
+                        _roomTyp = LocManager.GetInstance().GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_50);
                         break;
                     default:
                         break;
@@ -434,7 +434,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
                 switch (_data.inGameId)
                 {
                     case "7":
-                        _gameType = LocManager.GetInstance().GetText(KeyWord.KEY_GAME7_GAME_NAME) + " : ";
+                        _gameType = LocManager.GetInstance().GetString(LocKey.KEY_GAME7_GAME_NAME) + " : ";
                         _errMsg = _errMsg.Replace("{ROOMTYPE}", _roomTyp);
                         break;
                     default:
@@ -442,7 +442,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
                 }
                 _errMsg = _gameType + _errMsg;
                 UITipsPage _page = _tip.GetComponent<UITipsPage>();
-                _page.ShowSmallTips(_errMsg, 2f);
+                _page.ShowTips(_errMsg, 2f);
             }
         }
     }
@@ -455,20 +455,20 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
             cmd = 91
         };
         string sendString = UnityEngine.JsonUtility.ToJson(sendData);
-        GalvaliaNet.Client.SendJsonMsg(sendString);
+        WsNetMgr.Send(sendString);
     }
     #endregion
     #region 銀行
 
     private void OnClick_Cashier()
     {
-        SoundManager.GetInstance().PlayUISound(EUISoundType.ButtonClick);
+        SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
         if ((Application.identifier != LoginManager.NORMAL_APP_LIVE_ID) || (Application.platform == RuntimePlatform.Android))
         {
-            GameObject _root = UICenterPage.GetCenterPageRootObject(EUICenterPage.BANKPAGE);
+            GameObject _root = MLPanelMgr.Show(MLPanelMgr.Bank, false);
             if (_root != null)
             {
-                UIBankPage _page = _root.GetComponent<UIBankPage>();
+                UIBankPageForVertical _page = _root.GetComponent<UIBankPageForVertical>();
                 if (_page != null)
                 {
                     _page.OpenBankPage(false, true, string.Empty);
@@ -485,7 +485,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         }
         else
         {
-            GameObject _root = UICenterPage.GetCenterPageRootObject(EUICenterPage.BANKPAGE_GARTARO);
+            GameObject _root = MLPanelMgr.Show(MLPanelMgr.BankGartaro, false);
             if (_root != null)
             {
                 UIBankGartaroPage _page = _root.GetComponent<UIBankGartaroPage>();
@@ -499,15 +499,15 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
 
     private void OnClick_BankRecord()
     {
-        SoundManager.GetInstance().PlayUISound(EUISoundType.ButtonClick);
+        SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
         Debug.Log("银行存取记录");
-        GameObject _root = UICenterPage.GetCenterPageRootObject(EUICenterPage.BANKRECORDPAGE);
+        GameObject _root = MLPanelMgr.Show(MLPanelMgr.BankRecord, false);
         if (_root != null)
         {
             UIBankRecordPage _page = _root.GetComponent<UIBankRecordPage>();
             if (_page != null)
             {
-                _page.OpenRecordPage(UIBankRecordPageWlClick.enRecordType.NumberGame);
+                _page.OpenRecordPage(UIBankRecordPageWlClick.RecordSource.NumberGame);
             }
         }
     }
@@ -519,22 +519,22 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         mButtonRoot.SetActive(false); 
         mButtonRootV.SetActive(false);
         GameID = aGameID;
-        GlobalEventNotify.GetInstance().RemoveEventListener((int)GalvaliaNetGlobalEvnetType.GlobalNetEvent_RouletteListInfo, ReceiveEnterRouletteScrollView);
-        GlobalEventNotify.GetInstance().AddEventListener((int)GalvaliaNetGlobalEvnetType.GlobalNetEvent_RouletteListInfo, ReceiveEnterRouletteScrollView);
-        GlobalEventNotify.GetInstance().RemoveEventListener((int)GalvaliaNetGlobalEvnetType.GlobalNetEvent_LeveNumberGame, ReceiveLeaveNumberGame);
-        GlobalEventNotify.GetInstance().AddEventListener((int)GalvaliaNetGlobalEvnetType.GlobalNetEvent_LeveNumberGame, ReceiveLeaveNumberGame);
-        LobbyManager.GetInstance().SendSubGame(aGameID, -10);
+        GlobalEventNotify.GetInstance().RemoveEventListener(EventKey.ROULETTE_LIST_INFO, ReceiveEnterRouletteScrollView);
+        GlobalEventNotify.GetInstance().AddEventListener(EventKey.ROULETTE_LIST_INFO, ReceiveEnterRouletteScrollView);
+        GlobalEventNotify.GetInstance().RemoveEventListener(EventKey.LEAVE_NUMBERGAME, ReceiveLeaveNumberGame);
+        GlobalEventNotify.GetInstance().AddEventListener(EventKey.LEAVE_NUMBERGAME, ReceiveLeaveNumberGame);
+        LobbyManager.GetInstance().QueryGameRoomList(aGameID, -10);
         _nextRequireTime = Time.time + _waitServerTime;
 
         if (!string.IsNullOrEmpty(LobbyManager.GetInstance().BalancedMsg))
         {
-            GameObject _toast = UICenterPage.GetCenterPageRootObject(EUICenterPage.TIPS);
+            GameObject _toast = MLPanelMgr.Show(MLPanelMgr.Tips, false);
             if (_toast != null)
             {
                 UITipsPage _page = _toast.GetComponent<UITipsPage>();
                 if (_page != null)
                 {
-                    _page.ShowSmallTips(LobbyManager.GetInstance().BalancedMsg, 2f);
+                    _page.ShowTips(LobbyManager.GetInstance().BalancedMsg, 2f);
                 }
             }
         }
@@ -557,8 +557,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         GlobalEventNotify _notify = GlobalEventNotify.GetInstanceWithoutCreate();
         if (_notify != null)
         {
-            _notify.RemoveEventListener((int)GalvaliaNetGlobalEvnetType.GlobalNetEvent_RouletteListInfo, ReceiveEnterRouletteScrollView);
-            _notify.RemoveEventListener((int)GalvaliaNetGlobalEvnetType.GlobalNetEvent_LeveNumberGame, ReceiveLeaveNumberGame);
+            _notify.RemoveEventListener(EventKey.ROULETTE_LIST_INFO, ReceiveEnterRouletteScrollView);
+            _notify.RemoveEventListener(EventKey.LEAVE_NUMBERGAME, ReceiveLeaveNumberGame);
         }
         mHomeBtn.onClick.RemoveAllListeners();
         mHomeBtnV.onClick.RemoveAllListeners();
@@ -579,8 +579,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         GlobalEventNotify _notify = GlobalEventNotify.GetInstanceWithoutCreate();
         if (_notify != null)
         {
-            _notify.RemoveEventListener((int)GalvaliaNetGlobalEvnetType.GlobalNetEvent_RouletteListInfo, ReceiveEnterRouletteScrollView);
-            _notify.RemoveEventListener((int)GalvaliaNetGlobalEvnetType.GlobalNetEvent_LeveNumberGame, ReceiveLeaveNumberGame);
+            _notify.RemoveEventListener(EventKey.ROULETTE_LIST_INFO, ReceiveEnterRouletteScrollView);
+            _notify.RemoveEventListener(EventKey.LEAVE_NUMBERGAME, ReceiveLeaveNumberGame);
         }
         mHomeBtn = null;
         mHomeBtnV = null;
@@ -639,7 +639,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         if (_nextRequireTime < Time.time && _nextRequireTime != -1)
         {
             // require server data
-            LobbyManager.GetInstance().SendSubGame(GameID, -10);
+            LobbyManager.GetInstance().QueryGameRoomList(GameID, -10);
             _nextRequireTime = Time.time + _waitServerTime;
         }
     }
@@ -660,20 +660,20 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         switch (enTable)
         {
             case Game7.enTableType.T24:
-                mTitleText.text = LocManager.GetInstance().GetText(KeyWord.KEY_GAME7_LOBBY_TABLE_TITLE_24);
-                mTitleTextV.text = LocManager.GetInstance().GetText(KeyWord.KEY_GAME7_LOBBY_TABLE_TITLE_24);
+                mTitleText.text = LocManager.GetInstance().GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_24);
+                mTitleTextV.text = LocManager.GetInstance().GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_24);
                 mPlayerNumText.text = CurTable24AllPlayerCount + string.Empty;
                 mPlayerNumTextV.text = CurTable24AllPlayerCount + string.Empty;
                 break;
             case Game7.enTableType.T36:
-                mTitleText.text = LocManager.GetInstance().GetText(KeyWord.KEY_GAME7_LOBBY_TABLE_TITLE_36);
-                mTitleTextV.text = LocManager.GetInstance().GetText(KeyWord.KEY_GAME7_LOBBY_TABLE_TITLE_36);
+                mTitleText.text = LocManager.GetInstance().GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_36);
+                mTitleTextV.text = LocManager.GetInstance().GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_36);
                 mPlayerNumText.text = CurTable36AllPlayerCount + string.Empty;
                 mPlayerNumTextV.text = CurTable36AllPlayerCount + string.Empty;
                 break;
             case Game7.enTableType.T50:
-                mTitleText.text = LocManager.GetInstance().GetText(KeyWord.KEY_GAME7_LOBBY_TABLE_TITLE_50);
-                mTitleTextV.text = LocManager.GetInstance().GetText(KeyWord.KEY_GAME7_LOBBY_TABLE_TITLE_50);
+                mTitleText.text = LocManager.GetInstance().GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_50);
+                mTitleTextV.text = LocManager.GetInstance().GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_50);
                 mPlayerNumText.text = CurTable50AllPlayerCount + string.Empty;
                 mPlayerNumTextV.text = CurTable50AllPlayerCount + string.Empty;
                 break;
@@ -691,12 +691,12 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
             if (i < mTableIDRText.Length)
             {
                 mTableIDRText[i].text = dataLst[i].PriceRange;
-                UIGame7Config.AutoFixTextSize(mTableIDRText[i], 31);
+                UITools.FitFontSize(mTableIDRText[i], 31);
             }
             if (i < mTableIDRTextV.Length)
             {
                 mTableIDRTextV[i].text = dataLst[i].PriceRange;
-                UIGame7Config.AutoFixTextSize(mTableIDRTextV[i], 31);
+                UITools.FitFontSize(mTableIDRTextV[i], 31);
             }
         }
         mPlayerNumText.rectTransform.sizeDelta = new Vector2(mPlayerNumText.preferredWidth, mPlayerNumText.rectTransform.sizeDelta.y);
@@ -717,7 +717,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
 
     private void OnClick_Background()
     {
-        SoundManager.GetInstance().PlayUISound(EUISoundType.ButtonClick);
+        SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
         mButtonRoot.SetActive(false);
         mButtonRootV.SetActive(false);
         CloseUpEvent();

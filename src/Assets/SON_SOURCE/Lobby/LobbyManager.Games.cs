@@ -5,5 +5,8 @@ public partial class LobbyManager
     /// </summary>
     private void RegisterGames()
     {
+        AddGameRootPage("7", MLPanelMgr.Game7Root);
+        WsNetMgr.RegisterGameMessageParser("7", Game7.NotifyGameMessage.Parse);
+        RegisterRouletteCmd();
     }
 }

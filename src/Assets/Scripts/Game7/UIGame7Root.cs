@@ -132,8 +132,8 @@ namespace Game7
             {
                 HandleSpecialOpen();
             }
-            LMMonoSingleton<GlobalEventNotify>.Instance.Register(EventGameMessage, HandleGameMessageEvent);
-            LMMonoSingleton<GlobalEventNotify>.Instance.Register(EventRoomRevert, HandleRoomRevertEvent);
+            LMMonoSingleton<GlobalEventNotify>.Instance.AddEventListener(EventGameMessage, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.Instance.AddEventListener(EventRoomRevert, HandleRoomRevertEvent);
             CurErrorOddsIndex = -1;
             IsFirst = true;
             UpdateRoom();
@@ -145,8 +145,8 @@ namespace Game7
         {
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unregister(EventGameMessage, HandleGameMessageEvent);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unregister(EventRoomRevert, HandleRoomRevertEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventGameMessage, HandleGameMessageEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventRoomRevert, HandleRoomRevertEvent);
 
             }
 
@@ -188,7 +188,7 @@ namespace Game7
             }
             else if (a.newBetLists == null || a.newBetLists.Length == 0)
             {//用户没有下注
-                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_PROMPT_BET_SAME));
+                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_PROMPT_BET_SAME));
             }
             else
             {
@@ -200,7 +200,7 @@ namespace Game7
 
                     SaveBetDicFormOneBet(true, a.newBetLists[i]);
                 }
-                SoundManager.Instance.PlaySfx(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_CHIPADDON));
+                SoundManager.Instance.PlaySound(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_CHIPADDON));
                 mTableButtonsScp.SetMidBetButtonShow();
             }
             mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
@@ -216,7 +216,7 @@ namespace Game7
 
             if (mUnConfirmNumberDic.Count == 0)
             {//用户没有下注
-                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_PROMPT_BET_UNDO));
+                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_PROMPT_BET_UNDO));
                 return;
             }
             ClearUnConfirmBet();
@@ -228,7 +228,7 @@ namespace Game7
             }
 
             mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
-            SoundManager.Instance.PlaySfx(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_CHIPADDON));
+            SoundManager.Instance.PlaySound(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_CHIPADDON));
             if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0)
             {
                 mTableButtonsScp.SetStartBetButtonShow();
@@ -262,7 +262,7 @@ namespace Game7
 
             if (mUnConfirmNumberDic.Count == 0)
             {//用户没有下注
-                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_PROMPT_BET_CLEAR));
+                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_PROMPT_BET_CLEAR));
             }
             else
             {
@@ -299,7 +299,7 @@ namespace Game7
             SetGameStatus(enGameState.enGameState_bet, a.waitTime, a.waitTime, true);
 
             ShowTips(mArtFontPlaceBetsSpt);
-            SoundManager.Instance.PlaySfx(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_PLACEYOURBETS));
+            SoundManager.Instance.PlaySound(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_PLACEYOURBETS));
 
             m_LiveStream.Show(a.vedioAddress, true);
         }
@@ -353,7 +353,7 @@ namespace Game7
             Debug.Log("----------> process result");
             if (a.ball == 0)
             {
-                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_RESULT_LATER));
+                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_RESULT_LATER));
                 return;
             }
 
@@ -372,7 +372,7 @@ namespace Game7
             mDataBaseScp.SetData(UIGame7DataBase.enDataPageType.Statistic, null);
 
             int sfxId = 11 + (a.ball == 0 ? 50 : a.ball) - 1;
-            SoundManager.Instance.PlaySfx(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath((DefaultAssetName)sfxId));
+            SoundManager.Instance.PlaySound(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath((DefaultAssetName)sfxId));
 
             if (a.nowPlayer.confirmBet != 0)
             {
@@ -395,14 +395,14 @@ namespace Game7
                     {
                         if (CurTenWinType.Contains(a.winBet[i].betType))
                         {
-                            SoundManager.Instance.PlaySfx(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_LUCKYWIN));
+                            SoundManager.Instance.PlaySound(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_LUCKYWIN));
                             isCongratulation = true;
                             break;
                         }
                     }
                     if (!isCongratulation)
                     {
-                        SoundManager.Instance.PlaySfx(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_BETWIN));
+                        SoundManager.Instance.PlaySound(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_BETWIN));
                     }
                 }
             }
@@ -447,7 +447,7 @@ namespace Game7
             CurPlayerInfo.jetton = CurTotalJotten;
             ResetPlayerInfoText();
             ShowTips(mArtFontBetConfirmSpt);
-            SoundManager.Instance.PlaySfx(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_BETCONFIRM));
+            SoundManager.Instance.PlaySound(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_BETCONFIRM));
 
             if (mDataBaseScp.CurPageIsHistory)
             {
@@ -457,7 +457,7 @@ namespace Game7
 
         void HandleRoomRevertEvent(int eventId, object data)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body entryBody = LobbyManager.Instance.GetCmdRoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body entryBody = LobbyManager.Instance.GetRoomEnterBody();
             if (entryBody == null)
             {
                 return;
@@ -465,7 +465,7 @@ namespace Game7
             if (entryBody.isReconnect)
             {//断线重连
                 ClientProto.FixRoomInfo roomInfo = entryBody.roomInfo;
-                Poker7Proto.PveRoomPoker7Info roomInfoPrivate = JsonUtility.FromJson<Poker7Proto.PveRoomPoker7Info>(roomInfo.fixRoomPrivate);
+                RouletteProto.PveRoomRouletteInfo roomInfoPrivate = JsonUtility.FromJson<RouletteProto.PveRoomRouletteInfo>(roomInfo.fixRoomPrivate);
                 if (roomInfoPrivate.gameStatus.logicSeq != 0 && roomInfoPrivate.gameStatus.logicSeq == LogicSeq)
                 {
                     return;
@@ -589,7 +589,7 @@ namespace Game7
 
         void UpdateRoom()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body entryBody = LobbyManager.Instance.GetCmdRoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body entryBody = LobbyManager.Instance.GetRoomEnterBody();
             if (entryBody == null)
             {
                 return;
@@ -617,19 +617,19 @@ namespace Game7
                 switch (roomInfo.roomtype)
                 {
                     case 2:
-                        mTextInfoScp.SetTitle(LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_24));
+                        mTextInfoScp.SetTitle(LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_24));
                         mWhirlMgScp.InitWhirl(enTableType.T24, curScreenStatus);
                         mTableChipsScp.Init(enTableType.T24);
                         CurTableType = enTableType.T24;
                         break;
                     case 3:
-                        mTextInfoScp.SetTitle(LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_36));
+                        mTextInfoScp.SetTitle(LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_36));
                         mWhirlMgScp.InitWhirl(enTableType.T36, curScreenStatus);
                         mTableChipsScp.Init(enTableType.T36);
                         CurTableType = enTableType.T36;
                         break;
                     case 4:
-                        mTextInfoScp.SetTitle(LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_50));
+                        mTextInfoScp.SetTitle(LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_50));
                         mWhirlMgScp.InitWhirl(enTableType.T50, curScreenStatus);
                         mTableChipsScp.Init(enTableType.T50);
                         CurTableType = enTableType.T50;
@@ -824,10 +824,10 @@ namespace Game7
             mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
             mTextInfoScp.SetPlayerInfoText(CurPlayerInfo.playerNickName, CurTotalJotten, true);
             mTableButtonsScp.SetMidBetButtonShow();
-            SoundManager.Instance.PlaySfx(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_CHIPADDON));
+            SoundManager.Instance.PlaySound(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_CHIPADDON));
             if (CurErrorOddsIndex != -1)
             {
-                string tmpStr = LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_CONFIRM_ERROR);
+                string tmpStr = LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_CONFIRM_ERROR);
                 tmpStr = string.Format(tmpStr, UIGame7Config.GetKg(CurAllMinBlind[CurErrorOddsIndex]), UIGame7Config.GetKg(CurAllMaxBlind[CurErrorOddsIndex]));
                 ShowTips(tmpStr);
             }
@@ -847,7 +847,7 @@ namespace Game7
             }
             else if (a.newBetLists == null || a.newBetLists.Length == 0)
             {//用户没有下注
-                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_PROMPT_BET_2XBET));
+                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_PROMPT_BET_2XBET));
             }
             else
             {
@@ -860,7 +860,7 @@ namespace Game7
                 }
                 mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
             }
-            SoundManager.Instance.PlaySfx(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_CHIPADDON));
+            SoundManager.Instance.PlaySound(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_CHIPADDON));
         }
 
         void ProcessBetError(RouletteProto.SC_SUBS_BET_ERROR a)
@@ -884,18 +884,18 @@ namespace Game7
             {
                 if (a.jetton > -999999999)
                 {
-                    LMMonoSingleton<LoginManager>.Instance.SetGold(a.jetton);
+                    LMMonoSingleton<LoginManager>.Instance.SetTwoCoin(a.jetton);
                 }
-                if (StateManager.GetCurrentScene() == "CStateGame")
+                if (MainRoot.GetCurGameState() == "CStateGame")
                 {
-                    StateManager.showScene("CStateHome", false);
+                    MainRoot.ChangeCtrl("CStateHome", false);
                     LMMonoSingleton<LobbyManager>.Instance.SetStartBackRef(string.Empty);
                     if (!string.IsNullOrEmpty(a.reason) && a.reason != "0")
                     {
                         int b;
                         if (int.TryParse(a.reason, out b))
                         {
-                            LMMonoSingleton<LobbyManager>.Instance.SetStartBackRef(LMMonoSingleton<LocManager>.Instance.GetNameReason((NetStr)b));
+                            LMMonoSingleton<LobbyManager>.Instance.SetStartBackRef(LMMonoSingleton<LocManager>.Instance.GetString((LocKey)b));
                         }
                         else
                         {
@@ -950,11 +950,11 @@ namespace Game7
                 }
                 else if (a.his[ii].gameId.Equals(12.ToString()))
                 {
-                    d.game = LocManager.Instance.GetString(Game12LocKey.KEY_GAME12_TITLE);
+                    d.game = LocManager.Instance.GetString(LocKey.KEY_GAME12_TITLE);
                 }
                 else if (a.his[ii].gameId.Equals(13.ToString()))
                 {
-                    d.game = LocManager.Instance.GetString(Game13LocKey.KEY_GAME13_TITLE);
+                    d.game = LocManager.Instance.GetString(LocKey.KEY_GAME13_TITLE);
                 }
                 mDataBaseScp.SetData(UIGame7DataBase.enDataPageType.History, d);
 
@@ -975,11 +975,11 @@ namespace Game7
                     }
                     else if (a.his[i].gameId.Equals(12.ToString()))
                     {
-                        d.game = LocManager.Instance.GetString(Game12LocKey.KEY_GAME12_TITLE);
+                        d.game = LocManager.Instance.GetString(LocKey.KEY_GAME12_TITLE);
                     }
                     else if (a.his[i].gameId.Equals(13.ToString()))
                     {
-                        d.game = LocManager.Instance.GetString(Game13LocKey.KEY_GAME13_TITLE);
+                        d.game = LocManager.Instance.GetString(LocKey.KEY_GAME13_TITLE);
                     }
                     mDataBaseScp.SetData(UIGame7DataBase.enDataPageType.History, d);
                 }
@@ -1003,8 +1003,8 @@ namespace Game7
             {
                 Debug.LogError("ProcessNeedRevertGame:" + a + ":" + LogicSeq);
                 LogicSeq = -1;
-                NetManager.recoverTime = Time.realtimeSinceStartup + 2f;
-                NetManager.SendBackRequest();
+                WsNetMgr.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+                WsNetMgr.SendSceneRevert();
                 return true;
             }
             LogicSeq = a;
@@ -1018,8 +1018,8 @@ namespace Game7
             {
                 Debug.LogError("ProcessNeedRevertGame:" + a + ":" + LogicSeq);
                 LogicSeq = -1;
-                NetManager.recoverTime = Time.realtimeSinceStartup + 2f;
-                NetManager.SendBackRequest();
+                WsNetMgr.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+                WsNetMgr.SendSceneRevert();
                 return true;
             }
             LogicSeq = a;
@@ -1032,13 +1032,13 @@ namespace Game7
             switch (a)
             {
                 case enRoomType.enRoomType_24ball:
-                    returnVal = LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_24);
+                    returnVal = LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_24);
                     break;
                 case enRoomType.enRoomType_36ball:
-                    returnVal = LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_36);
+                    returnVal = LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_36);
                     break;
                 case enRoomType.enRoomType_50ball:
-                    returnVal = LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_50);
+                    returnVal = LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_50);
                     break;
                 default:
                     break;
@@ -1169,7 +1169,7 @@ namespace Game7
                     mResultScp.Hide();
                     mTableChipsScp.HideTableMask();
                     ShowTips(mArtFontStartdealingSpt);
-                    SoundManager.Instance.PlaySfx(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_STARTDEALING));
+                    SoundManager.Instance.PlaySound(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_STARTDEALING));
                     break;
                 case enGameState.enGameState_result:
                     mTableChipsScp.TableTo3D(true, d);
@@ -1511,7 +1511,7 @@ namespace Game7
         {
             enOddsType curBetType;
             TransformTypeFromIndexType(out curBetType, a);
-            string tmpStr = LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_CONFIRM_ERROR);
+            string tmpStr = LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_CONFIRM_ERROR);
             tmpStr = string.Format(tmpStr, UIGame7Config.GetKg(CurAllMinBlind[(int)curBetType]), UIGame7Config.GetKg(CurAllMaxBlind[(int)curBetType]));
             ShowTips(tmpStr);
         }
@@ -1632,7 +1632,7 @@ namespace Game7
             Debug.LogError("CurOneChipsNow:" + CurOneChips);
             if (CurTotalJotten - CurUnConfirmChips - CurOneChips < 0)
             {
-                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT));
+                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT));
                 return;
             }
 
@@ -1673,14 +1673,14 @@ namespace Game7
             };
 
             string str = JsonUtility.ToJson(data);
-            HundredDanProto.SendData(in_type.CMD_GAME_MESSAGE, CurGameId, SubSendBet, str);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, CurGameId, SubSendBet, str);
         }
 
         public void SendExternClickBet(int a)
         {
             if (CurTotalJotten - CurUnConfirmChips - CurOneChips < 0)
             {
-                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT));
+                ShowTips(LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT));
                 return;
             }
             enOddsType curBetType;
@@ -1711,7 +1711,7 @@ namespace Game7
                 betCount = CurOneChips,
             };
             string str = JsonUtility.ToJson(data);
-            HundredDanProto.SendData(in_type.CMD_GAME_MESSAGE, CurGameId, SubSendBet, str);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, CurGameId, SubSendBet, str);
         }
 
         public void SendConfirmBet()
@@ -1721,11 +1721,11 @@ namespace Game7
                 RouletteProto.SC_SUBS_SEND_BET_CONFIRM data = new RouletteProto.SC_SUBS_SEND_BET_CONFIRM();
 
                 string str = JsonUtility.ToJson(data);
-                HundredDanProto.SendData(in_type.CMD_GAME_MESSAGE, CurGameId, SubBetConfirm, str);
+                WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, CurGameId, SubBetConfirm, str);
             }
             else
             {
-                string tmpStr = LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_CONFIRM_ERROR);
+                string tmpStr = LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_CONFIRM_ERROR);
                 tmpStr = string.Format(tmpStr, UIGame7Config.GetKg(CurAllMinBlind[CurErrorOddsIndex]), UIGame7Config.GetKg(CurAllMaxBlind[CurErrorOddsIndex]));
                 ShowTips(tmpStr);
             }
@@ -1747,28 +1747,28 @@ namespace Game7
             }
             RouletteProto.SC_SUBS_SEND_BET_2X data = new RouletteProto.SC_SUBS_SEND_BET_2X();
             string str = JsonUtility.ToJson(data);
-            HundredDanProto.SendData(in_type.CMD_GAME_MESSAGE, CurGameId, SubBet2X, str);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, CurGameId, SubBet2X, str);
         }
 
         public void SendClearBet()
         {
             RouletteProto.SC_SUBS_SEND_BET_CLEAR data = new RouletteProto.SC_SUBS_SEND_BET_CLEAR();
             string str = JsonUtility.ToJson(data);
-            HundredDanProto.SendData(in_type.CMD_GAME_MESSAGE, CurGameId, SubBetClear, str);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, CurGameId, SubBetClear, str);
         }
 
         public void SendUndoBet()
         {
             RouletteProto.SC_SUBS_SEND_BET_UNDO data = new RouletteProto.SC_SUBS_SEND_BET_UNDO();
             string str = JsonUtility.ToJson(data);
-            HundredDanProto.SendData(in_type.CMD_GAME_MESSAGE, CurGameId, SubBetUndo, str);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, CurGameId, SubBetUndo, str);
         }
 
         public void SendSameBet()
         {
             RouletteProto.SC_SUBS_SEND_SAME_GAME data = new RouletteProto.SC_SUBS_SEND_SAME_GAME();
             string str = JsonUtility.ToJson(data);
-            HundredDanProto.SendData(in_type.CMD_GAME_MESSAGE, CurGameId, SubSameGame, str);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, CurGameId, SubSameGame, str);
         }
 
         public void SendDataRequest(string a, bool b = true)
@@ -1780,7 +1780,7 @@ namespace Game7
                 case "历史":
                     RouletteProto.SC_SUBS_QUERY_ROW_HISTORY data = new RouletteProto.SC_SUBS_QUERY_ROW_HISTORY();
                     string str = JsonUtility.ToJson(data);
-                    HundredDanProto.SendData(in_type.CMD_GAME_MESSAGE, CurGameId, SubQueryRowHistory, str);
+                    WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, CurGameId, SubQueryRowHistory, str);
                     break;
                 default:
                     break;
@@ -1814,7 +1814,7 @@ namespace Game7
         public void ShowTipsWithTime0()
         {
             mTableTipsScp.Show(mArtFontChipsBugouSpt, 2f);
-            SoundManager.Instance.PlaySfx(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_NOMOREBET));
+            SoundManager.Instance.PlaySound(LMMonoSingleton<LocManager>.Instance.GetAssetAudioPath(DefaultAssetName.ROULETTE_NOMOREBET));
         }
 
         public void AddXiahuaxian(Text a)
@@ -1865,7 +1865,7 @@ namespace Game7
             };
 
             string str = JsonUtility.ToJson(data);
-            HundredDanProto.SendData(in_type.CMD_GAME_MESSAGE, CurGameId, SubQueryHistoryDetail, str);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, CurGameId, SubQueryHistoryDetail, str);
         }
 
 
@@ -1879,7 +1879,7 @@ namespace Game7
                 }
                 else
                 {
-                    mBoxInfoScp.OpenBox(LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_BOX_CONTENT_LEAVE), HandleLeaveRequest);
+                    mBoxInfoScp.OpenBox(LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_BOX_CONTENT_LEAVE), HandleLeaveRequest);
                 }
             }
 
@@ -1951,22 +1951,22 @@ namespace Game7
 
         void HandleLeaveRequest()
         {
-            LMMonoSingleton<GameManager>.Instance.mActiveFunctionType = enFunctionType.enFunc_NumbergamePage;
+            LMMonoSingleton<GameManager>.Instance.SetCurFunc(GameFunc.enFunc_NumbergamePage);
             LMMonoSingleton<GameManager>.Instance.mGameId = CurGameId;
 
-            HundredDanProto.ShowLoading(HundredDanProto.SOCKETTIME, false);
+            MLPanelMgr.Show(MLPanelMgr.Loading, false);
 
             ClientProto.CS_CMD_ROOM_BACKLOBBY data = new ClientProto.CS_CMD_ROOM_BACKLOBBY()
             {
                 cmd = CmdRoomBackLobby
             };
             string str = JsonUtility.ToJson(data);
-            NetManager.SendSocket(str, false);
+            WsNetMgr.Send(str, false);
         }
 
         public void SendLeaveRequest()
         {
-            mBoxInfoScp.OpenBox(LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.Instance.GetString(Game7LocKey.KEY_GAME7_BOX_CONTENT_LEAVE), HandleLeaveRequest);
+            mBoxInfoScp.OpenBox(LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.Instance.GetString(LocKey.KEY_GAME7_BOX_CONTENT_LEAVE), HandleLeaveRequest);
         }
 
 

@@ -128,10 +128,10 @@ namespace Game7
                 numTweener = DOTween.To(number =>
                 {
                     long tmp2 = (long)number;
-                    target.text = mv.ChangeLongToString(tmp2);
+                    target.text = MoneyUtil.FormatMoney(tmp2);
                 }, curCount, endCount, time).SetDelay(delayTime).OnComplete(() =>
                 {
-                    target.text = mv.ChangeLongToString(endCount);
+                    target.text = MoneyUtil.FormatMoney(endCount);
                 });
                 TweenerLst.Add(numTweener);
                 return numTweener;
@@ -217,7 +217,7 @@ namespace Game7
         /// <param name="b"></param>
         /// <param name="c"></param>
         /// <param name="d"></param>
-        public void SetPlayerInfoText(string a, long b, bool c, float d)
+        public void SetPlayerInfoText(string a, long b, bool c, float d = 0f)
         {
             if (this.mPlayerInfoTextH)
             {
@@ -230,7 +230,7 @@ namespace Game7
                     }
                     else
                     {
-                        this.mPlayerNumbTextH.text = mv.ChangeLongToString(b);
+                        this.mPlayerNumbTextH.text = MoneyUtil.FormatMoney(b);
                     }
                 }
             }
@@ -245,7 +245,7 @@ namespace Game7
                     }
                     else
                     {
-                        this.mPlayerNumbTextV.text = mv.ChangeLongToString(b);
+                        this.mPlayerNumbTextV.text = MoneyUtil.FormatMoney(b);
                     }
                 }
             }
@@ -285,7 +285,7 @@ namespace Game7
             }
             if (this.mPeriodeLiveText)
             {
-                mPeriodeLiveText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(k.KEY_GAME7_TEXT_PERIODE, new object[0]) + a;
+                mPeriodeLiveText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME7_TEXT_PERIODE) + a;
             }
         }
         /// <summary>
@@ -306,7 +306,7 @@ namespace Game7
         /// </summary>
         /// <param name="a"></param>
         /// <param name="b"></param>
-        public void SetTotalBetText(long a, bool b, float c)
+        public void SetTotalBetText(long a, bool b = true, float c = 0f)
         {
             if (this.mTotalChipsTextH && this.mTotalChipsTextV)
             {
@@ -317,8 +317,8 @@ namespace Game7
                 }
                 else
                 {
-                    mTotalChipsTextH.text = mv.ChangeLongToString(a);
-                    mTotalChipsTextV.text = mv.ChangeLongToString(a);
+                    mTotalChipsTextH.text = MoneyUtil.FormatMoney(a);
+                    mTotalChipsTextV.text = MoneyUtil.FormatMoney(a);
                 }
             }
         }
@@ -338,8 +338,8 @@ namespace Game7
                 }
                 else
                 {
-                    mConfirmBetTextH.text = mv.ChangeLongToString(a);
-                    mConfirmBetTextV.text = mv.ChangeLongToString(a);
+                    mConfirmBetTextH.text = MoneyUtil.FormatMoney(a);
+                    mConfirmBetTextV.text = MoneyUtil.FormatMoney(a);
                 }
             }
         }
@@ -349,7 +349,7 @@ namespace Game7
         /// <param name="a"></param>
         public void SetWinLose(long a = 0)
         {
-            mWinLoseText.text = mv.ChangeLongToString(a);
+            mWinLoseText.text = MoneyUtil.FormatMoney(a);
             if (a >= 0)
             {
                 mWinLoseText.color = Color.green;
@@ -376,8 +376,8 @@ namespace Game7
                     this.IsRecetCount = false;
                     if ((1f <= this.CurTimeCount && this.CurTimeCount <= 11f) && this.IsTick)
                     {
-                        LMMonoSingleton<SoundManager>.GetInstance().GetMusicBySource(
-                            LMMonoSingleton<LocManager>.GetInstance().GetEffectSource(bv.ROULETTE_TICK));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
+                            LMMonoSingleton<LocManager>.GetInstance().GetAssetAudioPath(DefaultAssetName.ROULETTE_TICK));
                     }
                     else
                     {
@@ -483,10 +483,10 @@ namespace Game7
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetText(k.KEY_GAME7_TIME_STOP, new object[0]);
+            mDaojishiStopTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME7_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(k.KEY_GAME7_TIME_STOP, new object[0]);
+            mDaojishiStopTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME7_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mBuzhidaoshishaRoot.gameObject.SetActive(true);
@@ -528,7 +528,7 @@ namespace Game7
             if (mPlayerHeadImage)
             {
                 int headid = 0;
-                ClientProto.AccountBaseInfo info = LMMonoSingleton<LoginManager>.GetInstance().GetCurPlayerInfo();
+                ClientProto.AccountBaseInfo info = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
                 if(info!=null)
                 {
                     string headIDStr = info.icon;
@@ -541,7 +541,7 @@ namespace Game7
                         headid = int.Parse(headIDStr);
                     }
                 }
-                Sprite headImg = mt.GetHeadSprite(headid);
+                Sprite headImg = HeadIconUtil.GetHeadIcon(headid);
                 this.mPlayerHeadImage.sprite = headImg;
             }
             if (mDaojishiRightImg)
@@ -560,8 +560,8 @@ namespace Game7
         /// </summary>
         public void CountForStart(int a, int b)
         {
-            mDaojishiInfoTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetText(k.KEY_GAME7_TIME_START, new object[0]);
-            mDaojishiInfoTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(k.KEY_GAME7_TIME_START, new object[0]);
+            mDaojishiInfoTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME7_TIME_START);
+            mDaojishiInfoTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME7_TIME_START);
             StartCount(a, b);
         }
         /// <summary>
@@ -569,8 +569,8 @@ namespace Game7
         /// </summary>
         public void CountForWaite(int a, int b)
         {
-            mDaojishiInfoTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetText(k.KEY_GAME7_TIME_WAITE, new object[0]);
-            mDaojishiInfoTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(k.KEY_GAME7_TIME_WAITE, new object[0]);
+            mDaojishiInfoTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME7_TIME_WAITE);
+            mDaojishiInfoTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME7_TIME_WAITE);
             StartCount(a, b);
         }
         public void StartDealing()
@@ -589,10 +589,10 @@ namespace Game7
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetText(k.KEY_GAME7_TIME_DEALING, new object[0]);
+            mDaojishiStopTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME7_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(k.KEY_GAME7_TIME_DEALING, new object[0]);
+            mDaojishiStopTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME7_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mBuzhidaoshishaRoot.gameObject.SetActive(true);

@@ -33,7 +33,7 @@ namespace Game7
 		{
 			for (int i = 0; i < mNumberButton.Length; i++)
 			{
-				EventTriggerListener.sv(((Component)mNumberButton[i]).gameObject).onClick += HandNumberEvent;
+				EventTriggerListener.Get(((Component)mNumberButton[i]).gameObject).onClick += HandNumberEvent;
 			}
 			((UnityEvent)mCloseBtn.onClick).AddListener(HandCloseEvent);
 			((UnityEvent)mOkBtn.onClick).AddListener(HandOKEvent);
@@ -59,7 +59,7 @@ namespace Game7
 		{
 			for (int i = 0; i < mNumberButton.Length; i++)
 			{
-				EventTriggerListener.sv(((Component)mNumberButton[i]).gameObject).onClick += HandNumberEvent;
+				EventTriggerListener.Get(((Component)mNumberButton[i]).gameObject).onClick += HandNumberEvent;
 			}
 			((UnityEvent)mCloseBtn.onClick).AddListener(HandCloseEvent);
 			((UnityEvent)mOkBtn.onClick).AddListener(HandOKEvent);
@@ -81,13 +81,13 @@ namespace Game7
 	        }
 	        else
 	        {
-	            this.mNumText.text = mv.bdq(this.mNowNum);
+	            this.mNumText.text = MoneyUtil.FormatMoney(this.mNowNum);
 	        }
 	    }
 
 		private void HandCloseEvent()
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bva(bv.ROULETTE_CLICK2));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAssetAudioPath(DefaultAssetName.ROULETTE_CLICK2));
 			base.gameObject.SetActive(false);
 			if (this.onInputClose != null)
 			{
@@ -97,14 +97,14 @@ namespace Game7
 
 		private void HandDeleteEvent()
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bva(bv.ROULETTE_CLICK2));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAssetAudioPath(DefaultAssetName.ROULETTE_CLICK2));
 			mNowNum /= 10L;
 			SetNumShow();
 		}
 
 		private void HandOKEvent()
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bva(bv.ROULETTE_CLICK2));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAssetAudioPath(DefaultAssetName.ROULETTE_CLICK2));
 			if (mNowNum > 0)
 			{
 				base.gameObject.SetActive(false);
@@ -115,7 +115,7 @@ namespace Game7
 			}
 			else
 			{
-				UIGame7Root.Instance.ShowTips(LMMonoSingleton<LocManager>.GetInstance().bui(k.KEY_GAME7_INPUT_ERROR), 2f);
+				UIGame7Root.Instance.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME7_INPUT_ERROR), 2f);
 			}
 		}
 
@@ -126,7 +126,7 @@ namespace Game7
 	        ((UnityEvent)this.mDeleteBtn.onClick).RemoveAllListeners();
 	        for (int i = 0; i < this.mNumberButton.Length; i++)
 	        {
-	            EventTriggerListener.sv(this.mNumberButton[i].gameObject).onClick = null;
+	            EventTriggerListener.Get(this.mNumberButton[i].gameObject).onClick = null;
 	        }
 	        this.onInputOk = null;
 	        this.onInputClose = null;
@@ -139,7 +139,7 @@ namespace Game7
 
 		private void HandNumberEvent(GameObject a, UnityEngine.EventSystems.PointerEventData b)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bva(bv.ROULETTE_CLICK2));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAssetAudioPath(DefaultAssetName.ROULETTE_CLICK2));
 			if (mNumText.text.Length < 18)
 			{
 				int num = int.Parse(a.name);

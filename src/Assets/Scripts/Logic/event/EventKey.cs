@@ -35,4 +35,10 @@ public static class EventKey
 
     /// <summary>存取记录明细 (SC_CMD_QUERY_BANK_RECORD_DETAIL)</summary>
     public const int BANK_RECORD_DETAIL = 29;
+    // roulette (game 7)
+    /// <summary>轮盘的桌子列表 (Game7.NotifyGameMessage, 子命令 100)</summary>
+    public const int ROULETTE_LIST_INFO = 30;
+
+    /// <summary>离开数字游戏大厅的结果 (SC_SUBS_LEAVE_NUMBERGAME_LOBBY)</summary>
+    public const int LEAVE_NUMBERGAME = 31;
 }

@@ -90,6 +90,42 @@ public class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_STORE_UNAVAILABLE, "The store is not available now." },
         { LocKey.KEY_STORE_PURCHASE_FAILED, "The purchase did not go through; no chips were added." },
         { LocKey.KEY_STORE_PURCHASE_OK, "Your chips have been added." },
+        // roulette (game 7)
+        { LocKey.KEY_GAME4_QUERY_FIXROOM_GAME_IS_CLOSE, "This game is closed now." },
+        { LocKey.KEY_GAME12_TITLE, "Number Game" },
+        { LocKey.KEY_GAME13_TITLE, "Sic Bo" },
+        { LocKey.KEY_GAME7_GAME_NAME, "Roulette" },
+        { LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_24, "24-Ball Roulette" },
+        { LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_36, "36-Ball Roulette" },
+        { LocKey.KEY_GAME7_LOBBY_TABLE_TITLE_50, "50-Ball Roulette" },
+        { LocKey.KEY_GAME7_LOBBY_LEAVE_ERROR, "you are still at table {ROOMID} ({ROOMTYPE}, {BLINDMIN}-{BLINDMAX})." },
+        { LocKey.KEY_GAME7_TEXT_PERIODE, "Round " },
+        { LocKey.KEY_GAME7_TIME_START, "Place your bets" },
+        { LocKey.KEY_GAME7_TIME_WAITE, "Waiting for the next round" },
+        { LocKey.KEY_GAME7_TIME_STOP, "No more bets" },
+        { LocKey.KEY_GAME7_TIME_DEALING, "Dealing" },
+        { LocKey.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT, "You do not have enough chips." },
+        { LocKey.KEY_GAME7_PROMPT_BET_SAME, "There is no earlier bet to repeat." },
+        { LocKey.KEY_GAME7_PROMPT_BET_UNDO, "There is no bet to undo." },
+        { LocKey.KEY_GAME7_PROMPT_BET_CLEAR, "There is no bet to clear." },
+        { LocKey.KEY_GAME7_PROMPT_BET_2XBET, "There is no bet to double." },
+        { LocKey.KEY_GAME7_CONFIRM_ERROR, "Each bet here must be between {0} and {1}." },
+        { LocKey.KEY_GAME7_INPUT_ERROR, "Please enter an amount." },
+        { LocKey.KEY_GAME7_RESULT_LATER, "The result will be shown later." },
+        { LocKey.KEY_GAME7_RESULT_WIN, "You win" },
+        { LocKey.KEY_GAME7_RESULT_LOSE, "You lose" },
+        { LocKey.KEY_GAME7_BOX_TITLE_LEAVE, "Leave the table" },
+        { LocKey.KEY_GAME7_BOX_CONTENT_LEAVE, "Do you want to leave this table?" },
+        { LocKey.KEY_GAME7_HISTORY_BALL, "Ball: " },
+        { LocKey.KEY_GAME7_ODDS_STRAIGHT, "Number" },
+        { LocKey.KEY_GAME7_ODDS_REDBLACK, "Red/Black" },
+        { LocKey.KEY_GAME7_ODDS_SMALLBIG, "Small/Big" },
+        { LocKey.KEY_GAME7_ODDS_EVENODD, "Even/Odd" },
+        { LocKey.KEY_GAME7_ODDS_DOZEN, "Dozen" },
+        { LocKey.KEY_GAME7_ODDS_2TO1, "Column" },
+        { LocKey.KEY_GAME7_ODDS_HEAD, "Head" },
+        { LocKey.KEY_GAME7_ODDS_BIGEVENODD, "Big Even/Odd" },
+        { LocKey.KEY_GAME7_ODDS_SMALLEVENODD, "Small Even/Odd" },
     };
 
     private LocaleType mLocalType = LocaleType.KEY_EN;
@@ -140,5 +176,13 @@ public class LocManager : LMMonoSingleton<LocManager>
             return text;
         }
         return key.ToString();
+    }
+
+    /// <summary>
+    /// 轮盘的声音: Resources/Sound/Game7/名字小写
+    /// </summary>
+    public string GetAssetAudioPath(Game7.DefaultAssetName name)
+    {
+        return "Sound/Game7/" + name.ToString().ToLowerInvariant();
     }
 }

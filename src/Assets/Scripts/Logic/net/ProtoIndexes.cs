@@ -43,4 +43,6 @@ public enum ProtoIndexes
     CS_CMD_ROOM_SITDOWN = 72,
     CMD_ADD_CHIPS = 73,
     CMD_STORE_PURCHASE = 74,
+    // roulette (game 7)
+    CMD_LEAVE_NUMBERGAME_LOBBY = 91,
 }

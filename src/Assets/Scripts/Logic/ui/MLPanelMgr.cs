@@ -30,6 +30,9 @@ public static class MLPanelMgr
     public const string TakeCoin = "UIGame42TakeCoinPage";
     public const string Store = "UIStorePage";
     public const string Tutorial = "UITutorialPage";
+    // roulette (game 7)
+    public const string RoulettePage = "UIRoomCasinoRoulettePage";
+    public const string Game7Root = "UIGame7Root";
 
     private const string PagePath = "UI/Page/";
 

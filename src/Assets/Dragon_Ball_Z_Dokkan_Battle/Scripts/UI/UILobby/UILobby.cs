@@ -94,10 +94,25 @@ public class UILobby : MonoBehaviour
     {
         switch (gameId)
         {
+            case "7":
+                GameObject roulette = MLPanelMgr.Show(MLPanelMgr.RoulettePage, false);
+                if (roulette != null)
+                {
+                    roulette.GetComponent<UIRoomCasinoRoulettePage>().SetData(gameId);
+                }
+                break;
             default:
                 LobbyManager.GetInstance().QueryGameRoomList(gameId, (int)RoomType.enRoomType_Smallest);
                 break;
         }
+    }
+
+    /// <summary>
+    /// 回到大厅 (关掉它上面的页面)
+    /// </summary>
+    public void ShowPage()
+    {
+        MainRoot.ChangeCtrl("CStateHome", true);
     }
 
     private void OnTexasQuickSeatClick()
