@@ -36,7 +36,7 @@ public sealed class Harness : IDisposable
         File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "Resources/Config/IPConfig.test.json"), config.Replace("18800", Server.Port.ToString()));
         Global.DefaultIPPortJsonFilePath = "Config/IPConfig.test";
         // the media player stand-in's setting: the live streams come from this server
-        File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "ump.json"), "{ \"streamServer\": \"http://127.0.0.1:" + Server.Port + "\" }");
+        File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "ump.json"), "{ \"streamServer\": \"http://localhost:" + Server.Port + "\" }");
 
         Player.StartScene();
     }
