@@ -8,6 +8,9 @@ public partial class LobbyManager
         // Joker Poker (30)
         AddGameRootPage("30", MLPanelMgr.Game30);
         WsNetMgr.RegisterGameMessageParser("30", GameBaseEvent.Parse);
-        WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_ROOM_BACKLOBBY, RspRoomBackLobby);
+        // Roulette (7)
+        AddGameRootPage("7", MLPanelMgr.Game7Root);
+        WsNetMgr.RegisterGameMessageParser("7", Game7.NotifyGameMessage.Parse);
+        RegisterRouletteCmd();
     }
 }

@@ -29,6 +29,7 @@ public partial class LobbyManager
     private void RegisterLobbyCmd()
     {
         WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_ROOM_ENTER, RspRoomEnter);
+        WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_ROOM_BACKLOBBY, RspRoomBackLobby);
         WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_QUICKSEAT_INFO, RspQuickSeatInfo);
         WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_QUERY_JACKPOT_WINLIST, RspJackpotWinList);
         WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_CHANGE_PASSWORD, RspChangePassword);

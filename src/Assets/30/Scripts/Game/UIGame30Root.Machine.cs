@@ -169,9 +169,9 @@ public partial class UIGame30Root
         {
             return;
         }
-        if (body.roomInfo != null && !string.IsNullOrEmpty(body.roomInfo.fixRoomPriv))
+        if (body.roomInfo != null && !string.IsNullOrEmpty(body.roomInfo.fixRoomPrivate))
         {
-            mTableInfo = JsonUtility.FromJson<JokerPokerProto.TableInfo>(body.roomInfo.fixRoomPriv);
+            mTableInfo = JsonUtility.FromJson<JokerPokerProto.TableInfo>(body.roomInfo.fixRoomPrivate);
         }
         playerState = JokerPokerState.meAudience;
         if (body.memberlist != null)

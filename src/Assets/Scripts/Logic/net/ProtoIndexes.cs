@@ -45,4 +45,6 @@ public enum ProtoIndexes
     CMD_STORE_PURCHASE = 74,
     // Joker Poker (30): leaving the machine
     CMD_ROOM_BACKLOBBY = 32,
+    // roulette (game 7)
+    CMD_LEAVE_NUMBERGAME_LOBBY = 91,
 }

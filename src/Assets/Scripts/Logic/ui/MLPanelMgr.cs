@@ -36,6 +36,9 @@ public static class MLPanelMgr
     public const string Game30History = "UIGame30HistoryPage";
     public const string BetPage = "UIBetPage";
     public const string BackPage = "UIBackPage";
+    // roulette (game 7)
+    public const string RoulettePage = "UIRoomCasinoRoulettePage";
+    public const string Game7Root = "UIGame7Root";
 
     private const string PagePath = "UI/Page/";
 
