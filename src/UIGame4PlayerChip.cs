@@ -165,7 +165,7 @@ public class UIGame4PlayerChip : MonoBehaviour
 		{
 			mValueText.gameObject.SetActive(true);
 		}
-		mValueText.text = Util.FormatMoney(chipCount);
+		mValueText.text = MoneyUtil.FormatMoney(chipCount);
 		base.gameObject.SetActive(true);
 		RefreshSize();
 		if (chipCount == 0L)
@@ -238,7 +238,7 @@ public class UIGame4PlayerChip : MonoBehaviour
 		{
 			mValueText.gameObject.SetActive(true);
 		}
-		mValueText.text = Util.FormatMoney(chipCount);
+		mValueText.text = MoneyUtil.FormatMoney(chipCount);
 		base.gameObject.SetActive(true);
 		RefreshSize();
 		if (chipCount == 0L)

@@ -46,14 +46,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.Set(chip);
+                mUIGame4PlayerPokerGame.SetPlayerChip(chip);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.Set(chip);
+                mUIGame4PlayerPokerWatch.SetPlayerChip(chip);
             }
         }
     }
@@ -65,14 +65,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.Set(chip);
+                mUIGame4PlayerPokerGame.SetPlayerChip(chip);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.Set(chip);
+                mUIGame4PlayerPokerWatch.SetPlayerChip(chip);
             }
         }
     }
@@ -112,15 +112,15 @@ public class UIGame4Player : MonoBehaviour
         Debug.LogError("iTurnJetton:" + iTurnJetton);
         if (iTurnJetton > 0)
         {
-            mPlayerStartUpChip.AddChip(StartUpChipMode.FOLD, iTurnJetton, true);
+            mPlayerStartUpChip.ShowChip(ChipType.FOLD, iTurnJetton, true);
         }
         if (mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.ClearCards();
+            mUIGame4PlayerPokerWatch.ClearAll();
         }
         if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
         {
-            mUIGame4PlayerPokerGame.ClearCards();
+            mUIGame4PlayerPokerGame.ClearAll();
         }
 
         if(mUIGame4PlayerPokerWatch != null)
@@ -154,7 +154,7 @@ public class UIGame4Player : MonoBehaviour
         if(mSitdownRootObj != null)
         {
             mSitdownRootObj.gameObject.SetActive(true);
-            if (LoginManager.GetInstance().GetMyInfo().coin < UIGame4Root.GetInstance().GetPreBet() * 2 )
+            if (LoginManager.GetInstance().GetAccountBaseInfo().coin < UIGame4Root.GetInstance().GetPreBet() * 2 )
             {
                 mSitdownButton.enabled = true;
                 mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -175,14 +175,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ChangeCards();
+                mUIGame4PlayerPokerGame.ShowHandCard();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ChangeCards();
+                mUIGame4PlayerPokerWatch.ShowHandCard();
             }
         }
     }
@@ -193,14 +193,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ChangeCards();
+                mUIGame4PlayerPokerGame.ShowHandCard();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ChangeCards();
+                mUIGame4PlayerPokerWatch.ShowHandCard();
             }
         }
     }
@@ -215,14 +215,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetCards(cardsIndex, showAni);
+                mUIGame4PlayerPokerGame.HandPoker(cardsIndex, showAni);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetCards(cardsIndex, showAni);
+                mUIGame4PlayerPokerWatch.HandPoker(cardsIndex, showAni);
             }
         }
     }
@@ -233,14 +233,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ChangeCardFacade(oldCardIndex, newCardIndex);
+                mUIGame4PlayerPokerGame.SetOpenPoker(new int[] { oldCardIndex, newCardIndex });
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ChangeCardFacade(oldCardIndex, newCardIndex);
+                mUIGame4PlayerPokerWatch.SetOpenPoker(new int[] { oldCardIndex, newCardIndex });
             }
         }
     }
@@ -251,14 +251,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ChangeCardFacade(oldCardIndex, newCardIndex);
+                mUIGame4PlayerPokerGame.SetOpenPoker(new int[] { oldCardIndex, newCardIndex });
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ChangeCardFacade(oldCardIndex, newCardIndex);
+                mUIGame4PlayerPokerWatch.SetOpenPoker(new int[] { oldCardIndex, newCardIndex });
             }
         }
     }
@@ -269,14 +269,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                return mUIGame4PlayerPokerGame.GetHeadUITransform();
+                return mUIGame4PlayerPokerGame.GetZhuanJiaPos();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.GetHeadUITransform();
+                return mUIGame4PlayerPokerWatch.GetZhuanJiaPos();
             }
         }
         return null;
@@ -288,14 +288,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                return mUIGame4PlayerPokerGame.GetHeadUITransform();
+                return mUIGame4PlayerPokerGame.GetZhuanJiaPos();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.GetHeadUITransform();
+                return mUIGame4PlayerPokerWatch.GetZhuanJiaPos();
             }
         }
         return null;
@@ -339,14 +339,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.GuCang(true);
+                mUIGame4PlayerPokerGame.SetHeadGray(true);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.GuCang(true);
+                mUIGame4PlayerPokerWatch.SetHeadGray(true);
             }
         }
     }
@@ -370,7 +370,7 @@ public class UIGame4Player : MonoBehaviour
 
     private void InviteFriend()
     {
-        SoundManager.GetInstance().PlaySound(SoundType.OkBtn);
+        SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
         Debug.Log("邀请好友");
     }
 
@@ -381,7 +381,7 @@ public class UIGame4Player : MonoBehaviour
 		gameObject.SetActive(show);
     }
 
-    public void UpdateTurnAllChip(MoveState lastbetstate, Int64 chip)
+    public void UpdateTurnAllChip(TexaspokerProto.TPBetState lastbetstate, Int64 chip)
     {
         bool isOtherShow = true;
         if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
@@ -396,7 +396,7 @@ public class UIGame4Player : MonoBehaviour
 
         if (isOtherShow && chip > 0)
         {
-            mPlayerStartUpChip.AddChip(StartUpChipMode.FOLD, chip, false);
+            mPlayerStartUpChip.ShowChip(ChipType.FOLD, chip, false);
         }
 
         Debug.LogError("AddTurnChip：" + chip);
@@ -407,14 +407,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.AddChipAni(lastbetstate, mTurnAllChip);
+                mUIGame4PlayerPokerGame.DealPlayerChip(lastbetstate, mTurnAllChip);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.AddChipAni(lastbetstate, mTurnAllChip);
+                mUIGame4PlayerPokerWatch.DealPlayerChip(lastbetstate, mTurnAllChip);
             }
         }
     }
@@ -425,14 +425,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                return mUIGame4PlayerPokerGame.Get();
+                return mUIGame4PlayerPokerGame.GetChips();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.Get();
+                return mUIGame4PlayerPokerWatch.GetChips();
             }
         }
         return 0;
@@ -474,15 +474,15 @@ public class UIGame4Player : MonoBehaviour
 		Debug.LogError("iTurnJetton:" + iTurnJetton);
 		if (iTurnJetton > 0)
 		{
-			mPlayerStartUpChip.AddChip(StartUpChipMode.FOLD, iTurnJetton, true);
+			mPlayerStartUpChip.ShowChip(ChipType.FOLD, iTurnJetton, true);
 		}
 		if (mUIGame4PlayerPokerWatch != null)
 		{
-			mUIGame4PlayerPokerWatch.ClearCards();
+			mUIGame4PlayerPokerWatch.ClearAll();
 		}
 		if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
 		{
-			mUIGame4PlayerPokerGame.ClearCards();
+			mUIGame4PlayerPokerGame.ClearAll();
 		}
 		
 		if(mUIGame4PlayerPokerWatch != null)
@@ -495,11 +495,11 @@ public class UIGame4Player : MonoBehaviour
 	{
 		if (mMode == Game4PlayerMode.enPlayerMode_Game)
 		{
-			mUIGame4PlayerPokerGame.MoveChipAnim(progress);
+			mUIGame4PlayerPokerGame.ResetChipPos();
 		}
 		else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
 		{
-			mUIGame4PlayerPokerWatch.MoveChipAnim(progress);
+			mUIGame4PlayerPokerWatch.ResetChipPos();
 		}
 	}
 
@@ -507,11 +507,11 @@ public class UIGame4Player : MonoBehaviour
 	{
 		if (mMode == Game4PlayerMode.enPlayerMode_Game)
 		{
-			mUIGame4PlayerPokerGame.MoveChipAnim(progress);
+			mUIGame4PlayerPokerGame.ResetChipPos();
 		}
 		else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
 		{
-			mUIGame4PlayerPokerWatch.MoveChipAnim(progress);
+			mUIGame4PlayerPokerWatch.ResetChipPos();
 		}
 	}
 
@@ -522,26 +522,26 @@ public class UIGame4Player : MonoBehaviour
 
 	private void SitDown()
 	{
-        ClientProto.SC_CMD_ROOM_ENTER_body body = LobbyManager.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body body = LobbyManager.GetInstance().GetRoomEnterBody();
         ClientProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
-        if (LoginManager.GetInstance().GetMyInfo().coin < roomInfo.minGold)
+        if (LoginManager.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
         {
-            UIGame4Root.GetInstance().ShowTips3(LocManager.GetInstance().GetString(MessageKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame4Root.GetInstance().ShowTips(LocManager.GetInstance().GetString(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
         Debug.Log("坐下:" + mChairID);
 
-        SoundManager.GetInstance().PlaySound(SoundType.OkBtn);
+        SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 
-		Int64 coin = LoginManager.GetInstance().GetMyInfo().coin;
-        GameObject go = UIManager_Game4.OpenTakeCoinWindow(UIManager_Game4.GetRoot(), false);
+		Int64 coin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
+        GameObject go = MLPanelMgr.Show(MLPanelMgr.TakeCoin, false);
 		if (go != null)
 		{
-			UITakeCoinPage page = go.GetComponent<UITakeCoinPage>();
+			Valravik.UIGame42TakeCoinPage page = go.GetComponent<Valravik.UIGame42TakeCoinPage>();
 			if (page != null)
 			{
-                page.SetPageInfo(coin, roomInfo.minGold,roomInfo.maxGold, body.gameid,mRoomID, 1 ,mChairID,true,0);
+                page.OpenTakeCoinPage(coin, roomInfo.minGold,roomInfo.maxGold, body.gameid,mRoomID, 1 ,mChairID,true,0);
 			}
 		}
 	}
@@ -620,14 +620,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetBottomInfo(potCmpResMsg);
+                mUIGame4PlayerPokerGame.ShowWinPic(potCmpResMsg);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetBottomInfo(potCmpResMsg);
+                mUIGame4PlayerPokerWatch.ShowWinPic(potCmpResMsg);
             }
         }
     }
@@ -636,11 +636,11 @@ public class UIGame4Player : MonoBehaviour
     {
         if (mUIGame4PlayerPokerGame != null)
         {
-            mUIGame4PlayerPokerGame.ClearInfo();
+            mUIGame4PlayerPokerGame.HideResult();
         }
         if (mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.ClearInfo();
+            mUIGame4PlayerPokerWatch.HideResult();
         }
     }
 
@@ -649,11 +649,11 @@ public class UIGame4Player : MonoBehaviour
     {
         if (mUIGame4PlayerPokerGame != null)
         {
-            mUIGame4PlayerPokerGame.ClearInfo();
+            mUIGame4PlayerPokerGame.HideResult();
         }
         if (mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.ClearInfo();
+            mUIGame4PlayerPokerWatch.HideResult();
         }
     }
 
@@ -662,7 +662,7 @@ public class UIGame4Player : MonoBehaviour
 		if ( mSitdownRootObj != null)
          {
              mSitdownRootObj.gameObject.SetActive(true);
-             if (LoginManager.GetInstance().GetMyInfo().coin <  UIGame4Root.GetInstance().GetPreBet() * 2 )
+             if (LoginManager.GetInstance().GetAccountBaseInfo().coin <  UIGame4Root.GetInstance().GetPreBet() * 2 )
              {
                  mSitdownButton.enabled = true;
                  mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -682,14 +682,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                return mUIGame4PlayerPokerGame.Get();
+                return mUIGame4PlayerPokerGame.GetChips();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.Get();
+                return mUIGame4PlayerPokerWatch.GetChips();
             }
         }
         return 0;
@@ -701,14 +701,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.CheckCards(cmpPlayer, cards);
+                mUIGame4PlayerPokerGame.SendUnOpenPokerByServerData(cmpPlayer, cards);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.CheckCards(cmpPlayer, cards);
+                mUIGame4PlayerPokerWatch.SendUnOpenPokerByServerData(cmpPlayer, cards);
             }
         }
     }
@@ -719,14 +719,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.CheckCards(cmpPlayer, cards);
+                mUIGame4PlayerPokerGame.SendUnOpenPokerByServerData(cmpPlayer, cards);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.CheckCards(cmpPlayer, cards);
+                mUIGame4PlayerPokerWatch.SendUnOpenPokerByServerData(cmpPlayer, cards);
             }
         }
     }
@@ -756,7 +756,7 @@ public class UIGame4Player : MonoBehaviour
             {
                 mSitdownRootObj.gameObject.SetActive(false);
             }
-            mUIGame4PlayerPokerGame.SetPopInfo(player, showPoker);
+            mUIGame4PlayerPokerGame.SetHandCard(player, showPoker);
         }
         else
         {
@@ -772,7 +772,7 @@ public class UIGame4Player : MonoBehaviour
             {
                 mSitdownRootObj.gameObject.SetActive(false);
             }
-            mUIGame4PlayerPokerGame.ChairEmpty();
+            mUIGame4PlayerPokerGame.ClearAll();
         }
     }
 
@@ -781,11 +781,11 @@ public class UIGame4Player : MonoBehaviour
         InitStartUpChip();
         if (mUIGame4PlayerPokerGame != null)
         {
-            mUIGame4PlayerPokerGame.ClearCards();
+            mUIGame4PlayerPokerGame.ClearAll();
         }
         if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.ClearCards();
+            mUIGame4PlayerPokerWatch.ClearAll();
         }
         ClearInfo();
 	}
@@ -796,7 +796,7 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mMode == Game4PlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.GuCang(nickName, waitCangTime);
+                mUIGame4PlayerPokerGame.SetCardTypeAndFee(nickName, waitCangTime);
             }
         }
     }
@@ -807,14 +807,14 @@ public class UIGame4Player : MonoBehaviour
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				mUIGame4PlayerPokerGame.SetBottomInfo(msg);
+				mUIGame4PlayerPokerGame.ShowWinPic(msg);
 			}
 		}
 		else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				mUIGame4PlayerPokerWatch.SetBottomInfo(msg);
+				mUIGame4PlayerPokerWatch.ShowWinPic(msg);
 			}
 		}
 	}
@@ -889,14 +889,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.GuCang(true);
+                mUIGame4PlayerPokerGame.SetHeadGray(true);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.GuCang(true);
+                mUIGame4PlayerPokerWatch.SetHeadGray(true);
             }
         }
     }
@@ -906,7 +906,7 @@ public class UIGame4Player : MonoBehaviour
     /// </summary>
     /// <param name="bs"></param>
     /// <param name="chip"></param>
-    public void AddTurnChip(MoveState bs, Int64 chip)
+    public void AddTurnChip(TexaspokerProto.TPBetState bs, Int64 chip)
     {
         bool isOtherShow = true;
         if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
@@ -921,7 +921,7 @@ public class UIGame4Player : MonoBehaviour
 
         if (isOtherShow && chip > 0)
         {
-            mPlayerStartUpChip.AddChip(StartUpChipMode.FOLD, chip, false);
+            mPlayerStartUpChip.ShowChip(ChipType.FOLD, chip, false);
         }
         Debug.LogError("AddTurnChip：" + chip);
         mTurnAllChip += chip;
@@ -931,14 +931,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.AddChipAni(bs, mTurnAllChip);
+                mUIGame4PlayerPokerGame.DealPlayerChip(bs, mTurnAllChip);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.AddChipAni(bs, mTurnAllChip);
+                mUIGame4PlayerPokerWatch.DealPlayerChip(bs, mTurnAllChip);
             }
         }
     }
@@ -946,7 +946,7 @@ public class UIGame4Player : MonoBehaviour
     //邀请好友
     private void ClickInviteButton()
     {
-        SoundManager.GetInstance().PlaySound(SoundType.OkBtn);
+        SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
         Debug.Log("邀请好友");
     }
 
@@ -958,26 +958,26 @@ public class UIGame4Player : MonoBehaviour
     //玩家坐下
     private void ClickSitDownButton()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body body = LobbyManager.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body body = LobbyManager.GetInstance().GetRoomEnterBody();
         ClientProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
-        if (LoginManager.GetInstance().GetMyInfo().coin < roomInfo.minGold)
+        if (LoginManager.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
         {
-            UIGame4Root.GetInstance().ShowTips3(LocManager.GetInstance().GetString(MessageKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame4Root.GetInstance().ShowTips(LocManager.GetInstance().GetString(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
         Debug.Log("坐下:" + mChairID);
 
-        SoundManager.GetInstance().PlaySound(SoundType.OkBtn);
+        SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 		
-        Int64 coin = LoginManager.GetInstance().GetMyInfo().coin;
-        GameObject go = UIManager_Game4.OpenTakeCoinWindow(UIManager_Game4.GetRoot(), false);
+        Int64 coin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
+        GameObject go = MLPanelMgr.Show(MLPanelMgr.TakeCoin, false);
         if (go != null)
         {
-            UITakeCoinPage page = go.GetComponent<UITakeCoinPage>();
+            Valravik.UIGame42TakeCoinPage page = go.GetComponent<Valravik.UIGame42TakeCoinPage>();
             if (page != null)
             {
-                page.SetPageInfo(coin, roomInfo.minGold, roomInfo.maxGold, body.gameid, mRoomID, 1, mChairID, true,0);
+                page.OpenTakeCoinPage(coin, roomInfo.minGold, roomInfo.maxGold, body.gameid, mRoomID, 1, mChairID, true,0);
             }
         }
     }
@@ -1085,14 +1085,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetCards(cardsIndex, showAni);
+                mUIGame4PlayerPokerGame.HandPoker(cardsIndex, showAni);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetCards(cardsIndex, showAni);
+                mUIGame4PlayerPokerWatch.HandPoker(cardsIndex, showAni);
             }
         }
     }
@@ -1111,11 +1111,11 @@ public class UIGame4Player : MonoBehaviour
         }
         if (mMode == Game4PlayerMode.enPlayerMode_Game)
         {
-            mUIGame4PlayerPokerGame.ShowCards(cardsIndex, showAni, delay);
+            mUIGame4PlayerPokerGame.SetOpenPoker(cardsIndex, showAni, delay);
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
-            mUIGame4PlayerPokerWatch.ShowCards(cardsIndex, showAni, delay);
+            mUIGame4PlayerPokerWatch.SetOpenPoker(cardsIndex, showAni, delay);
         }
     }
 
@@ -1127,11 +1127,11 @@ public class UIGame4Player : MonoBehaviour
         }
         if (mMode == Game4PlayerMode.enPlayerMode_Game)
         {
-            mUIGame4PlayerPokerGame.ShowCards(cardsIndex, showAni, delay);
+            mUIGame4PlayerPokerGame.SetOpenPoker(cardsIndex, showAni, delay);
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
-            mUIGame4PlayerPokerWatch.ShowCards(cardsIndex, showAni, delay);
+            mUIGame4PlayerPokerWatch.SetOpenPoker(cardsIndex, showAni, delay);
         }
     }
 
@@ -1166,14 +1166,14 @@ public class UIGame4Player : MonoBehaviour
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.ShowHeadUI(true, fatherContainer, enableWidget);
+                    return mUIGame4PlayerPokerGame.DeployZhuanagJia(true, fatherContainer, enableWidget);
                 }
             }
             else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.ShowHeadUI(true, fatherContainer, enableWidget);
+                    return mUIGame4PlayerPokerWatch.DeployZhuanagJia(true, fatherContainer, enableWidget);
                 }
             }
         }
@@ -1181,11 +1181,11 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowHeadUI(false, null, false);
+                mUIGame4PlayerPokerGame.DeployZhuanagJia(false, null, false);
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowHeadUI(false, null, false);
+                mUIGame4PlayerPokerWatch.DeployZhuanagJia(false, null, false);
             }
         }
         return null;
@@ -1199,14 +1199,14 @@ public class UIGame4Player : MonoBehaviour
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.ShowHeadUI(true, fatherContainer, enableWidget);
+                    return mUIGame4PlayerPokerGame.DeployZhuanagJia(true, fatherContainer, enableWidget);
                 }
             }
             else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.ShowHeadUI(true, fatherContainer, enableWidget);
+                    return mUIGame4PlayerPokerWatch.DeployZhuanagJia(true, fatherContainer, enableWidget);
                 }
             }
         }
@@ -1214,11 +1214,11 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowHeadUI(false, null, false);
+                mUIGame4PlayerPokerGame.DeployZhuanagJia(false, null, false);
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowHeadUI(false, null, false);
+                mUIGame4PlayerPokerWatch.DeployZhuanagJia(false, null, false);
             }
         }
         return null;
@@ -1231,14 +1231,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetWatcher(playerWatcher);
+                mUIGame4PlayerPokerGame.SetWaitTextActive(playerWatcher);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetWatcher(playerWatcher);
+                mUIGame4PlayerPokerWatch.SetWaitTextActive(playerWatcher);
             }
         }
     }
@@ -1249,14 +1249,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetWatcher(playerWatcher);
+                mUIGame4PlayerPokerGame.SetWaitTextActive(playerWatcher);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetWatcher(playerWatcher);
+                mUIGame4PlayerPokerWatch.SetWaitTextActive(playerWatcher);
             }
         }
     }
@@ -1270,14 +1270,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.GrabIndicatorOn();
+                mUIGame4PlayerPokerGame.ShowHand();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.GrabIndicatorOn();
+                mUIGame4PlayerPokerWatch.ShowHand();
             }
         }
     }
@@ -1288,14 +1288,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.GrabIndicatorOn();
+                mUIGame4PlayerPokerGame.ShowHand();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.GrabIndicatorOn();
+                mUIGame4PlayerPokerWatch.ShowHand();
             }
         }
     }
@@ -1306,14 +1306,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ClearPopInfo();
+                mUIGame4PlayerPokerGame.ClearAll();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch !=null)
             {
-                mUIGame4PlayerPokerWatch.ClearPopInfo();
+                mUIGame4PlayerPokerWatch.ClearAll();
             }
         }
     }
@@ -1324,14 +1324,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ClearPopInfo();
+                mUIGame4PlayerPokerGame.ClearAll();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch !=null)
             {
-                mUIGame4PlayerPokerWatch.ClearPopInfo();
+                mUIGame4PlayerPokerWatch.ClearAll();
             }
         }
     }
@@ -1342,14 +1342,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.StopCountDown();
+                mUIGame4PlayerPokerGame.StopCountdown();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.StopCountDown();
+                mUIGame4PlayerPokerWatch.StopCountdown();
             }
         }
     }
@@ -1360,14 +1360,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.StopCountDown();
+                mUIGame4PlayerPokerGame.StopCountdown();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.StopCountDown();
+                mUIGame4PlayerPokerWatch.StopCountdown();
             }
         }
     }
@@ -1376,21 +1376,21 @@ public class UIGame4Player : MonoBehaviour
     {
         if (mPlayerStartUpChip.transform.localScale.y == 1)
         {
-            mPlayerStartUpChip.ResetChips();
+            mPlayerStartUpChip.ResetChip();
         }
 
         if (mMode == Game4PlayerMode.enPlayerMode_Game)
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.OpenChipRoot();
+                mUIGame4PlayerPokerGame.ResetChipPos();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.OpenChipRoot();
+                mUIGame4PlayerPokerWatch.ResetChipPos();
             }
         }
     }
@@ -1399,21 +1399,21 @@ public class UIGame4Player : MonoBehaviour
     {
         if (mPlayerStartUpChip.transform.localScale.y == 1)
         {
-            mPlayerStartUpChip.ResetChips();
+            mPlayerStartUpChip.ResetChip();
         }
 
         if (mMode == Game4PlayerMode.enPlayerMode_Game)
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.OpenChipRoot();
+                mUIGame4PlayerPokerGame.ResetChipPos();
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.OpenChipRoot();
+                mUIGame4PlayerPokerWatch.ResetChipPos();
             }
         }
     } 
@@ -1424,14 +1424,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetCoin(chip, mIsPlaying);
+                mUIGame4PlayerPokerGame.SetChips(chip, mIsPlaying);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetCoin(chip, mIsPlaying);
+                mUIGame4PlayerPokerWatch.SetChips(chip, mIsPlaying);
             }
         }
     }
@@ -1442,14 +1442,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetCoin(chip, mIsPlaying);
+                mUIGame4PlayerPokerGame.SetChips(chip, mIsPlaying);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetCoin(chip, mIsPlaying);
+                mUIGame4PlayerPokerWatch.SetChips(chip, mIsPlaying);
             }
         }
     }
@@ -1460,14 +1460,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetWinInfo(first, second, third);
+                mUIGame4PlayerPokerGame.PlayChipAnimation(first, second, third);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetWinInfo(first, second, third);
+                mUIGame4PlayerPokerWatch.PlayChipAnimation(first, second, third);
             }
         }
     }
@@ -1478,14 +1478,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetWinInfo(first, second, third);
+                mUIGame4PlayerPokerGame.PlayChipAnimation(first, second, third);
             }
         }
         else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetWinInfo(first, second, third);
+                mUIGame4PlayerPokerWatch.PlayChipAnimation(first, second, third);
             }
         }
     }
@@ -1525,7 +1525,7 @@ public class UIGame4Player : MonoBehaviour
         UIGame4SendCardAnimation anim = GetSendCardAnim();
         if (anim != null)
         {
-            anim.Stop();
+            anim.resetSendCardAnimation();
         }
     }
 
@@ -1534,7 +1534,7 @@ public class UIGame4Player : MonoBehaviour
         UIGame4SendCardAnimation anim = GetSendCardAnim();
         if (anim != null)
         {
-            anim.Stop();
+            anim.resetSendCardAnimation();
         }
     }
 
@@ -1568,7 +1568,7 @@ public class UIGame4Player : MonoBehaviour
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerGame.SetPlayerInfo(member);
+                    mUIGame4PlayerPokerGame.SetRoomMember(member);
                 }
             }
             else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
@@ -1580,7 +1580,7 @@ public class UIGame4Player : MonoBehaviour
                 if (mUIGame4PlayerPokerWatch != null)
                 {
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerWatch.SetPlayerInfo(member);
+                    mUIGame4PlayerPokerWatch.SetRoomMember(member);
                 }
             }
         }
@@ -1653,7 +1653,7 @@ public class UIGame4Player : MonoBehaviour
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerGame.SetPlayerInfo(member);
+                    mUIGame4PlayerPokerGame.SetRoomMember(member);
                 }
             }
             else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
@@ -1665,7 +1665,7 @@ public class UIGame4Player : MonoBehaviour
                 if (mUIGame4PlayerPokerWatch != null)
                 {
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerWatch.SetPlayerInfo(member);
+                    mUIGame4PlayerPokerWatch.SetRoomMember(member);
                 }
             }
         }
@@ -1758,7 +1758,7 @@ public class UIGame4Player : MonoBehaviour
             {
                 mSitdownRootObj.gameObject.SetActive(false);
             }
-            mUIGame4PlayerPokerGame.SetPopInfo(player, showPoker);
+            mUIGame4PlayerPokerGame.SetHandCard(player, showPoker);
         }
         else
         {
@@ -1774,7 +1774,7 @@ public class UIGame4Player : MonoBehaviour
             {
                 mSitdownRootObj.gameObject.SetActive(false);
             }
-            mUIGame4PlayerPokerGame.ChairEmpty();
+            mUIGame4PlayerPokerGame.ClearAll();
         }
     }
 
@@ -1786,11 +1786,11 @@ public class UIGame4Player : MonoBehaviour
         InitStartUpChip();
         if (mUIGame4PlayerPokerGame != null)
         {
-            mUIGame4PlayerPokerGame.ClearCards();
+            mUIGame4PlayerPokerGame.ClearAll();
         }
         if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.ClearCards();
+            mUIGame4PlayerPokerWatch.ClearAll();
         }
         ClearInfo();
     }
@@ -1802,7 +1802,7 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mMode == Game4PlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.GuCang(nickName, waitCangTime);
+                mUIGame4PlayerPokerGame.SetCardTypeAndFee(nickName, waitCangTime);
             }
         }
     }

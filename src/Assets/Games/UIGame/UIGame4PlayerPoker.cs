@@ -282,7 +282,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             if (i < mCardList.Length)
             {
-                mOpenPokerArray[i].sprite = Utility.changeIntColorToPokerColor(mCardList[i]);
+                mOpenPokerArray[i].sprite = Game4CardUtil.GetCardSprite(mCardList[i]);
                 
             }
         }
@@ -326,11 +326,11 @@ public class UIGame4PlayerPoker : MonoBehaviour
     private void onClickHeadButton()
     {
 
-        LMMonoSingleton<SoundManager>.GetInstance().playSound(SoundDefinition.SoundDefinitionID.SOUND_BUTTON_COMMON);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
 
-        if (CGameLogic.getPlayerId().Equals(CGameLogic.getMyUdbId()))
+        if (GetPlayerId().Equals(LoginManager.GetInstance().GetAccountBaseInfo().id))
         {
-            GameObject obj = CGameLogic.getGameSelf();
+            GameObject obj = MLPanelMgr.Show(MLPanelMgr.Game4Profile, false);
             if(obj != null)
             {
                 UIGame4ProfilePage page = obj.GetComponent<UIGame4ProfilePage>();
@@ -344,7 +344,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         }else
         {
             //点击玩家信息
-            GameObject gameAction = CGameLogic.getPlayerActionByU(CGameLogic.getMyUdbId(), false);
+            GameObject gameAction = MLPanelMgr.Show(MLPanelMgr.Game4Profile, false);
             if (gameAction != null)
             {
                 UIGame4ProfilePage[] pages = gameAction.GetComponentsInChildren<UIGame4ProfilePage>();
@@ -393,7 +393,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             headId = int.Parse(roomMember.icon);
         }
-        mHeadImage.sprite = CGameLogic.getHeadSpriteById(headId);
+        mHeadImage.sprite = HeadIconUtil.GetHeadIcon(headId);
 
         if (mZhangJiaImage != null)
         {
@@ -505,7 +505,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     //设置用户筹码
     public void setPlayerChip(long chips)
     {
-        string showStr = Utility.GetMoneyStr(chips);
+        string showStr = MoneyUtil.FormatMoney(chips);
         mChipsText.text = showStr;
         reAdjustChipTxt();
     }
@@ -649,7 +649,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             setCardTypeAndFee(string.Empty);
             if(hisMember.feeJetton > 0)
             {
-                setCardTypeAndFee(LMMonoSingleton<LocManager>.GetInstance().getString(KEY.KEY_GAME4_FEE).Replace("{MONEY}", hisMember.feeJetton.ToString()));
+                setCardTypeAndFee(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", hisMember.feeJetton.ToString()));
             }
             mPlayerResult.isWin(jetton > 0);
 
@@ -662,7 +662,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             {
                 headId = int.Parse(icon);
             }
-            mHeadImage.sprite = CGameLogic.getHeadSpriteById(headId);
+            mHeadImage.sprite = HeadIconUtil.GetHeadIcon(headId);
 
 
             if (mZhangJiaImage != null)
@@ -687,7 +687,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                 setGray(true);
                 if (mPlayerChip != null)
                 {
-                    mPlayerChip.ShowTypeWithoutAnim((CashJetton)CashJetton.FOLD);
+                    mPlayerChip.ShowType((ChipType)ChipType.FOLD);
                 }
             }
             else
@@ -698,7 +698,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                     {
                         if (i < cards.Length)
                         {
-                            mUnOpenPokerArray[i].sprite = Utility.changeIntColorToPokerColor(cards[i]);
+                            mUnOpenPokerArray[i].sprite = Game4CardUtil.GetCardSprite(cards[i]);
                             mUnOpenPokerArray[i].gameObject.SetActive(true);
                         }
                         else
@@ -743,7 +743,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             setCardTypeAndFee(string.Empty);
             if (hisMember.feeJetton > 0)
             {
-                setCardTypeAndFee(LMMonoSingleton<LocManager>.GetInstance().getString(KEY.KEY_GAME4_FEE).Replace("{MONEY}", hisMember.feeJetton.ToString()));
+                setCardTypeAndFee(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", hisMember.feeJetton.ToString()));
             }
             mPlayerResult.isWin(jetton > 0);
 
@@ -756,7 +756,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             {
                 headId = int.Parse(icon);
             }
-            mHeadImage.sprite = CGameLogic.getHeadSpriteById(headId);
+            mHeadImage.sprite = HeadIconUtil.GetHeadIcon(headId);
 
 
             if (mZhangJiaImage != null)
@@ -782,7 +782,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                 setGray(true);
                 if (mPlayerChip != null)
                 {
-                    mPlayerChip.ShowTypeWithoutAnim((CashJetton)CashJetton.FOLD);
+                    mPlayerChip.ShowType((ChipType)ChipType.FOLD);
                 }
             }
             else
@@ -793,7 +793,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                     {
                         if (i < cards.Length)
                         {
-                            mUnOpenPokerArray[i].sprite = Utility.changeIntColorToPokerColor(cards[i]);
+                            mUnOpenPokerArray[i].sprite = Game4CardUtil.GetCardSprite(cards[i]);
                             mUnOpenPokerArray[i].gameObject.SetActive(true);
                         }
                         else
@@ -898,7 +898,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             setPlayerChip(chips);
             if(isOption && chips == 0)
             {
-                mChipsText.text = LMMonoSingleton<LocManager>.GetInstance().getString(KEY.KEY_GAME4_USER_GOLD_ALLIN);
+                mChipsText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_USER_GOLD_ALLIN);
                 reAdjustChipTxt();
                 mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
             }
@@ -916,7 +916,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             mGetChipsAnimation.Play(startJetton, targetJetton, this);
         }
-        setCardTypeAndFee(LMMonoSingleton<LocManager>.GetInstance().getString(KEY.KEY_GAME4_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
+        setCardTypeAndFee(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
     }
 
     public void playChipAnimation(long startJetton, long targetJetton, long fee)
@@ -936,50 +936,50 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
     public void DealPlayerChip(TPBetState type, long jetton)
     {
-        CashJetton clip = CashJetton.BIG_BLIND;
+        ChipType clip = ChipType.BIG_BLIND;
         switch (type)
         {
             case TPBetState.enTPBetState_ALLIN:
             case TPBetState.enTPBetState_BET:
             case TPBetState.enTPBetState_RAISE:
                 {
-                    clip = CashJetton.RIASE;
+                    clip = ChipType.RIASE;
                     break;
                 }
             case TPBetState.enTPBetState_BIGBLIND:
                 {
-                    clip = CashJetton.BIG_BLIND;
+                    clip = ChipType.BIG_BLIND;
                     break;
                 }
             case TPBetState.enTPBetState_SMALLBLIND:
                 {
-                    clip = CashJetton.MIN_BLIND;
+                    clip = ChipType.MIN_BLIND;
                     break;
                 }
             case TPBetState.enTPBetState_CHECK:
                 {
-                    clip = CashJetton.CHECK;
+                    clip = ChipType.CHECK;
                     break;
                 }
             case TPBetState.enTPBetState_CALL:
                 {
-                    clip = CashJetton.CALL;
+                    clip = ChipType.CALL;
                     break;
                 }
             case TPBetState.enTPBetState_FOLD:
                 {
-                    clip = CashJetton.FOLD;
+                    clip = ChipType.FOLD;
                     break;
                 }
             case TPBetState.enTPBetState_BIGBLIND_NEWPLAYER:
                 {
-                    clip = CashJetton.BIG_BLIND;
+                    clip = ChipType.BIG_BLIND;
                     break;
                 }
         }
         if (mPlayerChip != null)
         {
-            mPlayerChip.ShowType(clip, jetton, false);
+            mPlayerChip.ShowChip(clip, jetton, false);
         }
     }
 
@@ -1007,7 +1007,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mPlayerChip != null)
         {
-            mPlayerChip.ResetPos();
+            mPlayerChip.ResetChip();
         }
     }
 
@@ -1023,7 +1023,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             if (i < cards.Length)
             {
-                mOpenPokerArray[i].sprite = Utility.changeIntColorToPokerColor(cards[i]);
+                mOpenPokerArray[i].sprite = Game4CardUtil.GetCardSprite(cards[i]);
 
             }
         }
@@ -1045,7 +1045,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             if (i < cards.Length)
             {
-                mUnOpenPokerArray[i].sprite = Utility.changeIntColorToPokerColor(cards[i]);
+                mUnOpenPokerArray[i].sprite = Game4CardUtil.GetCardSprite(cards[i]);
 
             }
             mUnOpenPokerArray[i].gameObject.SetActive(true);

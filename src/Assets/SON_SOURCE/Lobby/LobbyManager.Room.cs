@@ -14,6 +14,7 @@ public partial class LobbyManager
         RegisterProfileCmd();
         RegisterLobbyCmd();
         RegisterBankCmd();
+        RegisterChatCmd();
         RegisterGames();
     }
 

@@ -9,8 +9,17 @@ public static class EventKey
     /// <summary>切换语言</summary>
     public const int LANGUAGE_CHANGE = 5;
 
+    /// <summary>房间成员变化: 有人坐下 (SC_CMD_ROOM_SITDOWN_body), 房间按 LobbyManager.GetRoomEnterBody() 刷新座位</summary>
+    public const int ROOM_DATA_CHANGE = 6;
+
     /// <summary>游戏消息 (GameEventData)</summary>
     public const int GAME_MESSAGE = 9;
+
+    /// <summary>房间里的聊天 (SC_CMD_CHAT)</summary>
+    public const int CHAT = 10;
+
+    /// <summary>彩金池的金额 (long)</summary>
+    public const int JACKPOT_POOL = 12;
 
     /// <summary>已开着的房间又收到进房应答 (断线重连, 回到房间): 房间按 LobbyManager.GetRoomEnterBody() 刷新</summary>
     public const int ROOM_ENTER = 14;

@@ -20,6 +20,7 @@ public enum ProtoIndexes
     CMD_QUERY_JACKPOT_WINLIST = 15,
     CMD_CHANGE_PASSWORD = 16,
     CMD_BROADCAST = 17,
+    CMD_ROOM_BACKLOBBY = 32,
     CS_SUBS_QUERY_MAIL_ISREAD = 92,
     CMD_QUERY_CURRENTFIXROOM = 46,
     CMD_QUERY_RULES_NEWS = 66,
@@ -43,4 +44,8 @@ public enum ProtoIndexes
     CS_CMD_ROOM_SITDOWN = 72,
     CMD_ADD_CHIPS = 73,
     CMD_STORE_PURCHASE = 74,
+    // chat in the rooms (Texas; Gaple and the point game later)
+    CMD_CHAT = 110,
+    // game 4 (Texas)
+    CMD_QUERY_JACKPOT_POOL = 111,
 }

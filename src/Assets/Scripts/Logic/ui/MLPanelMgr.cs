@@ -30,6 +30,10 @@ public static class MLPanelMgr
     public const string TakeCoin = "UIGame42TakeCoinPage";
     public const string Store = "UIStorePage";
     public const string Tutorial = "UITutorialPage";
+    // game 4 (Texas)
+    public const string Game4Root = "UIGame4Root";
+    public const string Game4Chat = "UIGame4ChatPage";
+    public const string Game4Profile = "UIGame4ProfilePage";
 
     private const string PagePath = "UI/Page/";
 

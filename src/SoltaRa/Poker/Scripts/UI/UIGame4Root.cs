@@ -18,17 +18,17 @@ public partial class UIGame4Root : MonoBehaviour
     {
         //先把所有人的牌背面翻过来
         TexaspokerProto.CmpPlayer[] all = res.AllPlayerCmpRes;
-        int localViewId = LMMonoSingleton<LobbyManager>.GetInstance().bkv();
+        int localViewId = LMMonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].mfl();
+            mGamePlayerList[i].TurnCards();
         }
         for (int i = 0; i < all.Length; i++)
         {
             if (localViewId != all[i].CharId)
             {
                 //更新卡牌
-                mGamePlayerList[all[i].CharId].mfk(all[i].holeCards, all[i].directOver);
+                mGamePlayerList[all[i].CharId].SetCards(all[i].holeCards, all[i].directOver);
             }
         }
     }
@@ -38,8 +38,8 @@ public partial class UIGame4Root : MonoBehaviour
     /// </summary>
     private void InitRoomPlayers()
     {
-        int dizhu_pos = LMMonoSingleton<LobbyManager>.GetInstance().bkw();
-        int playerAfterDizhu_pos = mln(dizhu_pos);
+        int dizhu_pos = LMMonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
+        int playerAfterDizhu_pos = GetSeatOffset(dizhu_pos);
         RefreshSeatVisibility();
         mGamePlayerList.Clear();
         for (int i = playerAfterDizhu_pos; i < mMaxPlayer; ++i)
@@ -53,7 +53,7 @@ public partial class UIGame4Root : MonoBehaviour
         //先清空信息
         for (int i = 0; i < mGamePlayerList.Count; ++i)
         {
-            mGamePlayerList[i].mem(null, i, mRoomID);
+            mGamePlayerList[i].SetPlayerInfo(null, i, mRoomID);
         }
         //初始化数字信息
         for (int i = 0; i < mTableNum.Length; i++)
@@ -77,11 +77,11 @@ public partial class UIGame4Root : MonoBehaviour
                 mTableNum[seat].text = (i + 1).ToString();
             }
         }
-        ClientProto.SC_CMD_ROOM_ENTER_body rodata = LMMonoSingleton<LobbyManager>.GetInstance().bkj();
+        ClientProto.SC_CMD_ROOM_ENTER_body rodata = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         ClientProto.RoomMember[] memberlist = rodata.memberlist;
         for (int i = 0; i < memberlist.Length; i++)
         {
-            mGamePlayerList[memberlist[i].chair].mem(memberlist[i], memberlist[i].chair, mRoomID);
+            mGamePlayerList[memberlist[i].chair].SetPlayerInfo(memberlist[i], memberlist[i].chair, mRoomID);
         }
     }
 
@@ -99,15 +99,15 @@ public partial class UIGame4Root : MonoBehaviour
     /// </summary>
     private void ShowEscapeMessageBox()
     {
-        mEscapeMessageBox = mt.bav(mt.zr(), false);
+        mEscapeMessageBox = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
 
         UIMessageBoxPage messagePage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messagePage != null)
         {
-            messagePage.cdc(nm.enMessageBoxType_OK_CACNEL,
-                    LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_NOTICE_TITLE),
-                    LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ESCAPE_TABLE),
-                    mld);
+            messagePage.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
+                    LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE),
+                    LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_ESCAPE_TABLE),
+                    OnEscapeMessageBox);
         }
     }
 
@@ -116,7 +116,7 @@ public partial class UIGame4Root : MonoBehaviour
     /// </summary>
     private void UpdateCountdown()
     {
-        int localViewId = LMMonoSingleton<LobbyManager>.GetInstance().bkv();
+        int localViewId = LMMonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
         if (localViewId < 0)
         {
             return;
@@ -124,29 +124,29 @@ public partial class UIGame4Root : MonoBehaviour
         long lastOperationTime = 0;
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].mer())
+            if (mGamePlayerList[i].IsInPlaying())
             {
-                if (i != localViewId && mGamePlayerList[i].mew() > lastOperationTime)
+                if (i != localViewId && mGamePlayerList[i].GetTurnAllChip() > lastOperationTime)
                 {
-                    lastOperationTime = mGamePlayerList[i].mew();
+                    lastOperationTime = mGamePlayerList[i].GetTurnAllChip();
                 }
             }
         }
-        if (mGamePlayerList[localViewId].mfe() > 0)
+        if (mGamePlayerList[localViewId].GetPlayerBetChip() > 0)
         {
             if (mUserBar != null)
             {
-                if (mGamePlayerList[localViewId].mfe() + mGamePlayerList[localViewId].mew() <= lastOperationTime)
+                if (mGamePlayerList[localViewId].GetPlayerBetChip() + mGamePlayerList[localViewId].GetTurnAllChip() <= lastOperationTime)
                 {
-                    mUserBar.mdj(2);//超时
+                    mUserBar.ShowState(2);//超时
                 }
-                else if (mGamePlayerList[localViewId].mew() < lastOperationTime)
+                else if (mGamePlayerList[localViewId].GetTurnAllChip() < lastOperationTime)
                 {
-                    mUserBar.mdj(1);//后手
+                    mUserBar.ShowState(1);//后手
                 }
                 else
                 {
-                    mUserBar.mdj(0);//先手
+                    mUserBar.ShowState(0);//先手
                 }
             }
         }
@@ -154,7 +154,7 @@ public partial class UIGame4Root : MonoBehaviour
         {
             if (mUserBar != null)
             {
-                mUserBar.mdk();
+                mUserBar.Hide();
             }
         }
     }
@@ -162,8 +162,8 @@ public partial class UIGame4Root : MonoBehaviour
     private bool IsSpectator()
     {
         bool canonLine = true;
-        ClientProto.AccountBaseInfo account = LMMonoSingleton<LoginManager>.GetInstance().bxv();
-        ClientProto.SC_CMD_ROOM_ENTER_body roomData = LMMonoSingleton<LobbyManager>.GetInstance().bkj();
+        ClientProto.AccountBaseInfo account = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomData = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         if(account!=null&&roomData!=null)
         {
             string id = account.id;
@@ -186,9 +186,9 @@ public partial class UIGame4Root : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].mfs() == chat.body.playerId)
+            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetID() == chat.body.playerId)
             {
-                mGamePlayerList[i].mfr(chat.body.content.type == 3 ? true : false, chat.body.content.tent, mEmojAllSpriteLists);
+                mGamePlayerList[i].ShowTalk(chat.body.content.type == 3 ? true : false, chat.body.content.tent, mEmojAllSpriteLists);
             }
         }
 
@@ -204,25 +204,25 @@ public partial class UIGame4Root : MonoBehaviour
     /// </summary>
     /// <param name="type">类型</param>
     /// <returns></returns>
-    string GetRoomTypeText(@is type)
+    string GetRoomTypeText(RoomType type)
     {
         string result = string.Empty;
         switch (type)
         {
-            case @is.enRoomType_Smallest:
-                result = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_SAMLLEST);
+            case RoomType.enRoomType_Smallest:
+                result = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
-            case @is.enRoomType_Small:
-                result = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_SAMLL);
+            case RoomType.enRoomType_Small:
+                result = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
-            case @is.enRoomType_Medium:
-                result = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_MEDIUM);
+            case RoomType.enRoomType_Medium:
+                result = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
-            case @is.enRoomType_Large:
-                result = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_LARGE);
+            case RoomType.enRoomType_Large:
+                result = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
-            case @is.enRoomType_VIP:
-                result = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ROOMLIST_TAP_VIP);
+            case RoomType.enRoomType_VIP:
+                result = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return result;
@@ -233,8 +233,8 @@ public partial class UIGame4Root : MonoBehaviour
     /// </summary>
     private void RecalculatePlayerPositions()
     {
-        int dizhu_pos = LMMonoSingleton<LobbyManager>.GetInstance().bkw();
-        int playerAfterDizhu_pos = mln(dizhu_pos);
+        int dizhu_pos = LMMonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
+        int playerAfterDizhu_pos = GetSeatOffset(dizhu_pos);
         RefreshSeatVisibility();
         mGamePlayerList.Clear();
         for (int i = playerAfterDizhu_pos; i < mMaxPlayer; ++i)
@@ -248,7 +248,7 @@ public partial class UIGame4Root : MonoBehaviour
         //先清空信息
         for (int i = 0; i < mGamePlayerList.Count; ++i)
         {
-            mGamePlayerList[i].mem(null, i, mRoomID);
+            mGamePlayerList[i].SetPlayerInfo(null, i, mRoomID);
         }
         //初始化数字信息
         for (int i = 0; i < mTableNum.Length; i++)
@@ -272,11 +272,11 @@ public partial class UIGame4Root : MonoBehaviour
                 mTableNum[seat].text = (i + 1).ToString();
             }
         }
-        ClientProto.SC_CMD_ROOM_ENTER_body rodata = LMMonoSingleton<LobbyManager>.GetInstance().bkj();
+        ClientProto.SC_CMD_ROOM_ENTER_body rodata = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         ClientProto.RoomMember[] memberlist = rodata.memberlist;
         for (int i = 0; i < memberlist.Length; i++)
         {
-            mGamePlayerList[memberlist[i].chair].mem(memberlist[i], memberlist[i].chair, mRoomID);
+            mGamePlayerList[memberlist[i].chair].SetPlayerInfo(memberlist[i], memberlist[i].chair, mRoomID);
         }
 
     }
@@ -294,7 +294,7 @@ public partial class UIGame4Root : MonoBehaviour
         if (Time.time > mNextQueryJeackPotTime && !this.gameObject.name.ToLower().EndsWith("v"))
         {
             mNextQueryJeackPotTime = Time.time + 10;
-            LMMonoSingleton<LobbyManager>.GetInstance().bqd();
+            LMMonoSingleton<LobbyManager>.GetInstance().QueryJackpotPool();
         }
 
         //显示剩余多少秒可以进行看牌
@@ -302,7 +302,7 @@ public partial class UIGame4Root : MonoBehaviour
         {
             if (mCheckCardEndTime > Time.realtimeSinceStartup && (mCheckCardEndTime - Time.realtimeSinceStartup <= mCheckCardCD / 1000f))
             {
-                string content = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_GAME4_CHECK_CARD_TIME);
+                string content = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_CHECK_CARD_TIME);
                 mCheckCardTimeText.text = content.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
             }
             else
@@ -335,10 +335,10 @@ public partial class UIGame4Root : MonoBehaviour
         }
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].mfh();
+            mGamePlayerList[i].ClearTurnAllChip();
         }
-        mGame4ChipsText.text = mv.bdq(totalJetton);
-        mmw();
+        mGame4ChipsText.text = MoneyUtil.FormatMoney(totalJetton);
+        MoveChipsToPot();
         mAllGameChip = totalJetton;
         if (!mGame4ChipsRoot.activeSelf)
         {
@@ -346,7 +346,7 @@ public partial class UIGame4Root : MonoBehaviour
             {
                 StopCoroutine(mPotCoroutine);
             }
-            mPotCoroutine = StartCoroutine(mmx(0.6f));
+            mPotCoroutine = StartCoroutine(ShowPotRoot(0.6f));
         }
     }
 
@@ -354,19 +354,19 @@ public partial class UIGame4Root : MonoBehaviour
     {
         if (mIsStartPlayResult)
         {
-            mnq();
+            ClearHandResult();
         }
     }
 
     public void ShowTips(string content)
     {
-        GameObject newTips = mt.bav(mt.zv(), false);
+        GameObject newTips = MLPanelMgr.Show(MLPanelMgr.Tips, false);
         if (newTips != null)
         {
             UITipsPage msgBox = newTips.GetComponent<UITipsPage>();
             if (msgBox != null)
             {
-                msgBox.cfb(content, 1.0f);
+                msgBox.ShowTips(content, 1.0f);
             }
         }
     }
@@ -375,14 +375,14 @@ public partial class UIGame4Root : MonoBehaviour
     {
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(6, mnc);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(9, mnd);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(10, mnz);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(12, mnp);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(13, mne);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(14, mny);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(4, mnt);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(16, mnt);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(6, OnRoomDataChange);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, OnGameMessage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(10, OnChat);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(12, OnJackpotPool);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(13, ShowBuyJackpotTips);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, OnRoomEnter);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(4, OnSeatsRefresh);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(16, OnSeatsRefresh);
         }
 
         mTypeText = null;
@@ -414,9 +414,9 @@ public partial class UIGame4Root : MonoBehaviour
 
     private void AddSitDownHistory(string playerName)
     {
-        string temp = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_GAME4_MOVEHISTORY_SITDOWN);
+        string temp = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_MOVEHISTORY_SITDOWN);
         temp = temp.Replace(MOVEHIS_KEY_NAME, playerName);
-        mnl(temp);
+        AddMoveHistory(temp);
     }
 
     /// <summary>
@@ -427,18 +427,18 @@ public partial class UIGame4Root : MonoBehaviour
         UnityEngine.Debug.Log("==================ProcessSendPublicCard====================");
 
         mPublicPokerList.Clear();
-        mlg();
+        HideCountdown();
 
         int[] data = res.publicCardList;
         int len = data.Length;
 
-        int localViewId = LMMonoSingleton<LobbyManager>.GetInstance().bkv();
+        int localViewId = LMMonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
         if (localViewId >= 0 && mSendHandCard != null && mSendHandCard.cardList != null && mSendHandCard.cardList.Length > 1)
         {
             //开最大牌型
             float pkTime = len == 3 ? 4 : 2;
-            string str = ox.mir(mSendHandCard.cardList, res.publicCardList);
-            mGamePlayerList[localViewId].mfw(str, pkTime);
+            string str = Game4CardUtil.GetBestHandText(mSendHandCard.cardList, res.publicCardList);
+            mGamePlayerList[localViewId].PlayerGuCang(str, pkTime);
         }
 
         if (len > 5)
@@ -453,7 +453,7 @@ public partial class UIGame4Root : MonoBehaviour
 
         for (int i = 0; i < len; i++)
         {
-            mTablePokerArray[i].sprite = ou.mbx(data[i]);
+            mTablePokerArray[i].sprite = Game4CardUtil.GetCardSprite(data[i]);
             mPublicPokerList.Add(data[i]);
         }
 
@@ -481,7 +481,7 @@ public partial class UIGame4Root : MonoBehaviour
                 }
             }
 
-            LMMonoSingleton<SoundManager>.GetInstance().cbo("Texas_turnriver_flip");
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound("Texas_turnriver_flip");
             Spine.AnimationState mAnimationState = mGrilAni.AnimationState;
             if (mAnimationState != null)
             {
@@ -514,7 +514,7 @@ public partial class UIGame4Root : MonoBehaviour
                 }
             }
 
-            LMMonoSingleton<SoundManager>.GetInstance().cbo("Texas_turnriver_flip");
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound("Texas_turnriver_flip");
             Spine.AnimationState mAnimationState = mGrilAni.AnimationState;
             if (mAnimationState != null)
             {
@@ -547,27 +547,27 @@ public partial class UIGame4Root : MonoBehaviour
         if (res == null)
             UnityEngine.Debug.LogError("1.后台数据错误！！！");
 
-        mt.baq(mt.bab());
+        MLPanelMgr.Close(MLPanelMgr.Game4Profile);
 
         mIsGameStart = false;
 
-        mlg();
+        HideCountdown();
         ResetAllPlayers();
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].meh();
+            mGamePlayerList[i].StopCountDown();
         }
         if (mUserBar != null)
         {
-            mUserBar.mdk();
+            mUserBar.Hide();
         }
         if (mTurnBar != null)
         {
-            mTurnBar.mda();
+            mTurnBar.Hide();
         }
 
-        int loc = LMMonoSingleton<LobbyManager>.GetInstance().bkv();
+        int loc = LMMonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 
         // record game result
         TexaspokerProto.PotCmpRes[] PotResult = res.GameResult;
@@ -601,28 +601,28 @@ public partial class UIGame4Root : MonoBehaviour
                 if (res.AllPlayerCmpRes[i].CharId == loc)
                 {
                     //更新总下注
-                    LMMonoSingleton<LoginManager>.GetInstance().bxw(res.AllPlayerCmpRes[i].allPacketJetton);
+                    LMMonoSingleton<LoginManager>.GetInstance().SetTwoCoin(res.AllPlayerCmpRes[i].allPacketJetton);
                     break;
                 }
             }
         }
 
-        mGameResultControl.mon(res, this);
+        mGameResultControl.ShowResult(res, this);
     }
 
     void OnDestroy()
     {
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(6, mnc);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(9, mnd);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(10, mnz);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(12, mnp);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(13, mne);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(14, mny);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(6, OnRoomDataChange);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, OnGameMessage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(10, OnChat);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(12, OnJackpotPool);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(13, ShowBuyJackpotTips);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, OnRoomEnter);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(4, mnt);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(16, mnt);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(4, OnSeatsRefresh);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(16, OnSeatsRefresh);
         }
 
         mTypeText = null;
@@ -668,16 +668,16 @@ public partial class UIGame4Root : MonoBehaviour
         {
             StopCoroutine(mJumpCor);
         }
-        mJumpCor = StartCoroutine(mnv());
+        mJumpCor = StartCoroutine(JumpValueRoutine());
     }
 
     public int GetSmallBlind() { return mSmallBlind; }
 
     private void AddSitDownHistoryRecord(string playerName)
     {
-        string temp = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_GAME4_MOVEHISTORY_SITDOWN);
+        string temp = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_MOVEHISTORY_SITDOWN);
         temp = temp.Replace(MOVEHIS_KEY_NAME, playerName);
-        mnl(temp);
+        AddMoveHistory(temp);
     }
 
     /// <summary>
@@ -726,7 +726,7 @@ public partial class UIGame4Root : MonoBehaviour
         {
             StopCoroutine(mOpenOpenCardCoroutine[index]);
         }
-        mOpenOpenCardCoroutine[index] = StartCoroutine(mmj(index, delay));
+        mOpenOpenCardCoroutine[index] = StartCoroutine(OpenTableCardRoutine(index, delay));
     }
     private Tween CreateJumpTween(Text target, float targetY, float unused)
     {
@@ -743,26 +743,26 @@ public partial class UIGame4Root : MonoBehaviour
     public void SetResultFinalJetton(TexaspokerProto.CmpPlayer[] players, bool applyToLocal)
     {
         UnityEngine.Debug.LogError("SetResultFinalJetton");
-        int localViewId = LMMonoSingleton<LobbyManager>.GetInstance().bkv();
+        int localViewId = LMMonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
         if (players != null)
         {
             UIGame4Player player = null;
             for (int i = 0; i < players.Length; ++i)
             {
-                player = mmr(players[i].playerid);
+                player = GetPlayerByID(players[i].playerid);
                 if (player != null)
                 {
                     UnityEngine.Debug.LogError("SetFinaleJetton:" + players[i].playerid + ":" + players[i].totalJetton);
-                    if (localViewId == player.mee())
+                    if (localViewId == player.GetChairID())
                     {
                         if (applyToLocal)
                         {
-                            player.mek(players[i].totalJetton);
+                            player.SetPlayerChip(players[i].totalJetton);
                         }
                     }
                     else
                     {
-                        player.mek(players[i].totalJetton);
+                        player.SetPlayerChip(players[i].totalJetton);
                     }
                 }
             }
@@ -782,14 +782,14 @@ public partial class UIGame4Root : MonoBehaviour
 
     private void ShowBuyJackpotTips(int eventId, object data)
     {
-        ShowTips(LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+        ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
 
     private void ResetAllPlayers()
     {
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
-            mGame4PlayerArray[i].met();
+            mGame4PlayerArray[i].ClearTurnAllChip();
         }
     }
 
@@ -816,10 +816,10 @@ public partial class UIGame4Root : MonoBehaviour
 
     private void AddResultHistory(string playerName, int showType, long winMoney, long fee, int cardType, int[] cardList)
     {
-        string info = LMMonoSingleton<LocManager>.GetInstance().buf((global::a)showType);
+        string info = LMMonoSingleton<LocManager>.GetInstance().GetString((LocKey)showType);
         info = info.Replace(MOVEHIS_KEY_NAME, playerName);
-        info = info.Replace(MOVEHIS_KEY_MONEY, mv.bdq(winMoney));
-        info = info.Replace(MOVEHIS_KEY_FEE, mv.bdq(fee));
+        info = info.Replace(MOVEHIS_KEY_MONEY, MoneyUtil.FormatMoney(winMoney));
+        info = info.Replace(MOVEHIS_KEY_FEE, MoneyUtil.FormatMoney(fee));
         int temp = 153;
         if (cardType == 11)
         {
@@ -837,7 +837,7 @@ public partial class UIGame4Root : MonoBehaviour
         }
         else
         {
-            info = info.Replace(MOVEHIS_KEY_CARDTYPE, LMMonoSingleton<LocManager>.GetInstance().buf((global::a)temp));
+            info = info.Replace(MOVEHIS_KEY_CARDTYPE, LMMonoSingleton<LocManager>.GetInstance().GetString((LocKey)temp));
             string cards = string.Empty;
             for (int i = 0; i < cardList.Length; ++i)
             {
@@ -883,19 +883,19 @@ public partial class UIGame4Root : MonoBehaviour
             info = info.Replace(MOVEHIS_KEY_CARD, cards);
         }
 
-        mnl(info);
+        AddMoveHistory(info);
     }
 
     private System.Collections.IEnumerator HandCardRoutine(int[] cards, float delay)
     {
-        return mmd(cards, delay);
+        return DealHandCardRoutine(cards, delay);
     }
 
     private void AddGameStartHistory(int gameNum)
     {
-        string temp = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_GAME4_MOVEHISTORY_GAME_START);
+        string temp = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_MOVEHISTORY_GAME_START);
         temp = temp.Replace(MOVEHIS_KEY_GAMENUM, gameNum.ToString());
-        mnl(temp);
+        AddMoveHistory(temp);
     }
 
     /// <summary>
@@ -909,9 +909,9 @@ public partial class UIGame4Root : MonoBehaviour
 
     private void AddStandUpHistory(string playerName)
     {
-        string temp = LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_GAME4_MOVEHISTORY_STANDUP);
+        string temp = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_MOVEHISTORY_STANDUP);
         temp = temp.Replace(MOVEHIS_KEY_NAME, playerName);
-        mnl(temp);
+        AddMoveHistory(temp);
     }
 
     /// <summary>
@@ -921,34 +921,34 @@ public partial class UIGame4Root : MonoBehaviour
     /// <param name="data"></param>
     private void OnGameMessage(int eventId, object data)
     {
-        ey msg = (ey)data;
+        Game4Message msg = (Game4Message)data;
         bool exception = false;
         //屏蔽已经收到的消息seq
-        switch (msg.na)
+        switch (msg.subcmd)
         {
             case 14:
-                exception = mme(msg.nl.logicSeq);
+                exception = IsOldLogicSeq(msg.standUp.logicSeq);
                 break;
             case 7:
-                exception = mme(msg.ng.logicSeq);
+                exception = IsOldLogicSeq(msg.gameStart.logicSeq);
                 break;
             case 1:
-                exception = mme(msg.nb.logicSeq);
+                exception = IsOldLogicSeq(msg.sendHandCard.logicSeq);
                 break;
             case 2:
-                exception = mme(msg.nc.logicSeq);
+                exception = IsOldLogicSeq(msg.publicCards.logicSeq);
                 break;
             case 3:
-                exception = mme(msg.nd.logicSeq);
+                exception = IsOldLogicSeq(msg.sendBet.logicSeq);
                 break;
             case 4:
-                exception = mme(msg.ne.logicSeq);
+                exception = IsOldLogicSeq(msg.noticeBet.logicSeq);
                 break;
             case 5:
-                exception = mme(msg.nf.logicSeq);
+                exception = IsOldLogicSeq(msg.compCardsRes.logicSeq);
                 break;
             case 12:
-                exception = mme(msg.nk.logicSeq);
+                exception = IsOldLogicSeq(msg.potList.logicSeq);
                 break;
             default:
                 break;
@@ -959,33 +959,33 @@ public partial class UIGame4Root : MonoBehaviour
         }
 
         //解析游戏消息
-        switch (msg.na)
+        switch (msg.subcmd)
         {
             case 14:
-                mmf(msg.nl);
+                OnStandUp(msg.standUp);
                 break;
             case 7:
-                mmg(msg.ng);
+                OnGameStart(msg.gameStart);
                 break;
             case 1:
-                mmh(msg.nb);
+                OnSendHandCard(msg.sendHandCard);
                 break;
             case 2:
                 {
-                    ProcessSendPublicCard(msg.nc);
+                    ProcessSendPublicCard(msg.publicCards);
                     break;
                 }
             case 3:
-                mml(msg.nd);
+                OnSendBet(msg.sendBet);
                 break;
             case 4:
                 {
-                    mmn(msg.ne);
+                    OnNoticeBet(msg.noticeBet);
                     break;
                 }
             case 5:
                 {
-                    ProcessCompCardsRes(msg.nf);
+                    ProcessCompCardsRes(msg.compCardsRes);
                     break;
                 }
             case 8:
@@ -995,21 +995,21 @@ public partial class UIGame4Root : MonoBehaviour
             case 10:
                 break;
             case 12:
-                UpdatePotChips(msg.nk);
+                UpdatePotChips(msg.potList);
                 break;
         }
     }
 
     private void OpenChatPage()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.UIOpen);
 
         if (mChatAnimator != null)
         {
             mChatAnimator.Play("ui_quan", 0, 0f);
         }
 
-        GameObject PopPageRoot = mt.bav(mt.zt(), false);
+        GameObject PopPageRoot = MLPanelMgr.Show(MLPanelMgr.Game4Chat, false);
         if (PopPageRoot != null)
         {
             UIGame4ChatPage[] chatPageArray = PopPageRoot.GetComponentsInChildren<UIGame4ChatPage>();
@@ -1018,7 +1018,7 @@ public partial class UIGame4Root : MonoBehaviour
             {
                 foreach (var item in chatPageArray)
                 {
-                    item.mjc(moveHistory, mChatPageIsChat);
+                    item.changeChatSetShow(moveHistory, mChatPageIsChat);
                 }
             }
         }
@@ -1031,9 +1031,9 @@ public partial class UIGame4Root : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].mfs() == tor.body.playerId)
+            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetID() == tor.body.playerId)
             {
-                mGamePlayerList[i].mfr(tor.body.content.type == 3 ? true : false, tor.body.content.tent, mEmojAllSpriteLists);
+                mGamePlayerList[i].ShowTalk(tor.body.content.type == 3 ? true : false, tor.body.content.tent, mEmojAllSpriteLists);
             }
         }
 
@@ -1051,7 +1051,7 @@ public partial class UIGame4Root : MonoBehaviour
     /// <param name="addColor">是否添加金额颜色</param>
     public void UpdateFinalResult(TexaspokerProto.PotCmpRes potResult, bool addColor)
     {
-        mmq(potResult, 4.0f, addColor);
+        ShowPotResult(potResult, 4.0f, addColor);
     }
 
 }

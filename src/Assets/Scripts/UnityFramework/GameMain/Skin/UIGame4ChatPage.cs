@@ -55,7 +55,7 @@ public class UIGame4ChatPage : MonoBehaviour
 
     public void changeChatSetShow(List<string> list, bool isChatShow)
     {
-        if (!LoginManager.GetInstance().isLogin())
+        if (!LoginManager.GetInstance().IsShowChat())
         {
             isChatShow = false;
             mTapBarChat.gameObject.SetActive(false);
@@ -131,19 +131,19 @@ public class UIGame4ChatPage : MonoBehaviour
     void OnClickClose()
     {
 
-        SoundManager.GetInstance().PlayEffect(Music.ui_close);
+        SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
         if (name.ToLower().EndsWith("v"))
         {
             mRootImage.rectTransform.DOAnchorPosY(-244, 0.4f).SetEase(DG.Tweening.Ease.OutQuad).OnComplete(delegate
             {
-                UIManager.ClosePanel(UIManager.GetTopPanel());
+                MLPanelMgr.Close(MLPanelMgr.GetCurActivePageKey());
             });
         }
         else
         {
             mRootImage.rectTransform.DOAnchorPosX(-778f, 0.25f).SetEase(DG.Tweening.Ease.OutQuad).OnComplete(delegate
             {
-                UIManager.ClosePanel(UIManager.GetTopPanel());
+                MLPanelMgr.Close(MLPanelMgr.GetCurActivePageKey());
             });
         }
 
@@ -152,14 +152,14 @@ public class UIGame4ChatPage : MonoBehaviour
 
     public void OnItemClicked(GameObject obj, string ss)
     {
-        SoundManager.GetInstance().PlayEffect(Music.ui_close);
-        UIManager.ClosePanel(UIManager.GetTopPanel());
+        SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
+        MLPanelMgr.Close(MLPanelMgr.GetCurActivePageKey());
         LobbyManager.GetInstance().SendChatLink(true, ss);
     }
 
     public void OnComItemClicked(GameObject obj, string ss)
     {
-        UIManager.ClosePanel(UIManager.GetTopPanel());
+        MLPanelMgr.Close(MLPanelMgr.GetCurActivePageKey());
         LobbyManager.GetInstance().SendChatLink(false, ss);
     }
 
@@ -280,20 +280,20 @@ public class UIGame4ChatPage : MonoBehaviour
 
     public void OnItemClickedV(GameObject obj, string ss)
     {
-        SoundManager.GetInstance().PlayEffect(Music.ui_close);
-        UIManager.ClosePanel(UIManager.GetTopPanel());
+        SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
+        MLPanelMgr.Close(MLPanelMgr.GetCurActivePageKey());
         LobbyManager.GetInstance().SendChatLink(true, ss);
     }
 
     public void OnComItemClickedV(GameObject obj, string ss)
     {
-        UIManager.ClosePanel(UIManager.GetTopPanel());
+        MLPanelMgr.Close(MLPanelMgr.GetCurActivePageKey());
         LobbyManager.GetInstance().SendChatLink(false, ss);
     }
 
     public void changeChatSetShowV(List<string> list, bool isChatShow)
     {
-        if (!LoginManager.GetInstance().isLogin())
+        if (!LoginManager.GetInstance().IsShowChat())
         {
             isChatShow = false;
             mTapBarChat.gameObject.SetActive(false);

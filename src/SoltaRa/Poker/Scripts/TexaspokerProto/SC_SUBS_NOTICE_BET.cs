@@ -1,0 +1,17 @@
+using System;
+
+namespace TexaspokerProto
+{
+    /// <summary>
+    /// 子命令 4: 轮到一个座位下注 (能否看牌, 跟注要多少, 最少加注)
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_NOTICE_BET
+    {
+        public int logicSeq;
+        public int chair;
+        public bool bShowCheck;
+        public long callValue;
+        public long minRaise;
+    }
+}
