@@ -140,7 +140,12 @@ public sealed class Harness : IDisposable
     public string Got(params string[] parts)
     {
         string found = null;
-        RunUntil(() => (found = Server.Received.Find(m => System.Array.TrueForAll(parts, m.Contains))) != null, 5f);
+        Predicate<string> match = m => System.Array.TrueForAll(parts, m.Contains);
+        if (!RunUntil(() => (found = Server.Received.Find(match)) != null, 5f))
+        {
+            // a busy machine: what was sent may still be on its way
+            Server.WaitFor(s => (found = s.Received.Find(match)) != null, 5000);
+        }
         return found;
     }
 

@@ -12,5 +12,7 @@ public partial class LobbyManager
         AddGameRootPage("7", MLPanelMgr.Game7Root);
         WsNetMgr.RegisterGameMessageParser("7", Game7.NotifyGameMessage.Parse);
         RegisterRouletteCmd();
+        // Texas (4)
+        RegisterTexas();
     }
 }

@@ -39,6 +39,10 @@ public static class MLPanelMgr
     // roulette (game 7)
     public const string RoulettePage = "UIRoomCasinoRoulettePage";
     public const string Game7Root = "UIGame7Root";
+    // game 4 (Texas)
+    public const string Game4Root = "UIGame4Root";
+    public const string Game4Chat = "UIGame4ChatPage";
+    public const string Game4Profile = "UIGame4ProfilePage";
 
     private const string PagePath = "UI/Page/";
 

@@ -39,5 +39,6 @@ namespace ClientProto
         public string icon;
         public long coin;
         public int chair;
+        public long jetton;
     }
 }
