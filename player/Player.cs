@@ -115,6 +115,12 @@ public static class Player
                     Report(StandIn.Type(pt[0], pt.Length > 1 ? pt[1] : string.Empty), pt[0]);
                 }
                 break;
+            case "swipe":
+                {
+                    string[] ps = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    Report(StandIn.Swipe(ps), rest);
+                }
+                break;
             case "drag":
                 {
                     string[] pd = rest.Split(' ');
@@ -141,7 +147,7 @@ public static class Player
             case "quit":
                 return false;
             default:
-                Console.WriteLine("! commands: screen, click PATH, type PATH TEXT, drag PATH DX DY, key KEYCODE, push TEXT, wait SECONDS, quit");
+                Console.WriteLine("! commands: screen, click PATH, type PATH TEXT, swipe PATH PATH..., drag PATH DX DY, key KEYCODE, push TEXT, wait SECONDS, quit");
                 break;
         }
         return true;

@@ -8,7 +8,7 @@ public class CardMove : MonoBehaviour, IPointerDownHandler,IPointerEnterHandler
 
     public void Click(PointerEventData ponit)
     {
-        UIGame14Root.Instance.cardManager.Drag(transform);
+        UIGame14Root.GetInstance().cardManager.Drag(transform);
     }
 
     private void Start()
@@ -19,18 +19,18 @@ public class CardMove : MonoBehaviour, IPointerDownHandler,IPointerEnterHandler
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        UIGame14Root.Instance.cardManager.DragEnd(transform);
+        UIGame14Root.GetInstance().cardManager.DragEvery(transform);
     }
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        UIGame14Root.Instance.cardManager.Drag(transform);
+        UIGame14Root.GetInstance().cardManager.Drag(transform);
     }
 
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        UIGame14Root.Instance.cardManager.DragEnd(transform);
+        UIGame14Root.GetInstance().cardManager.DragEvery(transform);
 
     }
 

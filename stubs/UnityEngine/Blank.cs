@@ -56,15 +56,29 @@ namespace UnityEngine
             return null;
         }
 
-        // A prefab's view in the program's Resources: {"lists": {"mField": 8}}.
-        static Dictionary<string, int> View(string path)
+        // The name the nearest prefab's view gives a field's object, if it names one; else the field's name.
+        static string ViewName(GameObject go, string field)
         {
+            for (var t = go.tr; t != null; t = t.parentT)
+                if (t.go.viewNames != null && t.go.viewNames.TryGetValue(field, out string n)) return n;
+            return field;
+        }
+
+        // A prefab's view in the program's Resources: {"lists": {"mField": 8}, "names": {"mField": "Name"}}.
+        static Dictionary<string, int> View(string path, out Dictionary<string, string> names)
+        {
+            names = null;
             var f = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path + ".view.json");
             if (!System.IO.File.Exists(f)) return null;
             using var doc = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(f));
             var res = new Dictionary<string, int>();
             if (doc.RootElement.TryGetProperty("lists", out var lists))
                 foreach (var p in lists.EnumerateObject()) res[p.Name] = p.Value.GetInt32();
+            if (doc.RootElement.TryGetProperty("names", out var named))
+            {
+                names = new Dictionary<string, string>();
+                foreach (var p in named.EnumerateObject()) names[p.Name] = p.Value.GetString();
+            }
             return res;
         }
 
@@ -73,7 +87,7 @@ namespace UnityEngine
         {
             int slash = path.TrimEnd('/').LastIndexOf('/');
             string name = slash < 0 ? path.TrimEnd('/') : path.TrimEnd('/').Substring(slash + 1);
-            var g = new GameObject(name, false, true) { blank = true, view = View(path) };
+            var g = new GameObject(name, false, true) { blank = true, view = View(path, out var names), viewNames = names };
             var t = ProgramType(name);
             if (t != null) g.AddComponent(t);
             return g;
@@ -131,7 +145,7 @@ namespace UnityEngine
                 var ft = f.FieldType;
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
-                    if ((f.GetValue(c) as Object) == null) { var v = Make(go, ft, f.Name); if (v != null) f.SetValue(c, v); }
+                    if ((f.GetValue(c) as Object) == null) { var v = Make(go, ft, ViewName(go, f.Name)); if (v != null) f.SetValue(c, v); }
                     continue;
                 }
                 var el = Ser.ElementType(ft);

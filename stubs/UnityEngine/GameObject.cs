@@ -18,6 +18,8 @@ namespace UnityEngine
         internal bool ownParentPending, holder;
         // a prefab's view: how many widgets each list field holds (Resources/<path>.view.json)
         internal Dictionary<string, int> view;
+        // and the names the real prefab gives the objects of some fields, where the code checks them by name
+        internal Dictionary<string, string> viewNames;
         string tagName = "Untagged";
 
         public GameObject() : this("New Game Object") { }

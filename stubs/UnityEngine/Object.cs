@@ -214,7 +214,7 @@ namespace UnityEngine
         static GameObject CloneGo(GameObject src, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
         {
             var dst = new GameObject(src.name, false, src.transform is RectTransform);
-            dst.activeSelfFlag = src.activeSelf; dst.tag = src.tag; dst.layer = src.layer; dst.blank = src.blank; dst.blankDepth = src.blankDepth; dst.ownParentPending = src.ownParentPending; dst.holder = src.holder; dst.view = src.view;
+            dst.activeSelfFlag = src.activeSelf; dst.tag = src.tag; dst.layer = src.layer; dst.blank = src.blank; dst.blankDepth = src.blankDepth; dst.ownParentPending = src.ownParentPending; dst.holder = src.holder; dst.view = src.view; dst.viewNames = src.viewNames;
             map[src] = dst; map[src.transform] = dst.transform;
             src.transform.CopyTo(dst.transform);
             foreach (var c in src.comps)

@@ -211,7 +211,7 @@ namespace UnityEngine
         public TouchType type { get; set; }
     }
 
-    // Fed by the host: a key given to StandIn.Key is down during the next frame only.
+    // Fed by the host: a key given to StandIn.Key is down during the next frame only; touches come from StandIn.Click and Swipe.
     public static class Input
     {
         static readonly object gate = new object();

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using UnityEngine.EventSystems;
@@ -16,6 +17,8 @@ namespace UnityEngine
         static readonly List<string> lines = new List<string>();
         static readonly object logGate = new object();
         static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
+        // a finger on the screen: one step a frame (its touch phase and the pointer events it brings), run before Update
+        static readonly Queue<KeyValuePair<TouchPhase, Action>> touches = new Queue<KeyValuePair<TouchPhase, Action>>();
         [ThreadStatic] static bool inLogHandler;
         const int MaxLogLines = 5000;
 
@@ -58,6 +61,7 @@ namespace UnityEngine
         {
             Engine.ResetAll();
             while (posted.TryDequeue(out _)) { }
+            touches.Clear();
             Time.Reset();
             Input.Reset();
             Resources.Reset();
@@ -77,6 +81,13 @@ namespace UnityEngine
             Time.Advance(seconds);
             Engine.Frame++;
             Input.NextFrame();
+            Input.touchList.Clear();
+            if (touches.Count > 0)
+            {
+                var step = touches.Dequeue();
+                Input.touchList.Add(new Touch { phase = step.Key, tapCount = 1 });
+                if (step.Value != null) Safe(step.Value);
+            }
             int n = posted.Count;
             for (int i = 0; i < n && posted.TryDequeue(out var a); i++) Safe(a);
             Engine.RunStarts();
@@ -170,6 +181,7 @@ namespace UnityEngine
             return null;
         }
 
+        // Each active object: path, text, input, toggle, sprite, button, and its place when moved from where it was made (x, y).
         public static List<string> Screen()
         {
             var res = new List<string>();
@@ -182,6 +194,8 @@ namespace UnityEngine
                 if (g.FindComp(typeof(Toggle)) is Toggle tg) sb.Append("  toggle=").Append(tg.isOn ? "on" : "off");
                 if (g.FindComp(typeof(Image)) is Image im && im.enabledFlag && im.sprite != null) sb.Append("  sprite=").Append(im.sprite.name);
                 if (g.FindComp(typeof(Button)) is Button) sb.Append("  (button)");
+                var lp = g.tr.localPosition;
+                if (lp.x != 0f || lp.y != 0f) sb.Append("  pos=(").Append(lp.x.ToString("0.#", CultureInfo.InvariantCulture)).Append(", ").Append(lp.y.ToString("0.#", CultureInfo.InvariantCulture)).Append(')');
                 res.Add(sb.ToString());
             }
             return res;
@@ -208,6 +222,37 @@ namespace UnityEngine
             var clickTarget = ExecuteEvents.GetEventHandler<IPointerClickHandler>(g);
             if (clickTarget != null) { e.pointerClick = clickTarget; ExecuteEvents.Execute(clickTarget, e, ExecuteEvents.pointerClickHandler); }
             ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerExitHandler);
+            // the tap's touch: down in the next frame, up in the one after
+            touches.Enqueue(new KeyValuePair<TouchPhase, Action>(TouchPhase.Began, null));
+            touches.Enqueue(new KeyValuePair<TouchPhase, Action>(TouchPhase.Ended, null));
+            return true;
+        }
+
+        // A finger put down on the first object, moved over the others (one a frame) and lifted in the frame after:
+        // each frame's touch phase and pointer events (down, enter/exit, up) go before that frame's Update.
+        public static bool Swipe(params string[] paths)
+        {
+            var gs = (paths ?? new string[0]).Select(Find).ToList();
+            if (gs.Count == 0 || gs.Contains(null)) return false;
+            PointerEventData e = null;
+            for (int i = 0; i < gs.Count; i++)
+            {
+                GameObject g = gs[i], prev = i > 0 ? gs[i - 1] : null;
+                touches.Enqueue(new KeyValuePair<TouchPhase, Action>(i == 0 ? TouchPhase.Began : TouchPhase.Moved, () =>
+                {
+                    if (e == null) e = Pointer(g);
+                    if (prev != null) ExecuteEvents.ExecuteHierarchy(prev, e, ExecuteEvents.pointerExitHandler);
+                    e.pointerEnter = g;
+                    ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerEnterHandler);
+                    if (prev == null) { e.pointerPress = ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerDownHandler) ?? g; e.rawPointerPress = g; }
+                }));
+            }
+            GameObject last = gs[gs.Count - 1];
+            touches.Enqueue(new KeyValuePair<TouchPhase, Action>(TouchPhase.Ended, () =>
+            {
+                ExecuteEvents.Execute(e.pointerPress, e, ExecuteEvents.pointerUpHandler);
+                ExecuteEvents.ExecuteHierarchy(last, e, ExecuteEvents.pointerExitHandler);
+            }));
             return true;
         }
 

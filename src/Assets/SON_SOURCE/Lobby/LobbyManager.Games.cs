@@ -5,5 +5,7 @@ public partial class LobbyManager
     /// </summary>
     private void RegisterGames()
     {
+        AddGameRootPage(UIGame14Root.GameId, MLPanelMgr.Game14Root);
+        WsNetMgr.RegisterGameMessageParser(UIGame14Root.GameId, UIGame14Root.ParseGameMessage);
     }
 }

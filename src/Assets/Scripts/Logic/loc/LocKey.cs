@@ -64,4 +64,6 @@ public enum LocKey
     KEY_STORE_UNAVAILABLE,
     KEY_STORE_PURCHASE_FAILED,
     KEY_STORE_PURCHASE_OK,
+    // Big Two (game 14)
+    KEY_GAME14_CANNOT_PLAY,
 }

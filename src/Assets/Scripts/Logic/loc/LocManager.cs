@@ -90,6 +90,8 @@ public class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_STORE_UNAVAILABLE, "The store is not available now." },
         { LocKey.KEY_STORE_PURCHASE_FAILED, "The purchase did not go through; no chips were added." },
         { LocKey.KEY_STORE_PURCHASE_OK, "Your chips have been added." },
+        // Big Two (game 14)
+        { LocKey.KEY_GAME14_CANNOT_PLAY, "These cards cannot be played now." },
     };
 
     private LocaleType mLocalType = LocaleType.KEY_EN;

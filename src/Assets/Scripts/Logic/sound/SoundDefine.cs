@@ -8,4 +8,8 @@ public static class SoundDefine
     public const string NormalClick = "Sound/normal_click";
     public const string UIOpen = "Sound/ui_open";
     public const string MoveMenu = "Sound/move_menu";
+    // Big Two (game 14)
+    public const string BigTwo_Group = "Sound/Game14/group";
+    public const string BigTwo_UnGroup = "Sound/Game14/ungroup";
+    public const string BigTwo_PlayCard = "Sound/Game14/play_card";
 }

@@ -30,6 +30,9 @@ public static class MLPanelMgr
     public const string TakeCoin = "UIGame42TakeCoinPage";
     public const string Store = "UIStorePage";
     public const string Tutorial = "UITutorialPage";
+    // Big Two (game 14)
+    public const string Game14Root = "UIGame14Root";
+    public const string Game14Profile = "Game14ProfilePage";
 
     private const string PagePath = "UI/Page/";
 

@@ -88,12 +88,15 @@ public class UILobby : MonoBehaviour
     }
 
     /// <summary>
-    /// 选中一个游戏: 有房间列表页的游戏打开它, 其它的取房间列表
+    /// 选中一个游戏: 有房间列表页的游戏打开它, 没有房间列表的 (大老二) 打开快速入座, 其它的取房间列表
     /// </summary>
     public void ChangeLobby(string gameId)
     {
         switch (gameId)
         {
+            case "14":
+                OpenQuickSeat(gameId);
+                break;
             default:
                 LobbyManager.GetInstance().QueryGameRoomList(gameId, (int)RoomType.enRoomType_Smallest);
                 break;

@@ -27,7 +27,7 @@ namespace ClientProto
         public string gameid;
         public int roomtype;
         public int maxmember;
-        public string fixRoomPriv;
+        public string fixRoomPrivate;
     }
 
     [Serializable]
@@ -37,6 +37,7 @@ namespace ClientProto
         public string name;
         public string icon;
         public long coin;
+        public long jetton;
         public int chair;
     }
 }

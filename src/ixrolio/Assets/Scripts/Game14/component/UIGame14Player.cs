@@ -114,7 +114,7 @@ namespace Game14
             head.gameObject.SetActive(true);
 
             mHead = mMember.icon;
-            head.sprite = PlayHead.GetSprite(int.Parse(mMember.icon));
+            head.sprite = HeadIconUtil.GetHeadIcon(int.Parse(mMember.icon));
             sit.gameObject.SetActive(false);
 
             seatParent.SetActive(true);
@@ -126,7 +126,7 @@ namespace Game14
             mRoomMember.icon = mMember.icon;
             mRoomMember.jetton = mMember.jetton;
             mCurMoney = mMember.jetton;
-            coin.text = CommonUtils.getTotalNum(mMember.jetton);
+            coin.text = MoneyUtil.FormatMoney(mMember.jetton);
             SetMyDataObjState(true);
 
             sitTableNum.transform.parent.gameObject.SetActive(false);
@@ -145,11 +145,11 @@ namespace Game14
 
             if (mNum < 0)
             {
-                Arrow.sprite = UIGame14Root.getInstance().Arrows[1];
+                Arrow.sprite = UIGame14Root.GetInstance().Arrows[1];
             }
             else
             {
-                Arrow.sprite = UIGame14Root.getInstance().Arrows[0];
+                Arrow.sprite = UIGame14Root.GetInstance().Arrows[0];
                 SetWinCoin(true);
             }
             StartCoroutine(changeTextState(true, mNum, mSum, mCurMoney));
@@ -160,18 +160,18 @@ namespace Game14
         public void ShowResult(long mOffset, long mSum, string playName, int icon = 0)
         {
             playerName.text = playName;
-            head.sprite = PlayHead.GetSprite(icon);
-            myBet.text = CommonUtils.getTotalNum(mOffset);
+            head.sprite = HeadIconUtil.GetHeadIcon(icon);
+            myBet.text = MoneyUtil.FormatMoney(mOffset);
             ImgCoin.transform.localPosition = new Vector3(0, 35, 0);
             ImgCoin.SetActive(true);
-            coin.text = CommonUtils.getTotalNum(mSum);
+            coin.text = MoneyUtil.FormatMoney(mSum);
             if (mOffset >= 0)
             {
-                Arrow.sprite = UIGame14Root.getInstance().Arrows[0];
+                Arrow.sprite = UIGame14Root.GetInstance().Arrows[0];
             }
             else
             {
-                Arrow.sprite = UIGame14Root.getInstance().Arrows[1];
+                Arrow.sprite = UIGame14Root.GetInstance().Arrows[1];
             }
             seatParent.SetActive(true);
             head.gameObject.SetActive(true);
@@ -303,7 +303,7 @@ namespace Game14
                 for (int i = 0; i < mCard.Length; i++)
                 {
                     Debug.Log("玩家出的牌：" + mCard[i]);
-                    fiveCard.transform.GetChild(4 - i).GetComponent<Image>().sprite = UIGame14Root.getInstance().GetCard(mCard[i]);
+                    fiveCard.transform.GetChild(4 - i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(mCard[i]);
                 }
             }
             else
@@ -315,13 +315,13 @@ namespace Game14
                 for (int i = 0; i < mCard.Length; i++)
                 {
                     Debug.Log("玩家出的牌：" + mCard[i]);
-                    fiveCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.getInstance().GetCard(mCard[i]);
+                    fiveCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(mCard[i]);
                 }
             }
             fiveCard.transform.localPosition = new Vector3(fiveCard.transform.localPosition.x, fiveCard.transform.localPosition.y, -300f);
             fiveCard.transform.DOLocalMoveZ(0f, 0.1f, false).OnComplete(() =>
             {
-                UIGame14Root.getInstance().OnPlayCardShow();
+                UIGame14Root.GetInstance().OnPlayCardShow();
             });
             SetNumberofCards(myCardNum);
         }
@@ -334,7 +334,7 @@ namespace Game14
             {
                 for (int i = 0; i < mCard.Length; i++)
                 {
-                    fiveCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.getInstance().GetCard(mCard[i]);
+                    fiveCard.transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(mCard[i]);
                     fiveCard.transform.GetChild(i).gameObject.SetActive(show);
                 }
             }
@@ -369,10 +369,10 @@ namespace Game14
             this.seatParent.SetActive(false);
             this.mCurPosition = pos;
 
-            this.sitTableNum.GetComponent<Image>().sprite = UIGame14Root.getInstance().SitNum[this.mCurPosition + 1];
-            this.sitNameNum.GetComponent<Image>().sprite = UIGame14Root.getInstance().SitNum[this.mCurPosition + 1];
+            this.sitTableNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[this.mCurPosition + 1];
+            this.sitNameNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[this.mCurPosition + 1];
             this.selfSit = selfpos;
-            this.transform.position = pos == -1 ? mPlayerPosition.position : UIGame14Root.getInstance().GetPlayerPositionBySelfPosition(selfpos).position;
+            this.transform.position = pos == -1 ? mPlayerPosition.position : UIGame14Root.GetInstance().GetPlayerPositionBySelfPosition(selfpos).position;
             Debug.Log(pos + "    " + selfpos);
         }
         public void setHaveFlagAndPosLocal(int pos = -1, int selfpos = -1)
@@ -380,25 +380,25 @@ namespace Game14
             this.seatParent.SetActive(false);
             this.mCurPosition = pos;
 
-            this.sitTableNum.GetComponent<Image>().sprite = UIGame14Root.getInstance().SitNum[this.mCurPosition + 1];
-            this.sitNameNum.GetComponent<Image>().sprite = UIGame14Root.getInstance().SitNum[this.mCurPosition + 1];
+            this.sitTableNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[this.mCurPosition + 1];
+            this.sitNameNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[this.mCurPosition + 1];
             this.selfSit = selfpos;
-            this.transform.position = pos == -1 ? mPlayerPosition.position : UIGame14Root.getInstance().GetLocalPositionBySelfPosition(selfpos).position;
+            this.transform.position = pos == -1 ? mPlayerPosition.position : UIGame14Root.GetInstance().GetLocalPositionBySelfPosition(selfpos).position;
             Debug.Log(pos + "    " + selfpos);
         }
         public void SetPosition(int pos = -1)
         {
             this.mCurPosition = pos;
-            this.sitTableNum.GetComponent<Image>().sprite = UIGame14Root.getInstance().SitNum[this.mCurPosition + 1];
-            this.sitNameNum.GetComponent<Image>().sprite = UIGame14Root.getInstance().SitNum[this.mCurPosition + 1];
+            this.sitTableNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[this.mCurPosition + 1];
+            this.sitNameNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[this.mCurPosition + 1];
         }
         public void SetMySelfSit(int pos)
         {
             mCurPosition = pos;
             selfSit = pos;
             mySelfSit = pos;
-            this.sitTableNum.GetComponent<Image>().sprite = UIGame14Root.getInstance().SitNum[pos + 1];
-            this.sitNameNum.GetComponent<Image>().sprite = UIGame14Root.getInstance().SitNum[pos + 1];
+            this.sitTableNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[pos + 1];
+            this.sitNameNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[pos + 1];
         }
         public void showTalk(bool isExp,string chat,Sprite[] mChatData)
         {
@@ -498,8 +498,8 @@ namespace Game14
         }
         void OnHeadItemClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayLocalAudioClip(SoundManager.private_AUDIO_Clip_Type.MENU_OK);
-            GameObject mGameP = PopManager.SyncShowPop(ResourceConst.GAME14PROFILEPAGE, UIConst.CAN_BACK);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
+            GameObject mGameP = MLPanelMgr.Show(MLPanelMgr.Game14Profile, false);
             if (mGameP != null)
             {
                 Game14ProfilePage mDTP = mGameP.GetComponent<Game14ProfilePage>();
@@ -516,7 +516,7 @@ namespace Game14
         {
             StopAllCoroutines();
             DOTween.Kill("Move" + mCurPosition);
-            if (mCurPosition == UIGame14Root.getInstance().mCurSitNum)
+            if (mCurPosition == UIGame14Root.GetInstance().mCurSitNum)
             {
                 HeadAnimeFadeDownLocal(0f);
             }
@@ -525,7 +525,7 @@ namespace Game14
                 seatParent.SetActive(isGaming);
             }
             this.sitTableNum.transform.parent.gameObject.SetActive(!isHavePop);
-            transform.position = UIGame14Root.getInstance().GetPlayerPositionBySelfPosition(mySelfSit).position;
+            transform.position = UIGame14Root.GetInstance().GetPlayerPositionBySelfPosition(mySelfSit).position;
             selfSit = mySelfSit;
         }
         /// <summary>
@@ -542,7 +542,7 @@ namespace Game14
             sitTableNum.transform.parent.gameObject.SetActive(false);
             for (int i = selfSit; i < 4 && !found; i++)
             {
-                positions.Add(UIGame14Root.getInstance().GetPlayerPositionBySelfPosition(i));
+                positions.Add(UIGame14Root.GetInstance().GetPlayerPositionBySelfPosition(i));
                 if (positions[positions.Count - 1].position == mPlayerPosition.position)
                 {
                     found = true;
@@ -550,7 +550,7 @@ namespace Game14
             }
             for (int i = 0; i < selfSit && !found; i++)
             {
-                positions.Add(UIGame14Root.getInstance().GetPlayerPositionBySelfPosition(i));
+                positions.Add(UIGame14Root.GetInstance().GetPlayerPositionBySelfPosition(i));
                 if (positions[positions.Count - 1].position == mPlayerPosition.position)
                 {
                     found = true;
@@ -573,7 +573,7 @@ namespace Game14
                             if (isLast)
                             {
                                 seatParent.SetActive(true);
-                                if (mCurPosition == UIGame14Root.getInstance().mCurSitNum)
+                                if (mCurPosition == UIGame14Root.GetInstance().mCurSitNum)
                                 {
                                     HeadAnimeFadeDownLocal(moveTime);
                                 }
@@ -591,7 +591,7 @@ namespace Game14
                     sequence.Append(transform.DOMove(positions[1].position, moveTime, false).SetEase(Ease.Linear)).OnComplete(() =>
                     {
                         seatParent.SetActive(true);
-                        if (mCurPosition == UIGame14Root.getInstance().mCurSitNum)
+                        if (mCurPosition == UIGame14Root.GetInstance().mCurSitNum)
                         {
                             HeadAnimeFadeDownLocal(moveTime);
                         }
@@ -606,7 +606,7 @@ namespace Game14
             else
             {
                 seatParent.SetActive(true);
-                if (mCurPosition == UIGame14Root.getInstance().mCurSitNum)
+                if (mCurPosition == UIGame14Root.GetInstance().mCurSitNum)
                 {
                     HeadAnimeFadeDownLocal(1f);
                 }
@@ -635,7 +635,7 @@ namespace Game14
             bool found = false;
             for (int i = selfSit; i < 4 && !found; i++)
             {
-                positions.Add(UIGame14Root.getInstance().GetLocalPositionBySelfPosition(i));
+                positions.Add(UIGame14Root.GetInstance().GetLocalPositionBySelfPosition(i));
                 if (positions[positions.Count - 1].position == mPlayerPosition.position)
                 {
                     found = true;
@@ -643,7 +643,7 @@ namespace Game14
             }
             for (int i = 0; i < selfSit && !found; i++)
             {
-                positions.Add(UIGame14Root.getInstance().GetLocalPositionBySelfPosition(i));
+                positions.Add(UIGame14Root.GetInstance().GetLocalPositionBySelfPosition(i));
                 if (positions[positions.Count - 1].position == mPlayerPosition.position)
                 {
                     found = true;
@@ -667,7 +667,7 @@ namespace Game14
                             if (isLast)
                             {
                                 seatParent.SetActive(true);
-                                if (mCurPosition == UIGame14Root.getInstance().mCurSitNum)
+                                if (mCurPosition == UIGame14Root.GetInstance().mCurSitNum)
                                 {
                                     HeadAnimeFadeDownLocalS(moveTime);
                                 }
@@ -685,7 +685,7 @@ namespace Game14
                     {
                         seatParent.SetActive(true);
                         sitTableNum.transform.parent.gameObject.SetActive(!isHavePop);
-                        if (mCurPosition == UIGame14Root.getInstance().mCurSitNum)
+                        if (mCurPosition == UIGame14Root.GetInstance().mCurSitNum)
                         {
                             HeadAnimeFadeDownLocalS(moveTime - 0.1f);
                         }
@@ -700,7 +700,7 @@ namespace Game14
             {
                 seatParent.SetActive(true);
                 sitTableNum.transform.parent.gameObject.SetActive(!isHavePop);
-                if (mCurPosition == UIGame14Root.getInstance().mCurSitNum)
+                if (mCurPosition == UIGame14Root.GetInstance().mCurSitNum)
                 {
                     HeadAnimeFadeDownLocalS(0.9f);
                 }
@@ -742,8 +742,8 @@ namespace Game14
         }
         public void SetSitTableNum(int number)
         {
-            sitTableNum.transform.Find("Image").GetComponent<Image>().sprite = UIGame14Root.getInstance().SitNum[number + 1];
-            sitNameNum.transform.Find("Image").GetComponent<Image>().sprite = UIGame14Root.getInstance().SitNum[number + 1];
+            sitTableNum.transform.Find("Image").GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[number + 1];
+            sitNameNum.transform.Find("Image").GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[number + 1];
             sitTableNum.gameObject.SetActive(true);
         }
         private void Update()
@@ -783,18 +783,18 @@ namespace Game14
         private void ResetNotSitDonw()
         {
             AccountBaseInfo accountBase = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
-            SC_CMD_ROOM_ENTER_body mRoomEnter = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomInfo();
+            SC_CMD_ROOM_ENTER_body mRoomEnter = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             FixRoomInfo mRoomInfo = mRoomEnter.roomInfo;
             FixRoomBig2Info mRoomLoal = JsonUtility.FromJson<FixRoomBig2Info>(mRoomInfo.fixRoomPrivate);
             SC_SUBS_GAME_STATUS mGameStatus = mRoomLoal.gameStatus;
 
             transform.GetComponent<RectTransform>().anchoredPosition = headRecive;
-            UIGame14Root.getInstance().RestoreGameStatus(accountBase, mGameStatus);
+            UIGame14Root.GetInstance().RestoreGameStatus(accountBase, mGameStatus);
         }
         public void PlayerRestLocal()
         {
             DOTween.Kill("MoveS" + mCurPosition);
-            if (mCurPosition == UIGame14Root.getInstance().mCurSitNum)
+            if (mCurPosition == UIGame14Root.GetInstance().mCurSitNum)
             {
                 HeadAnimeFadeDownLocalS(0f);
             }
@@ -803,7 +803,7 @@ namespace Game14
                 seatParent.SetActive(isGaming);
             }
             this.sitTableNum.transform.parent.gameObject.SetActive(!isHavePop);
-            transform.position = UIGame14Root.getInstance().GetLocalPositionBySelfPosition(mySelfSit).position;
+            transform.position = UIGame14Root.GetInstance().GetLocalPositionBySelfPosition(mySelfSit).position;
             selfSit = mySelfSit;
         }
         private IEnumerator changeTextState(bool show, long mOffset, long sum, long mCurCoin = 0)
@@ -811,14 +811,14 @@ namespace Game14
             yield return new WaitForSeconds(0.1f);
             ImgCoin.SetActive(show);
             myBet.transform.localPosition = new Vector3(0, 0, 0);
-            myBet.text = CommonUtils.getTotalNum(mOffset);
+            myBet.text = MoneyUtil.FormatMoney(mOffset);
             float width = myBet.preferredWidth;
             myBet.transform.localPosition = new Vector3(myBet.transform.localPosition.x + 20, myBet.transform.localPosition.y, 0);
             ImgCoin.GetComponent<RectTransform>().sizeDelta = new Vector2(width + 60, 25);
             ImgCoin.transform.Find("Image").localPosition = new Vector3((-(width / 2) + 4), 0, 0);
             ImgCoin.transform.Find("ImgArrow").localPosition = new Vector3(-(width / 2 + 20), 0, 0);
             ImgCoin.transform.DOLocalMoveY(40, 1f).OnComplete(() => {
-                UIGame14Root.getInstance().SetBoardChip(sum, this.coin, false, true, null, mCurCoin, false, 0.5f);
+                UIGame14Root.GetInstance().SetBoardChip(sum, this.coin, false, true, null, mCurCoin, false, 0.5f);
             });
         }
         #region 按钮时间
@@ -827,25 +827,25 @@ namespace Game14
         /// </summary>
         private void OnSitButtonClick()
         {
-            SC_CMD_ROOM_ENTER_body mRoomEnter = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomInfo();
+            SC_CMD_ROOM_ENTER_body mRoomEnter = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             FixRoomInfo mRoomInfo = mRoomEnter.roomInfo;
             FixRoomBig2Info mRoomLoal = JsonUtility.FromJson<FixRoomBig2Info>(mRoomInfo.fixRoomPrivate);
             mCurMoney = LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.coin;
             Debug.Log("当前我的钱为++++++++++++++" + mCurMoney);
-            GameObject buyIn = PopManager.SyncShowPop(ResourceConst.GAME14BUYIN_PAGE, UIConst.CAN_BACK);
+            GameObject buyIn = MLPanelMgr.Show(MLPanelMgr.TakeCoin, false);
             if (buyIn != null)
             {
-                UIGame14BuyIn nCBI = buyIn.GetComponent<UIGame14BuyIn>();
+                Valravik.UIGame42TakeCoinPage nCBI = buyIn.GetComponent<Valravik.UIGame42TakeCoinPage>();
                 if (nCBI != null)
                 {
-                    nCBI.show(mCurMoney, mRoomLoal.smallStake, mRoomId.ToString(), mCurPosition, false);
+                    nCBI.OpenTakeCoinPage(mCurMoney, mRoomLoal.smallStake, mCurMoney, "14", mRoomEnter.roomid, Valravik.UIGame42TakeCoinPage.OPENTYPE_SITDOWN, mCurPosition, false);
                 }
                 CS_OPEN_INPUT_MONEY mCSpPrepare = new CS_OPEN_INPUT_MONEY();
                 mCSpPrepare.cmd = 87;
                 mCSpPrepare.gameid = "14";
                 mCSpPrepare.sitNum = mCurPosition;
                 string choneToSitDown = JsonUtility.ToJson(mCSpPrepare);
-                SocketManager.SendData(choneToSitDown, false);
+                WsNetMgr.Send(choneToSitDown, false);
             }
         }
         #endregion

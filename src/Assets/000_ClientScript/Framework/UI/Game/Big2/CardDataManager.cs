@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using np = Big2CardType;
 
 public class CardDataManager : MonoBehaviour
 {
@@ -166,11 +167,11 @@ public class CardDataManager : MonoBehaviour
             case SelectType.normal:
                 ShouldEnable(cardNormal.gameObject, cardIndex);
                 ShouldEnable(groupCard);
-                LMMonoSingleton<SoundManager>.GetInstance().PlayEffectMusic(LMMonoSingleton<LocManager>.GetInstance().GetTextValue(bn.BigTwo_Group));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.BigTwo_Group);
                 break;
             case SelectType.group:
                 OnAnalysisGroupClick();
-                LMMonoSingleton<SoundManager>.GetInstance().PlayEffectMusic(LMMonoSingleton<LocManager>.GetInstance().GetTextValue(bn.BigTwo_UnGroup));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.BigTwo_UnGroup);
                 break;
         }
     }
