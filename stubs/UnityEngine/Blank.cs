@@ -57,13 +57,15 @@ namespace UnityEngine
         }
 
         // A prefab's view in the program's Resources: {"lists": {"mField": 8}, "values": {"mWidget": {"mField": 1}},
-        // "children": {"mWidget": {"childName": "ComponentType"}}}: list sizes, the values a widget's serialized fields
-        // hold, and the children (with a component each) a widget or prefab field holds, as the real prefab has them.
+        // "children": {"mWidget": {"childName": "ComponentType"}}, "names": {"mField": "Name"}}: list sizes, the values a
+        // widget's serialized fields hold, the children (with a component each) a widget or prefab field holds, and the
+        // names the real prefab gives the objects of some fields where the code checks them by name.
         internal sealed class View
         {
             internal readonly Dictionary<string, int> lists = new Dictionary<string, int>();
             internal readonly Dictionary<string, System.Text.Json.JsonElement> values = new Dictionary<string, System.Text.Json.JsonElement>();
             internal readonly Dictionary<string, System.Text.Json.JsonElement> children = new Dictionary<string, System.Text.Json.JsonElement>();
+            internal readonly Dictionary<string, string> names = new Dictionary<string, string>();
         }
 
         static View ReadView(string path)
@@ -78,7 +80,17 @@ namespace UnityEngine
                 foreach (var p in values.EnumerateObject()) res.values[p.Name] = p.Value;
             if (root.TryGetProperty("children", out var children))
                 foreach (var p in children.EnumerateObject()) res.children[p.Name] = p.Value;
+            if (root.TryGetProperty("names", out var named))
+                foreach (var p in named.EnumerateObject()) res.names[p.Name] = p.Value.GetString();
             return res;
+        }
+
+        // The name the nearest prefab's view gives a field's object, if it names one; else the field's name.
+        static string ViewName(GameObject go, string field)
+        {
+            for (var t = go.tr; t != null; t = t.parentT)
+                if (t.go.view != null && t.go.view.names.TryGetValue(field, out string n)) return n;
+            return field;
         }
 
         // What the nearest prefab's view says of a widget, by the widget's name (values or children).
@@ -185,7 +197,7 @@ namespace UnityEngine
                 var ft = f.FieldType;
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
-                    if ((f.GetValue(c) as Object) == null) { var v = Make(go, ft, f.Name); if (v != null) f.SetValue(c, v); }
+                    if ((f.GetValue(c) as Object) == null) { var v = Make(go, ft, ViewName(go, f.Name)); if (v != null) f.SetValue(c, v); }
                     continue;
                 }
                 var el = Ser.ElementType(ft);

@@ -14,5 +14,8 @@ public partial class LobbyManager
         RegisterRouletteCmd();
         // Texas (4)
         RegisterTexas();
+        // Big Two (14)
+        AddGameRootPage(UIGame14Root.GameId, MLPanelMgr.Game14Root);
+        WsNetMgr.RegisterGameMessageParser(UIGame14Root.GameId, UIGame14Root.ParseGameMessage);
     }
 }

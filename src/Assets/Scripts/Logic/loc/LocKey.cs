@@ -143,4 +143,6 @@ public enum LocKey
     KEY_CHAT_COMMON_4,
     KEY_CHAT_COMMON_5,
     KEY_CHAT_COMMON_6,
+    // Big Two (game 14)
+    KEY_GAME14_CANNOT_PLAY,
 }

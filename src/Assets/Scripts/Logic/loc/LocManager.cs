@@ -168,6 +168,8 @@ public class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_CHAT_COMMON_4, "Hurry up, please." },
         { LocKey.KEY_CHAT_COMMON_5, "All in!" },
         { LocKey.KEY_CHAT_COMMON_6, "See you next time." },
+        // Big Two (game 14)
+        { LocKey.KEY_GAME14_CANNOT_PLAY, "These cards cannot be played now." },
     };
 
     // Joker Poker (30) 的牌型名称, 按牌型号

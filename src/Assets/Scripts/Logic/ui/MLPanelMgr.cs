@@ -43,6 +43,9 @@ public static class MLPanelMgr
     public const string Game4Root = "UIGame4Root";
     public const string Game4Chat = "UIGame4ChatPage";
     public const string Game4Profile = "UIGame4ProfilePage";
+    // Big Two (game 14)
+    public const string Game14Root = "UIGame14Root";
+    public const string Game14Profile = "Game14ProfilePage";
 
     private const string PagePath = "UI/Page/";
 

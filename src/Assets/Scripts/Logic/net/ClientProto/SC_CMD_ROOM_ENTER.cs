@@ -38,7 +38,7 @@ namespace ClientProto
         public string name;
         public string icon;
         public long coin;
-        public int chair;
         public long jetton;
+        public int chair;
     }
 }
