@@ -9,5 +9,9 @@ public partial class LobbyManager
         AddGameRootPage("30", MLPanelMgr.Game30);
         WsNetMgr.RegisterGameMessageParser("30", GameBaseEvent.Parse);
         WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_ROOM_BACKLOBBY, RspRoomBackLobby);
+        // number games: 12, Sicbo (13), Lottery (40)
+        AddGameRootPage("12", MLPanelMgr.Game12);
+        AddGameRootPage("13", MLPanelMgr.Game13);
+        AddGameRootPage("40", MLPanelMgr.Game40);
     }
 }

@@ -80,11 +80,11 @@ public class Game11Item : MonoBehaviour
 				curBet = curBet.Substring(0, curBet.Length - 1);
 			}
 		}
-		else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.ier().betCount)
+		else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet = string.Concat(curBet, digit);
 		}
-		else if (curBet != string.Empty && curBet.Length < UIGame40Root.ier().betCount)
+		else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet = string.Concat(curBet, digit);
 		}
@@ -123,7 +123,7 @@ public class Game11Item : MonoBehaviour
 
 	private void SelectBetButton(Transform button)
 	{
-		UIGame40Root.ier().btnData = UIGame40Root.b.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnType.bet;
 		RefreshButtons(button);
 		curBtn = button.gameObject;
 		if (curBet != string.Empty)
@@ -188,12 +188,12 @@ public class Game11Item : MonoBehaviour
 				if (roomOdds.betType == 703)
 				{
 					oddsN = (float)roomOdds.odds / 10000f;
-					WriteAllCoinData.hhi(txtOdds[0], roomOdds.odds);
+					WriteAllCoinData.ShowCoinText(txtOdds[0], roomOdds.odds);
 				}
 				else if (roomOdds.betType == 704)
 				{
 					oddsO = (float)roomOdds.odds / 10000f;
-					WriteAllCoinData.hhi(txtOdds[1], roomOdds.odds);
+					WriteAllCoinData.ShowCoinText(txtOdds[1], roomOdds.odds);
 				}
 			}
 		}
@@ -205,12 +205,12 @@ public class Game11Item : MonoBehaviour
 				if (roomOdds2.betType == 701)
 				{
 					oddsN = (float)roomOdds2.odds / 10000f;
-					WriteAllCoinData.hhi(txtOdds[0], roomOdds2.odds);
+					WriteAllCoinData.ShowCoinText(txtOdds[0], roomOdds2.odds);
 				}
 				else if (roomOdds2.betType == 702)
 				{
 					oddsO = (float)roomOdds2.odds / 10000f;
-					WriteAllCoinData.hhi(txtOdds[1], roomOdds2.odds);
+					WriteAllCoinData.ShowCoinText(txtOdds[1], roomOdds2.odds);
 				}
 			}
 		}
@@ -228,11 +228,11 @@ public class Game11Item : MonoBehaviour
 			transform.Find("TextType").gameObject.SetActive(show);
 			if (GetBetType() == 701 || GetBetType() == 703)
 			{
-				WriteAllCoinData.hhi(txtOdds[0].transform.parent.GetComponent<Text>(), (int)(oddsN * 10000f));
+				WriteAllCoinData.ShowCoinText(txtOdds[0].transform.parent.GetComponent<Text>(), (int)(oddsN * 10000f));
 			}
 			else
 			{
-				WriteAllCoinData.hhi(txtOdds[0].transform.parent.GetComponent<Text>(), (int)(oddsO * 10000f));
+				WriteAllCoinData.ShowCoinText(txtOdds[0].transform.parent.GetComponent<Text>(), (int)(oddsO * 10000f));
 			}
 			int num = ((GetBetType() > 0) ? GetBetType() : 0);
 			transform.Find("TextType").GetComponent<Text>().text = GetTypeName(num - 701);
@@ -261,17 +261,17 @@ public class Game11Item : MonoBehaviour
 	{
 		StopCoroutine("LoopFlash");
 		payBet.transform.Find("TextS").gameObject.SetActive(false);
-		UIGame40Root.ier().ifc();
-		UIGame40Root.ier().iew(curItemId);
+		UIGame40Root.GetInstance().ClearAllFocus();
+		UIGame40Root.GetInstance().SetCurSetBetOption(curItemId);
 		if (button != null && button.name == "ButtonBet")
 		{
-			UIGame40Root.ier().iet();
+			UIGame40Root.GetInstance().SetSelfBtnElsefocus();
 			button.Find("ImageBg").gameObject.SetActive(true);
 			button.Find("Texth").gameObject.SetActive(false);
 		}
 		else
 		{
-			UIGame40Root.ier().ieu();
+			UIGame40Root.GetInstance().SetSendSureBtnfocus();
 			payBet.transform.Find("ImageBg").gameObject.SetActive(false);
 			if (curBet == string.Empty)
 			{
@@ -289,11 +289,11 @@ public class Game11Item : MonoBehaviour
 				curBet = curBet.Substring(0, curBet.Length - 1);
 			}
 		}
-		else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.ier().betCount)
+		else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet = curBet + digit;
 		}
-		else if (curBet != string.Empty && curBet.Length < UIGame40Root.ier().betCount)
+		else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet = curBet + digit;
 		}
@@ -334,14 +334,14 @@ public class Game11Item : MonoBehaviour
 	public LotteryProto.oneBet BuildBet()
 	{
 		LotteryProto.oneBet oneBet = new LotteryProto.oneBet();
-		oneBet.countryType = UIGame40Root.ier().curCountryId;
-		if (UIGame40Root.ier().curGameId >= 4)
+		oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
+		if (UIGame40Root.GetInstance().curGameId >= 4)
 		{
-			oneBet.roomType = UIGame40Root.ier().curGameId;
+			oneBet.roomType = UIGame40Root.GetInstance().curGameId;
 		}
 		else
 		{
-			oneBet.roomType = UIGame40Root.ier().speace4D;
+			oneBet.roomType = UIGame40Root.GetInstance().speace4D;
 		}
 		oneBet.betType = GetBetType();
 		oneBet.betNumber = "0";
@@ -435,12 +435,12 @@ public class Game11Item : MonoBehaviour
 				if (roomOdds.betType == 703)
 				{
 					oddsN = (float)roomOdds.odds / 10000f;
-					WriteAllCoinData.hhi(txtOdds[0], roomOdds.odds);
+					WriteAllCoinData.ShowCoinText(txtOdds[0], roomOdds.odds);
 				}
 				else if (roomOdds.betType == 704)
 				{
 					oddsO = (float)roomOdds.odds / 10000f;
-					WriteAllCoinData.hhi(txtOdds[1], roomOdds.odds);
+					WriteAllCoinData.ShowCoinText(txtOdds[1], roomOdds.odds);
 				}
 			}
 		}
@@ -452,12 +452,12 @@ public class Game11Item : MonoBehaviour
 				if (roomOdds2.betType == 701)
 				{
 					oddsN = (float)roomOdds2.odds / 10000f;
-					WriteAllCoinData.hhi(txtOdds[0], roomOdds2.odds);
+					WriteAllCoinData.ShowCoinText(txtOdds[0], roomOdds2.odds);
 				}
 				else if (roomOdds2.betType == 702)
 				{
 					oddsO = (float)roomOdds2.odds / 10000f;
-					WriteAllCoinData.hhi(txtOdds[1], roomOdds2.odds);
+					WriteAllCoinData.ShowCoinText(txtOdds[1], roomOdds2.odds);
 				}
 			}
 		}
@@ -502,8 +502,8 @@ public class Game11Item : MonoBehaviour
 			discN = num * discN;
 			subtoN = num - discN;
 		}
-		txtSubtotal.text = mv.bdp((int)subtoN);
-		txtDiscount.text = mv.bdp((int)discN);
+		txtSubtotal.text = MoneyUtil.FormatMoney((int)subtoN);
+		txtDiscount.text = MoneyUtil.FormatMoney((int)discN);
 		if (typeLast < 0 || amount == 0)
 		{
 			transform.Find("TextDis").GetComponent<Text>().enabled = false;
@@ -550,14 +550,14 @@ public class Game11Item : MonoBehaviour
 	public LotteryProto.oneBet CreateBet()
 	{
 		LotteryProto.oneBet oneBet = new LotteryProto.oneBet();
-		oneBet.countryType = UIGame40Root.ier().curCountryId;
-		if (UIGame40Root.ier().curGameId >= 4)
+		oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
+		if (UIGame40Root.GetInstance().curGameId >= 4)
 		{
-			oneBet.roomType = UIGame40Root.ier().curGameId;
+			oneBet.roomType = UIGame40Root.GetInstance().curGameId;
 		}
 		else
 		{
-			oneBet.roomType = UIGame40Root.ier().speace4D;
+			oneBet.roomType = UIGame40Root.GetInstance().speace4D;
 		}
 		oneBet.betType = GetBetType();
 		oneBet.betNumber = "0";
@@ -617,16 +617,16 @@ public class Game11Item : MonoBehaviour
 		switch (type)
 		{
 		case 0:
-			result = LMMonoSingleton<LocManager>.GetInstance().bux(p.KEY_GAMETYPE_Big);
+			result = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_Big);
 			break;
 		case 1:
-			result = LMMonoSingleton<LocManager>.GetInstance().bux(p.KEY_GAMETYPE_Small);
+			result = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_Small);
 			break;
 		case 2:
-			result = LMMonoSingleton<LocManager>.GetInstance().bux(p.KEY_GAMETYPE_ODD);
+			result = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_ODD);
 			break;
 		case 3:
-			result = LMMonoSingleton<LocManager>.GetInstance().bux(p.KEY_GAMETYPE_Even);
+			result = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_Even);
 			break;
 		}
 		return result;

@@ -67,7 +67,7 @@ namespace Game12
                 Debug.LogError("bet index error : " + tableIndex);
                 return;
             }
-            UIGame12Root.Instance.SetSelBetIndex(tableIndex);
+            UIGame12Root.GetInstance().SetSelBetIndex(tableIndex);
         }
 
         private void OnDestroy()
@@ -183,7 +183,7 @@ namespace Game12
             }
 
             int indexTarget = -1;
-            if(UIGame12Root.Instance.m_ServerCreditChip == null)
+            if(UIGame12Root.GetInstance().m_ServerCreditChip == null)
             {
                 return mChipsSprite[0];
             }
@@ -193,28 +193,28 @@ namespace Game12
             if (Rtotal == 0)
                 return mChipsSprite[0];
             //注额小于最小筹码-->10截图检查
-            if (Rtotal < UIGame12Root.Instance.m_ServerCreditChip[0])
+            if (Rtotal < UIGame12Root.GetInstance().m_ServerCreditChip[0])
                 return mChipsSprite[mChipsSprite.Length - 1];
 
             bool isFind = true;
-            if (UIGame12Root.Instance.m_ServerCreditChip != null)
+            if (UIGame12Root.GetInstance().m_ServerCreditChip != null)
             {
-                for (int i = 0; i < UIGame12Root.Instance.m_ServerCreditChip.Length - 2; i++)
+                for (int i = 0; i < UIGame12Root.GetInstance().m_ServerCreditChip.Length - 2; i++)
                 {
-                    if (UIGame12Root.Instance.m_ServerCreditChip[i] <= Rtotal &&
-                        Rtotal < UIGame12Root.Instance.m_ServerCreditChip[i + 1])
+                    if (UIGame12Root.GetInstance().m_ServerCreditChip[i] <= Rtotal &&
+                        Rtotal < UIGame12Root.GetInstance().m_ServerCreditChip[i + 1])
                     {
                         indexTarget = i;
                     }
 
-                    if (UIGame12Root.Instance.mSelectedChip == UIGame12Root.Instance.m_ServerCreditChip[i])
+                    if (UIGame12Root.GetInstance().mSelectedChip == UIGame12Root.GetInstance().m_ServerCreditChip[i])
                     {
                         isFind = false;
                     }
                 }
-                indexTarget = indexTarget == -1 ? (UIGame12Root.Instance.m_ServerCreditChip.Length - 2) : indexTarget;
+                indexTarget = indexTarget == -1 ? (UIGame12Root.GetInstance().m_ServerCreditChip.Length - 2) : indexTarget;
 
-                if (UIGame12Root.Instance.mSelectedChip == UIGame12Root.Instance.m_ServerCreditChip[UIGame12Root.Instance.m_ServerCreditChip.Length - 2])
+                if (UIGame12Root.GetInstance().mSelectedChip == UIGame12Root.GetInstance().m_ServerCreditChip[UIGame12Root.GetInstance().m_ServerCreditChip.Length - 2])
                 {
                     isFind = false;
                 }

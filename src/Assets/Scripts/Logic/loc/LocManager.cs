@@ -96,6 +96,15 @@ public class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_GAME5POKER_BALANCENT, "Your balance is not enough for this bet." },
         { LocKey.KEY_GAME5POKER_BACKTITLE, "Leaving the machine." },
         { LocKey.KEY_BACKPAGE_BACK_MAKESURE, "Are you sure you want to leave?" },
+        // Lottery (40)
+        { LocKey.KEY_GAMETYPE_Big, "Big" },
+        { LocKey.KEY_GAMETYPE_Small, "Small" },
+        { LocKey.KEY_GAMETYPE_ODD, "Odd" },
+        { LocKey.KEY_GAMETYPE_Even, "Even" },
+        { LocKey.KEY_GAMETYPE_FRONT, "Front" },
+        { LocKey.KEY_GAMETYPE_MIDDLE1, "Middle" },
+        { LocKey.KEY_GAMETYPE_REAR, "Rear" },
+        { LocKey.KEY_GAME40_BET_OK, "Your bets have been placed." },
     };
 
     // Joker Poker (30) 的牌型名称, 按牌型号

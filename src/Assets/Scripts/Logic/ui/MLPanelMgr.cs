@@ -36,6 +36,12 @@ public static class MLPanelMgr
     public const string Game30History = "UIGame30HistoryPage";
     public const string BetPage = "UIBetPage";
     public const string BackPage = "UIBackPage";
+    // number games: 12, Sicbo (13), Lottery (40)
+    public const string Game12 = "UIGame12Root";
+    public const string Game13 = "UIGame13Root";
+    public const string Game40 = "UIGame40Root";
+    public const string Game40HisBetList = "UIGame40HisBetList";
+    public const string LotteryDetails = "UILotteryDetailsPage";
 
     private const string PagePath = "UI/Page/";
 

@@ -46,7 +46,7 @@ public class Game4Item : MonoBehaviour {
             if (roomDete.specailOdds[i].betType == oddType) {
                 for (int j = 0; j < roomDete.specailOdds[i].detail.Length; j++) {
                     if (roomDete.specailOdds[i].detail[j].specalNum == numStr) {
-                        WriteAllCoinData.doubleWrite(targetTxt, roomDete.specailOdds[i].detail[j].odds);
+                        WriteAllCoinData.ShowCoinText(targetTxt, roomDete.specailOdds[i].detail[j].odds);
                         break;
                     }
                 }
@@ -66,9 +66,9 @@ public class Game4Item : MonoBehaviour {
         for (int i = 0; i < roomDete.odds.Length; i++) {
             if (roomDete.odds[i].betType == targetType) {
                 Debug.Log("当前我的钱为 ：" + curBet + " 当前的DISC ：" + roomDete.disc.disc_2d);
-                WriteAllCoinData.doubleWrite(txtOdds, roomDete.odds[i].odds);
-                txtDiscount.text = mv.bdq((long)(long.Parse(curBet) * roomDete.multiple * (roomDete.disc.disc_2d / 10000f)));
-                txtSubtotal.text = mv.bdq((long)(long.Parse(curBet) * roomDete.multiple * (1 - roomDete.disc.disc_2d / 10000f)));
+                WriteAllCoinData.ShowCoinText(txtOdds, roomDete.odds[i].odds);
+                txtDiscount.text = MoneyUtil.FormatMoney((long)(long.Parse(curBet) * roomDete.multiple * (roomDete.disc.disc_2d / 10000f)));
+                txtSubtotal.text = MoneyUtil.FormatMoney((long)(long.Parse(curBet) * roomDete.multiple * (1 - roomDete.disc.disc_2d / 10000f)));
                 break;
             }
         }
@@ -97,20 +97,20 @@ public class Game4Item : MonoBehaviour {
         this.curBet = curBet;
         payBet.transform.Find("TextNum").GetComponent<Text>().text = curBet;
         int oddType = 0;
-        if (UIGame40Root.ier().speace4D == 2) {
+        if (UIGame40Root.GetInstance().speace4D == 2) {
             oddType += 20;
         }
         switch (targetType) {
             case 0:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = (LMMonoSingleton<LocManager>.GetInstance().GetTextValue(p.KEY_GAMETYPE_FRONT));
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = (LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_FRONT));
                 oddType += 3;
                 break;
             case 1:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = (LMMonoSingleton<LocManager>.GetInstance().GetTextValue(p.KEY_GAMETYPE_MIDDLE1));
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = (LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_MIDDLE1));
                 oddType += 4;
                 break;
             case 2:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = (LMMonoSingleton<LocManager>.GetInstance().GetTextValue(p.KEY_GAMETYPE_REAR));
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = (LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_REAR));
                 oddType += 5;
                 break;
             default:
@@ -122,7 +122,7 @@ public class Game4Item : MonoBehaviour {
             if (roomDete.specailOdds[i].betType == oddType) {
                 for (int j = 0; j < roomDete.specailOdds[i].detail.Length; j++) {
                     if (roomDete.specailOdds[i].detail[j].specalNum == targetNum) {
-                        WriteAllCoinData.doubleWrite(txtOdds, roomDete.specailOdds[i].detail[j].odds);
+                        WriteAllCoinData.ShowCoinText(txtOdds, roomDete.specailOdds[i].detail[j].odds);
                         break;
                     }
                 }
@@ -165,20 +165,20 @@ public class Game4Item : MonoBehaviour {
         this.curBet = curBet;
         payBet.transform.Find("TextNum").GetComponent<Text>().text = curBet;
         int oddType = 0;
-        if (UIGame40Root.ier().speace4D == 2) {
+        if (UIGame40Root.GetInstance().speace4D == 2) {
             oddType += 20;
         }
         switch (targetType) {
             case 0:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = (LMMonoSingleton<LocManager>.GetInstance().GetTextValue(p.KEY_GAMETYPE_FRONT));
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = (LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_FRONT));
                 oddType += 3;
                 break;
             case 1:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = (LMMonoSingleton<LocManager>.GetInstance().GetTextValue(p.KEY_GAMETYPE_MIDDLE1));
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = (LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_MIDDLE1));
                 oddType += 4;
                 break;
             case 2:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = (LMMonoSingleton<LocManager>.GetInstance().GetTextValue(p.KEY_GAMETYPE_REAR));
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = (LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_REAR));
                 oddType += 5;
                 break;
             default:
@@ -190,7 +190,7 @@ public class Game4Item : MonoBehaviour {
             if (roomDete.specailOdds[i].betType == oddType) {
                 for (int j = 0; j < roomDete.specailOdds[i].detail.Length; j++) {
                     if (roomDete.specailOdds[i].detail[j].specalNum == targetNum) {
-                        WriteAllCoinData.doubleWrite(txtOdds, roomDete.specailOdds[i].detail[j].odds);
+                        WriteAllCoinData.ShowCoinText(txtOdds, roomDete.specailOdds[i].detail[j].odds);
                         break;
                     }
                 }

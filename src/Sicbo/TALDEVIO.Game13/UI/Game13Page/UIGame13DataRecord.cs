@@ -387,13 +387,13 @@ namespace Game13
         {
             ClearKuangKuang();
             ClearQuanQuan();
-            var item = new oa();
+            var item = new RecordData();
             if (data == null)
             {
                 return;
             }
-            item = (oa)data;
-            foreach (var h in item.bpk)
+            item = (RecordData)data;
+            foreach (var h in item.oddEvenList)
             {
                 mKuangKuang[h.row, h.column].SetActive(true);
                 mKuangKuangV[h.row, h.column].SetActive(true);
@@ -413,7 +413,7 @@ namespace Game13
                 mKuangKuangV[h.row, h.column].GetComponentInChildren<Text>().text = h.ball + string.Empty;
             }
 
-            foreach (var d in item.bpl)
+            foreach (var d in item.bigSmallList)
             {
                 {
                     mQuanQuan[d.row, d.column].SetActive(true);
@@ -807,7 +807,7 @@ namespace Game13
 
         private static void CloseAll()
         {
-            UIGame13Root.fgl().fir(nx.CloseAll);
+            UIGame13Root.GetInstance().ShowDataPage(UIGame13Root.enDataPageType.CloseAll);
         }
 
         private void ClearKuangKuang()
@@ -850,7 +850,7 @@ namespace Game13
 
         private static void CloseAllPanels()
         {
-            UIGame13Root.fgl().fir(nx.CloseAll);
+            UIGame13Root.GetInstance().ShowDataPage(UIGame13Root.enDataPageType.CloseAll);
         }
 
         private void ApplyCell(GameObject[,] cells, StLst cell)
@@ -881,14 +881,14 @@ namespace Game13
         {
             ClearKuangKuang();
             ClearQuanQuan();
-            oa item = new oa();
+            RecordData item = new RecordData();
             if (data == null)
             {
                 return;
             }
 
-            item = (oa)data;
-            foreach (var h in item.bpk)
+            item = (RecordData)data;
+            foreach (var h in item.oddEvenList)
             {
                 mKuangKuang[h.row, h.column].SetActive(true);
                 mKuangKuangV[h.row, h.column].SetActive(true);
@@ -908,7 +908,7 @@ namespace Game13
                 mKuangKuangV[h.row, h.column].GetComponentInChildren<Text>().text = h.ball + string.Empty;
             }
 
-            foreach (var d in item.bpl)
+            foreach (var d in item.bigSmallList)
             {
                 {
                     mQuanQuan[d.row, d.column].SetActive(true);

@@ -47,10 +47,10 @@ public class Game6Item : MonoBehaviour
 
     private void OnPayBetClicked()
     {
-        UIGame40Root.ier().btnData = UIGame40Root.b.bet;
-        UIGame40Root.ier().iet();
-        UIGame40Root.ier().ifc();
-        UIGame40Root.ier().iew(curItemId);
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnType.bet;
+        UIGame40Root.GetInstance().SetSelfBtnElsefocus();
+        UIGame40Root.GetInstance().ClearAllFocus();
+        UIGame40Root.GetInstance().SetCurSetBetOption(curItemId);
         payBet.transform.Find("ImageBg").gameObject.SetActive(true);
         payBet.transform.Find("Texth").gameObject.SetActive(false);
         if (curBet != string.Empty)
@@ -78,8 +78,8 @@ public class Game6Item : MonoBehaviour
         {
             if (curBet != string.Empty) curBet = curBet.Substring(0, curBet.Length - 1);
         }
-        else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.ier().betCount) curBet += digit;
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.ier().betCount) curBet += digit;
+        else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.GetInstance().betCount) curBet += digit;
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount) curBet += digit;
 
         if (curBet != string.Empty)
         {
@@ -111,14 +111,14 @@ public class Game6Item : MonoBehaviour
 
     public void iap(int odds)
     {
-        WriteAllCoinData.hhh(txtOdds, odds);
+        WriteAllCoinData.ShowCoinText(txtOdds, odds);
         txtOdds.GetComponent<Text>().enabled = true;
         txtOdds.transform.Find("Texth").gameObject.SetActive(false);
     }
 
     public void bggp(int odds)
     {
-        WriteAllCoinData.hhh(txtOdds, odds);
+        WriteAllCoinData.ShowCoinText(txtOdds, odds);
         txtOdds.GetComponent<Text>().enabled = true;
         txtOdds.transform.Find("Texth").gameObject.SetActive(false);
     }
@@ -141,14 +141,14 @@ public class Game6Item : MonoBehaviour
     public LotteryProto.oneBet bggy()
     {
         LotteryProto.oneBet betT = new LotteryProto.oneBet();
-        betT.countryType = UIGame40Root.ier().curCountryId;
-        if (UIGame40Root.ier().curGameId >= 4)
+        betT.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            betT.roomType = UIGame40Root.ier().curGameId;
+            betT.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            betT.roomType = UIGame40Root.ier().speace4D;
+            betT.roomType = UIGame40Root.GetInstance().speace4D;
         }
         betT.betType = 201;
         betT.betNumber = curItemId.ToString();
@@ -176,8 +176,8 @@ public class Game6Item : MonoBehaviour
 
     private void UpdateAmounts(float discount, int bet)
     {
-        txtSubtotal.text = mv.bdp((int)(bet * multiple - bet * multiple * (discount / 10000)));
-        txtDiscount.text = mv.bdp((int)(bet * multiple * (discount / 10000)));
+        txtSubtotal.text = MoneyUtil.FormatMoney((int)(bet * multiple - bet * multiple * (discount / 10000)));
+        txtDiscount.text = MoneyUtil.FormatMoney((int)(bet * multiple * (discount / 10000)));
         if (bet == 0)
         {
             transform.Find("TextDis").GetComponent<Text>().enabled = false;
@@ -270,8 +270,8 @@ public class Game6Item : MonoBehaviour
         {
             if (curBet != string.Empty) curBet = curBet.Substring(0, curBet.Length - 1);
         }
-        else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.ier().betCount) curBet += digit;
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.ier().betCount) curBet += digit;
+        else if (curBet == string.Empty && digit != 0 && curBet.Length < UIGame40Root.GetInstance().betCount) curBet += digit;
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount) curBet += digit;
 
         if (curBet != string.Empty)
         {
@@ -309,14 +309,14 @@ public class Game6Item : MonoBehaviour
     public LotteryProto.oneBet iay()
     {
         LotteryProto.oneBet betT = new LotteryProto.oneBet();
-        betT.countryType = UIGame40Root.ier().curCountryId;
-        if (UIGame40Root.ier().curGameId >= 4)
+        betT.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            betT.roomType = UIGame40Root.ier().curGameId;
+            betT.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            betT.roomType = UIGame40Root.ier().speace4D;
+            betT.roomType = UIGame40Root.GetInstance().speace4D;
         }
         betT.betType = 201;
         betT.betNumber = curItemId.ToString();

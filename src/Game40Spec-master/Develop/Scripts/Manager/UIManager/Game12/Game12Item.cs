@@ -120,7 +120,7 @@ public class Game12Item : MonoBehaviour
     /// </summary>
     private void ClickBet(Transform _thisBtn)
     {
-        UIGame40Root.Instance().btnData = UIGame40Root.BtnType.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnType.bet;
         Click(_thisBtn);
         curBtn = _thisBtn.gameObject;
         if (curBet != string.Empty)
@@ -143,19 +143,19 @@ public class Game12Item : MonoBehaviour
         StopCoroutine("LoopFlash");
         payBet.transform.Find("TextS").gameObject.SetActive(false);
 
-        UIGame40Root.Instance().ClearAllFocus();
-        UIGame40Root.Instance().SetCurSetBetOption(curItemId);
+        UIGame40Root.GetInstance().ClearAllFocus();
+        UIGame40Root.GetInstance().SetCurSetBetOption(curItemId);
 
         if (_thisBtn != null && _thisBtn.name == "ButtonBet")
         {
-            UIGame40Root.Instance().SetSelfBtnElsefocus();
+            UIGame40Root.GetInstance().SetSelfBtnElsefocus();
 
             _thisBtn.Find("ImageBg").gameObject.SetActive(true);
             _thisBtn.Find("Texth").gameObject.SetActive(false);
         }
         else
         {
-            UIGame40Root.Instance().SetSendSureBtnfocus();
+            UIGame40Root.GetInstance().SetSendSureBtnfocus();
 
             payBet.transform.Find("ImageBg").gameObject.SetActive(false);
             if (curBet == string.Empty)
@@ -230,8 +230,8 @@ public class Game12Item : MonoBehaviour
             }
         }
 
-        txtSubtotal.text = System.Convert.ToString(ConvertMoney.GetMoneyFormat((long)subtoN));
-        txtDiscount.text = System.Convert.ToString(ConvertMoney.GetMoneyFormat((long)discN));
+        txtSubtotal.text = System.Convert.ToString(MoneyUtil.FormatMoney((long)subtoN));
+        txtDiscount.text = System.Convert.ToString(MoneyUtil.FormatMoney((long)discN));
 
         if (typeLast == -1 || su == 0)
         {
@@ -368,16 +368,16 @@ public class Game12Item : MonoBehaviour
         switch (_num)
         {
             case 0:
-                str = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
+                str = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                str = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
+                str = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                str = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
+                str = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                str = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
+                str = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_Even);
                 break;
         }
         return str;
@@ -395,7 +395,7 @@ public class Game12Item : MonoBehaviour
             transform.Find("TextType").gameObject.SetActive(_isShow);
 
             txtDiscount.text = _disNum.ToString() + "%";
-            int betLimit = UIGame40Root.Instance().GetCurLimitData(GetCurItemTypeNum(), 10).odds;
+            int betLimit = UIGame40Root.GetInstance().GetCurLimitData(GetCurItemTypeNum(), 10).odds;
             WriteAllCoinData.ShowCoinText(txtOdds[0], betLimit);
             transform.Find("TextType").GetComponent<Text>().text = GetBetTypeName((typeNum - 801 <= 0 ? 0 : typeNum - 801) % 4);
         }
@@ -598,11 +598,11 @@ public class Game12Item : MonoBehaviour
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && dataNum != 0 && curBet.Length < UIGame40Root.Instance().betCount)
+        else if (curBet == string.Empty && dataNum != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += dataNum;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance().betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += dataNum;
         }
@@ -677,11 +677,11 @@ public class Game12Item : MonoBehaviour
     public LotteryProto.oneBet MsgTotal()
     {
         LotteryProto.oneBet _oneBet = new LotteryProto.oneBet();
-        _oneBet.countryType = UIGame40Root.Instance().curCountryId;
-        if (UIGame40Root.Instance().curGameId >= 4)
-            _oneBet.roomType = UIGame40Root.Instance().curGameId;
+        _oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
+            _oneBet.roomType = UIGame40Root.GetInstance().curGameId;
         else
-            _oneBet.roomType = UIGame40Root.Instance().speace4D;
+            _oneBet.roomType = UIGame40Root.GetInstance().speace4D;
         _oneBet.betType = GetCurItemTypeNum();
         _oneBet.betNumber = "0";
         _oneBet.betJetton = long.Parse(curBet) * multiple;
