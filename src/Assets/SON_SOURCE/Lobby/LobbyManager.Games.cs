@@ -17,5 +17,9 @@ public partial class LobbyManager
         // Big Two (14)
         AddGameRootPage(UIGame14Root.GameId, MLPanelMgr.Game14Root);
         WsNetMgr.RegisterGameMessageParser(UIGame14Root.GameId, UIGame14Root.ParseGameMessage);
+        // number games: 12, Sicbo (13), Lottery (40)
+        AddGameRootPage("12", MLPanelMgr.Game12);
+        AddGameRootPage("13", MLPanelMgr.Game13);
+        AddGameRootPage("40", MLPanelMgr.Game40);
     }
 }

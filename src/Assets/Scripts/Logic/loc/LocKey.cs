@@ -145,4 +145,13 @@ public enum LocKey
     KEY_CHAT_COMMON_6,
     // Big Two (game 14)
     KEY_GAME14_CANNOT_PLAY,
+    // Lottery (40)
+    KEY_GAMETYPE_Big,
+    KEY_GAMETYPE_Small,
+    KEY_GAMETYPE_ODD,
+    KEY_GAMETYPE_Even,
+    KEY_GAMETYPE_FRONT,
+    KEY_GAMETYPE_MIDDLE1,
+    KEY_GAMETYPE_REAR,
+    KEY_GAME40_BET_OK,
 }

@@ -170,6 +170,15 @@ public class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_CHAT_COMMON_6, "See you next time." },
         // Big Two (game 14)
         { LocKey.KEY_GAME14_CANNOT_PLAY, "These cards cannot be played now." },
+        // Lottery (40)
+        { LocKey.KEY_GAMETYPE_Big, "Big" },
+        { LocKey.KEY_GAMETYPE_Small, "Small" },
+        { LocKey.KEY_GAMETYPE_ODD, "Odd" },
+        { LocKey.KEY_GAMETYPE_Even, "Even" },
+        { LocKey.KEY_GAMETYPE_FRONT, "Front" },
+        { LocKey.KEY_GAMETYPE_MIDDLE1, "Middle" },
+        { LocKey.KEY_GAMETYPE_REAR, "Rear" },
+        { LocKey.KEY_GAME40_BET_OK, "Your bets have been placed." },
     };
 
     // Joker Poker (30) 的牌型名称, 按牌型号

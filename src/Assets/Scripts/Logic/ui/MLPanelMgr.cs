@@ -46,6 +46,12 @@ public static class MLPanelMgr
     // Big Two (game 14)
     public const string Game14Root = "UIGame14Root";
     public const string Game14Profile = "Game14ProfilePage";
+    // number games: 12, Sicbo (13), Lottery (40)
+    public const string Game12 = "UIGame12Root";
+    public const string Game13 = "UIGame13Root";
+    public const string Game40 = "UIGame40Root";
+    public const string Game40HisBetList = "UIGame40HisBetList";
+    public const string LotteryDetails = "UILotteryDetailsPage";
 
     private const string PagePath = "UI/Page/";
 
