@@ -8,7 +8,8 @@ using System.Reflection;
 namespace UnityEngine
 {
     // On a blank object, serialized engine-type fields left null are filled before Awake with blank children or blank assets
-    // named after the field; GetComponent, Find, GetChild and GetComponentInChildren never come back empty.
+    // named after the field (not those of the component's own type); GetComponent, Find, GetChild and GetComponentInChildren
+    // never come back empty.
     internal static class Blank
     {
         internal const int MaxDepth = 6;
@@ -129,6 +130,8 @@ namespace UnityEngine
             {
                 if (f.IsDefined(typeof(HideInInspector), false)) continue;
                 var ft = f.FieldType;
+                // a field of the component's own type points at another instance in a real prefab (a twin): left empty
+                if (ft == c.GetType()) continue;
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
                     if ((f.GetValue(c) as Object) == null) { var v = Make(go, ft, f.Name); if (v != null) f.SetValue(c, v); }
@@ -139,7 +142,8 @@ namespace UnityEngine
                 var cur = f.GetValue(c) as IList;
                 // a few: four objects (tabs, rows, seats), six assets (the sprites of a state)
                 bool objects = el == typeof(GameObject) || typeof(Component).IsAssignableFrom(el);
-                int n = cur == null || cur.Count == 0 ? ViewSize(go, f.Name) ?? (objects ? ListSize : AssetListSize) : cur.Count;
+                // the prefab's view gives the size (its data stands in for the field's initializer)
+                int n = ViewSize(go, f.Name) ?? (cur == null || cur.Count == 0 ? (objects ? ListSize : AssetListSize) : cur.Count);
                 var items = new List<Object>();
                 // objects of a list stand under a child named after the field, each named by its index ("mTabs/2")
                 GameObject holder = null;

@@ -178,6 +178,7 @@ namespace UnityEngine
                 if (g.holder) continue;
                 var sb = new StringBuilder(PathOf(g));
                 if (g.FindComp(typeof(Text)) is Text t && t.enabledFlag) sb.Append("  text=\"").Append(OneLine(t.text)).Append('"');
+                if (g.FindComp(typeof(TextMesh)) is TextMesh tm) sb.Append("  text=\"").Append(OneLine(tm.text)).Append('"');
                 if (g.FindComp(typeof(InputField)) is InputField f) sb.Append("  input=\"").Append(OneLine(f.text)).Append('"');
                 if (g.FindComp(typeof(Toggle)) is Toggle tg) sb.Append("  toggle=").Append(tg.isOn ? "on" : "off");
                 if (g.FindComp(typeof(Image)) is Image im && im.enabledFlag && im.sprite != null) sb.Append("  sprite=").Append(im.sprite.name);
