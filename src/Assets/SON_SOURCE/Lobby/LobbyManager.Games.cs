@@ -5,5 +5,9 @@ public partial class LobbyManager
     /// </summary>
     private void RegisterGames()
     {
+        // 多米诺: VIP 房间是 3D 牌桌, 其它档次是 2D 牌桌
+        AddGameRootPage(DominoGameId, MLPanelMgr.Game5);
+        AddGameRootPage(DominoGameId, (int)RoomType.enRoomType_VIP, MLPanelMgr.PointGame);
+        WsNetMgr.RegisterGameMessageParser(DominoGameId, ParseDominoMessage);
     }
 }

@@ -44,6 +44,14 @@ public partial class LobbyManager
         mGameRootPages[gameId] = pageKey;
     }
 
+    /// <summary>
+    /// 这个档次的房间打开另一个房间页
+    /// </summary>
+    public static void AddGameRootPage(string gameId, int roomType, string pageKey)
+    {
+        mGameRootPages[gameId + ":" + roomType] = pageKey;
+    }
+
     public ClientProto.SC_CMD_ROOM_ENTER_body GetRoomEnterBody()
     {
         return mRoomEnterBody;
@@ -69,7 +77,8 @@ public partial class LobbyManager
         mCurRoomId = res.body.roomid;
         MainRoot.ChangeCtrl("CStateGame", false);
         string page;
-        if (mGameRootPages.TryGetValue(mCurGameId, out page))
+        if ((res.body.roomInfo != null && mGameRootPages.TryGetValue(mCurGameId + ":" + res.body.roomInfo.roomtype, out page))
+            || mGameRootPages.TryGetValue(mCurGameId, out page))
         {
             bool wasOpen = MLPanelMgr.IsOpen(page);
             MLPanelMgr.Show(page, false);

@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Text;
 using System;
 using System.Collections.Generic;
+using enTPBetState = TPBetState;
 
 namespace PointGame
 {
@@ -102,7 +103,7 @@ namespace PointGame
         {
             for (int i = 0; i < _playerInfo.Length; i++)
             {
-                _playerInfo[i].HideHeadIcon(hide_show);
+                _playerInfo[i].ShowUserHeadBlackMask(hide_show == enHeadIconState.Hide);
             }
         }
 
@@ -141,7 +142,7 @@ namespace PointGame
                     _chair2ItemMap[curPlayerIndex] = curPlayerIndex;
 
                     _playerInfo[curPlayerIndex] = m_PlayerInfoItems[i];
-                    _playerInfo[curPlayerIndex].InitWithoutInfo();
+                    _playerInfo[curPlayerIndex].ResetPlayerInfo();
 
                     _playerChips[curPlayerIndex].chips = m_PlayerChipsItems[i];
                     _playerChips[curPlayerIndex].chips.ClearChips();
@@ -156,7 +157,7 @@ namespace PointGame
                 else
                 {
                     m_CardItems[i].NeedShowOrNot();
-                    m_PlayerInfoItems[i].NeedShowOrNot();
+                    m_PlayerInfoItems[i].HidePlayerInfo();
                     m_PlayerChipsItems[i].IAmBen();
                     m_SendChipsItems[i].IAmBen();
                 }
@@ -211,14 +212,14 @@ namespace PointGame
                     _playerChips[chairId].reserve.GetCurrectHeapCount(_CHIPS_HEAP_CLIP_.Length),
                     (bool state) =>
                     {
-                        _playerInfo[chairId].SetPlayerPriceFromMessage(inBetMoney);
+                        _playerInfo[chairId].SetUserChipNum(inBetMoney);
                         _playerChips[chairId].reserve.ChipsFly2Anther(inCurPrice);
                     });
             }
             else
             {
                 _playerChips[chairId].reserve.AddChips(GetChipActFromMessage(inBetState), inCurPrice);
-                _playerInfo[chairId].SetPlayerPriceFromMessage(inBetMoney);
+                _playerInfo[chairId].SetUserChipNum(inBetMoney);
             }
         }
 
@@ -283,7 +284,7 @@ namespace PointGame
                 return;
             }
 
-            _playerInfo[inChairId].SetPlayerState(inChairStatus);
+            _playerInfo[inChairId].SetUserNickAndChipInfo(inChairStatus);
         }
 
         internal void CreatePlayerInfo(int inChairId)
@@ -395,7 +396,7 @@ namespace PointGame
                 else
                 {
                     m_CardItems[i].NeedShowOrNot();
-                    m_PlayerInfoItems[i].NeedShowOrNot();
+                    m_PlayerInfoItems[i].HidePlayerInfo();
                     m_PlayerChipsItems[i].IAmBen();
                     m_SendChipsItems[i].IAmBen();
                 }
@@ -455,7 +456,7 @@ namespace PointGame
                     (bool state) =>
                     {
                         _playerChips[sendId].chips.ChipsFly2Anther(inMoneyByChip);
-                        _playerInfo[sendId].SetPlayerPriceWithComplisatePool(inMoneyByChip, inTableJetton, inMidMoney);
+                        _playerInfo[sendId].SetUserOperResultNum(inMoneyByChip, inTableJetton, inMidMoney);
                         SetChipPoolCount(0);
                     });
             }
@@ -465,7 +466,7 @@ namespace PointGame
         {
             DominoProto.CS_SUBS_SHOW_LAST_CARD lastCard = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
             string msg = JsonUtility.ToJson(lastCard);
-            GameMessageSender.SendGameInfo(_CMD.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, msg);
         }
 
         bool CheckTableID(ref int inTableID)
@@ -490,7 +491,7 @@ namespace PointGame
 
             for (int i = 0; i < _playerInfo.Length; ++i)
             {
-                _playerInfo[i].SetJettonPanel(false);
+                _playerInfo[i].HideHisRecord();
             }
         }
 
@@ -521,7 +522,7 @@ namespace PointGame
             ResetChipsAndInfo(inChairID);
             _playerChips[inChairID].chips.Reset();
             _playerChips[inChairID].chips.AddChips(enChipAct.NONE, inLastTableJetton);
-            _playerInfo[inChairID].SetPlayerPriceFromMessage(inLastTableJetton);
+            _playerInfo[inChairID].SetUserChipNum(inLastTableJetton);
         }
 
         internal void PlayerStandUp(ClientProto.RoomMember member)
@@ -540,7 +541,7 @@ namespace PointGame
             ResetChipsAndInfo(sendId);
             _playerChips[sendId].chips.Reset();
             _playerChips[sendId].chips.AddChips(enChipAct.NONE, member.jetton);
-            _playerInfo[sendId].OnPlayerJoinRoom(member);
+            _playerInfo[sendId].SetPlayerInfo(member);
         }
 
         internal void SetHisPlayerInfo(DominoProto.hisMemberInfo inMemberInfo)
@@ -557,7 +558,7 @@ namespace PointGame
                 return;
             }
 
-            _playerInfo[chairId].SetPlayerAndCardStatus(inMemberInfo);
+            _playerInfo[chairId].SwithUserInfo2HistoryRecord(inMemberInfo);
             if (inMemberInfo.handCards == null || inMemberInfo.handCards.Length == 0 || inMemberInfo.betState == 1)
             {
                 _playerCardByChairId[chairId].UpdateHandCard(FIX_CHAIR_ID(chairId), m_MidCardTF.position, false);
@@ -578,7 +579,7 @@ namespace PointGame
             int midCardId = FIX_CHAIR_ID(inChairID);
             _playerCardByChairId[inChairID].UpdateHandCard(midCardId, m_MidCardTF.position, inNeedInterval);
 
-            _playerInfo[inChairID].SetJettonPanel(true);
+            _playerInfo[inChairID].ShowPlayerInfo();
         }
 
         internal void SetPlayerCardState(int inChairId, int inPointValue, bool inNeedOpen = false, bool inNeedDOpen = false, bool inNeedDontWin = false)
@@ -634,7 +635,7 @@ namespace PointGame
         {
             for (int i = 0; i < m_PlayerInfoItems.Length; ++i)
             {
-                m_PlayerInfoItems[i].HideCropClock();
+                m_PlayerInfoItems[i].StopHeadMask();
             }
         }
 
@@ -706,7 +707,7 @@ namespace PointGame
             {
                 return;
             }
-            _playerInfo[inChairID].ShowWaitting();
+            _playerInfo[inChairID].ShowUserHeadBlackMask(true);
         }
 
         internal void RecycleHandCards()
@@ -821,7 +822,7 @@ namespace PointGame
                 _dFlyTw.Kill(false);
             }
 
-            Vector3 dPos = _playerInfo[inChairID].GetDPosition();
+            Vector3 dPos = _playerInfo[inChairID].GetDPos();
             if (inNeedFly)
             {
                 _dFlyTw = m_DGo.transform.DOMove(dPos, 0.5f, false).OnComplete(() =>
@@ -883,7 +884,7 @@ namespace PointGame
                 return;
             }
 
-            _playerInfo[inChairID].SetClock(inTime, inMaxTime);
+            _playerInfo[inChairID].SetHeadMaskTime(inTime, inMaxTime);
         }
 
         internal void FillMidCardStack()

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ClientProto;
-using com.jalsatix.client;
 using DominoProto;
-using LitJson;
 
 namespace PointGame {
     public class UIGamePointBuyJackpot : MonoBehaviour {
@@ -51,9 +49,9 @@ namespace PointGame {
             mBuyJackpotMoney2 = money2;
             mBuyJackpotMoney3 = money3;
 
-            m500Text.text = mv.bds(money1, 1);
-            m1000Text.text = mv.bds(money2, 1);
-            m2000Text.text = mv.bds(money3, 1);
+            m500Text.text = MoneyUtil.FormatMoney(money1);
+            m1000Text.text = MoneyUtil.FormatMoney(money2);
+            m2000Text.text = MoneyUtil.FormatMoney(money3);
 
             if (money1 <= 0) {
                 m500Button.gameObject.SetActive(false);
@@ -90,7 +88,7 @@ namespace PointGame {
 
 
         void OnEnable() {
-            UserEventReceiveHelper.AddChangeMessageEvent("5", (int)enRobotCommand.BUY_JACKPOT, OnRecvMessage);
+            WsNetMgr.RegisterLogicTypeResponseListener("5", (int)enRobotCommand.BUY_JACKPOT, OnRecvMessage);
 
             m500Button.onClick.AddListener(On500ButtonClick);
             m1000Button.onClick.AddListener(On1000ButtonClick);
@@ -98,7 +96,7 @@ namespace PointGame {
         }
 
         void OnDisable() {
-            UserEventReceiveHelper.RemoveChangeMessageEvent("5", (int)enRobotCommand.BUY_JACKPOT, OnRecvMessage);
+            WsNetMgr.UnRegisterLogicTypeResponseListener("5", (int)enRobotCommand.BUY_JACKPOT, OnRecvMessage);
 
             m500Button.onClick.RemoveListener(On500ButtonClick);
             m1000Button.onClick.RemoveListener(On1000ButtonClick);
@@ -110,63 +108,63 @@ namespace PointGame {
         }
 
         void On500ButtonClick() {
-            SoundManager.GetInstance().PlaySoundEffect(LocManager.GetInstance().LocAudio(Audio.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(SoundDefine.DominoClick);
 
-            AccountBaseInfo selfInfo = LoginManager.GetInstance().GetLocalLoginInfo();
+            AccountBaseInfo selfInfo = LoginManager.GetInstance().GetAccountBaseInfo();
             if (selfInfo != null) {
                 long money = selfInfo.coin;
 
                 if (money < mBuyJackpotMoney1 && !m500CheckImg.gameObject.activeSelf) {
-                    ShowTips(LocManager.GetInstance().LocGameValues(L.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowTips(LocManager.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else {
                     CS_SUBS_BUY_JACKPOT msg = new CS_SUBS_BUY_JACKPOT();
                     msg.jackpotVal = mBuyJackpotMoney1;
                     string loginKey = JsonUtility.ToJson(msg);
-                    mt.baz(@in.CMD_GAME_MESSAGE, RootForPointGame.php().mGameID, (int)enRobotCommand.BUY_JACKPOT, loginKey);
+                    WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, (int)enRobotCommand.BUY_JACKPOT, loginKey);
                 }
             }
         }
 
         void On1000ButtonClick() {
-            SoundManager.GetInstance().PlaySoundEffect(LocManager.GetInstance().LocAudio(Audio.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(SoundDefine.DominoClick);
 
-            AccountBaseInfo selfInfo = LoginManager.GetInstance().GetLocalLoginInfo();
+            AccountBaseInfo selfInfo = LoginManager.GetInstance().GetAccountBaseInfo();
             if (selfInfo != null) {
                 long money = selfInfo.coin;
 
                 if (money < mBuyJackpotMoney2 && !m1000CheckImg.gameObject.activeSelf) {
-                    ShowTips(LocManager.GetInstance().LocGameValues(L.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowTips(LocManager.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else {
                     CS_SUBS_BUY_JACKPOT msg = new CS_SUBS_BUY_JACKPOT();
                     msg.jackpotVal = mBuyJackpotMoney2;
                     string loginKey = JsonUtility.ToJson(msg);
-                    mt.baz(@in.CMD_GAME_MESSAGE, RootForPointGame.php().mGameID, (int)enRobotCommand.BUY_JACKPOT, loginKey);
+                    WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, (int)enRobotCommand.BUY_JACKPOT, loginKey);
                 }
             }
         }
 
         void On2000ButtonClick() {
-            SoundManager.GetInstance().PlaySoundEffect(LocManager.GetInstance().LocAudio(Audio.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(SoundDefine.DominoClick);
 
-            AccountBaseInfo selfInfo = LoginManager.GetInstance().GetLocalLoginInfo();
+            AccountBaseInfo selfInfo = LoginManager.GetInstance().GetAccountBaseInfo();
             if (selfInfo != null) {
                 long money = selfInfo.coin;
 
                 if (money < mBuyJackpotMoney3 && !m2000CheckImg.gameObject.activeSelf) {
-                    ShowTips(LocManager.GetInstance().LocGameValues(L.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowTips(LocManager.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else {
                     CS_SUBS_BUY_JACKPOT msg = new CS_SUBS_BUY_JACKPOT();
                     msg.jackpotVal = mBuyJackpotMoney3;
                     string loginKey = JsonUtility.ToJson(msg);
-                    mt.baz(@in.CMD_GAME_MESSAGE, RootForPointGame.php().mGameID, (int)enRobotCommand.BUY_JACKPOT, loginKey);
+                    WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, (int)enRobotCommand.BUY_JACKPOT, loginKey);
                 }
             }
         }
 
-        private void OnRecvMessage(Netpackage pkg) {
+        private void OnRecvMessage(ShadowInfo pkg) {
             if (pkg != null) {
                 string tips = string.Empty;
 
@@ -176,10 +174,10 @@ namespace PointGame {
 
                 if (msgBody.result) {
                     if(msgBody.jackpotVal == 0) {
-                        tips = LocManager.GetInstance().LocGameValues(L.KEY_GAME5_BUY_JACKPOT_TIPS_4);
+                        tips = LocManager.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_4);
                     }
                     else {
-                        tips = string.Format(LocManager.GetInstance().LocGameValues(L.KEY_GAME5_BUY_JACKPOT_TIPS_1), msgBody.jackpotVal);
+                        tips = string.Format(LocManager.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_1), msgBody.jackpotVal);
                     }
 
                     SetBuyJackpotMoney(msgBody.jackpotVal);
@@ -189,7 +187,7 @@ namespace PointGame {
                     }
                 }
                 else {
-                    tips = string.Format(LocManager.GetInstance().LocGameValues(L.KEY_GAME5_BUY_JACKPOT_TIPS_2), msgBody.jackpotVal);
+                    tips = string.Format(LocManager.GetInstance().GetString(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_2), msgBody.jackpotVal);
                 }
 
                 ShowTips(tips);
@@ -197,7 +195,7 @@ namespace PointGame {
         }
 
         private void ShowTips(string txt) {
-            GameManager.ShowMB(txt, GameManager.MessageType.enType_Tip, string.Empty);
+            GameManager.ShowMessage(txt, GameManager.en.enType_Tip, string.Empty);
         }
 
         void OnDestroy() {

@@ -4,6 +4,8 @@ using DG.Tweening;
 using DominoProto;
 using UnityEngine;
 using UnityEngine.UI;
+using EnGame5BetType = TPBetState;
+using EnGame5PlayerMode = PointGame.PlayerMode;
 
 namespace Game5
 {
@@ -264,7 +266,7 @@ namespace Game5
         //邀请好友
         private void InviteFriends()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayBtnClick(LMMonoSingleton<LocManager>.GetInstance().GetAssetBundle(Bundle.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
             Debug.Log("邀请好友");
         }
 
@@ -294,7 +296,7 @@ namespace Game5
 
         public void SetPosition (int curPosition = -1, int roomCreatePlayerCount = -1)
         {
-            mCurRoomCount = roomCreatePlayerCount == -1 ? UIGame5Root.Instance.GetCurrentRoomTotalCount() : roomCreatePlayerCount;
+            mCurRoomCount = roomCreatePlayerCount == -1 ? UIGame5Root.GetInstance().GetCurrentRoomTotalCount() : roomCreatePlayerCount;
             mCurPosition = curPosition;
             switch (mCurRoomCount)
             {
@@ -304,7 +306,7 @@ namespace Game5
                         gameObject.SetActive(false);
                         break;
                     }
-                    transform.position = (curPosition == -1 ? playerFivePosition.position : UIGame5Root.Instance.GetFivePlayerPosition(curPosition).transform.position);
+                    transform.position = (curPosition == -1 ? playerFivePosition.position : UIGame5Root.GetInstance().GetFivePlayerPosition(curPosition).transform.position);
                     break;
                 case 7:
                     if (playerSevenPosition == null)
@@ -312,7 +314,7 @@ namespace Game5
                         gameObject.SetActive(false);
                         break;
                     }
-                    transform.position = (curPosition == -1 ? playerSevenPosition.position : UIGame5Root.Instance.GetSevenPlayerPosition(curPosition).transform.position);
+                    transform.position = (curPosition == -1 ? playerSevenPosition.position : UIGame5Root.GetInstance().GetSevenPlayerPosition(curPosition).transform.position);
                     break;
                 default:
                     Debug.LogError("error player postion count :" + mCurRoomCount);
@@ -345,7 +347,7 @@ namespace Game5
             bool isArrived = false;
             for (int i = mCurPosition; i < mCurRoomCount && !isArrived; i++)
             {
-                movePath.Add(mCurRoomCount == 5 ? UIGame5Root.Instance.GetFivePlayerPosition(i).transform : UIGame5Root.Instance.GetSevenPlayerPosition(i).transform);
+                movePath.Add(mCurRoomCount == 5 ? UIGame5Root.GetInstance().GetFivePlayerPosition(i).transform : UIGame5Root.GetInstance().GetSevenPlayerPosition(i).transform);
                 if (movePath[movePath.Count - 1].position == (mCurRoomCount == 5 ? playerFivePosition.position : playerSevenPosition.position))
                 {
                     isArrived = true;
@@ -353,7 +355,7 @@ namespace Game5
             }
             for (int i = 0; i < mCurPosition && !isArrived; i++)
             {
-                movePath.Add(mCurRoomCount == 5 ? UIGame5Root.Instance.GetFivePlayerPosition(i).transform : UIGame5Root.Instance.GetSevenPlayerPosition(i).transform);
+                movePath.Add(mCurRoomCount == 5 ? UIGame5Root.GetInstance().GetFivePlayerPosition(i).transform : UIGame5Root.GetInstance().GetSevenPlayerPosition(i).transform);
                 if (movePath[movePath.Count - 1].position == (mCurRoomCount == 5 ? playerFivePosition.position : playerSevenPosition.position))
                 {
                     isArrived = true;
@@ -398,7 +400,7 @@ namespace Game5
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if (LMMonoSingleton<LoginManager>.GetInstance().GetUserData().coin < UIGame5Root.Instance.GetHistoryMinGold() * 2)
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame5Root.GetInstance().GetHistoryMinGold() * 2)
                 {
                     mSitdownButton.enabled = true;
                     var im = mSitdownRootObj.transform.Find("jiantou");
@@ -440,26 +442,26 @@ namespace Game5
         {
             SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             FixRoomTexasInfo roomInfo = JsonUtility.FromJson<FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
-            if (LMMonoSingleton<LoginManager>.GetInstance().GetUserData().coin < roomInfo.minGold)
+            if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
             {
-                UIGame5Root.Instance.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
-            LMMonoSingleton<SoundManager>.GetInstance().PlayBtnClick(LMMonoSingleton<LocManager>.GetInstance().GetAssetBundle(Bundle.DOMINO_CLICK));
-            long coin = LMMonoSingleton<LoginManager>.GetInstance().GetUserData().coin;
-            GameObject pageObj = UIPageManager.OpenPage(UIPageManager.GetTakeCoinPageName(), false);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
+            long coin = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            GameObject pageObj = MLPanelMgr.Show(MLPanelMgr.TakeCoin, false);
             if (pageObj != null)
             {
-                UITakeCoinPage takeCoinPage = pageObj.GetComponent<UITakeCoinPage>();
+                Valravik.UIGame42TakeCoinPage takeCoinPage = pageObj.GetComponent<Valravik.UIGame42TakeCoinPage>();
                 if (takeCoinPage != null)
                 {
-                    takeCoinPage.SetTakeCoinInfo(coin, roomInfo.minGold, roomInfo.maxGold, enterBody.gameid, mRoomID, 1, mChairID, true, 0);
+                    takeCoinPage.OpenTakeCoinPage(coin, roomInfo.minGold, roomInfo.maxGold, enterBody.gameid, mRoomID, 1, mChairID, true, 0);
                 }
             }
-            if (int.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out UIGame5Root.Instance.mCurSitNum))
+            if (int.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out UIGame5Root.GetInstance().mCurSitNum))
             {
-                print("cur Click is " + UIGame5Root.Instance.mCurSitNum);
+                print("cur Click is " + UIGame5Root.GetInstance().mCurSitNum);
             }
         }
 

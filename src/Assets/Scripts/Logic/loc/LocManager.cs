@@ -90,6 +90,28 @@ public class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_STORE_UNAVAILABLE, "The store is not available now." },
         { LocKey.KEY_STORE_PURCHASE_FAILED, "The purchase did not go through; no chips were added." },
         { LocKey.KEY_STORE_PURCHASE_OK, "Your chips have been added." },
+        // domino
+        { LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH, "You do not have enough chips to sit down." },
+        { LocKey.KEY_GAME5_CARDTYPE_NORMAL, "Normal" },
+        { LocKey.KEY_GAME5_TIPS_NOTE_0, "All in {0}" },
+        { LocKey.KEY_GAME5_TIPS_NOTE_1, "Call {0}" },
+        { LocKey.KEY_GAME5_TIPS_NOTE_2, "Check" },
+        { LocKey.KEY_GAME5_MOVEHISTORY_FORD, "{NAME} folds" },
+        { LocKey.KEY_GAME5_MOVEHISTORY_CHECK, "{NAME} checks" },
+        { LocKey.KEY_GAME5_MOVEHISTORY_ALLIN, "{NAME} goes all in with {MONEY}" },
+        { LocKey.KEY_GAME5_MOVEHISTORY_CALL, "{NAME} calls {MONEY}" },
+        { LocKey.KEY_GAME5_MOVEHISTORY_RAISE, "{NAME} raises {MONEY}" },
+        { LocKey.KEY_GAME5_MOVEHISTORY_BET, "{NAME} bets {MONEY}" },
+        { LocKey.KEY_GAME5_MOVEHISTORY_BLIND, "{NAME} posts the blind {MONEY}" },
+        { LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS, "{NAME} has {MONEY} on the table" },
+        { LocKey.KEY_GAME5_MOVEHISTORY_RESULT, "{NAME} shows {CARDS} ({TYPE})" },
+        { LocKey.KEY_GAME5_USER_GOLD_ALLIN, "ALL IN" },
+        { LocKey.KEY_GAME5_FEE, "Fee: {MONEY}" },
+        { LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0, "You do not have enough chips to buy the jackpot." },
+        { LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_1, "You buy the jackpot for {0} each round." },
+        { LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_2, "Buying the jackpot for {0} failed." },
+        { LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_4, "You no longer buy the jackpot." },
+        { LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3, "The jackpot you bought counts from the next round." },
     };
 
     private LocaleType mLocalType = LocaleType.KEY_EN;

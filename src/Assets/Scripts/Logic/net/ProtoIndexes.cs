@@ -43,4 +43,7 @@ public enum ProtoIndexes
     CS_CMD_ROOM_SITDOWN = 72,
     CMD_ADD_CHIPS = 73,
     CMD_STORE_PURCHASE = 74,
+    CS_CMD_ROOM_BACKLOBBY = 32,
+    // domino (game 5)
+    CMD_SITDOWN_AND_WAIT_QUEUE = 121,
 }

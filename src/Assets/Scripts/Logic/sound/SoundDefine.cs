@@ -8,4 +8,8 @@ public static class SoundDefine
     public const string NormalClick = "Sound/normal_click";
     public const string UIOpen = "Sound/ui_open";
     public const string MoveMenu = "Sound/move_menu";
+    // domino
+    public const string DominoClick = "Sound/domino_click";
+    public const string DominoPeepCard = "Sound/domino_peep_card";
+    public const string DominoTimeOut = "Sound/domino_time_out";
 }

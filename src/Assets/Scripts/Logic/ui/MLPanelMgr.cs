@@ -30,6 +30,13 @@ public static class MLPanelMgr
     public const string TakeCoin = "UIGame42TakeCoinPage";
     public const string Store = "UIStorePage";
     public const string Tutorial = "UITutorialPage";
+    // domino
+    public const string DominoRoomList = "UIRoomDuominoPage";
+    public const string Game5 = "UIGame5Root";
+    public const string PointGame = "RootForPointGame";
+    public const string PointHistory = "UIPointHistoryPage";
+    public const string PointBack = "UIPointBackPage";
+    public const string PointInfoDetail = "InfoDetailForPointGame";
 
     private const string PagePath = "UI/Page/";
 

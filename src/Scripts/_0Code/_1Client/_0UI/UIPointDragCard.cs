@@ -159,7 +159,7 @@ public class UIPointDragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
         mIsCardBack = false;
         mIsBackStart = true;
         mCardGo.transform.localPosition = m_CardStartTf.localPosition;
-        SoundManager.GetInstance().PlaySoundEffect(LocManager.GetInstance().LocAudio(Audio.DOMINO_PEEP_CARD));
+        SoundManager.GetInstance().PlaySound(SoundDefine.DominoPeepCard);
     }
 
     public void EndPean() {

@@ -94,6 +94,13 @@ public class UILobby : MonoBehaviour
     {
         switch (gameId)
         {
+            case "5":
+                GameObject page = MLPanelMgr.Show(MLPanelMgr.DominoRoomList, false);
+                if (page != null)
+                {
+                    page.GetComponent<UIRoomDuominoPage>().Init(gameId);
+                }
+                break;
             default:
                 LobbyManager.GetInstance().QueryGameRoomList(gameId, (int)RoomType.enRoomType_Smallest);
                 break;

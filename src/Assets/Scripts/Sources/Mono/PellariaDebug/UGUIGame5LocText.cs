@@ -5,7 +5,7 @@ public class UGUIGame5LocText : MonoBehaviour
 {
 
 	public int locID;
-	public LOC_KEY locType;
+	public LocKey locType;
 
 	public void ForceRefresh(int locid)
 	{
@@ -16,9 +16,9 @@ public class UGUIGame5LocText : MonoBehaviour
 	{
         string tmpText = string.Empty;
         if (locID > 0)
-            tmpText = LocManager.GetInstance().GetText((LOC_KEY)locID);
+            tmpText = LocManager.GetInstance().GetString((LocKey)locID);
         else
-            tmpText = LocManager.GetInstance().GetText(locType);
+            tmpText = LocManager.GetInstance().GetString(locType);
         if (tmpText != null && tmpText.Length > 0)
             GetComponent<Text>().text = tmpText.Replace("<br>", "\n");
         else
@@ -29,9 +29,9 @@ public class UGUIGame5LocText : MonoBehaviour
     {
         string tmpText = string.Empty;
         if (locID > 0)
-            tmpText = LocManager.GetInstance().GetText((LOC_KEY)locID);
+            tmpText = LocManager.GetInstance().GetString((LocKey)locID);
         else
-            tmpText = LocManager.GetInstance().GetText(locType);
+            tmpText = LocManager.GetInstance().GetString(locType);
         if (tmpText != null && tmpText.Length > 0)
             GetComponent<Text>().text = tmpText.Replace("<br>", "\n");
         else
@@ -47,7 +47,7 @@ public class UGUIGame5LocText : MonoBehaviour
 	{
 		CheckLocText();
 	}
-    public void SetLocText(LOC_KEY locTxt)
+    public void SetLocText(LocKey locTxt)
     {
         locID = (int)locTxt;
         CheckLocText();
@@ -57,7 +57,7 @@ public class UGUIGame5LocText : MonoBehaviour
 	{
 		CheckLocText();
 	}
-    public void ForceRefreshAlwaysAsTagz(LOC_KEY strLoc)
+    public void ForceRefreshAlwaysAsTagz(LocKey strLoc)
     {
         locID = (int)strLoc;
         CheckLocText();

@@ -21,7 +21,7 @@ public class UIRoomDuominoPageItem : MonoBehaviour
 
     private string mGameID = string.Empty;
     private string mRoomID = string.Empty;
-    private ENRoomType mRoomtype = ENRoomType.enRoomType_Smallest;
+    private RoomType mRoomtype = RoomType.enRoomType_Smallest;
 
     public void UpdatePagePlayerNum()
     {
@@ -35,7 +35,7 @@ public class UIRoomDuominoPageItem : MonoBehaviour
 
     void OnClickRoom()
     {
-        SoundManager.GetInstance().PlaySound(SOUNDID.BUTTON_CLICK);
+        SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
         LobbyManager.GetInstance().RquestSitDownAndWaitQueue(mGameID, mRoomID, -1);
     }
 
@@ -44,7 +44,7 @@ public class UIRoomDuominoPageItem : MonoBehaviour
         mFixRoomInfo = room;
         mGameID = gameID;
         mRoomID = room.roomId;
-        mRoomtype = (ENRoomType)room.roomtype;
+        mRoomtype = (RoomType)room.roomtype;
 
         int index = int.Parse(mRoomID);
         string srt = string.Empty;
@@ -65,11 +65,11 @@ public class UIRoomDuominoPageItem : MonoBehaviour
 
         mTableMemberCountText.text = room.playerNum + "/" + room.seatNum;
 
-        mBlindText.text = "Blind:" + MMTools.ShowNumWithComma(room.blinder,true);
+        mBlindText.text = "Blind:" + MoneyUtil.FormatMoney(room.blinder);
 
         long tmpMin = room.minCoin;
         long tmpMax = room.maxCoin;
-        mMinMaxText.text = "Min/Max:" + MMTools.ShowNumWithComma(tmpMin, true) + "/" + MMTools.ShowNumWithComma(tmpMax, true);
+        mMinMaxText.text = "Min/Max:" + MoneyUtil.FormatMoney(tmpMin) + "/" + MoneyUtil.FormatMoney(tmpMax);
 
         if (room.isFast)
         {

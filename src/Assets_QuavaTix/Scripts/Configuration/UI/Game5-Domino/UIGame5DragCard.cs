@@ -316,7 +316,7 @@ public class UIGame5DragCard : MonoBehaviour, IDragHandler,  IEndDragHandler , I
 			mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition = mFingerStartRtf.anchoredPosition;
 
 		mHandGo.transform.GetComponent<RectTransform>().anchoredPosition = mHandStartTf .GetComponent<RectTransform>().anchoredPosition;
-		LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeyConst.DOMINO_PEEP_CARD));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoPeepCard);
 	}
 	public void BackHide()
 	{

@@ -19,15 +19,15 @@ public partial class RootForPointGame : MonoBehaviour
         string strValue = string.Empty;
         if (isCheck)
         {
-            strValue = LMMonoSingleton<LocManager>.GetInstance().bug(l.KEY_GAME5_TIPS_NOTE_2);
+            strValue = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_TIPS_NOTE_2);
         }
         if (call > 0)
         {
-            strValue = string.Format(LMMonoSingleton<LocManager>.GetInstance().bug(l.KEY_GAME5_TIPS_NOTE_1), call);
+            strValue = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_TIPS_NOTE_1), call);
         }
         if (allin > 0)
         {
-            strValue = string.Format(LMMonoSingleton<LocManager>.GetInstance().bug(l.KEY_GAME5_TIPS_NOTE_0), allin);
+            strValue = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_TIPS_NOTE_0), allin);
         }
         return strValue;
     }
@@ -35,7 +35,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].pcz() == playerId)
+            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetStringID() == playerId)
             {
                 return mGamePlayerList[i];
             }
@@ -44,44 +44,44 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void bqda(string playerName, int betType, long money)
     {
-        l key;
+        LocKey key;
         if (betType == 1)
         {
-            key = l.KEY_GAME5_MOVEHISTORY_FORD;
+            key = LocKey.KEY_GAME5_MOVEHISTORY_FORD;
         }
         else if (betType == 2)
         {
-            key = l.KEY_GAME5_MOVEHISTORY_CHECK;
+            key = LocKey.KEY_GAME5_MOVEHISTORY_CHECK;
         }
         else if (betType == 3)
         {
-            key = l.KEY_GAME5_MOVEHISTORY_ALLIN;
+            key = LocKey.KEY_GAME5_MOVEHISTORY_ALLIN;
         }
         else if (betType == 4)
         {
-            key = l.KEY_GAME5_MOVEHISTORY_CALL;
+            key = LocKey.KEY_GAME5_MOVEHISTORY_CALL;
         }
         else if (betType == 8)
         {
-            key = l.KEY_GAME5_MOVEHISTORY_RAISE;
+            key = LocKey.KEY_GAME5_MOVEHISTORY_RAISE;
         }
         else if (betType == 5)
         {
-            key = l.KEY_GAME5_MOVEHISTORY_BET;
+            key = LocKey.KEY_GAME5_MOVEHISTORY_BET;
         }
         else if (betType == 7)
         {
-            key = l.KEY_GAME5_MOVEHISTORY_BLIND;
+            key = LocKey.KEY_GAME5_MOVEHISTORY_BLIND;
         }
         else
         {
             Debug.LogError("Wrong!!! no BetType:" + betType);
             return;
         }
-        string text = LMMonoSingleton<LocManager>.GetInstance().bug(key);
+        string text = LMMonoSingleton<LocManager>.GetInstance().GetString(key);
         text = text.Replace(MOVEHIS_KEY_NAME, playerName);
         text = text.Replace(MOVEHIS_KEY_MONEY, money.ToString());
-        pkg(text);
+        bqdg(text);
     }
     public static int[,] mSetOpenSet = new int[,]
     {
@@ -127,11 +127,11 @@ public partial class RootForPointGame : MonoBehaviour
         }
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].pbo();
+            mGamePlayerList[i].OnClearPlayGameState();
         }
         if (mUserBar != null)
         {
-            mUserBar.pad();
+            mUserBar.SetActive(false);
         }
         this.pld(false);
     }
@@ -160,12 +160,12 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 this.moveHistory[190] = this.curHistoryStrHeadIndex.ToString();
             }
-            this.moveHistory[0] = UIPointChatPage.a.UnDone.ToString();
+            this.moveHistory[0] = UIPointChatPage.HistoryState.UnDone.ToString();
         }
         else
         {
             this.moveHistory.Add(text);
-            this.moveHistory[0] = UIPointChatPage.a.UnDone.ToString();
+            this.moveHistory[0] = UIPointChatPage.HistoryState.UnDone.ToString();
         }
     }
 
@@ -182,23 +182,23 @@ public partial class RootForPointGame : MonoBehaviour
         return false;
     }
 
-    void pkj(nn message)
+    void pkj(MessageBoxResult message)
     {
-        mt.baq(mt.zr());
+        MLPanelMgr.Close(MLPanelMgr.MessageBox);
     }
 
     void pid()
     {
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
-            mGame4PlayerArray[i].pbz();
+            mGame4PlayerArray[i].OnHideFalg();
         }
     }
     void pic()
     {
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
-            mGame4PlayerArray[i].pby();
+            mGame4PlayerArray[i].StopShuffleAnimation();
         }
     }
 
@@ -217,13 +217,13 @@ public partial class RootForPointGame : MonoBehaviour
         pid();
         if (mUserBar != null)
         {
-            mUserBar.pad();
+            mUserBar.SetActive(false);
         }
         if (mTurnBar != null)
         {
-            mTurnBar.ozt();
+            mTurnBar.SetActive(false);
         }
-        int charId = LMMonoSingleton<LobbyManager>.GetInstance().bkv();
+        int charId = LMMonoSingleton<LobbyManager>.GetInstance().GetMyChairID();
         DominoProto.PotCmpRes[] arr = result.GameResult;
         if (arr == null)
         {
@@ -235,7 +235,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 if (result.AllPlayerCmpRes[i].CharId == charId)
                 {
-                    LMMonoSingleton<LoginManager>.GetInstance().bxw(result.AllPlayerCmpRes[i].allPacketJetton);
+                    LMMonoSingleton<LoginManager>.GetInstance().SetTwoCoin(result.AllPlayerCmpRes[i].allPacketJetton);
                 }
             }
         }
@@ -245,7 +245,7 @@ public partial class RootForPointGame : MonoBehaviour
         if (mTablePKGo != null)
         {
             pji();
-            this.pkCoroutine = StartCoroutine(this.pjg(result));
+            this.pkCoroutine = StartCoroutine(this.bqcf(result));
 
         }
     }
@@ -261,7 +261,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         for (int i = 0; i < this.mGamePlayerList.Count; i++)
         {
-            if (this.mGamePlayerList[i].pbc() == chair && !string.IsNullOrEmpty(this.mGamePlayerList[i].pcz()))
+            if (this.mGamePlayerList[i].PlayerChairID == chair && !string.IsNullOrEmpty(this.mGamePlayerList[i].GetStringID()))
             {
                 return true;
             }
@@ -293,7 +293,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     void bqdz()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
         if (mHisdtoryAnimator != null)
         {
             mHisdtoryAnimator.Play("ui_quan", 0, 0);
@@ -302,17 +302,17 @@ public partial class RootForPointGame : MonoBehaviour
         Debug.Log("openhistory:" + Time.realtimeSinceStartup);
         if (mOpenHistoryPageTimes == 0)
         {
-            ng.bzr();
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, mGameID, (int)enRobotCommand.QUERY_HISTORY, "{}");
         }
         mOpenHistoryPageTimes++;
-        GameObject obj = PointGame.UGUIHelper.pwq(LMMonoSingleton<PointGame.UGUIHelper>.GetInstance().pwl());
-        mt.bav(mt.sl, false);
+        GameObject obj = MLPanelMgr.Show(MLPanelMgr.PointHistory, false);
+        MLPanelMgr.Show(MLPanelMgr.Busy, false);
         if (obj != null)
         {
             var uiPointHistoryPage = obj.GetComponent<UIPointHistoryPage>();
             if (uiPointHistoryPage != null)
             {
-                uiPointHistoryPage.ptm();
+                uiPointHistoryPage.InitPage();
             }
         }
     }
@@ -326,9 +326,9 @@ public partial class RootForPointGame : MonoBehaviour
             yield return new WaitForSeconds(mPkTweenTime + mPkWaitTime);
             pjh(0);
         }
-        m_3DController.pow();
+        m_3DController.HideAllCropClock();
         this.pkCoroutine = null;
-        this.mGameResultControl.puf(result, this);
+        this.mGameResultControl.SetResultData(result, this);
         for (int i = 0; i < result.AllPlayerCmpRes.Length; i++)
         {
             this.pkf(result.AllPlayerCmpRes[i].nickName, result.AllPlayerCmpRes[i].cardList, result.AllPlayerCmpRes[i].cardType);
@@ -349,8 +349,8 @@ public partial class RootForPointGame : MonoBehaviour
         {
             Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + this.mLogicSeq);
             this.mLogicSeq = -1;
-            ng.bzd(Time.realtimeSinceStartup + 2.0f);
-            ng.bzu();
+            WsNetMgr.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2.0f);
+            WsNetMgr.SendSceneRevert();
             return true;
         }
         this.mLogicSeq = seq;
@@ -365,18 +365,18 @@ public partial class RootForPointGame : MonoBehaviour
     }
     void bqdv()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
         if (mBackAnimator != null)
         {
             mBackAnimator.Play("ui_quan", 0, 0);
         }
-        GameObject obj = PointGame.UGUIHelper.pwq(LMMonoSingleton<PointGame.UGUIHelper>.GetInstance().pwi());
+        GameObject obj = MLPanelMgr.Show(MLPanelMgr.PointBack, false);
         if (obj != null)
         {
             var uiPointBackPage = obj.GetComponent<UIPointBackPage>();
             if (uiPointBackPage != null)
             {
-                uiPointBackPage.pqu();
+                uiPointBackPage.InitPage();
             }
         }
     }
@@ -396,8 +396,8 @@ public partial class RootForPointGame : MonoBehaviour
         {
             this.mGameResultControl.Stop();
             pkl();
-            m_3DController.pod(false);
-            m_3DController.poq(true);
+            m_3DController.UpdateLabel(false);
+            m_3DController.ChangeCardForm(true);
         }
     }
 
@@ -408,23 +408,23 @@ public partial class RootForPointGame : MonoBehaviour
 
     void pky()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buy(bq.DOMINO_CLICK));
-        long money = LMMonoSingleton<LoginManager>.GetInstance().bxv().coin;
-        SC_CMD_ROOM_ENTER_body room_enter = LMMonoSingleton<LobbyManager>.GetInstance().bkj();
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
+        long money = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+        SC_CMD_ROOM_ENTER_body room_enter = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         FixRoomTexasInfo info = JsonUtility.FromJson<FixRoomTexasInfo>(room_enter.roomInfo.fixRoomPrivate);
-        int chair = LMMonoSingleton<LobbyManager>.GetInstance().bkv();
+        int chair = LMMonoSingleton<LobbyManager>.GetInstance().GetMyChairID();
         if (chair < 0)
         {
             return;
         }
-        long bankMoney = mGamePlayerList[chair].pck();
-        GameObject tmp = mt.bav(mt.baa(), false);
+        long bankMoney = mGamePlayerList[chair].GetMyTruesScore();
+        GameObject tmp = MLPanelMgr.Show(MLPanelMgr.TakeCoin, false);
         if (tmp != null)
         {
-            var script = tmp.GetComponent<UITakeCoinPage>();
+            var script = tmp.GetComponent<Valravik.UIGame42TakeCoinPage>();
             if (script != null)
             {
-                script.ces(money, info.minGold, info.maxGold, room_enter.gameid, this.mRoomID, 2, -1, false, bankMoney);
+                script.OpenTakeCoinPage(money, info.minGold, info.maxGold, room_enter.gameid, this.mRoomID, 2, -1, false, bankMoney);
             }
         }
     }
@@ -432,27 +432,27 @@ public partial class RootForPointGame : MonoBehaviour
     void piy(DominoProto.SC_SUBS_ADD_CHIPS addChips)
     {
         int chair = addChips.iCharId;
-        int myChair = LMMonoSingleton<LobbyManager>.GetInstance().bkv();
-        this.pjz(mGamePlayerList[chair].pda(), addChips.addToJetton);
+        int myChair = LMMonoSingleton<LobbyManager>.GetInstance().GetMyChairID();
+        this.pjz(mGamePlayerList[chair].GetPlayerName(), addChips.addToJetton);
         this.pld(false);
-        this.m_3DController.ppn(chair);
+        this.m_3DController.ReadStateOfSelf(chair);
         if (myChair == chair)
         {
-            DominoProto.FixRoomTexasInfo info = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(LMMonoSingleton<LobbyManager>.GetInstance().bkj().roomInfo.fixRoomPrivate);
+            DominoProto.FixRoomTexasInfo info = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.fixRoomPrivate);
             if (info.maxGold <= addChips.addToJetton)
             {
-                plg(this.mAddChipsButton, false);
-                mt.baq(mt.baa());
+                bqeg(this.mAddChipsButton, false);
+                MLPanelMgr.Close(MLPanelMgr.TakeCoin);
             }
-            LMMonoSingleton<LoginManager>.GetInstance().bxw(addChips.allPacketJetton);
+            LMMonoSingleton<LoginManager>.GetInstance().SetTwoCoin(addChips.allPacketJetton);
         }
-        mGamePlayerList[chair].pce(addChips.addToJetton, false);
-        this.m_3DController.pox(chair, addChips.allPacketJetton);
+        mGamePlayerList[chair].UpdatePlayerScore(addChips.addToJetton, false);
+        this.m_3DController.SetPlayer2TableLastPrice(chair, addChips.allPacketJetton);
     }
 
     void pkm(int code, object data)
     {
-        this.pkn(LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+        this.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
     private void piw(int[] cards, int delay, bool isFirstDeal)
     {
@@ -460,16 +460,16 @@ public partial class RootForPointGame : MonoBehaviour
         List<int> playcanplay = new List<int>();
         for (int i = this.mZhuangJiaChair + 1; i < this.mGamePlayerList.Count; i++)
         {
-            if (this.mGamePlayerList[i].pcf() && !mGamePlayerList[i].paz())
+            if (this.mGamePlayerList[i].IsGamePlayerActive() && !mGamePlayerList[i].PlayerFold)
             {
-                playcanplay.Add(this.mGamePlayerList[i].pbc());
+                playcanplay.Add(this.mGamePlayerList[i].PlayerChairID);
             }
         }
         for (int i = 0; i < this.mZhuangJiaChair + 1; i++)
         {
-            if (this.mGamePlayerList[i].pcf() && !mGamePlayerList[i].paz())
+            if (this.mGamePlayerList[i].IsGamePlayerActive() && !mGamePlayerList[i].PlayerFold)
             {
-                playcanplay.Add(this.mGamePlayerList[i].pbc());
+                playcanplay.Add(this.mGamePlayerList[i].PlayerChairID);
             }
         }
         int countall = 0;
@@ -494,12 +494,12 @@ public partial class RootForPointGame : MonoBehaviour
         this.mCheckCardEndTime = liangpai/4f+ 0.5f + this.mCountTableTime + Time.realtimeSinceStartup;
         if (isFirstDeal == true) this.mCheckCardEndTime = -1f;
         int hide = countall - liangpai;
-        this.m_3DController.poi(playcanplay.ToArray(), cards, start, count,hide, isFirstDeal);        
+        this.m_3DController.DealCards(playcanplay.ToArray(), cards, start, count,hide, isFirstDeal);        
     }
-    public void pla(long target, Text label, bool showChips, bool hideChipsOnEnd, b onComplete=null, float duration=0.5f)
+    public void pla(long target, Text label, bool showChips, bool hideChipsOnEnd, Action onComplete=null, float duration=0.5f)
     {
         long curChips = 0;
-        if (label.text != LMMonoSingleton<LocManager>.GetInstance().bug(l.KEY_GAME5_USER_GOLD_ALLIN))
+        if (label.text != LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_USER_GOLD_ALLIN))
         {
             curChips = long.Parse(label.text.Replace(",", string.Empty));
         }
@@ -646,19 +646,19 @@ public partial class RootForPointGame : MonoBehaviour
 
     void pif()
     {
-        int chair = LMMonoSingleton<LobbyManager>.GetInstance().bkv();
+        int chair = LMMonoSingleton<LobbyManager>.GetInstance().GetMyChairID();
         if (chair >= 0)
         {
-            mt.baq(mt.baa());
+            MLPanelMgr.Close(MLPanelMgr.TakeCoin);
         }
     }
     public void bqbr(SC_CMD_CHAT chat)
     {
         for (int i = 0; i < this.mGamePlayerList.Count; i++)
         {
-            if (this.mGamePlayerList[i].gameObject.activeSelf && this.mGamePlayerList[i].pcz() == chat.body.playerId)
+            if (this.mGamePlayerList[i].gameObject.activeSelf && this.mGamePlayerList[i].GetStringID() == chat.body.playerId)
             {
-                this.mGamePlayerList[i].pcy(chat.body.content.type == 3 ? true : false, chat.body.content.tent, this.mEmojAllSpriteLists);
+                this.mGamePlayerList[i].OnShowTalk(chat.body.content.type == 3 ? true : false, chat.body.content.tent, this.mEmojAllSpriteLists);
             }
         }
     }

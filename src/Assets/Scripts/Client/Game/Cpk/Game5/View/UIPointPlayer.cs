@@ -6,6 +6,8 @@ using UnityEngine.UI;
 using ClientProto;
 using DG.Tweening;
 using DominoProto;
+using EPlayerMode = PointGame.PlayerMode;
+using ETurnBetType = TPBetState;
 
 
 namespace PointGame
@@ -157,7 +159,7 @@ namespace PointGame
                         mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (mMode == PointGame.EPlayerMode.enPlayerMode_Watch)
+                else if (mMode == EPlayerMode.enPlayerMode_Watch)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -332,7 +334,7 @@ namespace PointGame
                     }
                     else
                     {
-                        transform.position = postionId == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().FiveteurntableSub(postionId).transform.position;
+                        transform.position = postionId == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().bqam(postionId).transform.position;
                     }
                     break;
                 case 7:
@@ -342,7 +344,7 @@ namespace PointGame
                     }
                     else
                     {
-                        transform.position = postionId == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().SevenRoteurntableSub(postionId).transform.position;
+                        transform.position = postionId == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().phu(postionId).transform.position;
                     }
                     break;
                 default:
@@ -367,7 +369,7 @@ namespace PointGame
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if (LoginManager.GetInstance().GetUserInfo().coin < RootForPointGame.GetInstance().MinSitdownMon * 2)
+                if (LoginManager.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().MinSitdownMon * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -618,7 +620,7 @@ namespace PointGame
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if (LoginManager.GetInstance().GetUserInfo().coin < RootForPointGame.GetInstance().MinSitdownMon * 2)
+                if (LoginManager.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().MinSitdownMon * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -967,7 +969,7 @@ namespace PointGame
 
         private void OnClickInvite()
         {
-            SoundManager.GetInstance().PlaySoundClip(LocManager.GetInstance().GetSoundName(SoundConst.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(SoundDefine.DominoClick);
             Debug.Log("邀请好友");
         }
 
@@ -991,23 +993,23 @@ namespace PointGame
 
         private void OnClickSitdown()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomEnterBody();
             DominoProto.FixRoomTexasInfo fixExInfo = JsonUtility.FromJson<FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
-            if (LoginManager.GetInstance().GetUserInfo().coin < fixExInfo.minGold)
+            if (LoginManager.GetInstance().GetAccountBaseInfo().coin < fixExInfo.minGold)
             {
-                RootForPointGame.GetInstance().OnClickMessetStart(LocManager.GetInstance().GetString(LoginConst.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTips(LocManager.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
-            SoundManager.GetInstance().PlaySoundClip(LocManager.GetInstance().GetSoundName(SoundConst.DOMINO_CLICK));
-            long currentBalance = LoginManager.GetInstance().GetUserInfo().coin;
-            GameObject take = GameCommonHandle.LoadPrefabCache(GameCommonHandle.GetTakePagePath(), false);
+            SoundManager.GetInstance().PlaySound(SoundDefine.DominoClick);
+            long currentBalance = LoginManager.GetInstance().GetAccountBaseInfo().coin;
+            GameObject take = MLPanelMgr.Show(MLPanelMgr.TakeCoin, false);
             if (take != null)
             {
-                UITakeCoinPage takeCoin = take.GetComponent<UITakeCoinPage>();
+                Valravik.UIGame42TakeCoinPage takeCoin = take.GetComponent<Valravik.UIGame42TakeCoinPage>();
                 if (takeCoin != null)
                 {
-                    takeCoin.InitTakeCoin(currentBalance, fixExInfo.minGold, fixExInfo.maxGold, roomInfo.gameid, mRoomID, 1, mChairID, true, 0);
+                    takeCoin.OpenTakeCoinPage(currentBalance, fixExInfo.minGold, fixExInfo.maxGold, roomInfo.gameid, mRoomID, 1, mChairID, true, 0);
                 }
             }
             if (int.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.GetInstance().mCurSitNum))
@@ -1128,7 +1130,7 @@ namespace PointGame
 
         private void OnClickSitdownBtn()
         {
-            SoundManager.GetInstance().PlaySoundClip(LocManager.GetInstance().GetSoundName(SoundConst.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(SoundDefine.DominoClick);
             Debug.Log("邀请好友");
         }
 
@@ -1250,7 +1252,7 @@ namespace PointGame
                         mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (mMode == PointGame.EPlayerMode.enPlayerMode_Watch)
+                else if (mMode == EPlayerMode.enPlayerMode_Watch)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -1373,7 +1375,7 @@ namespace PointGame
                     }
                     else
                     {
-                        transform.position = postionId == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().FiveteurntableSub(postionId).transform.position;
+                        transform.position = postionId == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().bqam(postionId).transform.position;
                     }
                     break;
                 case 7:
@@ -1383,7 +1385,7 @@ namespace PointGame
                     }
                     else
                     {
-                        transform.position = postionId == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().SevenRoteurntableSub(postionId).transform.position;
+                        transform.position = postionId == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().phu(postionId).transform.position;
                     }
                     break;
                 default:
@@ -1844,23 +1846,23 @@ namespace PointGame
 
         private void OnClickSitdownButton()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomEnterBody();
             DominoProto.FixRoomTexasInfo fixExInfo = JsonUtility.FromJson<FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
-            if (LoginManager.GetInstance().GetUserInfo().coin < fixExInfo.minGold)
+            if (LoginManager.GetInstance().GetAccountBaseInfo().coin < fixExInfo.minGold)
             {
-                RootForPointGame.GetInstance().OnClickMessetStart(LocManager.GetInstance().GetString(LoginConst.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTips(LocManager.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
-            SoundManager.GetInstance().PlaySoundClip(LocManager.GetInstance().GetSoundName(SoundConst.DOMINO_CLICK));
-            long currentBalance = LoginManager.GetInstance().GetUserInfo().coin;
-            GameObject take = GameCommonHandle.LoadPrefabCache(GameCommonHandle.GetTakePagePath(), false);
+            SoundManager.GetInstance().PlaySound(SoundDefine.DominoClick);
+            long currentBalance = LoginManager.GetInstance().GetAccountBaseInfo().coin;
+            GameObject take = MLPanelMgr.Show(MLPanelMgr.TakeCoin, false);
             if (take != null)
             {
-                UITakeCoinPage takeCoin = take.GetComponent<UITakeCoinPage>();
+                Valravik.UIGame42TakeCoinPage takeCoin = take.GetComponent<Valravik.UIGame42TakeCoinPage>();
                 if (takeCoin != null)
                 {
-                    takeCoin.InitTakeCoin(currentBalance, fixExInfo.minGold, fixExInfo.maxGold, roomInfo.gameid, mRoomID, 1, mChairID, true, 0);
+                    takeCoin.OpenTakeCoinPage(currentBalance, fixExInfo.minGold, fixExInfo.maxGold, roomInfo.gameid, mRoomID, 1, mChairID, true, 0);
                 }
             }
             if (int.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.GetInstance().mCurSitNum))

@@ -75,8 +75,7 @@ namespace PointGame
                     SetNow();
                     if (!mIsPlayrLastThreeSound && (mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime) <= 3))
                     {
-                        LMMonoSingleton<SoundManager>.GetInstance().SetPlayMutiSound(
-                            LMMonoSingleton<LocManager>.GetInstance().getAudioClip(AudioKey.DOMINO_TIME_OUT));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoTimeOut);
                         mIsPlayrLastThreeSound = true;
                     }
                 }
@@ -144,8 +143,7 @@ namespace PointGame
 
                     if (!mIsPlayrLastThreeSound && (mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime) <= 3))
                     {
-                        LMMonoSingleton<SoundManager>.GetInstance().SetPlayMutiSound(
-                            LMMonoSingleton<LocManager>.GetInstance().getAudioClip(AudioKey.DOMINO_TIME_OUT));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoTimeOut);
                         mIsPlayrLastThreeSound = true;
                     }
                 }

@@ -1,6 +1,5 @@
 using ClientProto;
 using DG.Tweening;
-using LM;
 using System.Text;
 using UnityEngine;
 using DominoProto;
@@ -10,7 +9,7 @@ using UnityEngine.EventSystems;
 
 namespace PointGame
 {
-    enum PlayerMode
+    public enum PlayerMode
     {
         enPlayerMode_Watch = 0,
         enPlayerMode_Game = 1,
@@ -55,6 +54,7 @@ namespace PointGame
 
         void Start()
         {
+            m_ClickInUIRootGo.GetComponent<Button>().onClick.AddListener(OnInfoClick);
         }
         void Update()
         {
@@ -110,25 +110,25 @@ namespace PointGame
         /// </summary>
         private void SetDown()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetEnterRoomInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
 
             DominoProto.FixRoomTexasInfo rcvEntrySimpleInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
 
-            if (LMMonoSingleton<LoginManager>.GetInstance().GetLoginProfile().coin < rcvEntrySimpleInfo.minGold)
+            if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < rcvEntrySimpleInfo.minGold)
             {
-                RootForPointGame.GetInstance().SetPointErrorByKey(LMMonoSingleton<LocManager>.GetInstance().getString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + _chairId);
-            LMMonoSingleton<SoundManager>.GetInstance().SetPlayMutiSound(LMMonoSingleton<LocManager>.GetInstance().getAudioClip(AudioKey.DOMINO_CLICK));
-            long coin = LMMonoSingleton<LoginManager>.GetInstance().GetLoginProfile().coin;
-            GameObject uiTip = UIPageHelper.Instance(UIPageHelper.UISitdown(), false);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
+            long coin = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            GameObject uiTip = MLPanelMgr.Show(MLPanelMgr.TakeCoin, false);
             if (uiTip != null)
             {
-                UITakeCoinPage _uiTip = uiTip.GetComponent<UITakeCoinPage>();
+                Valravik.UIGame42TakeCoinPage _uiTip = uiTip.GetComponent<Valravik.UIGame42TakeCoinPage>();
                 if (_uiTip != null)
                 {
-                    _uiTip.SetTipInfo(coin, rcvEntrySimpleInfo.minGold, rcvEntrySimpleInfo.maxGold,
+                    _uiTip.OpenTakeCoinPage(coin, rcvEntrySimpleInfo.minGold, rcvEntrySimpleInfo.maxGold,
                         roomInfo.gameid, RootForPointGame.GetInstance().GetRoomId(), 1, _chairId, true, 0L);
                 }
             }
@@ -143,10 +143,10 @@ namespace PointGame
         /// </summary>
         private void ViewUserInfo()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().SetPlayMutiSound(LMMonoSingleton<LocManager>.GetInstance().getAudioClip(AudioKey.DOMINO_CLICK));
-            if(UIPageHelper.UIViewUserInofWithScrollView().Equals(LMMonoSingleton<UGUIHelper>.GetInstance().GetUiRootObj().name))
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
+            if (MLPanelMgr.PointInfoDetail.Equals(MLPanelMgr.GetCurActivePageKey()))
             {
-                var infoPageGo = UIPageHelper.GetChameGo();
+                var infoPageGo = MLPanelMgr.Show(MLPanelMgr.PointInfoDetail, false);
                 if (null != infoPageGo)
                 {
                     InfoDetailForPointGame infoDetailScp = infoPageGo.GetComponent<InfoDetailForPointGame>();
@@ -158,7 +158,7 @@ namespace PointGame
             }
             else
             {
-                GameObject parentGo = UGUIHelper.FindChildGoInUI(LMMonoSingleton<UGUIHelper>.GetInstance().GetUiRootObj());
+                GameObject parentGo = MLPanelMgr.Show(MLPanelMgr.PointInfoDetail, false);
                 if (null != parentGo)
                 {
                     InfoDetailForPointGame [] infoDetailScp = parentGo.GetComponentsInChildren<InfoDetailForPointGame>();
@@ -183,7 +183,7 @@ namespace PointGame
         /// </summary>
         private void InviteFriend()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().SetPlayMutiSound(LMMonoSingleton<LocManager>.GetInstance().getAudioClip(AudioKey.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
             Debug.Log("邀请好友");
         }
 
@@ -238,11 +238,11 @@ namespace PointGame
             if (m_ChipText != null)
             {
                 StringBuilder _sBuilder = new StringBuilder();
-                _sBuilder.Append(StrStandardized.GetHundredsStr(infoData.winJetton));
+                _sBuilder.Append(MoneyUtil.FormatMoney(infoData.winJetton));
                 if (infoData.feeJetton > 0)
                 {
                     _sBuilder.Append("\n");
-                    _sBuilder.Append(LMMonoSingleton<LocManager>.GetInstance().getString(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", infoData.feeJetton.ToString()));
+                    _sBuilder.Append(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", infoData.feeJetton.ToString()));
                 }
                 m_ChipText.text = _sBuilder.ToString();
             }
@@ -302,25 +302,25 @@ namespace PointGame
 
         private void RequestSitDown()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetEnterRoomInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
 
             DominoProto.FixRoomTexasInfo roomRule = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
 
-            if (LMMonoSingleton<LoginManager>.GetInstance().GetLoginProfile().coin < roomRule.minGold)
+            if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomRule.minGold)
             {
-                RootForPointGame.GetInstance().SetPointErrorByKey(LMMonoSingleton<LocManager>.GetInstance().getString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + _chairId);
-            LMMonoSingleton<SoundManager>.GetInstance().SetPlayMutiSound(LMMonoSingleton<LocManager>.GetInstance().getAudioClip(AudioKey.DOMINO_CLICK));
-            long myCoin = LMMonoSingleton<LoginManager>.GetInstance().GetLoginProfile().coin;
-            GameObject pageGo = UIPageHelper.Instance(UIPageHelper.UISitdown(), false);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
+            long myCoin = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            GameObject pageGo = MLPanelMgr.Show(MLPanelMgr.TakeCoin, false);
             if (pageGo != null)
             {
-                UITakeCoinPage takeCoinPage = pageGo.GetComponent<UITakeCoinPage>();
+                Valravik.UIGame42TakeCoinPage takeCoinPage = pageGo.GetComponent<Valravik.UIGame42TakeCoinPage>();
                 if (takeCoinPage != null)
                 {
-                    takeCoinPage.SetTipInfo(myCoin, roomRule.minGold, roomRule.maxGold,
+                    takeCoinPage.OpenTakeCoinPage(myCoin, roomRule.minGold, roomRule.maxGold,
                         roomInfo.gameid, RootForPointGame.GetInstance().GetRoomId(), 1, _chairId, true, 0L);
                 }
             }
@@ -332,16 +332,16 @@ namespace PointGame
 
         private void ShowInviteFriend()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().SetPlayMutiSound(LMMonoSingleton<LocManager>.GetInstance().getAudioClip(AudioKey.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
             Debug.Log("邀请好友");
         }
 
         private void ShowUserInfoPage()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().SetPlayMutiSound(LMMonoSingleton<LocManager>.GetInstance().getAudioClip(AudioKey.DOMINO_CLICK));
-            if (UIPageHelper.UIViewUserInofWithScrollView().Equals(LMMonoSingleton<UGUIHelper>.GetInstance().GetUiRootObj().name))
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
+            if (MLPanelMgr.PointInfoDetail.Equals(MLPanelMgr.GetCurActivePageKey()))
             {
-                var pageGo = UIPageHelper.GetChameGo();
+                var pageGo = MLPanelMgr.Show(MLPanelMgr.PointInfoDetail, false);
                 if (null != pageGo)
                 {
                     InfoDetailForPointGame detail = pageGo.GetComponent<InfoDetailForPointGame>();
@@ -353,7 +353,7 @@ namespace PointGame
             }
             else
             {
-                GameObject rootGo = UGUIHelper.FindChildGoInUI(LMMonoSingleton<UGUIHelper>.GetInstance().GetUiRootObj());
+                GameObject rootGo = MLPanelMgr.Show(MLPanelMgr.PointInfoDetail, false);
                 if (null != rootGo)
                 {
                     InfoDetailForPointGame[] details = rootGo.GetComponentsInChildren<InfoDetailForPointGame>();
@@ -376,13 +376,13 @@ namespace PointGame
             if (m_ChipText != null)
             {
                 StringBuilder _sBuilder = new StringBuilder();
-                _sBuilder.Append(StrStandardized.GetHundredsStr(coinBefore));
+                _sBuilder.Append(MoneyUtil.FormatMoney(coinBefore));
                 _sBuilder.Append("\n");
                 _sBuilder.Append("+");
-                _sBuilder.Append(StrStandardized.GetHundredsStr(winCoin));
+                _sBuilder.Append(MoneyUtil.FormatMoney(winCoin));
                 _sBuilder.Append("\n");
-                string leftStr = StrStandardized.GetHundredsStr(leftCoin);
-                _sBuilder.Append(LMMonoSingleton<LocManager>.GetInstance().getString(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", leftStr));
+                string leftStr = MoneyUtil.FormatMoney(leftCoin);
+                _sBuilder.Append(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", leftStr));
                 m_ChipText.text = _sBuilder.ToString();
             }
         }
@@ -420,7 +420,7 @@ namespace PointGame
 
         private Texture GetUserIconTexture(string icon)
         {
-            return RootForPointGame.GetInstance().GetUserIconTexture(icon);
+            return RootForPointGame.GetInstance().bqah(icon);
         }
 
         internal void SetSitDown(int cid)
@@ -532,7 +532,7 @@ namespace PointGame
 
             if (m_ChipText != null)
             {
-                m_ChipText.text = data.bIsSet ? StrStandardized.GetHundredsStr(data.totalJetton) : "-";
+                m_ChipText.text = data.bIsSet ? MoneyUtil.FormatMoney(data.totalJetton) : "-";
             }
 
             // 如果是坐下
@@ -579,7 +579,7 @@ namespace PointGame
 
             if (m_ChipText != null)
             {
-                m_ChipText.text = data.bIsSet ? StrStandardized.GetHundredsStr(data.totalJetton) : "-";
+                m_ChipText.text = data.bIsSet ? MoneyUtil.FormatMoney(data.totalJetton) : "-";
             }
 
             // 如果是坐下
@@ -686,11 +686,11 @@ namespace PointGame
             if (m_ChipText != null)
             {
                 StringBuilder _sBuilder = new StringBuilder();
-                _sBuilder.Append(StrStandardized.GetHundredsStr(infoData.winJetton));
+                _sBuilder.Append(MoneyUtil.FormatMoney(infoData.winJetton));
                 if (infoData.feeJetton > 0)
                 {
                     _sBuilder.Append("\n");
-                    _sBuilder.Append(LMMonoSingleton<LocManager>.GetInstance().getString(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", infoData.feeJetton.ToString()));
+                    _sBuilder.Append(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", infoData.feeJetton.ToString()));
                 }
                 m_ChipText.text = _sBuilder.ToString();
             }
@@ -727,13 +727,13 @@ namespace PointGame
             if (m_ChipText != null)
             {
                 StringBuilder _sBuilder = new StringBuilder();
-                _sBuilder.Append(StrStandardized.GetHundredsStr(coinBefore));
+                _sBuilder.Append(MoneyUtil.FormatMoney(coinBefore));
                 _sBuilder.Append("\n");
                 _sBuilder.Append("+");
-                _sBuilder.Append(StrStandardized.GetHundredsStr(winCoin));
+                _sBuilder.Append(MoneyUtil.FormatMoney(winCoin));
                 _sBuilder.Append("\n");
-                string changeToFeeStr = StrStandardized.GetHundredsStr(leftCoin);
-                _sBuilder.Append(LMMonoSingleton<LocManager>.GetInstance().getString(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", changeToFeeStr));
+                string changeToFeeStr = MoneyUtil.FormatMoney(leftCoin);
+                _sBuilder.Append(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", changeToFeeStr));
                 m_ChipText.text = _sBuilder.ToString();
             }
 
@@ -786,7 +786,7 @@ namespace PointGame
         internal void SetGold(long gold)
         {
             if (m_ChipText != null)
-                m_ChipText.text = StrStandardized.GetHundredsStr(gold);
+                m_ChipText.text = MoneyUtil.FormatMoney(gold);
         }
 
         internal void Init(int cid)
@@ -907,7 +907,7 @@ namespace PointGame
         {
             if (m_ChipText != null)
             {
-                m_ChipText.text = StrStandardized.GetHundredsStr(jetton);
+                m_ChipText.text = MoneyUtil.FormatMoney(jetton);
             }
         }
 
@@ -915,7 +915,7 @@ namespace PointGame
 
         private Texture GetHeadTexture(string icon)
         {
-            return RootForPointGame.GetInstance().GetUserIconTexture(icon);
+            return RootForPointGame.GetInstance().bqah(icon);
         }
 
 

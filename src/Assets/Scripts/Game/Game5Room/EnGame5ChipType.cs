@@ -1,0 +1,7 @@
+namespace Game5
+{
+    public enum EnGame5ChipType
+    {
+        FOLD,
+    }
+}

@@ -1,0 +1,196 @@
+using System.Collections.Generic;
+using ClientProto;
+using DominoProto;
+using Game5;
+using UnityEngine;
+
+/// <summary>
+/// 多米诺 (游戏 5) 的 2D 牌桌: 进房应答的座位, 发牌, 比牌结果
+/// </summary>
+public class UIGame5Root : GameRoot<UIGame5Root>
+{
+    // 座位预制体里的名字: 自己的位置是 "PlayerInfo_0 (0)"
+    private const string SeatName = "PlayerInfo_0 ({0})";
+    private const int MaxSeat = 7;
+
+    [SerializeField]
+    private Transform mPlayerRoot;
+    [SerializeField]
+    private GameObject[] mFivePlayerPosition;
+    [SerializeField]
+    private GameObject[] mSevenPlayerPosition;
+
+    // 点了哪个座位 (UIGame5Player 按名字写入)
+    public int mCurSitNum = -1;
+
+    private List<UIGame5Player> mGamePlayerList = new List<UIGame5Player>();
+    private int mRoomCount;
+    private long mMinGold;
+
+    private void Start()
+    {
+        for (int i = 0; i < MaxSeat; i++)
+        {
+            mGamePlayerList.Add(mPlayerRoot.Find(string.Format(SeatName, i)).GetComponent<UIGame5Player>());
+        }
+        GlobalEventNotify.GetInstance().AddEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
+        GlobalEventNotify.GetInstance().AddEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
+        UpdateRoom();
+    }
+
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
+        {
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
+        }
+    }
+
+    public int GetCurrentRoomTotalCount()
+    {
+        return mRoomCount;
+    }
+
+    public GameObject GetFivePlayerPosition(int index)
+    {
+        return mFivePlayerPosition[index];
+    }
+
+    public GameObject GetSevenPlayerPosition(int index)
+    {
+        return mSevenPlayerPosition[index];
+    }
+
+    public long GetHistoryMinGold()
+    {
+        return mMinGold;
+    }
+
+    public void ShowTips(string tips)
+    {
+        GameManager.ShowMessage(tips, GameManager.en.enType_Tip);
+    }
+
+    private void OnRoomEnter(int eventId, object data)
+    {
+        UpdateRoom();
+    }
+
+    /// <summary>
+    /// 按进房应答摆座位: 自己坐下时从自己的座位数起, 没坐下时空座位可以坐
+    /// </summary>
+    private void UpdateRoom()
+    {
+        SC_CMD_ROOM_ENTER_body body = LobbyManager.GetInstance().GetRoomEnterBody();
+        mRoomCount = body.roomInfo.maxmember;
+        mMinGold = JsonUtility.FromJson<FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate).minGold;
+        int myChair = LobbyManager.GetInstance().GetMyChairID();
+        PointGame.PlayerMode mode = myChair < 0 ? PointGame.PlayerMode.enPlayerMode_Watch : PointGame.PlayerMode.enPlayerMode_Game;
+        for (int i = 0; i < mGamePlayerList.Count; i++)
+        {
+            mGamePlayerList[i].SetMode(mode, i < mRoomCount);
+            if (i < mRoomCount)
+            {
+                int chair = (Mathf.Max(myChair, 0) + i) % mRoomCount;
+                mGamePlayerList[i].SetPosition();
+                mGamePlayerList[i].SetRoomMember(GetMember(body, chair), chair, body.roomid);
+            }
+        }
+    }
+
+    private RoomMember GetMember(SC_CMD_ROOM_ENTER_body body, int chair)
+    {
+        if (body.memberlist != null)
+        {
+            foreach (RoomMember member in body.memberlist)
+            {
+                if (member.chair == chair)
+                {
+                    return member;
+                }
+            }
+        }
+        return null;
+    }
+
+    private UIGame5Player GetPlayer(int chair)
+    {
+        foreach (UIGame5Player player in mGamePlayerList)
+        {
+            if (player.gameObject.activeSelf && player.ChairID == chair)
+            {
+                return player;
+            }
+        }
+        return null;
+    }
+
+    private void OnGameMessage(int eventId, object data)
+    {
+        GameEventData msg = data as GameEventData;
+        if (msg == null)
+        {
+            return;
+        }
+        if (msg.data is SC_SUBS_SEND_HAND_CARD)
+        {
+            OnSendHandCard((SC_SUBS_SEND_HAND_CARD)msg.data);
+        }
+        else if (msg.data is SC_SUBS_COMP_CARDS_RES)
+        {
+            OnCompCardsRes((SC_SUBS_COMP_CARDS_RES)msg.data);
+        }
+    }
+
+    /// <summary>
+    /// 发牌: 自己的牌正面, 别人的牌背面
+    /// </summary>
+    private void OnSendHandCard(SC_SUBS_SEND_HAND_CARD msg)
+    {
+        LogicSeq = msg.logicSeq;
+        int myChair = LobbyManager.GetInstance().GetMyChairID();
+        foreach (int chair in msg.chairs)
+        {
+            UIGame5Player player = GetPlayer(chair);
+            if (player != null)
+            {
+                player.SetPlayerPlay(true);
+                player.SetPokerData(chair == myChair ? msg.cards : UIGame5PlayerPoker.HiddenCards(msg.cards.Length), false);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 比牌: 每个彩池的输赢, 每个座位的牌和牌型
+    /// </summary>
+    private void OnCompCardsRes(SC_SUBS_COMP_CARDS_RES res)
+    {
+        LogicSeq = res.logicSeq;
+        foreach (PotCmpRes pot in res.GameResult)
+        {
+            foreach (CmpPlayer cmp in pot.CmpPlayerList)
+            {
+                UIGame5Player player = GetPlayer(cmp.CharId);
+                if (player != null)
+                {
+                    player.DOMeld(pot);
+                }
+            }
+        }
+        int myChair = LobbyManager.GetInstance().GetMyChairID();
+        foreach (CmpPlayer cmp in res.AllPlayerCmpRes)
+        {
+            UIGame5Player player = GetPlayer(cmp.CharId);
+            if (player != null)
+            {
+                player.SetCmpResult(cmp, cmp.cardList);
+            }
+            if (cmp.CharId == myChair)
+            {
+                LoginManager.GetInstance().SetTwoCoin(cmp.allPacketJetton);
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace DominoProto
+{
+    [Serializable]
+    public class CS_SUBS_BUY_JACKPOT
+    {
+        public int jackpotVal;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DominoProto
+{
+    public enum GameWinNoticeType
+    {
+        WinNoticeNone = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace PointGame
+{
+    internal enum enHeadIconState
+    {
+        Show,
+        Hide,
+    }
+}
