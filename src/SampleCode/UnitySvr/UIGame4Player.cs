@@ -1,6 +1,7 @@
 using System; 
 using UnityEngine; 
 using UnityEngine.UI; 
+using Game4PlayerMode = PointGame.PlayerMode;
  
 public class UIGame4Player : MonoBehaviour  
 {
@@ -381,7 +382,7 @@ public class UIGame4Player : MonoBehaviour
 		gameObject.SetActive(show);
     }
 
-    public void UpdateTurnAllChip(TexaspokerProto.TPBetState lastbetstate, Int64 chip)
+    public void UpdateTurnAllChip(TPBetState lastbetstate, Int64 chip)
     {
         bool isOtherShow = true;
         if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
@@ -906,7 +907,7 @@ public class UIGame4Player : MonoBehaviour
     /// </summary>
     /// <param name="bs"></param>
     /// <param name="chip"></param>
-    public void AddTurnChip(TexaspokerProto.TPBetState bs, Int64 chip)
+    public void AddTurnChip(TPBetState bs, Int64 chip)
     {
         bool isOtherShow = true;
         if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)

@@ -21,5 +21,9 @@ public partial class LobbyManager
         AddGameRootPage("12", MLPanelMgr.Game12);
         AddGameRootPage("13", MLPanelMgr.Game13);
         AddGameRootPage("40", MLPanelMgr.Game40);
+        // 多米诺: VIP 房间是 3D 牌桌, 其它档次是 2D 牌桌
+        AddGameRootPage(DominoGameId, MLPanelMgr.Game5);
+        AddGameRootPage(DominoGameId, (int)RoomType.enRoomType_VIP, MLPanelMgr.PointGame);
+        WsNetMgr.RegisterGameMessageParser(DominoGameId, ParseDominoMessage);
     }
 }

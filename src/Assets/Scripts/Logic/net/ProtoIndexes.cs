@@ -50,4 +50,6 @@ public enum ProtoIndexes
     CMD_CHAT = 110,
     // game 4 (Texas)
     CMD_QUERY_JACKPOT_POOL = 111,
+    // domino (game 5)
+    CMD_SITDOWN_AND_WAIT_QUEUE = 121,
 }

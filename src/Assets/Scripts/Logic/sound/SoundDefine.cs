@@ -12,4 +12,8 @@ public static class SoundDefine
     public const string BigTwo_Group = "Sound/Game14/group";
     public const string BigTwo_UnGroup = "Sound/Game14/ungroup";
     public const string BigTwo_PlayCard = "Sound/Game14/play_card";
+    // domino
+    public const string DominoClick = "Sound/domino_click";
+    public const string DominoPeepCard = "Sound/domino_peep_card";
+    public const string DominoTimeOut = "Sound/domino_time_out";
 }

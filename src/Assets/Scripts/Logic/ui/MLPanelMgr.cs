@@ -52,6 +52,13 @@ public static class MLPanelMgr
     public const string Game40 = "UIGame40Root";
     public const string Game40HisBetList = "UIGame40HisBetList";
     public const string LotteryDetails = "UILotteryDetailsPage";
+    // domino
+    public const string DominoRoomList = "UIRoomDuominoPage";
+    public const string Game5 = "UIGame5Root";
+    public const string PointGame = "RootForPointGame";
+    public const string PointHistory = "UIPointHistoryPage";
+    public const string PointBack = "UIPointBackPage";
+    public const string PointInfoDetail = "InfoDetailForPointGame";
 
     private const string PagePath = "UI/Page/";
 

@@ -5,6 +5,7 @@ using DG.Tweening;
 using ClientProto;
 using Big2Proto;
 using Game14;
+using NQPlayerMode = PointGame.PlayerMode;
 
 /// <summary>
 /// 大老二 (游戏 14) 的牌桌: 四个座位 (按椅子号), 坐下, 手牌 (CardDataManager 排序, 组合, 提示, 判断能否压过上家),

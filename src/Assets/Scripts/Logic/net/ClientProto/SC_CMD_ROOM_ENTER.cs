@@ -40,5 +40,6 @@ namespace ClientProto
         public long coin;
         public long jetton;
         public int chair;
+        public bool bReady;
     }
 }

@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using ClientProto;
 using Big2Proto;
+using NQPlayerMode = PointGame.PlayerMode;
 
 namespace Game14
 {
