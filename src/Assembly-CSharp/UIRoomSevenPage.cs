@@ -62,7 +62,7 @@ public class UIRoomSevenPage : MonoBehaviour
     {
         if (type > mRoomTypeButton.Length) return;
         ResetTypeButton(type);
-        LMMonoSingleton<LobbyManager>.GetInstance().SendCSRoomListQuite(gameid, type + 2);
+        LMMonoSingleton<LobbyManager>.GetInstance().QueryGameRoomList(gameid, type + 2);
     }
 
     void ResetTypeButton(int index)
@@ -93,10 +93,10 @@ public class UIRoomSevenPage : MonoBehaviour
 
         mGameId = int.Parse(name);
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveListener((int)EventKey.EVENT_BROADCAST_CS_SUBS_ROOM_LIST_POKER7, HandlerQueryRoomMessage);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener((int)EventKey.EVENT_BROADCAST_CS_SUBS_ROOM_LIST_POKER7, HandlerQueryRoomMessage);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener((int)EventKey.EVENT_BROADCAST_CS_SUBS_ROOM_LIST_POKER7, HandlerQueryRoomMessage);
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveListener((int)EventKey.EVENT_BROADCAST_SC_SUBS_QUERYONEROOMID, HandlerBroadCastMessage);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener((int)EventKey.EVENT_BROADCAST_SC_SUBS_QUERYONEROOMID, HandlerBroadCastMessage);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener((int)EventKey.EVENT_BROADCAST_SC_SUBS_QUERYONEROOMID, HandlerBroadCastMessage);
 
         if (sendcs)
@@ -105,15 +105,15 @@ public class UIRoomSevenPage : MonoBehaviour
         }
 
         bool isCompanyTransfer = LMMonoSingleton<LoginManager>.GetInstance().CurPayWayIsCompanyTransfer();
-        if (!isCompanyTransfer || (!LoginManager.IsSkin6 && !LoginManager.IsSkin11()))
+        if (!isCompanyTransfer || (!LoginManager.IsSkin6 && !LoginManager.IsSkin11))
         {
-            GameObject obj = DynamicResourceCenter.LoadGameObjectForNGUI(DynamicResourceCenter.GetTipsPagePath(), false);
+            GameObject obj = MLPanelMgr.Show(MLPanelMgr.Tips, false);
             if (obj != null)
             {
                 UITipsPage page = obj.GetComponent<UITipsPage>();
                 if (page != null)
                 {
-                    page.OpenTipsPage(LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_ENTER_LOBBY), 2.0f);
+                    page.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_ENTER_LOBBY), 2.0f);
                 }
             }
         }
@@ -131,7 +131,7 @@ public class UIRoomSevenPage : MonoBehaviour
             string willShowMessage = string.Empty;
             if (int.TryParse(pb.willShowMessage, out codeMessage))
             {
-                willShowMessage = LMMonoSingleton<LocManager>.GetInstance().GetString((LocalKeyString)codeMessage);
+                willShowMessage = LMMonoSingleton<LocManager>.GetInstance().GetString((LocKey)codeMessage);
             }
             else
             {
@@ -139,16 +139,16 @@ public class UIRoomSevenPage : MonoBehaviour
             }
             if (willShowMessage != null && willShowMessage != string.Empty)
             {
-                GameObject obj = DynamicResourceCenter.LoadGameObjectForNGUI(DynamicResourceCenter.IsPhoneResource(), false);
+                GameObject obj = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
                 if (obj != null)
                 {
                     UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
                     if (page != null)
                     {
-                        page.SetMessageBoxFrame(EnumMessageBoxType.enMessageBoxType_OK,
-                            LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyString.KEY_NOTICE_TITLE),
+                        page.ShowMessageBox(MessageBoxType.enMessageBoxType_OK,
+                            LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE),
                             willShowMessage,
-                            new OnMessageBoxBtnClick(OnQueryMessageBoxClick));
+                            new MessageBoxCallback(OnQueryMessageBoxClick));
                     }
                 }
             }
@@ -163,21 +163,21 @@ public class UIRoomSevenPage : MonoBehaviour
         ResetRoomTypeButton((pb.roomType - 2).ToString());
 
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventAndTrigger((int)EventKey.EVENT_LOBBY_REQUEST, null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify((int)EventKey.EVENT_LOBBY_REQUEST, null);
     }
 
-    private void OnQueryMessageBoxClick(EnumMessageBoxBtn btn)
+    private void OnQueryMessageBoxClick(MessageBoxResult btn)
     {
-        DynamicResourceCenter.DestroyGameObjectForNGUI(DynamicResourceCenter.IsPhoneResource());
+        MLPanelMgr.Close(MLPanelMgr.MessageBox);
     }
 
     void OnCashierClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayUISfx(SoundManager.SoundType.Dialog_ChangeByBet);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
 
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            UnityEngine.GameObject res = DynamicResourceCenter.LoadGameObjectForNGUI(DynamicResourceCenter.GetUseBankPageName(), false);
+            UnityEngine.GameObject res = MLPanelMgr.Show(MLPanelMgr.Bank, false);
             if (res != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -190,7 +190,7 @@ public class UIRoomSevenPage : MonoBehaviour
                 }
                 else
                 {
-                    UIBankPage bankPage = res.GetComponent<UIBankPage>();
+                    UIBankPageForVertical bankPage = res.GetComponent<UIBankPageForVertical>();
                     if (bankPage != null)
                     {
                         bankPage.OpenBankPage(false, true, string.Empty);
@@ -200,7 +200,7 @@ public class UIRoomSevenPage : MonoBehaviour
         }
         else
         {
-            UnityEngine.GameObject res = DynamicResourceCenter.LoadGameObjectForNGUI(DynamicResourceCenter.GetUseBankGartaroPageName(), false);
+            UnityEngine.GameObject res = MLPanelMgr.Show(MLPanelMgr.BankGartaro, false);
             if (res != null)
             {
                 UIBankGartaroPage bankPage = res.GetComponent<UIBankGartaroPage>();
@@ -389,14 +389,14 @@ public class UIRoomSevenPage : MonoBehaviour
         Debug.LogError("Destory:" + LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() + ":" + gameObject.name);
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveListener((int)EventKey.EVENT_BROADCAST_CS_SUBS_ROOM_LIST_POKER7, HandlerQueryRoomMessage);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveListener((int)EventKey.EVENT_BROADCAST_SC_SUBS_QUERYONEROOMID, HandlerBroadCastMessage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener((int)EventKey.EVENT_BROADCAST_CS_SUBS_ROOM_LIST_POKER7, HandlerQueryRoomMessage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener((int)EventKey.EVENT_BROADCAST_SC_SUBS_QUERYONEROOMID, HandlerBroadCastMessage);
         }
     }
 
     void OnChangeRoomClick(Button button)
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayUISfx(SoundManager.SoundType.Dialog_ChangeByBet);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
         SortBtnClick(button.name);
     }
 
@@ -524,7 +524,7 @@ public class UIRoomSevenPage : MonoBehaviour
             return;
         }
 
-        GameObject obj = DynamicResourceCenter.LoadGameObjectForNGUI(DynamicResourceCenter.IsPhoneResource(), false);
+        GameObject obj = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
         if (obj)
         {
             UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
@@ -532,15 +532,15 @@ public class UIRoomSevenPage : MonoBehaviour
             if (page != null)
             {
                 int type = 1;
-                page.SetMessageBoxFrame(
-                    (EnumMessageBoxType)type,
+                page.ShowMessageBox(
+                    (MessageBoxType)type,
                     LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_LOBBY_BOX_TITLE),
                     text,
                     btn =>
                     {
-                        if (btn == EnumMessageBoxBtn.enMessageBoxBtn_OK)
+                        if (btn == MessageBoxResult.enMessageBoxResult_OK)
                         {
-                            DynamicResourceCenter.DestroyGameObjectForNGUI(DynamicResourceCenter.IsPhoneResource());
+                            MLPanelMgr.Close(MLPanelMgr.MessageBox);
                         }
                     }
                 );
@@ -730,7 +730,7 @@ public class UIRoomSevenPage : MonoBehaviour
 
     private void Awake()
     {
-        if (LMMonoSingleton<LoginManager>.GetInstance().CurAreaCashierPageSwitch())
+        if (LMMonoSingleton<LoginManager>.GetInstance().IsShowCashier())
         {
             mCashierButton.gameObject.SetActive(true);
         }
@@ -772,7 +772,7 @@ public class UIRoomSevenPage : MonoBehaviour
         lobby_word.cmd = 93;
 
         string msgJson = JsonUtility.ToJson(lobby_word);
-        NetMessageSender.Send(msgJson, false);
+        WsNetMgr.Send(msgJson, false);
     }
 
     void ButtonLinstren()
@@ -812,29 +812,29 @@ public class UIRoomSevenPage : MonoBehaviour
     void OnHomeClick()
     {
         Debug.Log("返回主界面");
-        LMMonoSingleton<SoundManager>.GetInstance().PlayUISfx(SoundManager.SoundType.Dialog_ChangeByBet);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveListener((int)EventKey.EVENT_BROADCAST_CS_SUBS_ROOM_LIST_POKER7, HandlerQueryRoomMessage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener((int)EventKey.EVENT_BROADCAST_CS_SUBS_ROOM_LIST_POKER7, HandlerQueryRoomMessage);
         }
 
-        if (UILobby.Get() != null)
+        if (UILobby.Instance != null)
         {
-            UILobby.Get().HandleAfterUnLoadGame6Resource();
+            UILobby.Instance.ShowLobby();
         }
 
-        if (UILobbyForVerticalReal.Get() != null)
+        if (UILobbyForVerticalReal.Instance != null)
         {
-            UILobbyForVerticalReal.Get().ShowLobby();
+            UILobbyForVerticalReal.Instance.ShowLobby();
         }
     }
 
     void OnHotGameClick(Button button, int index)
     {
         CurRoomIndex = index;
-        LMMonoSingleton<SoundManager>.GetInstance().PlayUISfx(SoundManager.SoundType.Dialog_ChangeByBet);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
         ResetRoomTypeButton(button.name);
-        LMMonoSingleton<LobbyManager>.GetInstance().SendCSRoomListQuite(mGameId.ToString(), index + 2);
+        LMMonoSingleton<LobbyManager>.GetInstance().QueryGameRoomList(mGameId.ToString(), index + 2);
     }
 
     void OnSearchValueChange(string searchStr)

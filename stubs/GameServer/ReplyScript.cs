@@ -20,6 +20,10 @@ namespace GameServer
 
         static readonly JsonSerializerOptions Compact = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
         static readonly Regex Placeholder = new Regex(@"\$req\.([A-Za-z0-9_]+(?:\.[A-Za-z0-9_]+)*)");
+        static readonly Regex SeqPlaceholder = new Regex(@"\$seq\b");
+
+        // "$seq" gives one more than the last "$seq" did (a logic sequence number that goes up with every frame that carries it)
+        int seq;
 
         readonly bool hasHeartbeat;
         readonly JsonNode heartbeatCmd, heartbeatReply;
@@ -106,15 +110,15 @@ namespace GameServer
             else if (n is JsonArray a) foreach (JsonNode c in a) RedactNode(c);
         }
 
-        // A JSON string element is sent as that raw string; anything else as compact JSON. "$req.path" placeholders are filled in.
-        static string Render(JsonNode template, JsonNode req)
+        // A JSON string element is sent as that raw string; anything else as compact JSON. "$req.path" and "$seq" placeholders are filled in.
+        string Render(JsonNode template, JsonNode req)
         {
             if (template is JsonValue v && v.TryGetValue(out string raw)) return req == null ? raw : FillText(raw, req);
             JsonNode filled = req == null ? template?.DeepClone() : Fill(template, req);
             return filled?.ToJsonString(Compact) ?? "null";
         }
 
-        static JsonNode Fill(JsonNode t, JsonNode req)
+        JsonNode Fill(JsonNode t, JsonNode req)
         {
             switch (t)
             {
@@ -129,14 +133,18 @@ namespace GameServer
                 case JsonValue v when v.TryGetValue(out string s):
                     Match m = Placeholder.Match(s);
                     if (m.Success && m.Index == 0 && m.Length == s.Length) return Get(req, m.Groups[1].Value)?.DeepClone();
+                    if (s == "$seq") return JsonValue.Create(System.Threading.Interlocked.Increment(ref seq));
                     return JsonValue.Create(FillText(s, req));
                 default:
                     return t?.DeepClone();
             }
         }
 
-        static string FillText(string s, JsonNode req) =>
-            s.Contains("$req.") ? Placeholder.Replace(s, m => Text(Get(req, m.Groups[1].Value)) ?? "") : s;
+        string FillText(string s, JsonNode req)
+        {
+            if (s.Contains("$seq")) s = SeqPlaceholder.Replace(s, m => System.Threading.Interlocked.Increment(ref seq).ToString());
+            return s.Contains("$req.") ? Placeholder.Replace(s, m => Text(Get(req, m.Groups[1].Value)) ?? "") : s;
+        }
 
         /// <summary>Value at a dotted path; a string holding JSON (such as privatedata) is looked into as well.</summary>
         internal static JsonNode Get(JsonNode node, string path)

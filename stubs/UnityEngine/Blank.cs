@@ -52,20 +52,84 @@ namespace UnityEngine
         static int? ViewSize(GameObject go, string field)
         {
             for (var t = go.tr; t != null; t = t.parentT)
-                if (t.go.view != null && t.go.view.TryGetValue(field, out int n)) return n;
+                if (t.go.view != null && t.go.view.lists.TryGetValue(field, out int n)) return n;
             return null;
         }
 
-        // A prefab's view in the program's Resources: {"lists": {"mField": 8}}.
-        static Dictionary<string, int> View(string path)
+        // A prefab's view in the program's Resources: {"lists": {"mField": 8}, "values": {"mWidget": {"mField": 1}},
+        // "children": {"mWidget": {"childName": "ComponentType"}}, "places": {"mField": "mOther/{i}/Value"}}: list sizes, the values
+        // a widget's serialized fields hold, the children (with a component each) a widget or prefab field holds (a widget of a
+        // list is named "mField/2" there), and where the widgets of a list sit ({i} their index), as the real prefab has them.
+        internal sealed class View
+        {
+            internal readonly Dictionary<string, int> lists = new Dictionary<string, int>();
+            internal readonly Dictionary<string, System.Text.Json.JsonElement> values = new Dictionary<string, System.Text.Json.JsonElement>();
+            internal readonly Dictionary<string, System.Text.Json.JsonElement> children = new Dictionary<string, System.Text.Json.JsonElement>();
+            internal readonly Dictionary<string, string> places = new Dictionary<string, string>();
+        }
+
+        static View ReadView(string path)
         {
             var f = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path + ".view.json");
             if (!System.IO.File.Exists(f)) return null;
-            using var doc = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(f));
-            var res = new Dictionary<string, int>();
-            if (doc.RootElement.TryGetProperty("lists", out var lists))
-                foreach (var p in lists.EnumerateObject()) res[p.Name] = p.Value.GetInt32();
+            var root = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(f)).RootElement;
+            var res = new View();
+            if (root.TryGetProperty("lists", out var lists))
+                foreach (var p in lists.EnumerateObject()) res.lists[p.Name] = p.Value.GetInt32();
+            if (root.TryGetProperty("values", out var values))
+                foreach (var p in values.EnumerateObject()) res.values[p.Name] = p.Value;
+            if (root.TryGetProperty("children", out var children))
+                foreach (var p in children.EnumerateObject()) res.children[p.Name] = p.Value;
+            if (root.TryGetProperty("places", out var places))
+                foreach (var p in places.EnumerateObject()) res.places[p.Name] = p.Value.GetString();
             return res;
+        }
+
+        // What the nearest prefab's view says of a widget, by the widget's name (values or children).
+        static System.Text.Json.JsonElement? ViewOf(GameObject from, string name, bool children)
+        {
+            for (var t = from.tr; t != null; t = t.parentT)
+                if (t.go.view != null && (children ? t.go.view.children : t.go.view.values).TryGetValue(name, out var e)) return e;
+            return null;
+        }
+
+        // The children a view gives a widget made to fill a field, each with its component (a program or engine type).
+        static void ViewChildren(GameObject owner, GameObject g)
+        {
+            var spec = ViewOf(owner, owner.name + "/" + g.name, true) ?? ViewOf(owner, g.name, true);
+            if (spec == null) return;
+            foreach (var p in spec.Value.EnumerateObject())
+            {
+                var c = Child(g, p.Name);
+                var t = ProgramType(p.Value.GetString()) ?? EngineAsm().FirstOrDefault(x => x.Name == p.Value.GetString() && typeof(Component).IsAssignableFrom(x));
+                if (t != null && c.FindComp(t) == null) c.AddComponent(t);
+            }
+        }
+
+        // Where the nearest prefab's view places the widgets of a list field, if it does.
+        static string ViewPlace(GameObject go, string field)
+        {
+            for (var t = go.tr; t != null; t = t.parentT)
+                if (t.go.view != null && t.go.view.places.TryGetValue(field, out var p)) return p;
+            return null;
+        }
+
+        static Type[] engineTypes;
+        static Type[] EngineAsm() => engineTypes ??= Ser.EngineAsm.GetTypes();
+
+        // The values a view gives the serialized fields of a widget's component.
+        static void ViewValues(Component c)
+        {
+            var spec = ViewOf(c.go, c.go.name, false);
+            if (spec == null) return;
+            foreach (var f in Ser.Fields(c.GetType()))
+            {
+                if (!spec.Value.TryGetProperty(f.Name, out var v)) continue;
+                var ft = f.FieldType;
+                object o = ft == typeof(bool) ? v.GetBoolean() : ft.IsEnum ? (v.ValueKind == System.Text.Json.JsonValueKind.String ? Enum.Parse(ft, v.GetString()) : Enum.ToObject(ft, v.GetInt32()))
+                    : ft == typeof(string) ? v.GetString() : Convert.ChangeType(v.GetDouble(), ft);
+                f.SetValue(c, o);
+            }
         }
 
         // A blank, inactive-template prefab (not in the scene) carrying the program's MonoBehaviour of that name, if any.
@@ -73,7 +137,7 @@ namespace UnityEngine
         {
             int slash = path.TrimEnd('/').LastIndexOf('/');
             string name = slash < 0 ? path.TrimEnd('/') : path.TrimEnd('/').Substring(slash + 1);
-            var g = new GameObject(name, false, true) { blank = true, view = View(path) };
+            var g = new GameObject(name, false, true) { blank = true, view = ReadView(path) };
             var t = ProgramType(name);
             if (t != null) g.AddComponent(t);
             return g;
@@ -114,6 +178,7 @@ namespace UnityEngine
                 if (k == null) return null;
                 var g = prefab ? new GameObject(name, false, true) { blank = true, blankDepth = owner.blankDepth + 1 } : Child(owner, name);
                 if (!prefab && g.tr.parentT == owner.tr) g.ownParentPending = true;
+                ViewChildren(owner, g);
                 if (t == typeof(GameObject)) return g;
                 return typeof(Transform).IsAssignableFrom(k) ? g.tr : g.GetComponent(k);
             }
@@ -125,6 +190,7 @@ namespace UnityEngine
             var go = c.go;
             if (!go.blank || go.blankDepth >= MaxDepth) return;
             c.FillBlank();
+            ViewValues(c);
             foreach (var f in Ser.Fields(c.GetType()))
             {
                 if (f.IsDefined(typeof(HideInInspector), false)) continue;
@@ -141,11 +207,20 @@ namespace UnityEngine
                 bool objects = el == typeof(GameObject) || typeof(Component).IsAssignableFrom(el);
                 int n = cur == null || cur.Count == 0 ? ViewSize(go, f.Name) ?? (objects ? ListSize : AssetListSize) : cur.Count;
                 var items = new List<Object>();
-                // objects of a list stand under a child named after the field, each named by its index ("mTabs/2")
+                // objects of a list stand under a child named after the field, each named by its index ("mTabs/2"), or where the view places them
                 GameObject holder = null;
+                var place = objects ? ViewPlace(go, f.Name) : null;
                 for (int i = 0; i < n; i++)
                 {
                     var o = cur != null && i < cur.Count ? cur[i] as Object : null;
+                    if (o == null && place != null)
+                    {
+                        var at = go;
+                        var parts = place.Replace("{i}", i.ToString()).Split('/');
+                        for (int k = 0; k < parts.Length - 1; k++) at = Child(at, parts[k]);
+                        items.Add(Make(at, el, parts[parts.Length - 1]));
+                        continue;
+                    }
                     if (o == null && objects && holder == null) holder = Child(go, f.Name);
                     items.Add(o != null ? o : objects ? Make(holder, el, i.ToString()) : Make(go, el, f.Name + i));
                 }

@@ -85,7 +85,7 @@ namespace Game6
         {
             if (!string.IsNullOrEmpty(a_Value))
             {
-                mTFFULText.text = LMMonoSingleton<LocManager>.GetInstance().getText(LocKey.KEY_GAME6_TEXT_FUL) + " " + a_Value;
+                mTFFULText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_TEXT_FUL) + " " + a_Value;
             }
             else
             {
@@ -195,11 +195,11 @@ namespace Game6
 
         public void SetJappyValue(int a_betCount, UIGame6Chips.enJoppyType a_type, bool a_isAni, int a_curBet)
         {
-            int[] tempValues = new int[UIGame6Root.GetInstance().GetJappyRates().Length];
+            int[] tempValues = new int[UIGame6Root.GetInstance().WinGetList.Length];
             int tempRate = a_betCount == -1 ? 1 : a_curBet * a_betCount;
             for (int tempI = 0; tempI < tempValues.Length; tempI++)
             {
-                tempValues[tempI] = UIGame6Root.GetInstance().GetJappyRates()[tempI] * tempRate;
+                tempValues[tempI] = UIGame6Root.GetInstance().WinGetList[tempI] * tempRate;
             }
 
             if (a_isAni)
@@ -367,7 +367,7 @@ namespace Game6
             {
                 a_value += long.Parse(tempValueText.text.Replace(",", string.Empty));
             }
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().getText(LocKey.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_TEXT_CRDIT);
             if (a_isShow)
             {
                 if (a_isJump)
@@ -402,7 +402,7 @@ namespace Game6
         {
             long tempOldValue = long.Parse(mJappyValueTexts[kpd].text.Replace(",", string.Empty));
             tempOldValue = tempOldValue - kpc < 0 ? 0 : tempOldValue - kpc;
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().getText(LocKey.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_TEXT_CRDIT);
             mJappyValueTexts[kpd].color = Color.red;
             return OnlyWinTextJump( tempOldValue, mJappyValueTexts[kpd], true, false, null, 0);
         }
@@ -411,7 +411,7 @@ namespace Game6
         {
             long tempOldValue = long.Parse(mChipsCountTexts[kpa].text.Replace(",", string.Empty));
             tempOldValue = tempOldValue - koz < 0 ? 0 : tempOldValue - koz;
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().getText(LocKey.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_TEXT_CRDIT);
             return OnlyWinTextJump( tempOldValue, mChipsCountTexts[kpa], true, false, null, 0);
         }
 
@@ -424,7 +424,7 @@ namespace Game6
         {
             long newValue = long.Parse(mJappyValueTexts[a_index].text.Replace(",", string.Empty));
             newValue = newValue - a_value < 0 ? 0 : newValue - a_value;
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().getText(LocKey.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_TEXT_CRDIT);
 
             mJappyValueTexts[a_index].color = Color.red;
             return OnlyWinTextJump( newValue, mJappyValueTexts[a_index], true, false, null, 0);
@@ -439,7 +439,7 @@ namespace Game6
         {
             long newValue = long.Parse(mChipsCountTexts[a_index].text.Replace(",", string.Empty));
             newValue = newValue - a_value < 0 ? 0 : newValue - a_value;
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().getText(LocKey.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_TEXT_CRDIT);
             return OnlyWinTextJump( newValue, mChipsCountTexts[a_index], true, false, null, 0);
         }
 
@@ -483,7 +483,7 @@ namespace Game6
         public void SetTFBetValue(string a_bet)
         {
 
-            mTFBetText.text = LMMonoSingleton<LocManager>.GetInstance().getText(LocKey.KET_GAME6_TEXT_BET);
+            mTFBetText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_TEXT_BET);
             mTFBetText.GetComponentsInChildren<Text>()[1].text = string.IsNullOrEmpty(a_bet) ? "error" : a_bet + "X";
         }
 
@@ -573,7 +573,7 @@ namespace Game6
                     bool a_isAddLeftZero, UIGame6Config.CountJumpDelegate a_onCountJumpEvent,
                     float a_washTime, float a_tweenT = -1)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayCommonBonusChipSE(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKey.SevenPoker_CHIPS_MOVETO_TABLE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_CHIPS_MOVETO_TABLE));
 
             float tempTime = 0;
             long curCount = -1;
@@ -660,7 +660,7 @@ namespace Game6
                 0, tempTime, tempTime).SetDelay(a_washTime).SetEase(Ease.Linear).OnComplete(() =>
                 {
                     SetTextFormat(a_targetValue, a_targetText, a_isAddComma, a_isAddLeftZero, tempStrs);
-                    LMMonoSingleton<SoundManager>.GetInstance().StopPlayCoinSound();
+                    LMMonoSingleton<SoundManager>.GetInstance().StopSound();
                 });
                 mCountJumpTweenLst.Add(tempTween);
             }
@@ -705,7 +705,7 @@ namespace Game6
             mJappyTween[3] = null;
             mJappyTween[4] = null;
 
-            LMMonoSingleton<SoundManager>.GetInstance().PlayCommonSE(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKey.SevenPoker_JIPPY_LOOP));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_JIPPY_LOOP));
 
 
             bool tempIsAniEnd = false;
@@ -767,13 +767,13 @@ namespace Game6
                 Color tempChipsTitleColor = tempChipsTitleText.color;
                 tempChipsTitleText.color = Color.red;
                 LetNumberJump(a_jappyCount, tempChipsTitleText, true, false, null, 0);
-                LMMonoSingleton<SoundManager>.GetInstance().PlayCommonSE(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKey.SevenPoker_JIPPY_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_JIPPY_WIN));
 
                 if (a_soundAction != null)
                 {
                     a_soundAction();
                 }
-                UIGame6Root.GetInstance().OnJappyAniEnd();
+                UIGame6Root.GetInstance().ShowSaveButton();
             }
         }
 
@@ -1026,16 +1026,16 @@ namespace Game6
         /// <param name="jappyValue">奖池数值</param>
         private void SetJappyText(int[] jappyValue)
         {
-            mJappyValueTexts[0].text = MoneyUtil.formatNumber(jappyValue[10]);
-            mJappyValueTexts[1].text = MoneyUtil.formatNumber(jappyValue[9]);
-            mJappyValueTexts[2].text = MoneyUtil.formatNumber(jappyValue[8]);
-            mJappyValueTexts[3].text = MoneyUtil.formatNumber(jappyValue[7]);
-            mJappyValueTexts[4].text = MoneyUtil.formatNumber(jappyValue[6]);
-            mJappyValueTexts[5].text = MoneyUtil.formatNumber(jappyValue[5]);
-            mJappyValueTexts[6].text = MoneyUtil.formatNumber(jappyValue[4]);
-            mJappyValueTexts[7].text = MoneyUtil.formatNumber(jappyValue[3]);
-            mJappyValueTexts[8].text = MoneyUtil.formatNumber(jappyValue[2]);
-            mJappyValueTexts[9].text = MoneyUtil.formatNumber(jappyValue[1]);
+            mJappyValueTexts[0].text = MoneyUtil.FormatMoney(jappyValue[10]);
+            mJappyValueTexts[1].text = MoneyUtil.FormatMoney(jappyValue[9]);
+            mJappyValueTexts[2].text = MoneyUtil.FormatMoney(jappyValue[8]);
+            mJappyValueTexts[3].text = MoneyUtil.FormatMoney(jappyValue[7]);
+            mJappyValueTexts[4].text = MoneyUtil.FormatMoney(jappyValue[6]);
+            mJappyValueTexts[5].text = MoneyUtil.FormatMoney(jappyValue[5]);
+            mJappyValueTexts[6].text = MoneyUtil.FormatMoney(jappyValue[4]);
+            mJappyValueTexts[7].text = MoneyUtil.FormatMoney(jappyValue[3]);
+            mJappyValueTexts[8].text = MoneyUtil.FormatMoney(jappyValue[2]);
+            mJappyValueTexts[9].text = MoneyUtil.FormatMoney(jappyValue[1]);
             for (int tempI = 0; tempI < mJappyValueTexts.Length; tempI++)
             {
                 if (tempI % 2 == 0)
@@ -1083,7 +1083,7 @@ namespace Game6
             }
             else
             {
-                mCashText.text = "CASH: " + MoneyUtil.formatMoney(a_playerCash);
+                mCashText.text = "CASH: " + MoneyUtil.FormatMoney(a_playerCash);
             }
         }
 
@@ -1166,7 +1166,7 @@ namespace Game6
             }
             else if (a_isAddComma)
             {
-                tempStr = MoneyUtil.formatMoney(a_value);
+                tempStr = MoneyUtil.FormatMoney(a_value);
             }
             else
             {

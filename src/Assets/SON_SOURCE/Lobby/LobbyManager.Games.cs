@@ -5,5 +5,8 @@ public partial class LobbyManager
     /// </summary>
     private void RegisterGames()
     {
+        AddGameRootPage(SevenPokerGameId, MLPanelMgr.Game6Root);
+        WsNetMgr.RegisterGameMessageParser(SevenPokerGameId, Game6.Game6Message.Parse);
+        RegisterSevenPokerCmd();
     }
 }

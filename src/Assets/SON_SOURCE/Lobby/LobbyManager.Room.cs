@@ -8,6 +8,9 @@ public partial class LobbyManager
     private string mCurGameId;
     private string mCurRoomId;
 
+    // 离开房间回大厅的原因, 大厅显示一次
+    private string mBackLobbyReason = string.Empty;
+
     public void Init()
     {
         mLogicSeq = -1;
@@ -38,6 +41,25 @@ public partial class LobbyManager
     public string GetCurrentLobby()
     {
         return mCurGameId;
+    }
+
+    /// <summary>
+    /// 回到大厅: 不在房间里了
+    /// </summary>
+    public void ClearCurrentRoom()
+    {
+        mCurGameId = null;
+        mCurRoomId = null;
+    }
+
+    public void SetBackLobbyReason(string reason)
+    {
+        mBackLobbyReason = reason;
+    }
+
+    public string GetBackLobbyReason()
+    {
+        return mBackLobbyReason;
     }
 
     /// <summary>

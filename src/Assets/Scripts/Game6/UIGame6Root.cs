@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-public class UIGame6Root : MonoBehaviour
+public partial class UIGame6Root : MonoBehaviour
 {
     #region id
     [SerializeField]
@@ -195,11 +195,11 @@ public class UIGame6Root : MonoBehaviour
         Screen.autorotateToLandscapeLeft = true;
         Screen.autorotateToLandscapeRight = true;
         Screen.autorotateToPortraitUpsideDown = false;
-        LMMonoSingleton<SoundManager>.GetInstance().cbh(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_BG), true);
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_GAME_IN));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().ta(6, new gq(HandleUpdateRoomDataEvent));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().ta(9, new gq(HandleGameMessageEvent));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().ta(14, new gq(HandleReconnectEvent));
+        LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_BG), true);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_GAME_IN));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(6, new GlobalEventNotify.GlobalDelegate(HandleUpdateRoomDataEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventNotify.GlobalDelegate(HandleGameMessageEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventNotify.GlobalDelegate(HandleReconnectEvent));
         AddButtonListeners();
         mGameResulet.mMurniWin = new UIGame6ResultControl.MurniDelegate(OnMurniWin);
         mGameResulet.mJpWin = new UIGame6ResultControl.JappyDelegate(OnJappyWin);
@@ -207,25 +207,25 @@ public class UIGame6Root : MonoBehaviour
         mGameResulet.mOnlyWin = new UIGame6ResultControl.OnlyWDelegate(OnOnlyWin);
         mGameResulet.OnShowCard = new UIGame6ResultControl.ShowDelegate(OnShowCard);
         mGameResulet.mShadowWin = new UIGame6ResultControl.WinDelegate(OnShadowWin);
-        mCashierButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().bxh());
-        if (LMMonoSingleton<LoginManager>.GetInstance().bxd()) {
+        mCashierButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().IsShowCashier());
+        if (LMMonoSingleton<LoginManager>.GetInstance().IsNoCashierLogin()) {
             mCashierButton.gameObject.SetActive(false);
         }
         InitRoomInfo();
-        LMMonoSingleton<LobbyManager>.GetInstance().bks().Clear();
-        ShowTips(LMMonoSingleton<LocManager>.GetInstance().buh(global::c.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CoinToCash.ToString()).Replace(INFO_CHIPS, "1"));
+        LMMonoSingleton<LobbyManager>.GetInstance().GetBroadcastMsgs().Clear();
+        ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CoinToCash.ToString()).Replace(INFO_CHIPS, "1"));
         CurGameType = enGameType.SPROT;
         OnSwitchModeClick();
     }
 
     private void OnDestroy() {
         if (LMMonoSingleton<SoundManager>.GetInstanceWithoutCreate() != null) {
-            LMMonoSingleton<SoundManager>.GetInstance().cbl();
+            LMMonoSingleton<SoundManager>.GetInstance().PlayEffectBGSound();
         }
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().tb(6, new gq(HandleUpdateRoomDataEvent));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().tb(9, new gq(HandleGameMessageEvent));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().tb(14, new gq(HandleReconnectEvent));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(6, new GlobalEventNotify.GlobalDelegate(HandleUpdateRoomDataEvent));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, new GlobalEventNotify.GlobalDelegate(HandleGameMessageEvent));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(14, new GlobalEventNotify.GlobalDelegate(HandleReconnectEvent));
         }
         RemoveButtonListeners();
         ClearTexts();
@@ -294,10 +294,10 @@ public class UIGame6Root : MonoBehaviour
     #region 游戏流程逻辑
 
     private void ClosePages() {
-        mt.baq(UIGame6Config.S_GAME6_TIPSPAGE);
-        mt.baq(UIGame6Config.S_GAME6_EDITFULPAGE);
-        mt.baq(UIGame6Config.S_GAME6_CHIPSPAGE);
-        mt.baq(mt.sk);
+        MLPanelMgr.Close(UIGame6Config.S_GAME6_TIPSPAGE);
+        MLPanelMgr.Close(UIGame6Config.S_GAME6_EDITFULPAGE);
+        MLPanelMgr.Close(UIGame6Config.S_GAME6_CHIPSPAGE);
+        MLPanelMgr.Close(MLPanelMgr.Wait);
     }
 
     private void StopAllAni(bool stopResult = true) {
@@ -334,7 +334,7 @@ public class UIGame6Root : MonoBehaviour
     }
 
     private void InitRoomInfo() {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().bkj();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         if (enterBody == null) {
             return;
         }
@@ -343,7 +343,7 @@ public class UIGame6Root : MonoBehaviour
             Debug.LogError("RoomInfo is null !!");
             return;
         }
-        string privateInfo = roomInfo.fixRoomPrivate;
+        string privateInfo = roomInfo.fixRoomPriv;
         if (privateInfo == null) {
             Debug.LogError("fixRoomPrivate is null !!");
             return;
@@ -377,7 +377,7 @@ public class UIGame6Root : MonoBehaviour
         mStopWinButoon.gameObject.SetActive(false);
         mTishiText.gameObject.SetActive(false);
         mViewModeText.gameObject.SetActive(false);
-        mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().buh(global::c.KEY_GAME6_INFO_ROOM) + " " + RoomId;
+        mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_INFO_ROOM) + " " + RoomId;
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
         mUniqueIdText.text = UIGame6Config.GetPeriodeStr(GameUniqueId);
         if (CurPlayerInfo.playerid != null && CurPlayerInfo.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0) {
@@ -391,7 +391,7 @@ public class UIGame6Root : MonoBehaviour
             mGameChips.HideCash();
             mCurGameState = enGameState.Watcher;
             mViewModeText.gameObject.SetActive(true);
-            ShowTips(LMMonoSingleton<LocManager>.GetInstance().buh(global::c.KEY_GAME6_INFO_PALYING));
+            ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_INFO_PALYING));
         }
         mCardPoker.Init(CurPlayerInfo.holeCards, false);
         mSprotPoker.Init(CurPlayerInfo.holeCards, false);
@@ -400,34 +400,34 @@ public class UIGame6Root : MonoBehaviour
         mGameChips.SetTFBetValue(CoinToCash.ToString());
         mUserBar.Init(mCurGameState, true);
 
-        if (pokerInfo.gameStatus.gameStatus == la.enGameState_None) {
+        if (pokerInfo.gameStatus.gameStatus == GameState.enGameState_None) {
             IsStart = false;
             ShowWaitAni(new int[0]);
             mGameChips.HideCash();
             mUserBar.ShowCoinButton(false, false, 1);
             mUserBar.ShowBetFoldButton(true, false, false, false);
             mUserBar.ShowFulButton(false);
-        } else if (pokerInfo.gameStatus.gameStatus == la.enGameState_waitBet_1) {
+        } else if (pokerInfo.gameStatus.gameStatus == GameState.enGameState_waitBet_1) {
             IsStart = true;
             mUserBar.ShowCoinButton(false, true, 2);
             mUserBar.ShowBetFoldButton(false, true, true, false);
             mUserBar.ShowFulButton(true);
             mCardPoker.ShowLogo(true);
             mSprotPoker.ShowLogo(true);
-        } else if (pokerInfo.gameStatus.gameStatus == la.enGameState_CompareCard) {
+        } else if (pokerInfo.gameStatus.gameStatus == GameState.enGameState_CompareCard) {
             CurCard = pokerInfo.gameStatus.gameResult.cardList;
             HandJetton = pokerInfo.gameStatus.gameResult.nowPlayer.totalJetton;
             mUserBar.ShowCoinButton(false, false, 3);
             SC_SUBS_GAME_STATUS body = pokerInfo.gameStatus;
-            mGameChips.SetChipsCount(la.enGameState_waitBet_3, false, body.nowPlayer.betLists);
+            mGameChips.SetChipsCount(GameState.enGameState_waitBet_3, false, body.nowPlayer.betLists);
             mGameChips.SetTFCrditValue(body.gameResult.nowPlayer.totalJetton, false, true, false, 0f, -1f, false);
             OnCompareCards(body.gameResult, true);
-        } else if (pokerInfo.gameStatus.gameStatus == la.enGameState_CompareCard_2) {
+        } else if (pokerInfo.gameStatus.gameStatus == GameState.enGameState_CompareCard_2) {
             CurCard = pokerInfo.gameStatus.gameResult.cardList;
             HandJetton = pokerInfo.gameStatus.gameResult.nowPlayer.totalJetton;
             mUserBar.ShowCoinButton(false, false, 3);
             SC_SUBS_GAME_STATUS body = pokerInfo.gameStatus;
-            mGameChips.SetChipsCount(la.enGameState_waitBet_3, false, body.nowPlayer.betLists);
+            mGameChips.SetChipsCount(GameState.enGameState_waitBet_3, false, body.nowPlayer.betLists);
             mGameChips.SetTFCrditValue(body.gameResult.nowPlayer.totalJetton, false, true, false, 0f, -1f, false);
             OnCompareCards2(body.gameResult);
         } else {
@@ -437,7 +437,7 @@ public class UIGame6Root : MonoBehaviour
             mUserBar.ShowFulButton(false);
         }
         if (enterBody.isReconnect) {
-            ShowTips(LMMonoSingleton<LocManager>.GetInstance().buh(global::c.KEY_GAME6_REVERT_OVER));
+            ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_REVERT_OVER));
             enterBody.isReconnect = false;
         }
         if (CurPlayerInfo.playerid == null) {
@@ -460,7 +460,7 @@ public class UIGame6Root : MonoBehaviour
         IsCountWin = false;
         mTishiText.gameObject.SetActive(false);
         CurCard = CurPlayerInfo.holeCards;
-        mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().buh(global::c.KEY_GAME6_INFO_ROOM) + " " + RoomId;
+        mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_INFO_ROOM) + " " + RoomId;
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
         mUniqueIdText.text = UIGame6Config.GetPeriodeStr(GameUniqueId);
         if (CurPlayerInfo.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0) {
@@ -479,7 +479,7 @@ public class UIGame6Root : MonoBehaviour
     }
 
     private void StartWaitGame() {
-        LMMonoSingleton<SoundManager>.GetInstance().cbt();
+        LMMonoSingleton<SoundManager>.GetInstance().StopSound();
         ResetTable();
         ShowWaitAni(new int[0]);
         mUserBar.ShowCoinButton(false, false, 1);
@@ -488,7 +488,7 @@ public class UIGame6Root : MonoBehaviour
     }
 
     private void StartBetGame() {
-        LMMonoSingleton<SoundManager>.GetInstance().cbt();
+        LMMonoSingleton<SoundManager>.GetInstance().StopSound();
         ResetTable();
         mGameChips.SetTFCrditValue(HandJetton, false, true, false, 0f, -1f, false);
         mUserBar.SetGameStart();
@@ -574,8 +574,8 @@ public class UIGame6Root : MonoBehaviour
         if (LogicSeq != seq && LogicSeq != seq - 1 && LogicSeq != seq - 2) {
             Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + LogicSeq);
             LogicSeq = -1;
-            ng.bzd(Time.realtimeSinceStartup + 2f);
-            ng.bzu();
+            WsNetMgr.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+            WsNetMgr.SendSceneRevert();
             return true;
         }
         LogicSeq = seq;
@@ -585,7 +585,7 @@ public class UIGame6Root : MonoBehaviour
     private void OnBetSent() {
         mUserBar.HideBFButton();
         LogicSeq = LogicSeq + 1;
-        ng.bzd(Time.realtimeSinceStartup);
+        WsNetMgr.SetLastSendHeartBeatTime(Time.realtimeSinceStartup);
     }
 
     public int GetCurLogicSeq() {
@@ -601,13 +601,13 @@ public class UIGame6Root : MonoBehaviour
     }
 
     private void HandleReconnectEvent(int eventId, object data) {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().bkj();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         if (enterBody == null) {
             return;
         }
         if (enterBody.isReconnect) {
             ClientProto.FixRoomInfo roomInfo = enterBody.roomInfo;
-            PveRoomPoker7Info pokerInfo = JsonUtility.FromJson<PveRoomPoker7Info>(roomInfo.fixRoomPrivate);
+            PveRoomPoker7Info pokerInfo = JsonUtility.FromJson<PveRoomPoker7Info>(roomInfo.fixRoomPriv);
             if (pokerInfo.gameStatus.logicSeq != 0 && pokerInfo.gameStatus.logicSeq == LogicSeq) {
                 return;
             }
@@ -616,84 +616,84 @@ public class UIGame6Root : MonoBehaviour
     }
 
     private void HandleGameMessageEvent(int eventId, object data) {
-        fa msg = (fa)data;
+        Game6Message msg = (Game6Message)data;
         bool needRevert = false;
-        switch (msg.na) {
+        switch (msg.subcmd) {
         case 1:
-            needRevert = CheckNeedRevert(msg.np.logicSeq);
+            needRevert = CheckNeedRevert(msg.callIn.logicSeq);
             break;
         case 3:
-            needRevert = CheckNeedRevert(msg.no.logicSeq);
+            needRevert = CheckNeedRevert(msg.setFull.logicSeq);
             break;
         case 4:
-            needRevert = CheckNeedRevert(msg.ne.logicSeq);
+            needRevert = CheckNeedRevert(msg.sendBet.logicSeq);
             break;
         case 6:
-            needRevert = CheckNeedRevert(msg.nb.logicSeq);
+            needRevert = CheckNeedRevert(msg.handCard.logicSeq);
             break;
         case 7:
-            needRevert = CheckNeedRevert(msg.nf.logicSeq);
+            needRevert = CheckNeedRevert(msg.compCards.logicSeq);
             break;
         case 9:
-            needRevert = CheckNeedRevert(msg.ng.logicSeq);
+            needRevert = CheckNeedRevert(msg.gameStart.logicSeq);
             break;
         case 10:
-            needRevert = CheckNeedRevert(msg.nh.logicSeq);
+            needRevert = CheckNeedRevert(msg.gameStatus.logicSeq);
             break;
         case 8:
-            needRevert = CheckNeedRevert(msg.nn.logicSeq);
+            needRevert = CheckNeedRevert(msg.compCards.logicSeq);
             break;
         case 15:
-            needRevert = CheckNeedRevert(msg.nr.logicSeq);
+            needRevert = CheckNeedRevert(msg.refreshBalance.logicSeq);
             break;
         }
         if (needRevert) {
             return;
         }
-        switch (msg.na) {
+        switch (msg.subcmd) {
         case 1:
-            OnCallIn(msg.np);
+            OnCallIn(msg.callIn);
             break;
         case 2:
-            OnCallIn(msg.np);
+            OnCallIn(msg.callIn);
             break;
         case 3:
-            OnSetFull(msg.no);
+            OnSetFull(msg.setFull);
             break;
         case 4:
-            OnSendBet(msg.ne);
+            OnSendBet(msg.sendBet);
             break;
         case 5:
-            OnSendBet(msg.ne);
+            OnSendBet(msg.sendBet);
             break;
         case 6:
-            OnSendHandCard(msg.nb);
+            OnSendHandCard(msg.handCard);
             break;
         case 7:
-            OnCompareCards(msg.nf, false);
+            OnCompareCards(msg.compCards, false);
             break;
         case 9:
-            OnGameStart(msg.ng);
+            OnGameStart(msg.gameStart);
             break;
         case 13:
-            OnBackLobby(msg.nq);
+            OnBackLobby(msg.backLobby);
             break;
         case 8:
-            OnCompareCards2(msg.nn);
+            OnCompareCards2(msg.compCards);
             break;
         case 15:
-            OnRefreshBalance(msg.nr);
+            OnRefreshBalance(msg.refreshBalance);
             break;
         }
     }
 
     private void OnCallIn(SC_SUBS_CALL_IN callIn) {
         if (callIn.nowCoin == 0L) {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CHIPS_TAKEOUT));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_CHIPS_TAKEOUT));
         } else if (IsStart) {
             mUserBar.ShowBFButton();
         }
-        mt.baq(mt.sk);
+        MLPanelMgr.Close(MLPanelMgr.Wait);
         HandJetton = callIn.nowCoin;
         PacketJetton = callIn.allPacketJetton;
         mGameChips.SetTFCrditValue(callIn.nowCoin, true, true, false, 0f, -1f, false);
@@ -701,8 +701,8 @@ public class UIGame6Root : MonoBehaviour
     }
 
     private void OnSetFull(SC_SUBS_SET_FULL setFull) {
-        mt.baq(mt.sk);
-        mt.baq(UIGame6Config.S_GAME6_EDITFULPAGE);
+        MLPanelMgr.Close(MLPanelMgr.Wait);
+        MLPanelMgr.Close(UIGame6Config.S_GAME6_EDITFULPAGE);
         SetFulValue(setFull.card);
     }
 
@@ -716,13 +716,13 @@ public class UIGame6Root : MonoBehaviour
         mSprotPoker.StopCardAnimator();
         mGameChips.Init(false);
         IsStart = false;
-        mt.baq(mt.sk);
+        MLPanelMgr.Close(MLPanelMgr.Wait);
         if (sendBet.betType == 5) {
             HandJetton = sendBet.totalJetton;
             PacketJetton = sendBet.allPacketJetton;
             mGameChips.SetTFCrditValue(sendBet.totalJetton, true, true, false, 0f, -1f, false);
             mGameChips.SetCash(sendBet.allPacketJetton, false);
-            mGameChips.SetChipsCount((la)sendBet.mGameState, true, sendBet.betLists);
+            mGameChips.SetChipsCount((GameState)sendBet.mGameState, true, sendBet.betLists);
             mGameChips.SetChipsPrize(sendBet.murniWinGet);
         }
     }
@@ -770,14 +770,14 @@ public class UIGame6Root : MonoBehaviour
         }
         StopAllAni(true);
         ClosePages();
-        LMMonoSingleton<SoundManager>.GetInstance().cbt();
+        LMMonoSingleton<SoundManager>.GetInstance().StopSound();
         mUserBar.ShowFulButton(false);
         IsStart = false;
         long totalWin = result.nowPlayer.jpWin + result.nowPlayer.murniWin + result.nowPlayer.winJetton + result.nowPlayer.fullWin + result.nowPlayer.shadowWin;
         HandJetton = HandJetton + totalWin;
         IsCountWin = true;
         mGameChips.Init(false);
-        mGameChips.SetChipsCount(la.enGameState_sendCard_4, false, BetList);
+        mGameChips.SetChipsCount(GameState.enGameState_sendCard_4, false, BetList);
         mUserBar.Init(enGameState.Watcher, false);
         mCardPoker.StopCardAnimator();
         mSprotPoker.StopCardAnimator();
@@ -797,7 +797,7 @@ public class UIGame6Root : MonoBehaviour
         if (result.nowPlayer.winJetton > 0L) {
             mGameChips.SetValueRed(10 - result.cardType, result.nowPlayer.winJetton);
         }
-        LMMonoSingleton<SoundManager>.GetInstance().cbt();
+        LMMonoSingleton<SoundManager>.GetInstance().StopSound();
         PlayWinSound(totalWin);
         EndWinCor = StartCoroutine(EndWinCoroutine(result));
     }
@@ -840,10 +840,10 @@ public class UIGame6Root : MonoBehaviour
         HandJetton = gameStart.nowPlayer.totalJetton;
         GameUniqueId = gameStart.gameUniqueId;
         mGameChips.SetChipsPrize(gameStart.murniWinGet);
-        if (gameStart.gameStatus == la.enGameState_None) {
+        if (gameStart.gameStatus == GameState.enGameState_None) {
             StartWaitGame();
             mGameChips.SetTFCrditValue(0L, false, true, false, 0f, -1f, false);
-        } else if (gameStart.gameStatus == la.enGameState_waitBet_1) {
+        } else if (gameStart.gameStatus == GameState.enGameState_waitBet_1) {
             IsStart = true;
             StartBetGame();
         } else {
@@ -855,17 +855,17 @@ public class UIGame6Root : MonoBehaviour
 
     private void OnBackLobby(SC_SUBS_ROOM_BACKLOBBY backLobby) {
         if (!backLobby.result) {
-            mt.baq(mt.sk);
-            GameManager.bfy(backLobby.reason, GameManager.a.enType_Tip, string.Empty);
+            MLPanelMgr.Close(MLPanelMgr.Wait);
+            GameManager.ShowMessage(backLobby.reason, GameManager.en.enType_Tip, string.Empty);
         } else if (LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(backLobby.levelPlayerId) == 0) {
             if (backLobby.jetton > -999999999L) {
-                LMMonoSingleton<LoginManager>.GetInstance().bxw(backLobby.jetton);
+                LMMonoSingleton<LoginManager>.GetInstance().SetTwoCoin(backLobby.jetton);
             }
-            if (ms.yu() == "CStateGame") {
-                ms.yl("CStateHome", false);
-                LMMonoSingleton<LobbyManager>.GetInstance().bkm(string.Empty);
-                LMMonoSingleton<LobbyManager>.GetInstance().bkm(GameManager.bfx(backLobby.reason));
-                Debug.LogError("backReason444:" + LMMonoSingleton<LobbyManager>.GetInstance().bkl() + ":");
+            if (MainRoot.GetCurGameState() == "CStateGame") {
+                MainRoot.ChangeCtrl("CStateHome", false);
+                LMMonoSingleton<LobbyManager>.GetInstance().SetBackLobbyReason(string.Empty);
+                LMMonoSingleton<LobbyManager>.GetInstance().SetBackLobbyReason(GameManager.GetLocalizeMessage(backLobby.reason));
+                Debug.LogError("backReason444:" + LMMonoSingleton<LobbyManager>.GetInstance().GetBackLobbyReason() + ":");
                 if (LoginManager.IsVerticalMode) {
                     if (LMMonoSingleton<UIGame6PositionChange>.GetInstance().CurPositionType == UIGame6PositionChange.enPositionType.HorizontalScreen) {
                         if (Input.deviceOrientation != DeviceOrientation.Portrait || Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown) {
@@ -876,12 +876,12 @@ public class UIGame6Root : MonoBehaviour
                     }
                 }
             }
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_GAME_OUT));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_GAME_OUT));
         }
     }
 
     private void OnRefreshBalance(SC_SUBS_REFRESH_BALANCE balance) {
-        mt.baq(mt.sl);
+        MLPanelMgr.Close(MLPanelMgr.Wait);
         PacketJetton = balance.allPacketJetton;
         mGameChips.SetCash(balance.allPacketJetton, false);
     }
@@ -892,20 +892,20 @@ public class UIGame6Root : MonoBehaviour
     public void SendSetFull(int card) {
         CS_SUBS_SET_FULL setFull = new CS_SUBS_SET_FULL() { card = card };
         string json = JsonUtility.ToJson(setFull);
-        mt.baz(@in.CMD_GAME_MESSAGE, GameId, 3, json);
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GameId, 3, json);
     }
 
     public void SendCallOut(int count) {
         CS_SUBS_CALL_IN callOut = new CS_SUBS_CALL_IN() { nowCoin = HandJetton, callCoinCount = count };
         string json = JsonUtility.ToJson(callOut);
-        mt.baz(@in.CMD_GAME_MESSAGE, GameId, 2, json);
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GameId, 2, json);
         print("call out + " + json);
     }
 
     public void SendCallIn(int count) {
         CS_SUBS_CALL_IN callIn = new CS_SUBS_CALL_IN() { nowCoin = HandJetton, callCoinCount = count };
         string json = JsonUtility.ToJson(callIn);
-        mt.baz(@in.CMD_GAME_MESSAGE, GameId, 1, json);
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GameId, 1, json);
         print("call in + " + json);
     }
 
@@ -916,7 +916,7 @@ public class UIGame6Root : MonoBehaviour
         print(DateTime.Now.Second + ":" + DateTime.Now.Millisecond + ":-----------------------send bet----------------------------------");
         CS_SUBS_SEND_BET sendBet = new CS_SUBS_SEND_BET() { betType = betType };
         string json = JsonUtility.ToJson(sendBet);
-        mt.baz(@in.CMD_GAME_MESSAGE, GameId, 4, json);
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GameId, 4, json);
         OnBetSent();
         return true;
     }
@@ -924,7 +924,7 @@ public class UIGame6Root : MonoBehaviour
     public bool ForceSendBet(int betType) {
         CS_SUBS_SEND_BET sendBet = new CS_SUBS_SEND_BET() { betType = betType };
         string json = JsonUtility.ToJson(sendBet);
-        mt.baz(@in.CMD_GAME_MESSAGE, GameId, 4, json);
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GameId, 4, json);
         OnBetSent();
         return true;
     }
@@ -933,14 +933,14 @@ public class UIGame6Root : MonoBehaviour
         print("----------------------------send save-----------------------------");
         CS_SUBS_SEND_BET sendBet = new CS_SUBS_SEND_BET();
         string json = JsonUtility.ToJson(sendBet);
-        mt.baz(@in.CMD_GAME_MESSAGE, GameId, 8, json);
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GameId, 8, json);
     }
 
     public void RefreshBalance() {
-        mt.bav(mt.sl, false);
+        MLPanelMgr.Show(MLPanelMgr.Wait, false);
         SC_SUBS_REFRESH_BALANCE balance = new SC_SUBS_REFRESH_BALANCE();
         string json = JsonUtility.ToJson(balance);
-        mt.baz(@in.CMD_GAME_MESSAGE, GameId, 15, json);
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GameId, 15, json);
     }
 
     public void CallCoin(int type) {
@@ -967,7 +967,7 @@ public class UIGame6Root : MonoBehaviour
     }
 
     private void ShowEditFulPage() {
-        GameObject page = mt.bav(UIGame6Config.S_GAME6_EDITFULPAGE, false);
+        GameObject page = MLPanelMgr.Show(UIGame6Config.S_GAME6_EDITFULPAGE, false);
         if (page != null) {
             UIGame6EditFULPage editPage = page.GetComponent<UIGame6EditFULPage>();
             if (editPage != null) {
@@ -981,37 +981,37 @@ public class UIGame6Root : MonoBehaviour
     }
 
     public void ShowTips(string tips) {
-        mt.baq(UIGame6Config.S_GAME6_TIPSPAGE);
-        GameObject page = mt.bav(UIGame6Config.S_GAME6_TIPSPAGE, false);
+        MLPanelMgr.Close(UIGame6Config.S_GAME6_TIPSPAGE);
+        GameObject page = MLPanelMgr.Show(UIGame6Config.S_GAME6_TIPSPAGE, false);
         if (page != null) {
-            UIGame6TipsPage tipsPage = page.GetComponent<UIGame6TipsPage>();
+            UITipsPage tipsPage = page.GetComponent<UITipsPage>();
             if (tipsPage != null) {
-                tipsPage.OpenTipsPage(tips);
+                tipsPage.ShowTips(tips, 2f);
             }
         }
     }
 
-    private void ShowMessageBox(nm type, string title, string content, no callback) {
-        GameObject page = mt.bav(UIGame6Config.S_GAME6_TISHIPAGE, false);
-        UIGame6TishiPage tishiPage = page.GetComponent<UIGame6TishiPage>();
+    private void ShowMessageBox(MessageBoxType type, string title, string content, MessageBoxCallback callback) {
+        GameObject page = MLPanelMgr.Show(UIGame6Config.S_GAME6_TISHIPAGE, false);
+        UIMessageBoxPage tishiPage = page.GetComponent<UIMessageBoxPage>();
         if (tishiPage != null) {
-            tishiPage.OpenMessageBox(type, title, content, callback);
+            tishiPage.ShowMessageBox(type, title, content, callback);
         }
     }
 
-    private void OnEscapeMessageBox(nn result) {
-        mt.baq(UIGame6Config.S_GAME6_TISHIPAGE);
-        if (result == nn.enMessageBoxResult_OK) {
-            LMMonoSingleton<GameManager>.GetInstance().bfm(nc.enFunc_SevenPage);
-            LMMonoSingleton<GameManager>.GetInstance().bfk(GameId);
-            mt.bav(mt.sk, false);
+    private void OnEscapeMessageBox(MessageBoxResult result) {
+        MLPanelMgr.Close(UIGame6Config.S_GAME6_TISHIPAGE);
+        if (result == MessageBoxResult.enMessageBoxResult_OK) {
+            LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_SevenPage);
+            LMMonoSingleton<GameManager>.GetInstance().LeaveGame(GameId);
+            MLPanelMgr.Show(MLPanelMgr.Wait, false);
             string json = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
-            ng.bzg(json, false);
+            WsNetMgr.Send(json, false);
         }
     }
 
     private void OnRulerClick() {
-        mt.bav(UIGame6Config.S_GAME6_RULERPAGE, false);
+        MLPanelMgr.Show(UIGame6Config.S_GAME6_RULERPAGE, false);
     }
 
     private void OnSwitchModeClick() {
@@ -1034,30 +1034,30 @@ public class UIGame6Root : MonoBehaviour
             mWinEffectButton.GetComponentsInChildren<Image>()[1].sprite = mWinEffectBGMuteSprite;
             mEffectAudioSource.mute = true;
             if (mEffectAudioSource.isPlaying) {
-                LMMonoSingleton<SoundManager>.GetInstance().cbl();
+                LMMonoSingleton<SoundManager>.GetInstance().PlayEffectBGSound();
             }
         } else {
             IsPlayBGEffectSound = true;
             mWinEffectButton.GetComponentsInChildren<Image>()[1].sprite = mWinEffectBGPlaySprite;
             mEffectAudioSource.mute = false;
             if (mEffectAudioSource.isPlaying) {
-                LMMonoSingleton<SoundManager>.GetInstance().cbj();
+                LMMonoSingleton<SoundManager>.GetInstance().StopEffectBGSound();
             }
         }
     }
 
     private void OnExitClick() {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
-        LMMonoSingleton<GameManager>.GetInstance().bfm(nc.enFunc_SevenPage);
-        LMMonoSingleton<GameManager>.GetInstance().bfk(GameId);
-        ShowMessageBox(nm.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_ESCAPE_TABLE), new no(OnEscapeMessageBox));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLICK));
+        LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_SevenPage);
+        LMMonoSingleton<GameManager>.GetInstance().LeaveGame(GameId);
+        ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_ESCAPE_TABLE), new MessageBoxCallback(OnEscapeMessageBox));
     }
 
     private void OnCashierClick() {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLICK));
         print("cashier button click");
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer) {
-            GameObject page = mt.bav(mt.bad(), false);
+            GameObject page = MLPanelMgr.Show(MLPanelMgr.Bank, false);
             if (page != null) {
                 if (LoginManager.IsBankRequireRule) {
                     UIBankPageForVertical verticalPage = page.GetComponent<UIBankPageForVertical>();
@@ -1065,14 +1065,14 @@ public class UIGame6Root : MonoBehaviour
                         verticalPage.OpenBankPage(true, false, RoomId, false);
                     }
                 } else {
-                    UIBankPage bankPage = page.GetComponent<UIBankPage>();
+                    UIBankPageForVertical bankPage = page.GetComponent<UIBankPageForVertical>();
                     if (bankPage != null) {
                         bankPage.OpenBankPage(true, false, RoomId);
                     }
                 }
             }
         } else {
-            GameObject page = mt.bav(mt.bac(), false);
+            GameObject page = MLPanelMgr.Show(MLPanelMgr.BankGartaro, false);
             if (page != null) {
                 UIBankGartaroPage bankPage = page.GetComponent<UIBankGartaroPage>();
                 if (bankPage != null) {
@@ -1086,7 +1086,7 @@ public class UIGame6Root : MonoBehaviour
         if (IsCountWin && mCurGameState == enGameState.Player) {
             CS_SUBS_SET_FULL stopWin = new CS_SUBS_SET_FULL();
             string json = JsonUtility.ToJson(stopWin);
-            mt.baz(@in.CMD_GAME_MESSAGE, GameId, 14, json);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GameId, 14, json);
         }
     }
     #endregion
@@ -1110,7 +1110,7 @@ public class UIGame6Root : MonoBehaviour
     }
 
     private void OnFullWin(long win) {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_FUL_GOLD));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_FUL_GOLD));
         mCardPoker.ShowFulWin();
         mSprotPoker.ShowFulWin();
         mGameChips.SetFullWin(win);
@@ -1118,13 +1118,13 @@ public class UIGame6Root : MonoBehaviour
 
     private void OnOnlyWin(long win, int cardType) {
         if (10 - cardType == 0) {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CARDTYPE_ROYALFLUSH));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_CARDTYPE_ROYALFLUSH));
         } else if (10 - cardType == 1) {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CARDTYPE_5OFKIND));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_CARDTYPE_5OFKIND));
         } else if (10 - cardType == 2) {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
         } else if (10 - cardType == 3) {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_CARDTYPE_4OFKIND));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_CARDTYPE_4OFKIND));
         }
         PlayJappySound((UIGame6Chips.enJoppyType)(10 - cardType));
         mGameChips.SetOnlyWin(win, cardType);
@@ -1137,9 +1137,9 @@ public class UIGame6Root : MonoBehaviour
     private void PlayWinSound(long win) {
         bool isBigWin = win > 100000L;
         if (isBigWin) {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_GAME_WIN_BIG));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_GAME_WIN_BIG));
         } else {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().buz(bi.SevenPoker_GAME_WIN));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_GAME_WIN));
         }
     }
 
@@ -1172,7 +1172,7 @@ public class UIGame6Root : MonoBehaviour
 
     private void PlayEffectClip(AudioClip clip) {
         if (IsPlayBGEffectSound) {
-            LMMonoSingleton<SoundManager>.GetInstance().cbj();
+            LMMonoSingleton<SoundManager>.GetInstance().StopEffectBGSound();
         }
         mEffectAudioSource.clip = clip;
         mEffectAudioSource.Play();
@@ -1184,14 +1184,14 @@ public class UIGame6Root : MonoBehaviour
         }
         if (IsPlayBGEffectSound) {
             if (mEffectAudioSource.isPlaying) {
-                if (LMMonoSingleton<SoundManager>.GetInstance().cbk()) {
-                    LMMonoSingleton<SoundManager>.GetInstance().cbj();
+                if (LMMonoSingleton<SoundManager>.GetInstance().HasEffectBGSoundPlayed()) {
+                    LMMonoSingleton<SoundManager>.GetInstance().StopEffectBGSound();
                 }
-            } else if (!LMMonoSingleton<SoundManager>.GetInstance().cbk()) {
-                LMMonoSingleton<SoundManager>.GetInstance().cbl();
+            } else if (!LMMonoSingleton<SoundManager>.GetInstance().HasEffectBGSoundPlayed()) {
+                LMMonoSingleton<SoundManager>.GetInstance().PlayEffectBGSound();
             }
-        } else if (!LMMonoSingleton<SoundManager>.GetInstance().cbk()) {
-            LMMonoSingleton<SoundManager>.GetInstance().cbl();
+        } else if (!LMMonoSingleton<SoundManager>.GetInstance().HasEffectBGSoundPlayed()) {
+            LMMonoSingleton<SoundManager>.GetInstance().PlayEffectBGSound();
         }
     }
     #endregion

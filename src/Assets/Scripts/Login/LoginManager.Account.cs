@@ -23,4 +23,12 @@ public sealed partial class LoginManager
     {
         return false;
     }
+
+    /// <summary>
+    /// 当前支付方式是公司转账: 本程序没有这种支付方式
+    /// </summary>
+    public bool CurPayWayIsCompanyTransfer()
+    {
+        return false;
+    }
 }

@@ -61,13 +61,13 @@ namespace Game6
 
 		public void ShowBFButton()
 		{
-			mBetButton.GetComponentInChildren<Text> ().text = LMMonoSingleton<LocManager>.GetInstance().GetStr (KEY.KEY_GAME6_BUTTON_BET);
+			mBetButton.GetComponentInChildren<Text> ().text = LMMonoSingleton<LocManager>.GetInstance().GetString (LocalKeyStringGame6.KEY_GAME6_BUTTON_BET);
 			ShowBetFoldButton (false,true,true,IsShowFold);
 			ChangeBetButtonEvent (true);
 		}
 		public void ShowSaveButton()
 		{
-			mBetButton.GetComponentInChildren<Text> ().text = LMMonoSingleton<LocManager>.GetInstance().GetStr (KEY.KEY_GAME6_BUTTON_SAVE);
+			mBetButton.GetComponentInChildren<Text> ().text = LMMonoSingleton<LocManager>.GetInstance().GetString (LocalKeyStringGame6.KEY_GAME6_BUTTON_SAVE);
 			ShowBetFoldButton (false,false,true,false);
 			ChangeBetButtonEvent (false);
 		}
@@ -77,18 +77,18 @@ namespace Game6
 		private delegate void OnCompleteDo ();
 		private event OnCompleteDo onCompletDo;
 
-		public void Init(UIGame6Root.TYPE type, bool isFindCashText = true)
+		public void Init(UIGame6Root.enGameState type, bool isFindCashText = true)
 		{
 			
 			StopAllTween ();
-			this.mBetButton.gameObject.SetActive (type != UIGame6Root.TYPE.Watcher);
-			this.mFoldButton.gameObject.SetActive (type != UIGame6Root.TYPE.Watcher);
-			this.mCoinBtnRoot.SetActive (type != UIGame6Root.TYPE.Watcher);
-			this.mFullCahRoot.SetActive (type != UIGame6Root.TYPE.Watcher);
+			this.mBetButton.gameObject.SetActive (type != UIGame6Root.enGameState.Watcher);
+			this.mFoldButton.gameObject.SetActive (type != UIGame6Root.enGameState.Watcher);
+			this.mCoinBtnRoot.SetActive (type != UIGame6Root.enGameState.Watcher);
+			this.mFullCahRoot.SetActive (type != UIGame6Root.enGameState.Watcher);
 			if (isFindCashText == true) {
-				this.mCashText.gameObject.SetActive (type != UIGame6Root.TYPE.Watcher);
+				this.mCashText.gameObject.SetActive (type != UIGame6Root.enGameState.Watcher);
 			}
-			mBetButton.GetComponentInChildren<Text> ().text = LMMonoSingleton<LocManager>.GetInstance().GetStr (KEY.KEY_GAME6_BUTTON_BET);
+			mBetButton.GetComponentInChildren<Text> ().text = LMMonoSingleton<LocManager>.GetInstance().GetString (LocalKeyStringGame6.KEY_GAME6_BUTTON_BET);
 		}
 
 		void Start()
@@ -193,7 +193,7 @@ namespace Game6
 
 			this.mCoinOutButton.onClick.AddListener (HandleCoinOutEvent);
 			this.mLogoAsBetButton.onClick.AddListener(HandleBetEvent);
-			this.mCashRefreshButton.onClick.AddListener(UIGame6Root.Instance().OnClickCashRefreshButton);
+			this.mCashRefreshButton.onClick.AddListener(UIGame6Root.GetInstance().RefreshBalance);
 		}
 
 		/// <summary>
@@ -248,11 +248,11 @@ namespace Game6
 		/// </summary>
 		private void HandleFlodEvent()
 		{
-			if (UIGame6Root.Instance().ClickFoldButton(1) == true) {
-				SoundManager.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudio(AUDIO.SevenPoker_GAME_FOLD));
+			if (UIGame6Root.GetInstance().SendBet(1) == true) {
+				SoundManager.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_GAME_FOLD));
 			}
 			else{
-				UIGame6Root.Instance().ShowMessage(LMMonoSingleton<LocManager>.GetInstance().GetStr(KEY.KEY_GAME6_INFO_NOCHIPS));
+				UIGame6Root.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_INFO_NOCHIPS));
 			}
 		}
 
@@ -261,11 +261,11 @@ namespace Game6
 		/// </summary>
 		private void HandleBetEvent()
 		{
-			if (UIGame6Root.Instance().ClickBetButton(5) == true) {
-				SoundManager.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudio(AUDIO.SevenPoker_GAME_BET));			
+			if (UIGame6Root.GetInstance().SendBet(5) == true) {
+				SoundManager.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_GAME_BET));			
 			}
 			else{
-				UIGame6Root.Instance().ShowMessage(LMMonoSingleton<LocManager>.GetInstance().GetStr(KEY.KEY_GAME6_INFO_NOCHIPS));
+				UIGame6Root.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_INFO_NOCHIPS));
 			}
 
 		}
@@ -275,8 +275,8 @@ namespace Game6
 		/// </summary>
 		private void HandleSaveEvent()
 		{
-			SoundManager.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudio(AUDIO.SevenPoker_CLICK));
-			UIGame6Root.Instance().OnClickSaveButton();
+			SoundManager.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLICK));
+			UIGame6Root.GetInstance().SendSave();
 		}
 
 		/// <summary>
@@ -284,8 +284,8 @@ namespace Game6
 		/// </summary>
 		private void HandleConvertEvent()
 		{
-			SoundManager.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudio(AUDIO.SevenPoker_CHIPS_REDEEM));
-			UIGame6Root.Instance().OpenCoinBar(1);
+			SoundManager.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_CHIPS_REDEEM));
+			UIGame6Root.GetInstance().CallCoin(1);
 		}
 
 		/// <summary>
@@ -293,8 +293,8 @@ namespace Game6
 		/// </summary>
 		private void HandleCoinOutEvent()
 		{
-			SoundManager.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudio(AUDIO.SevenPoker_CLICK));
-			UIGame6Root.Instance().OpenCoinBar(2);
+			SoundManager.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLICK));
+			UIGame6Root.GetInstance().CallCoin(2);
 		}
 
 		/// <summary>
@@ -302,8 +302,8 @@ namespace Game6
 		/// </summary>
 		private void HandleFullHouseOpenEvent()
 		{
-			SoundManager.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudio(AUDIO.SevenPoker_CLICK));
-			UIGame6Root.Instance().OnClickFullHouseButton();
+			SoundManager.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLICK));
+			UIGame6Root.GetInstance().OpenEditFulPage();
 		}
 		#endregion
 		/// <summary>

@@ -67,10 +67,10 @@ namespace Game6
 		private void SetInfo ()
 		{
 			mPlayerText.text = "我dsankdjlsndjksahcxznnfosia";
-			mTypeText.text = LMMonoSingleton<LocManager>.GetInstance ().GetWord (LanguageCode.KEY_GAME6_HISTORYPAGE_TIPE) + LMMonoSingleton<LocManager>.GetInstance ().GetWord (LanguageCode.KEY_GAME6_HISTORY_24);
-			mBetText.text = LMMonoSingleton<LocManager>.GetInstance ().GetWord (LanguageCode.KEY_GAME6_HISTORYPAGE_BET) + Utils.GetLoginScoreString (20181123);
-			mScoreText.text = LMMonoSingleton<LocManager>.GetInstance ().GetWord (LanguageCode.KEY_GAME6_HISTORYPAGE_SCORE) + Utils.GetLoginScoreString (2200);
-			mDateText.text = LMMonoSingleton<LocManager>.GetInstance ().GetWord (LanguageCode.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
+			mTypeText.text = LMMonoSingleton<LocManager>.GetInstance ().GetString (LocalKeyStringGame6.KEY_GAME6_HISTORYPAGE_TIPE) + LMMonoSingleton<LocManager>.GetInstance ().GetString (LocalKeyStringGame6.KEY_GAME6_HISTORY_24);
+			mBetText.text = LMMonoSingleton<LocManager>.GetInstance ().GetString (LocalKeyStringGame6.KEY_GAME6_HISTORYPAGE_BET) + MoneyUtil.FormatMoney (20181123);
+			mScoreText.text = LMMonoSingleton<LocManager>.GetInstance ().GetString (LocalKeyStringGame6.KEY_GAME6_HISTORYPAGE_SCORE) + MoneyUtil.FormatMoney (2200);
+			mDateText.text = LMMonoSingleton<LocManager>.GetInstance ().GetString (LocalKeyStringGame6.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
 			mPlayerText.GetComponent<RectTransform> ().sizeDelta = new Vector2 (mPlayerText.preferredWidth, mPlayerText.GetComponent<RectTransform> ().sizeDelta.y);
 		}
 	}

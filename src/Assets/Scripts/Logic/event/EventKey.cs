@@ -35,4 +35,16 @@ public static class EventKey
 
     /// <summary>存取记录明细 (SC_CMD_QUERY_BANK_RECORD_DETAIL)</summary>
     public const int BANK_RECORD_DETAIL = 29;
+    // seven poker (game 6)
+    /// <summary>七张扑克的机台列表 (cs_update_lobby)</summary>
+    public const int EVENT_BROADCAST_CS_SUBS_ROOM_LIST_POKER7 = 60;
+
+    /// <summary>七张扑克机台列表的大厅公告 (string)</summary>
+    public const int EVENT_BROADCAST_SC_SUBS_QUERYONEROOMID = 61;
+
+    /// <summary>房间列表页收到了列表</summary>
+    public const int EVENT_LOBBY_REQUEST = 62;
+
+    /// <summary>七张扑克机台的历史 (Poker7Proto.QueryHistoryArg)</summary>
+    public const int QUERY_GAME_HISTORY = 63;
 }

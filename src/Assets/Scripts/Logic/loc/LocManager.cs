@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 多语言文本
 /// </summary>
-public class LocManager : LMMonoSingleton<LocManager>
+public partial class LocManager : LMMonoSingleton<LocManager>
 {
     /// <summary>LocManagerBase 的消息类别</summary>
     public enum Msg
@@ -90,6 +90,7 @@ public class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_STORE_UNAVAILABLE, "The store is not available now." },
         { LocKey.KEY_STORE_PURCHASE_FAILED, "The purchase did not go through; no chips were added." },
         { LocKey.KEY_STORE_PURCHASE_OK, "Your chips have been added." },
+        { LocKey.KEY_ESCAPE_TABLE, "Do you want to leave this table?" },
     };
 
     private LocaleType mLocalType = LocaleType.KEY_EN;
@@ -140,5 +141,13 @@ public class LocManager : LMMonoSingleton<LocManager>
             return text;
         }
         return key.ToString();
+    }
+
+    /// <summary>
+    /// 游戏音效的路径: Resources/Sound/{key}
+    /// </summary>
+    public string GetSoundPath(AudioKey key)
+    {
+        return "Sound/" + key;
     }
 }

@@ -43,4 +43,7 @@ public enum ProtoIndexes
     CS_CMD_ROOM_SITDOWN = 72,
     CMD_ADD_CHIPS = 73,
     CMD_STORE_PURCHASE = 74,
+    // seven poker (game 6)
+    CMD_LOBBY_WORD_7POKER = 93,
+    CMD_QUERY_GAMEHISTORY_POKER7 = 94,
 }

@@ -17,6 +17,15 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         }
     }
 
+    /// <summary>
+    /// 停掉正在放的音效
+    /// </summary>
+    public void StopSound()
+    {
+        Init();
+        mEffectSource.Stop();
+    }
+
     public void PlayMusic(string path, bool loop)
     {
         Init();
@@ -46,6 +55,30 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         if (clip != null)
         {
             mEffectSource.PlayOneShot(clip);
+        }
+    }
+
+    /// <summary>背景音乐是否在播放</summary>
+    public bool HasEffectBGSoundPlayed()
+    {
+        return mMusicSource != null && mMusicSource.isPlaying;
+    }
+
+    public void StopEffectBGSound()
+    {
+        if (mMusicSource != null)
+        {
+            mMusicSource.Stop();
+        }
+    }
+
+    /// <summary>接着放停下的背景音乐</summary>
+    public void PlayEffectBGSound()
+    {
+        Init();
+        if (mMusicSource.clip != null && PlayerPrefs.GetInt(PrefsKeys.MusicMuted, 0) == 0)
+        {
+            mMusicSource.Play();
         }
     }
 }

@@ -8,6 +8,7 @@ public class CStateHome : CStateBase
     public override void Enter()
     {
         MLPanelMgr.CloseAll();
+        LobbyManager.GetInstance().ClearCurrentRoom();
         MLPanelMgr.Show(MLPanelMgr.Lobby, false);
         ClientProto.AccountBaseInfo account = LoginManager.GetInstance().GetAccountBaseInfo();
         if (account != null && string.IsNullOrEmpty(account.name))

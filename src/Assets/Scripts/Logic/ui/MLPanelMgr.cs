@@ -30,6 +30,11 @@ public static class MLPanelMgr
     public const string TakeCoin = "UIGame42TakeCoinPage";
     public const string Store = "UIStorePage";
     public const string Tutorial = "UITutorialPage";
+    // seven poker (game 6)
+    public const string RoomSeven = "UIRoomSevenPage";
+    public const string Game6Root = "UIGame6Root";
+    public const string Game6EditFul = "UIGame6EditFULPage";
+    public const string Game6History = "UIGame6HistoryPage";
 
     private const string PagePath = "UI/Page/";
 

@@ -99,7 +99,7 @@ public class UIGame6ResultControl : MonoBehaviour {
                     }
                     if ((AllWin > 0) && !mIsJappyWin)
                     {
-                        mGameRoot.cuf();
+                        mGameRoot.ShowSaveButton();
                     }
                     mIsDoTing = false;
                 }
@@ -110,12 +110,12 @@ public class UIGame6ResultControl : MonoBehaviour {
 	                {
 	                    if (!mIsJappyWin)
 	                    {
-                            mGameRoot.cuf();
+                            mGameRoot.ShowSaveButton();
 	                    }
 	                }
 	                else
 	                {
-                        SoundManager.GetInstance().PlayEffetOnceByButtonFrame(LocManager.GetInstance().GetString(BundleNameData.SevenPoker.SevenPoker_GAME_LOSE));
+                        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPath(AudioKey.SevenPoker_GAME_LOSE));
 	                }
                     print("not win");
                     mIsDoTing = false;
@@ -148,7 +148,7 @@ public class UIGame6ResultControl : MonoBehaviour {
         {
             print("执行1");
             isDirectWin = false;
-            root.cuy(6f, resultData.cardList);
+            root.ShowCards(6f, resultData.cardList);
             mNextToThingTime =
                 Time.time + resultData.cardList.Length * UIGame6Config.TWEEN_SHOWCARD_TIME;
         }
@@ -160,7 +160,7 @@ public class UIGame6ResultControl : MonoBehaviour {
             mNextToThingTime =
                 Time.time + (resultData.cardList.Length - root.CurCard.Length) * UIGame6Config.TWEEN_SHOWCARD_TIME;
             isDirectWin = false;
-             root.cuy(6f,resultData.cardList);
+             root.ShowCards(6f,resultData.cardList);
 
         }
 

@@ -41,6 +41,9 @@ public class UILobby : MonoBehaviour
     [SerializeField]
     private Button mTutorialButton;
 
+    // ChangeLobby 打开的房间列表页
+    private string mRoomListPage;
+
     private void Awake()
     {
         Instance = this;
@@ -56,6 +59,24 @@ public class UILobby : MonoBehaviour
                 go.SetActive(true);
                 go.GetComponent<InfiniteLoopViewItem>().SetName(game.name);
             }
+        }
+    }
+
+    /// <summary>
+    /// 从房间回到大厅: 显示离开的原因, 重开离开的那个游戏的房间列表页
+    /// </summary>
+    private void Start()
+    {
+        string reason = LobbyManager.GetInstance().GetBackLobbyReason();
+        if (!string.IsNullOrEmpty(reason))
+        {
+            LobbyManager.GetInstance().SetBackLobbyReason(string.Empty);
+            GameManager.ShowMessage(reason, GameManager.en.enType_Box);
+        }
+        if (GameManager.GetInstance().GetCurFunc() == GameFunc.enFunc_SevenPage)
+        {
+            GameManager.GetInstance().SetCurFunc(GameFunc.enFunc_Default);
+            ChangeLobby("6");
         }
     }
 
@@ -94,9 +115,29 @@ public class UILobby : MonoBehaviour
     {
         switch (gameId)
         {
+            case "6":
+                mRoomListPage = MLPanelMgr.RoomSeven;
+                GameObject page = MLPanelMgr.Show(MLPanelMgr.RoomSeven, false);
+                if (page != null)
+                {
+                    page.GetComponent<UIRoomSevenPage>().SetName(gameId);
+                }
+                break;
             default:
                 LobbyManager.GetInstance().QueryGameRoomList(gameId, (int)RoomType.enRoomType_Smallest);
                 break;
+        }
+    }
+
+    /// <summary>
+    /// 回到大厅: 关掉大厅上的房间列表页
+    /// </summary>
+    public void ShowLobby()
+    {
+        if (!string.IsNullOrEmpty(mRoomListPage))
+        {
+            MLPanelMgr.Close(mRoomListPage);
+            mRoomListPage = null;
         }
     }
 

@@ -18,6 +18,7 @@ namespace ClientProto
         public string roomid;
         public FixRoomInfo roomInfo;
         public RoomMember[] memberlist;
+        public bool isReconnect;
     }
 
     [Serializable]

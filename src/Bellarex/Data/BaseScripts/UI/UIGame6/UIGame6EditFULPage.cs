@@ -30,8 +30,8 @@ namespace Game6
 
         private void HandleCloseEvent()
         {
-            SoundManager.GetInstance().PlayUIAudio(LocManager.GetInstance().GetAudioByKey(Audios.SevenPoker_CLOSE));
-            UIGame6Root.GetInstance().CloseDialog(UIGame6Config.S_GAME6_EDITFULPAGE);
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLOSE));
+            MLPanelMgr.Close(UIGame6Config.S_GAME6_EDITFULPAGE);
             
         }
         
@@ -82,7 +82,7 @@ namespace Game6
 
         private void HandleSelectEvent(Button btn)
         {
-            SoundManager.GetInstance().PlayUIAudio(LocManager.GetInstance().GetAudioByKey(Audios.SevenPoker_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLICK));
             this.ChangeButtonSelect(mSelectBtn);
             this.ChangeButtonSelect(btn);
             mSelectBtn = btn;
@@ -90,9 +90,9 @@ namespace Game6
 
         private void HandleConfirmEvent()
         {
-            SoundManager.GetInstance().PlayUIAudio(LocManager.GetInstance().GetAudioByKey(Audios.SevenPoker_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLICK));
             HandleCloseEvent();
-            UIGame6Root.GetInstance().OnChangeFULGame(int.Parse(mSelectBtn.name));
+            UIGame6Root.GetInstance().SendSetFull(int.Parse(mSelectBtn.name));
             mSelectBtn = null;
         }
 

@@ -89,13 +89,13 @@ namespace Game6
 
         private void HandleCloseEvent()
         {
-            SoundManager.GetInstance().PlayUIAudio(Audios.SevenPoker_CLOSE);
-            UIGame6Root.GetInstance().CloseDialog(UIGame6Config.S_GAME6_HISTORYPAGE);
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundPath(AudioKey.SevenPoker_CLOSE));
+            MLPanelMgr.Close(UIGame6Config.S_GAME6_HISTORYPAGE);
         }
 
         private void HandleQueryHistoryEvent(int a, object b)
         {            
-            UIGame6Root.GetInstance().HideLoading();
+            MLPanelMgr.Close(MLPanelMgr.Wait);
             QueryHistoryArg arg = (QueryHistoryArg)b;
             historyItemsLst = new List<HistoryItem>();
             if (arg.history == null)
@@ -161,18 +161,18 @@ namespace Game6
                 mPeriodeText.text = UIGame6Config.GetPeriodeStr(item.Periode);
             }
             mPlayerText.text = item.PlayerName;
-            mBetText.text = LocManager.GetInstance().GetTextByKey(LocKeys.KEY_GAME6_HISTORYPAGE_BET) + UIUtils.FormatNumber(item.Bet);
-            mScoreText.text = LocManager.GetInstance().GetTextByKey(LocKeys.KEY_GAME6_HISTORYPAGE_SCORE) + UIUtils.FormatNumber(item.Score);
-            mDateText.text = LocManager.GetInstance().GetTextByKey(LocKeys.KEY_GAME6_HISTORYPAGE_DATE) + item.Date;
+            mBetText.text = LocManager.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_HISTORYPAGE_BET) + MoneyUtil.FormatMoney(item.Bet);
+            mScoreText.text = LocManager.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_HISTORYPAGE_SCORE) + MoneyUtil.FormatMoney(item.Score);
+            mDateText.text = LocManager.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_HISTORYPAGE_DATE) + item.Date;
             mPlayerText.GetComponent<RectTransform>().sizeDelta = new Vector2(mPlayerText.preferredWidth, mPlayerText.GetComponent<RectTransform>().sizeDelta.y);
             if (item.Tipe.CompareTo("m4K") != 0 && item.Tipe.CompareTo("m4Kf") != 0 && item.Tipe.CompareTo("4K") != 0 && item.Tipe.CompareTo("4Kf") != 0
                 && item.Tipe.CompareTo("FUL") != 0 && item.Tipe.CompareTo("JP4K") != 0 && item.Tipe.CompareTo("JP4Kf") != 0)
             {
-                mTypeText.text = LocManager.GetInstance().GetTextByKey(LocKeys.KEY_GAME6_HISTORYPAGE_TIPE) + "<color=#FF0000FF>" + item.Tipe + "</color>";
+                mTypeText.text = LocManager.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_HISTORYPAGE_TIPE) + "<color=#FF0000FF>" + item.Tipe + "</color>";
             }
             else
             {
-                mTypeText.text = LocManager.GetInstance().GetTextByKey(LocKeys.KEY_GAME6_HISTORYPAGE_TIPE) + item.Tipe;
+                mTypeText.text = LocManager.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_HISTORYPAGE_TIPE) + item.Tipe;
             }
 
             Array.Sort(item.KeyCard);
@@ -183,7 +183,7 @@ namespace Game6
                     if (i < item.Card.Length)
                     {
                         mCardImage[i].gameObject.SetActive(true);
-                        mCardImage[i].sprite = UIGame6Config.GetPokerSprite(item.Card[i]);
+                        mCardImage[i].sprite = UIGame6Root.GetCardSprite(item.Card[i]);
                         mCardImage[i].color = SelectIndex(item.KeyCard, item.Card[i]) == -1 ? Color.gray : Color.white;
                     }
                     else
@@ -218,7 +218,7 @@ namespace Game6
             mPeriodeText = null;
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstance().RemoveGlobalEventListener(GlobalEventNotify.GlobalEvent.QueryGameHistory, this.HandleQueryHistoryEvent);
+                GlobalEventNotify.GetInstance().RemoveEventListener(EventKey.QUERY_GAME_HISTORY, this.HandleQueryHistoryEvent);
             }
         }
 
@@ -282,14 +282,14 @@ namespace Game6
             mLeftRootObj.SetActive(false);
             mRightRootObj.SetActive(false);
             mHistoryIdText.text = historyId.ToString().PadLeft(3, '0');
-            GlobalEventNotify.GetInstance().RemoveGlobalEventListener(GlobalEventNotify.GlobalEvent.QueryGameHistory, this.HandleQueryHistoryEvent);
-            GlobalEventNotify.GetInstance().AddGlobalEventListener(GlobalEventNotify.GlobalEvent.QueryGameHistory, this.HandleQueryHistoryEvent);
+            GlobalEventNotify.GetInstance().RemoveEventListener(EventKey.QUERY_GAME_HISTORY, this.HandleQueryHistoryEvent);
+            GlobalEventNotify.GetInstance().AddEventListener(EventKey.QUERY_GAME_HISTORY, this.HandleQueryHistoryEvent);
             ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7 arg = new ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7();
-            arg.cmd = ClientProto.WSCMDID.WS_CMD_QUERY_GAMEHISTORY_POKER7;
+            arg.cmd = (int)ProtoIndexes.CMD_QUERY_GAMEHISTORY_POKER7;
             arg.gameid = gameId + "";
             arg.roomid = historyId;
             string queryStr = JsonUtility.ToJson(arg);
-            NetWorkConnection.GetInstance().SendMsg(queryStr);
+            WsNetMgr.Send(queryStr);
         }
         #endregion
     }

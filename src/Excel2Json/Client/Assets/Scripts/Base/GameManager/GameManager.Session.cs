@@ -12,4 +12,17 @@ public partial class GameManager
     {
         mCurFunc = func;
     }
+
+    public GameFunc GetCurFunc()
+    {
+        return mCurFunc;
+    }
+
+    /// <summary>
+    /// 离开游戏: 换回大厅的背景音乐
+    /// </summary>
+    public void LeaveGame(string gameId)
+    {
+        SoundManager.GetInstance().PlayMusic(SoundDefine.LobbyMusic, true);
+    }
 }

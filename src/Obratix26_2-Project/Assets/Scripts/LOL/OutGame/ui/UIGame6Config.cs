@@ -22,11 +22,11 @@ public class UIGame6Config : UnityEngine.MonoBehaviour
 			//验证是否处于竖屏状态
 			if(LoginManager.IsVerticalMode)
 			{
-				return "Prefabs/Special/Game6HistoryPageVertical";
+				return MLPanelMgr.Game6History;
 			}
 			else
 			{
-				return "Prefabs/Game6/Game6HistoryPage";
+				return MLPanelMgr.Game6History;
 			}
 		}
 	}
@@ -45,10 +45,10 @@ public class UIGame6Config : UnityEngine.MonoBehaviour
 
 	public delegate void CountJumpDelegate();
 		
-	public static readonly string S_GAME6_TIPSPAGE = "Prefabs/Game6/Game6TipsPage";
-	public static readonly string S_GAME6_EDITFULPAGE = "Prefabs/Game6/Game6EditFULPage";
+	public static readonly string S_GAME6_TIPSPAGE = MLPanelMgr.Tips;
+	public static readonly string S_GAME6_EDITFULPAGE = MLPanelMgr.Game6EditFul;
 	public static readonly string S_GAME6_CHIPSPAGE = "Prefabs/Game6/Game6BuyChipsPage";
-	public static readonly string S_GAME6_TISHIPAGE = "Prefabs/Game6/Game6TishiPage";
+	public static readonly string S_GAME6_TISHIPAGE = MLPanelMgr.MessageBox;
 	public static readonly string S_GAME6_RULERPAGE = "Prefabs/Game6/Game6RulesPage";
 
 	public static string[] S_GAME6_PREFABS = 

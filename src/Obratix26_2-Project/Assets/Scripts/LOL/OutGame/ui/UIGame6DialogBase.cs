@@ -33,7 +33,7 @@ namespace Game6
 			if(this != null)
 			{
 				GameObject mObject = transform.Find("Root").gameObject;
-				float angle = UIGame6PositionChange.GetInstance().CurPositionType == PositionType.Horizontal_Mode ? 0 : 90;
+				float angle = UIGame6PositionChange.GetInstance().CurPositionType == UIGame6PositionChange.enPositionType.HorizontalScreen ? 0 : 90;
 				if(!needAim)
 				{
 					mObject.GetComponent<RectTransform>().localRotation = UnityEngine.Quaternion.Euler(0f,0f,angle);
@@ -70,7 +70,7 @@ namespace Game6
 			if(this != null)
 			{
 				GameObject mObject = transform.Find("Root").gameObject;
-				float angle = UIGame6PositionChange.GetInstance().CurPositionType == PositionType.Horizontal_Mode ? 0 : 90;
+				float angle = UIGame6PositionChange.GetInstance().CurPositionType == UIGame6PositionChange.enPositionType.HorizontalScreen ? 0 : 90;
 				if(!_whirlTransform)
 				{
 					mObject.GetComponent<RectTransform>().localRotation = UnityEngine.Quaternion.Euler(0f,0f,angle);

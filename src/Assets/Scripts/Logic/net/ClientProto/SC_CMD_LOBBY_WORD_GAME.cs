@@ -1,0 +1,20 @@
+using System;
+
+namespace ClientProto
+{
+    /// <summary>
+    /// 游戏房间列表的大厅公告
+    /// </summary>
+    [Serializable]
+    public class SC_CMD_LOBBY_WORD_GAME
+    {
+        public int cmd;
+        public SC_CMD_LOBBY_WORD_GAME_body body;
+    }
+
+    [Serializable]
+    public class SC_CMD_LOBBY_WORD_GAME_body
+    {
+        public string word;
+    }
+}

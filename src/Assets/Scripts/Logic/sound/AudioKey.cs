@@ -1,0 +1,27 @@
+/// <summary>
+/// 游戏音效 (LocManager.GetSoundPath 给出路径)
+/// </summary>
+public enum AudioKey
+{
+    SevenPoker_CLICK,
+    // Seven Poker (6)
+    SevenPoker_BG,
+    SevenPoker_GAME_IN,
+    SevenPoker_GAME_OUT,
+    SevenPoker_CLOSE,
+    SevenPoker_GAME_BET,
+    SevenPoker_GAME_FOLD,
+    SevenPoker_GAME_WIN,
+    SevenPoker_GAME_WIN_BIG,
+    SevenPoker_GAME_LOSE,
+    SevenPoker_CHIPS_REDEEM,
+    SevenPoker_CHIPS_TAKEOUT,
+    SevenPoker_CHIPS_MOVETO_TABLE,
+    SevenPoker_FUL_GOLD,
+    SevenPoker_JIPPY_LOOP,
+    SevenPoker_JIPPY_WIN,
+    SevenPoker_CARDTYPE_ROYALFLUSH,
+    SevenPoker_CARDTYPE_5OFKIND,
+    SevenPoker_CARDTYPE_STRAIGHTFLUSH,
+    SevenPoker_CARDTYPE_4OFKIND,
+}
