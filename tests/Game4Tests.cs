@@ -104,7 +104,7 @@ public class Game4Tests
         using (Harness h = AtTable())
         {
             StandIn.Key(KeyCode.Escape);
-            Assert.True(h.RunUntil(() => h.Shows("UIMessageBoxPage/mContentText  text=\"Leave the table and go back to the lobby?\"")));
+            Assert.True(h.RunUntil(() => h.Shows("UIMessageBoxPage/mContentText  text=\"Do you want to leave this table?\"")));
             StandIn.Click("UIMessageBoxPage/mCancelButton");
             h.Run(0.2f);
             Assert.Equal("CStateGame", h.State);

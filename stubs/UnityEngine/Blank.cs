@@ -58,15 +58,18 @@ namespace UnityEngine
         }
 
         // A prefab's view in the program's Resources: {"lists": {"mField": 8}, "values": {"mWidget": {"mField": 1}},
-        // "children": {"mWidget": {"childName": "ComponentType"}}, "names": {"mField": "Name"}}: list sizes, the values a
-        // widget's serialized fields hold, the children (with a component each) a widget or prefab field holds, and the
-        // names the real prefab gives the objects of some fields where the code checks them by name.
+        // "children": {"mWidget": {"childName": "ComponentType"}}, "names": {"mField": "Name"},
+        // "places": {"mField": "mOther/{i}/Value"}}: list sizes, the values a widget's serialized fields hold, the children
+        // (with a component each) a widget or prefab field holds (a widget of a list is named "mField/2" there), the names
+        // the real prefab gives the objects of some fields where the code checks them by name, and where the widgets of a
+        // list sit ({i} their index), as the real prefab has them.
         internal sealed class View
         {
             internal readonly Dictionary<string, int> lists = new Dictionary<string, int>();
             internal readonly Dictionary<string, System.Text.Json.JsonElement> values = new Dictionary<string, System.Text.Json.JsonElement>();
             internal readonly Dictionary<string, System.Text.Json.JsonElement> children = new Dictionary<string, System.Text.Json.JsonElement>();
             internal readonly Dictionary<string, string> names = new Dictionary<string, string>();
+            internal readonly Dictionary<string, string> places = new Dictionary<string, string>();
         }
 
         static View ReadView(string path)
@@ -81,6 +84,8 @@ namespace UnityEngine
                 foreach (var p in values.EnumerateObject()) res.values[p.Name] = p.Value;
             if (root.TryGetProperty("children", out var children))
                 foreach (var p in children.EnumerateObject()) res.children[p.Name] = p.Value;
+            if (root.TryGetProperty("places", out var places))
+                foreach (var p in places.EnumerateObject()) res.places[p.Name] = p.Value.GetString();
             if (root.TryGetProperty("names", out var named))
                 foreach (var p in named.EnumerateObject()) res.names[p.Name] = p.Value.GetString();
             return res;
@@ -105,7 +110,7 @@ namespace UnityEngine
         // The children a view gives a widget made to fill a field, each with its component (a program or engine type).
         static void ViewChildren(GameObject owner, GameObject g)
         {
-            var spec = ViewOf(owner, g.name, true);
+            var spec = ViewOf(owner, owner.name + "/" + g.name, true) ?? ViewOf(owner, g.name, true);
             if (spec == null) return;
             foreach (var p in spec.Value.EnumerateObject())
             {
@@ -113,6 +118,14 @@ namespace UnityEngine
                 var t = ProgramType(p.Value.GetString()) ?? EngineAsm().FirstOrDefault(x => x.Name == p.Value.GetString() && typeof(Component).IsAssignableFrom(x));
                 if (t != null && c.FindComp(t) == null) c.AddComponent(t);
             }
+        }
+
+        // Where the nearest prefab's view places the widgets of a list field, if it does.
+        static string ViewPlace(GameObject go, string field)
+        {
+            for (var t = go.tr; t != null; t = t.parentT)
+                if (t.go.view != null && t.go.view.places.TryGetValue(field, out var p)) return p;
+            return null;
         }
 
         static Type[] engineTypes;
@@ -211,11 +224,20 @@ namespace UnityEngine
                 // the prefab's view gives the size (its data stands in for the field's initializer)
                 int n = ViewSize(go, f.Name) ?? (cur == null || cur.Count == 0 ? (objects ? ListSize : AssetListSize) : cur.Count);
                 var items = new List<Object>();
-                // objects of a list stand under a child named after the field, each named by its index ("mTabs/2")
+                // objects of a list stand under a child named after the field, each named by its index ("mTabs/2"), or where the view places them
                 GameObject holder = null;
+                var place = objects ? ViewPlace(go, f.Name) : null;
                 for (int i = 0; i < n; i++)
                 {
                     var o = cur != null && i < cur.Count ? cur[i] as Object : null;
+                    if (o == null && place != null)
+                    {
+                        var at = go;
+                        var parts = place.Replace("{i}", i.ToString()).Split('/');
+                        for (int k = 0; k < parts.Length - 1; k++) at = Child(at, parts[k]);
+                        items.Add(Make(at, el, parts[parts.Length - 1]));
+                        continue;
+                    }
                     if (o == null && objects && holder == null) holder = Child(go, f.Name);
                     items.Add(o != null ? o : objects ? Make(holder, el, i.ToString()) : Make(go, el, f.Name + i));
                 }

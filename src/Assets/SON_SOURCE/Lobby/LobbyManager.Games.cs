@@ -25,5 +25,8 @@ public partial class LobbyManager
         AddGameRootPage(DominoGameId, MLPanelMgr.Game5);
         AddGameRootPage(DominoGameId, (int)RoomType.enRoomType_VIP, MLPanelMgr.PointGame);
         WsNetMgr.RegisterGameMessageParser(DominoGameId, ParseDominoMessage);
+        AddGameRootPage(SevenPokerGameId, MLPanelMgr.Game6Root);
+        WsNetMgr.RegisterGameMessageParser(SevenPokerGameId, Game6.Game6Message.Parse);
+        RegisterSevenPokerCmd();
     }
 }

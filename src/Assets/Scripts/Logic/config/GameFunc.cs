@@ -7,4 +7,6 @@ public enum GameFunc
     /// <summary>Joker Poker (30): 回大厅时打开它的机台列表</summary>
     enFunc_5Joker,
     enFunc_NumbergamePage,
+    /// <summary>七张扑克的机台列表: 离开机台后回到这里</summary>
+    enFunc_SevenPage,
 }

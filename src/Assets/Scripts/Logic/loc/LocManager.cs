@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 多语言文本
 /// </summary>
-public class LocManager : LMMonoSingleton<LocManager>
+public partial class LocManager : LMMonoSingleton<LocManager>
 {
     /// <summary>LocManagerBase 的消息类别</summary>
     public enum Msg
@@ -129,7 +129,7 @@ public class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_GAME7_ODDS_BIGEVENODD, "Big Even/Odd" },
         { LocKey.KEY_GAME7_ODDS_SMALLEVENODD, "Small Even/Odd" },
         // game 4 (Texas)
-        { LocKey.KEY_ESCAPE_TABLE, "Leave the table and go back to the lobby?" },
+        { LocKey.KEY_ESCAPE_TABLE, "Do you want to leave this table?" },
         { LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH, "You do not have enough chips to sit at this table." },
         { LocKey.KEY_GAME4_BET_MORE_THAN_CHIPS, "You cannot bet more than the chips you have on the table." },
         { LocKey.KEY_GAME4_CHECK_CARD_TIME, "Cards can be checked in {TIME} s" },

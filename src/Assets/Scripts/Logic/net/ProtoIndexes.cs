@@ -52,4 +52,7 @@ public enum ProtoIndexes
     CMD_QUERY_JACKPOT_POOL = 111,
     // domino (game 5)
     CMD_SITDOWN_AND_WAIT_QUEUE = 121,
+    // seven poker (game 6)
+    CMD_LOBBY_WORD_7POKER = 93,
+    CMD_QUERY_GAMEHISTORY_POKER7 = 94,
 }

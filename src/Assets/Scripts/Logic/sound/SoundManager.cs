@@ -17,6 +17,15 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         }
     }
 
+    /// <summary>
+    /// 停掉正在放的音效
+    /// </summary>
+    public void StopSound()
+    {
+        Init();
+        mEffectSource.Stop();
+    }
+
     public void PlayMusic(string path, bool loop)
     {
         Init();

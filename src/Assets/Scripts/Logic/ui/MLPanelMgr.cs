@@ -59,6 +59,11 @@ public static class MLPanelMgr
     public const string PointHistory = "UIPointHistoryPage";
     public const string PointBack = "UIPointBackPage";
     public const string PointInfoDetail = "InfoDetailForPointGame";
+    // seven poker (game 6)
+    public const string RoomSeven = "UIRoomSevenPage";
+    public const string Game6Root = "UIGame6Root";
+    public const string Game6EditFul = "UIGame6EditFULPage";
+    public const string Game6History = "UIGame6HistoryPage";
 
     private const string PagePath = "UI/Page/";
 

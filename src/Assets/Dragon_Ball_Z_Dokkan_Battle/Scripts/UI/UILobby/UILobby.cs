@@ -41,6 +41,8 @@ public class UILobby : MonoBehaviour
     [SerializeField]
     private Button mTutorialButton;
 
+    // ChangeLobby 打开的房间列表页
+
     private void Awake()
     {
         Instance = this;
@@ -56,6 +58,24 @@ public class UILobby : MonoBehaviour
                 go.SetActive(true);
                 go.GetComponent<InfiniteLoopViewItem>().SetName(game.name);
             }
+        }
+    }
+
+    /// <summary>
+    /// 从房间回到大厅: 显示离开的原因, 重开离开的那个游戏的房间列表页
+    /// </summary>
+    private void Start()
+    {
+        string reason = LobbyManager.GetInstance().GetBackLobbyReason();
+        if (!string.IsNullOrEmpty(reason))
+        {
+            LobbyManager.GetInstance().SetBackLobbyReason(string.Empty);
+            GameManager.ShowMessage(reason, GameManager.en.enType_Box);
+        }
+        if (GameManager.GetInstance().GetCurFunc() == GameFunc.enFunc_SevenPage)
+        {
+            GameManager.GetInstance().SetCurFunc(GameFunc.enFunc_Default);
+            ChangeLobby("6");
         }
     }
 
@@ -112,6 +132,13 @@ public class UILobby : MonoBehaviour
                 if (page != null)
                 {
                     page.GetComponent<UIRoomDuominoPage>().Init(gameId);
+                }
+                break;
+            case "6":
+                GameObject seven = MLPanelMgr.Show(MLPanelMgr.RoomSeven, false);
+                if (seven != null)
+                {
+                    seven.GetComponent<UIRoomSevenPage>().SetName(gameId);
                 }
                 break;
             default:
