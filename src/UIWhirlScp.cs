@@ -5,4 +5,25 @@ using UnityEngine;
 /// </summary>
 public class UIWhirlScp : MonoBehaviour
 {
+    /// <summary>横屏, 竖屏</summary>
+    public enum Type
+    {
+        Horizontal,
+        Vertical,
+    }
+
+    public delegate void WhirlHandler(Type type);
+
+    // 横竖屏切换时通知的页面 (此程序的屏幕不旋转)
+    private WhirlHandler mHandlers;
+
+    public void AddHandFunction(WhirlHandler handler)
+    {
+        mHandlers += handler;
+    }
+
+    public void RemoveHandFunction(WhirlHandler handler)
+    {
+        mHandlers -= handler;
+    }
 }

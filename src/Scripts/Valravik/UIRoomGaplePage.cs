@@ -122,13 +122,13 @@ namespace Valravik
             string mo = ((SC_CMD_LOBBY_WORD_GAME_body)miParam1).word;
             if (string.IsNullOrEmpty(mo))
                 return;
-            GameManager.ShowTip(mo, GameManager.enTipType.enType_Box, string.Empty);
+            GameManager.ShowMessage(mo, GameManager.en.enType_Box, string.Empty);
         }
 
         protected virtual void OnCloseButtonClicked()
         {
-            SoundManager.GetInstance().PlayClickSE34();
-            UILobbyForVerticalReal.Instance().ShowLobbyUI();
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
+            MLPanelMgr.Close(MLPanelMgr.GapleRoomList);
         }
         private void OnScrollBoundaryRefesh(Vector2 miPosition)
         {
@@ -150,7 +150,7 @@ namespace Valravik
                 mfIndex = 0;
             }
 
-            int mkIndex         = _roomInfoItemLst[0].GetPageIndex();
+            int mkIndex         = _roomInfoItemLst[0].index;
             if (mkIndex == mfIndex && mkIndex != -1) return;
 
             if (mkIndex > mfIndex)
@@ -185,21 +185,21 @@ namespace Valravik
             {
                 if (0 <= mpDataIndex && mpDataIndex < _roomInfoShowLst.Count)
                 {
-                    bool isAllRefresh = _roomInfoItemLst[i].RefreshItem(mpDataIndex, _roomInfoShowLst[mpDataIndex]);
+                    bool isAllRefresh = _roomInfoItemLst[i].OnCreate(mpDataIndex, _roomInfoShowLst[mpDataIndex]);
                     if (isAllRefresh)
                     {
                         if (i % 2 == 0)//top
                         {
-                            fPosition.x = _roomInfoItemLst[i].GetLeftOffset() * (mpDataIndex / 2) + _scrollStartTopPstH.x;
+                            fPosition.x = _roomInfoItemLst[i].ItemWidth * (mpDataIndex / 2) + _scrollStartTopPstH.x;
                             fPosition.y = _scrollStartTopPstH.y;
                         }
                         else//bot
                         {
-                            fPosition.x = _roomInfoItemLst[i].GetLeftOffset() * (mpDataIndex / 2) + _scrollStartBotPstH.x;
+                            fPosition.x = _roomInfoItemLst[i].ItemWidth * (mpDataIndex / 2) + _scrollStartBotPstH.x;
                             fPosition.y = _scrollStartBotPstH.y;
                         }
 
-                        _roomInfoItemLst[i].SetItemPosition(fPosition);
+                        _roomInfoItemLst[i].setPosition(fPosition);
                         _roomInfoItemLst[i].gameObject.SetActive(true);
                     }
                     ++mpDataIndex;
@@ -261,15 +261,15 @@ namespace Valravik
             DoClearContent();
             DoResetData();
 
-            GlobalEventNotify.GetInstance().AddEvent(GlobalEventNotify.EventType.EventType_Update_SC_SUBS_QUERY_ROOMLIST, OnQureyRoomListCallback);
-            GlobalEventNotify.GetInstance().AddEvent(GlobalEventNotify.EventType.EventType_UI_Gaple_Tip_Ani, OnRecvRoomGameWordAni);
+            GlobalEventNotify.GetInstance().AddEventListener(EventKey.GAPLE_ROOMLIST, OnQureyRoomListCallback);
+            GlobalEventNotify.GetInstance().AddEventListener(EventKey.GAPLE_WORD, OnRecvRoomGameWordAni);
 
             DoQueryRommList();
 
             _nextQueryRoomList = Time.time + GameCommon.CUR_QUERY_ROOMLIST_INTERVAL;
-            m_PlayerChipsText.text = StringHelper.GetCoinAndDiamondForDesk(LoginManager.GetInstance().GetPlayerInfoBase().coin);
+            m_PlayerChipsText.text = MoneyUtil.FormatMoney(LoginManager.GetInstance().GetAccountBaseInfo().coin);
             if (m_PlayerChipsTextV != null)
-                m_PlayerChipsTextV.text = StringHelper.GetCoinAndDiamondForDesk(LoginManager.GetInstance().GetPlayerInfoBase().coin);
+                m_PlayerChipsTextV.text = MoneyUtil.FormatMoney(LoginManager.GetInstance().GetAccountBaseInfo().coin);
             RequestGameWordAni();
         }
 
@@ -282,8 +282,8 @@ namespace Valravik
             if (m_BankButtonV != null) m_BankButtonV.onClick.AddListener(OnBankButtonClicked);
             if (m_HomeButton != null) m_HomeButton.onClick.AddListener(OnCloseButtonClicked);
             if (m_HomeButtonV != null) m_HomeButtonV.onClick.AddListener(OnCloseButtonClicked);
-            if (m_TranButton != null) m_TranButton.onClick.AddListener(UIRoomSlotMachine.Instance().OnClicked2MoneyPage);
-            if (m_TranButtonV != null) m_TranButtonV.onClick.AddListener(UIRoomSlotMachine.Instance().OnClicked2MoneyPage);
+            if (m_TranButton != null) m_TranButton.onClick.AddListener(UITools.OpenBankRecordPage);
+            if (m_TranButtonV != null) m_TranButtonV.onClick.AddListener(UITools.OpenBankRecordPage);
 
             if (m_ScrollRect != null) m_ScrollRect.onValueChanged.AddListener(OnScrollBoundaryRefesh);
             if (m_ScrollRectV != null) m_ScrollRectV.onValueChanged.AddListener(OnScrollBoundaryRefeshV);
@@ -335,7 +335,7 @@ namespace Valravik
         }
         protected virtual void OnRefresh()
         {
-            SoundManager.GetInstance().PlayClickSE34();
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 
             DoClearContent();
             if (m_TableIdSearchInputField != null)
@@ -347,7 +347,7 @@ namespace Valravik
         }
         protected virtual void OnTabButtonClicked(int miRoomTypeIndex)
         {
-            SoundManager.GetInstance().PlayClickSE34();
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 
             _iRoomTypeIndex = miRoomTypeIndex + 2;
             DoClearContent();
@@ -367,8 +367,8 @@ namespace Valravik
         {
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstance().RemoveEvent(GlobalEventNotify.EventType.EventType_Update_SC_SUBS_QUERY_ROOMLIST, OnQureyRoomListCallback);
-                GlobalEventNotify.GetInstance().RemoveEvent(GlobalEventNotify.EventType.EventType_UI_Gaple_Tip_Ani, OnRecvRoomGameWordAni);
+                GlobalEventNotify.GetInstance().RemoveEventListener(EventKey.GAPLE_ROOMLIST, OnQureyRoomListCallback);
+                GlobalEventNotify.GetInstance().RemoveEventListener(EventKey.GAPLE_WORD, OnRecvRoomGameWordAni);
             }
             DoRemoveButtonEvents();
         }
@@ -431,7 +431,7 @@ namespace Valravik
         }
         protected virtual void OnSortBlind()
         {
-            SoundManager.GetInstance().PlayClickSE34();
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 
             Transform mfTransform = m_SortStackesButton.transform.GetChild(1);
             if (mfTransform.localRotation.x != 1)
@@ -460,14 +460,14 @@ namespace Valravik
         }
         protected virtual void DoEnterRoom(int miTableID)
         {
-            LobbyManager.GetInstance().EnterGameRoom(_gameIdStr, miTableID.ToString(), -1L);
+            LobbyManager.GetInstance().SendRoomEnter(_gameIdStr, miTableID.ToString(), -1L);
         }
       
         protected virtual void OnBankButtonClicked()
         {
-            SoundManager.GetInstance().PlayClickSE34();
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 
-            GameCommon.OpenBankPage(false);
+            UITools.OpenBankPage(false);
         }
         protected virtual void RequestGameWordAni()
         {
@@ -482,23 +482,23 @@ namespace Valravik
             };
 
             fStrHDJson = JsonUtility.ToJson(gameWordFlash);
-            Gaple_Network.SocketRequest(fStrHDJson, false);
+            WsNetMgr.Send(fStrHDJson, false);
         }
         protected void SetNewPlayerChipsText(long miValue)
         {
-            m_PlayerChipsText.text = StringHelper.GetCoinAndDiamondForDesk(miValue);
+            m_PlayerChipsText.text = MoneyUtil.FormatMoney(miValue);
             if (m_PlayerChipsTextV != null)
-                m_PlayerChipsTextV.text = StringHelper.GetCoinAndDiamondForDesk(miValue);
+                m_PlayerChipsTextV.text = MoneyUtil.FormatMoney(miValue);
         }
         protected virtual void DoQuickSeat()
         {
-            SoundManager.GetInstance().PlayClickSE34();
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 
-            UIGame42QuickSeatPage.ShowGame42QuickSeatPage(_gameIdStr);
+            UIGame42QuickSeatPage.Show(_gameIdStr);
         }
         protected virtual void DoSortID()
         {
-            SoundManager.GetInstance().PlayClickSE34();
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 
             Transform mfTransform = m_SortTableButton.transform.GetChild(1);
             if (mfTransform.localRotation.x != 1)
@@ -520,30 +520,30 @@ namespace Valravik
         {
             int dataCount = _roomInfoShowLst.Count;
             _iTotalIndex = dataCount / 2 + (dataCount % 2);
-            m_ScrollRect.content.GetComponent<RectTransform>().sizeDelta = new Vector2(_roomInfoItemLst[0].GetLeftOffset() * _iTotalIndex, 460f);
+            m_ScrollRect.content.GetComponent<RectTransform>().sizeDelta = new Vector2(_roomInfoItemLst[0].ItemWidth * _iTotalIndex, 460f);
             if (m_ScrollRectV != null)
-                m_ScrollRectV.content.GetComponent<RectTransform>().sizeDelta = new Vector2(633f, _roomInfoItemLstV[0].GetTopOffset() * _iTotalIndex);
+                m_ScrollRectV.content.GetComponent<RectTransform>().sizeDelta = new Vector2(633f, _roomInfoItemLstV[0].ItemHeight * _iTotalIndex);
 
             _iCurIndex = -1;
             _iCurIndexV = -1;
             for (int i = 0; i < _roomInfoItemLst.Count; i++)
-                _roomInfoItemLst[i].SetPageIndex(-1);
+                _roomInfoItemLst[i].name = (_roomInfoItemLst[i].index = -1).ToString();
             for (int i = 0; i < _roomInfoItemLstV.Count; i++)
-                _roomInfoItemLstV[i].SetPageIndex(-1);
+                _roomInfoItemLstV[i].name = (_roomInfoItemLstV[i].index = -1).ToString();
             WillSortByStatus();
             OnScrollBoundaryRefesh(m_ScrollRect.normalizedPosition);
             OnScrollBoundaryRefeshV(m_ScrollRectV.normalizedPosition);
         }
-        protected virtual void DispatchWhirlStatus(UIWhirlScp.Status mStatus) 
+        protected virtual void DispatchWhirlStatus(UIWhirlScp.Type mStatus) 
         { 
             if (m_ScrollRect == null || m_ScrollRectV == null)
                 return;
-            if (mStatus == UIWhirlScp.Status.Horizontal)
+            if (mStatus == UIWhirlScp.Type.Horizontal)
             {
                 m_ScrollRect.horizontalNormalizedPosition = 1f - m_ScrollRectV.verticalNormalizedPosition;
                 OnScrollBoundaryRefesh(m_ScrollRect.normalizedPosition);
             }
-            else if (mStatus == UIWhirlScp.Status.Vertical)
+            else if (mStatus == UIWhirlScp.Type.Vertical)
             {
                 m_ScrollRectV.verticalNormalizedPosition = 1f - m_ScrollRect.horizontalNormalizedPosition;
                 OnScrollBoundaryRefeshV(m_ScrollRectV.normalizedPosition);
@@ -611,7 +611,7 @@ namespace Valravik
         }
         protected virtual void OnSortName()
         {
-            SoundManager.GetInstance().PlayClickSE34();
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 
             Transform mfTransform = m_SortNameButton.transform.GetChild(1);
             if (mfTransform.localRotation.x != 1)
@@ -656,7 +656,7 @@ namespace Valravik
                 mfIndex = 0;
             }
 
-            int mkIndex = _roomInfoItemLstV[0].GetPageIndex();
+            int mkIndex = _roomInfoItemLstV[0].index;
             if (mkIndex == mfIndex && mkIndex != -1) return;
 
             if (mkIndex > mfIndex)
@@ -691,21 +691,21 @@ namespace Valravik
             {
                 if (0 <= mpDataIndex && mpDataIndex < _roomInfoShowLst.Count)
                 {
-                    bool isAllRefresh = _roomInfoItemLstV[i].RefreshItem(mpDataIndex, _roomInfoShowLst[mpDataIndex]);
+                    bool isAllRefresh = _roomInfoItemLstV[i].OnCreate(mpDataIndex, _roomInfoShowLst[mpDataIndex]);
                     if (isAllRefresh)
                     {
                         if (i % 2 == 0)//top Left
                         {
                             fPosition.x = _scrollStartTopPstV.x;
-                            fPosition.y = -_roomInfoItemLstV[i].GetTopOffset() * (mpDataIndex / 2) + _scrollStartTopPstV.y;
+                            fPosition.y = -_roomInfoItemLstV[i].ItemHeight * (mpDataIndex / 2) + _scrollStartTopPstV.y;
                         }
                         else//bot right
                         {
                             fPosition.x = _scrollStartBotPstV.x;
-                            fPosition.y = -_roomInfoItemLstV[i].GetTopOffset() * (mpDataIndex / 2) + _scrollStartBotPstV.y;
+                            fPosition.y = -_roomInfoItemLstV[i].ItemHeight * (mpDataIndex / 2) + _scrollStartBotPstV.y;
                         }
 
-                        _roomInfoItemLstV[i].SetItemPosition(fPosition);
+                        _roomInfoItemLstV[i].setPosition(fPosition);
                         _roomInfoItemLstV[i].gameObject.SetActive(true);
                     }
                     ++mpDataIndex;
@@ -766,14 +766,14 @@ namespace Valravik
             if (m_TableIdSearchInputFieldV != null)
                 m_TableIdSearchInputFieldV.text = string.Empty;
             DoClearData(fSC_SUBS_QUERY_ROOMLIST.roomList);
-            m_PlayerChipsText.text = StringHelper.GetCoinAndDiamondForDesk(fRoomListData.allRoom.allJetton);
+            m_PlayerChipsText.text = MoneyUtil.FormatMoney(fRoomListData.allRoom.allJetton);
             if (m_PlayerChipsTextV != null)
-                m_PlayerChipsTextV.text = StringHelper.GetCoinAndDiamondForDesk(fRoomListData.allRoom.allJetton);
+                m_PlayerChipsTextV.text = MoneyUtil.FormatMoney(fRoomListData.allRoom.allJetton);
 
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.EventType.EventType_Gaple_Group_Send, null);
+            GlobalEventNotify.GetInstance().Notify(EventKey.GAPLE_GROUP_SEND, null);
 
             if (!string.IsNullOrEmpty(fSC_SUBS_QUERY_ROOMLIST.willShowMessage))
-                GameManager.ShowTip(fSC_SUBS_QUERY_ROOMLIST.willShowMessage, GameManager.enTipType.enType_Tip, string.Empty);
+                GameManager.ShowMessage(fSC_SUBS_QUERY_ROOMLIST.willShowMessage, GameManager.en.enType_Tip, string.Empty);
         }
 
         internal enum enumSortType

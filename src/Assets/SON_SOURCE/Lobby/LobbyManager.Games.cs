@@ -5,5 +5,6 @@ public partial class LobbyManager
     /// </summary>
     private void RegisterGames()
     {
+        RegisterGapleCmd();
     }
 }

@@ -47,7 +47,7 @@ namespace Valravik
 		private void Init(string gameId)
 		{
 			_gameId = gameId;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ta(19, new gq(this.OnQuickSeatInfo));
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(19, new GlobalEventNotify.GlobalDelegate(this.OnQuickSeatInfo));
 			for (int i = 0; i < this.m_TableLimitTapBarH.Length; i++)
 			{
 				Button button = this.m_TableLimitTapBarH[i];
@@ -74,10 +74,10 @@ namespace Valravik
 			this.m_CloseBtnV.onClick.AddListener(this.OnCloseClick);
 			this.RefreshTableLimitTabs();
 			this.RefreshSpeedLimitTabs();
-			if (LMMonoSingleton<LobbyManager>.GetInstance().bkf() == null || LMMonoSingleton<LobbyManager>.GetInstance().bkh().CompareTo(gameId) != 0)
+			if (LMMonoSingleton<LobbyManager>.GetInstance().GetQuickSeatInfo() == null || LMMonoSingleton<LobbyManager>.GetInstance().GetCurrentQuickSeatGameType().CompareTo(gameId) != 0)
 			{
-				LMMonoSingleton<LobbyManager>.GetInstance().bps(gameId);
-				LMMonoSingleton<LobbyManager>.GetInstance().bki(this._gameId);
+				LMMonoSingleton<LobbyManager>.GetInstance().ReqestQuickFastSeatInfo(gameId);
+				LMMonoSingleton<LobbyManager>.GetInstance().SetCurrentQuickSeatGameType(this._gameId);
 			}
 			else
 			{
@@ -88,7 +88,7 @@ namespace Valravik
 		private void OnTableLimitClick(int index)
 		{
 			Debug.LogError((object)("onClick:" + index));
-			LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
 			UIQuickSeatPage.sTableLimitIndex = index;
 			this.RefreshTableLimitTabs();
 			this.RefreshSeatOptions();
@@ -121,7 +121,7 @@ namespace Valravik
 		private void OnSpeedLimitClick(int index)
 		{
 			Debug.LogError((object)("onClick:" + index));
-			LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
 			UIQuickSeatPage.sSpeedLimitIndex = index;
 			this.RefreshSpeedLimitTabs();
 		}
@@ -156,7 +156,7 @@ namespace Valravik
 
 		private void RefreshSeatOptions()
 		{
-			ClientProto.SC_CMD_QUICKSEAT_INFO_body sCCMDQUICKSEATINFOBody = LMMonoSingleton<LobbyManager>.GetInstance().bkf();
+			ClientProto.SC_CMD_QUICKSEAT_INFO_body sCCMDQUICKSEATINFOBody = LMMonoSingleton<LobbyManager>.GetInstance().GetQuickSeatInfo();
 			if (sCCMDQUICKSEATINFOBody != null)
 			{
 				bool flag = false;
@@ -242,7 +242,7 @@ namespace Valravik
 				_ptr.Init(gameId);
 				return;
 			}
-			GameObject gameObject = mt.bau(mt.wh, mx.a.Gaple.ToString());
+			GameObject gameObject = MLPanelMgr.Show(MLPanelMgr.Game42QuickSeat, false);
 			if (gameObject != null)
 			{
 				_ptr = gameObject.GetComponent<UIGame42QuickSeatPage>();
@@ -255,7 +255,7 @@ namespace Valravik
 
 		private void OnQuickSeatInfo(int eventId, object data)
 		{
-			ClientProto.SC_CMD_QUICKSEAT_INFO_body sCCMDQUICKSEATINFOBody = LMMonoSingleton<LobbyManager>.GetInstance().bkf();
+			ClientProto.SC_CMD_QUICKSEAT_INFO_body sCCMDQUICKSEATINFOBody = LMMonoSingleton<LobbyManager>.GetInstance().GetQuickSeatInfo();
 			if (sCCMDQUICKSEATINFOBody != null)
 			{
 				this.RefreshSeatOptions();
@@ -267,21 +267,21 @@ namespace Valravik
 			this.m_SearchBtnH.enabled = false;
 			this.m_SearchBtnV.enabled = false;
 			this._nextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
-			LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.xz);
-			LMMonoSingleton<LobbyManager>.GetInstance().bpw(this._gameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
+			LMMonoSingleton<LobbyManager>.GetInstance().QuickSeat(this._gameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
 		}
 
 		private void OnCloseClick()
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cbo(mz.yb);
-			mt.baq(mt.sv);
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.CloseClick);
+			MLPanelMgr.Close(MLPanelMgr.Game42QuickSeat);
 		}
 
 		private void OnDestroy()
 		{
 			if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 			{
-				LMMonoSingleton<GlobalEventNotify>.GetInstance().tb(19, new gq(this.OnQuickSeatInfo));
+				LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(19, new GlobalEventNotify.GlobalDelegate(this.OnQuickSeatInfo));
 			}
 		}
 

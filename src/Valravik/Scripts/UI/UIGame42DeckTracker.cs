@@ -64,19 +64,19 @@ namespace Valravik
             }
 
             List<int> top5CardLst = new List<int>();
-            top5CardLst.AddRange(UIGame42Root.Instance.Top5CardLst);
-            top5CardLst.AddRange(UIGame42Root.Instance.Top6Card2Lst);
+            top5CardLst.AddRange(UIGame42Root.GetInstance().Top5CardLst);
+            top5CardLst.AddRange(UIGame42Root.GetInstance().Top6Card2Lst);
             int[] disCardAry = _cardDis[index];
             for (int i = 0; i < disCardAry.Length; i++)
             {
-                m_DisCardAry[i].SetCard(disCardAry[i]);
+                m_DisCardAry[i].SetValue(disCardAry[i]);
                 if (top5CardLst.Contains(disCardAry[i]))
                 {
-                    m_DisCardAry[i].SetRemain();
+                    m_DisCardAry[i].ShowFront();
                 }
                 else
                 {
-                    m_DisCardAry[i].SetInvalid();
+                    m_DisCardAry[i].ShowFrontMasked();
                 }
             }
 

@@ -265,20 +265,20 @@ namespace Valravik
         /// <summary>
         /// 出牌飞到提示位置的动画
         /// </summary>
-        internal IEnumerator FlyPutCard(PutSide side, int card, Vector3 position, UIWhirlScp.a screen)
+        internal IEnumerator FlyPutCard(PutSide side, int card, Vector3 position, UIWhirlScp.Type screen)
         {
             yield return null;
 
-            UIGame42Card flyCard = screen == UIWhirlScp.a.Horizontal ? m_CardFlyH : m_CardFlyV;
+            UIGame42Card flyCard = screen == UIWhirlScp.Type.Horizontal ? m_CardFlyH : m_CardFlyV;
             if (flyCard == null)
             {
                 yield break;
             }
 
-            flyCard.gmg(Vector3.one * 1.5f);
-            flyCard.glv(card);
-            flyCard.gme(flyCard.transform.parent.localEulerAngles * -1f);
-            flyCard.gly(position);
+            flyCard.SetScale(Vector3.one * 1.5f);
+            flyCard.SetValue(card);
+            flyCard.SetRotation(flyCard.transform.parent.localEulerAngles * -1f);
+            flyCard.SetPosition(position);
             flyCard.transform.SetSiblingIndex(_itemCacheLst.Count + 5);
 
             Item targetItem;
@@ -309,7 +309,7 @@ namespace Valravik
                 yield break;
             }
 
-            flyCard.glk();
+            flyCard.Show();
             Vector3 endRotation = Vector3.zero;
             if (targetItem.Orientation == CardOrientation.Horizontal)
             {
@@ -321,23 +321,23 @@ namespace Valravik
             }
 
             Vector2 targetPst = targetItem.GetPosition();
-            Vector2 nearPst = GetNearPoint(flyCard.gmb(), targetPst);
+            Vector2 nearPst = GetNearPoint(flyCard.GetAnchoredPosition(), targetPst);
             float flyTime = 0.2f;
 
-            _flycardPstH = flyCard.glz(nearPst, flyTime * 0.8f);
-            _flycardRotH = flyCard.gmf(endRotation, flyTime * 0.8f);
-            _flycardScaleH = flyCard.gmi(Vector3.one * 1.3f, flyTime * 0.8f);
+            _flycardPstH = flyCard.TweenAnchoredPosition(nearPst, flyTime * 0.8f);
+            _flycardRotH = flyCard.TweenRotation(endRotation, flyTime * 0.8f);
+            _flycardScaleH = flyCard.TweenScale(Vector3.one * 1.3f, flyTime * 0.8f);
 
-            SoundManager.GetInstance().cbo(Game42LocManager.GetInstance().hec(br.GAME_TURN));
+            SoundManager.GetInstance().PlaySound(Game42LocManager.GetInstance().GetSoundPath(SoundIndex.GAME_TURN));
 
             yield return DG.Tweening.TweenExtensions.WaitForCompletion(_flycardPstH);
             yield return DG.Tweening.TweenExtensions.WaitForCompletion(_flycardRotH);
             yield return DG.Tweening.TweenExtensions.WaitForCompletion(_flycardScaleH);
 
-            flyCard.gll();
+            flyCard.Hide();
 
             UIGame42Card stayCard = null;
-            if (screen == UIWhirlScp.a.Vertical)
+            if (screen == UIWhirlScp.Type.Vertical)
             {
                 stayCard = targetItem.Orientation == CardOrientation.Horizontal ? m_TableFlyVerticalV : m_TableFlyHorizntalV;
             }
@@ -346,20 +346,20 @@ namespace Valravik
                 stayCard = targetItem.Orientation == CardOrientation.Horizontal ? m_TableFlyHorizntalH : m_TableFlyVerticalH;
             }
 
-            stayCard.glv(card);
+            stayCard.SetValue(card);
             if (targetItem.IsFlipped)
             {
-                stayCard.glw();
+                stayCard.SwapHalves();
             }
-            stayCard.glk();
-            stayCard.glp();
-            stayCard.glx(nearPst);
+            stayCard.Show();
+            stayCard.ShowFront();
+            stayCard.SetAnchoredPosition(nearPst);
             stayCard.transform.SetSiblingIndex(_itemCacheLst.Count + 5);
-            _flycardPstH = stayCard.glz(targetPst, flyTime * 0.2f);
+            _flycardPstH = stayCard.TweenAnchoredPosition(targetPst, flyTime * 0.2f);
 
             yield return DG.Tweening.TweenExtensions.WaitForCompletion(_flycardPstH);
 
-            stayCard.gll();
+            stayCard.Hide();
             targetItem.SetNormal();
         }
 
@@ -412,8 +412,8 @@ namespace Valravik
                 lastActionPst = replaceGO.IsFlipped ? new Vector3(0, 0, -180) : Vector3.zero;
             }
 
-            Vector2 hFlyEndPost = replaceGO.CardH.gmb();
-            Vector2 vFlyEndPost = replaceGO.CardV.gmb();
+            Vector2 hFlyEndPost = replaceGO.CardH.GetAnchoredPosition();
+            Vector2 vFlyEndPost = replaceGO.CardV.GetAnchoredPosition();
 
             Vector2 hFlyBogPost = Vector2.zero;
             Vector2 vFlyBogPost = Vector2.zero;
@@ -423,93 +423,93 @@ namespace Valravik
             {
                 Transform olp = tableCards[0].transform.parent;
                 tableCards[0].transform.SetParent(m_CardFlyH.transform.parent);
-                m_CardFlyH.glv(card);
-                m_CardFlyH.glx(tableCards[0].gmb());
-                m_CardFlyH.gme(Vector3.zero);
-                m_CardFlyH.gmg(tableCards[0].gmh());
+                m_CardFlyH.SetValue(card);
+                m_CardFlyH.SetAnchoredPosition(tableCards[0].GetAnchoredPosition());
+                m_CardFlyH.SetRotation(Vector3.zero);
+                m_CardFlyH.SetScale(tableCards[0].GetScale());
 
                 m_CardFlyH.transform.SetSiblingIndex(_itemCacheLst.Count + 5);
-                m_CardFlyH.glk();  //显示
+                m_CardFlyH.Show();  //显示
                 tableCards[0].transform.SetParent(olp);
-                tableCards[0].gll();  //隐藏
+                tableCards[0].Hide();  //隐藏
 
                 flyTime = 0.7f;
-                hFlyBogPost = GetNearPoint(m_CardFlyH.gmb(), hFlyEndPost);
-                _flycardPstH = m_CardFlyH.glz(hFlyBogPost, flyTime * 0.8f);
-                _flycardRotH = m_CardFlyH.gmf(lastActionPst, flyTime * 0.8f);
-                _flycardScaleH = m_CardFlyH.gmi(Vector3.one * 1.3f, flyTime * 0.8f);
+                hFlyBogPost = GetNearPoint(m_CardFlyH.GetAnchoredPosition(), hFlyEndPost);
+                _flycardPstH = m_CardFlyH.TweenAnchoredPosition(hFlyBogPost, flyTime * 0.8f);
+                _flycardRotH = m_CardFlyH.TweenRotation(lastActionPst, flyTime * 0.8f);
+                _flycardScaleH = m_CardFlyH.TweenScale(Vector3.one * 1.3f, flyTime * 0.8f);
             }
             if (tableCards[1] != null && m_ContentV != null && m_CardFlyV != null)
             {
                 Transform olp = tableCards[1].transform.parent;
                 tableCards[1].transform.SetParent(m_CardFlyV.transform.parent);
-                m_CardFlyV.glv(card);
-                m_CardFlyV.glx(tableCards[1].gmb());
-                m_CardFlyV.gme(Vector3.zero);
-                m_CardFlyV.gmg(tableCards[1].gmh());
+                m_CardFlyV.SetValue(card);
+                m_CardFlyV.SetAnchoredPosition(tableCards[1].GetAnchoredPosition());
+                m_CardFlyV.SetRotation(Vector3.zero);
+                m_CardFlyV.SetScale(tableCards[1].GetScale());
 
                 m_CardFlyV.transform.SetSiblingIndex(_itemCacheLst.Count + 5);
-                m_CardFlyV.glk();  //显示
+                m_CardFlyV.Show();  //显示
 
                 tableCards[1].transform.SetParent(olp);
 
-                tableCards[1].gll();  //隐藏            
+                tableCards[1].Hide();  //隐藏            
 
                 flyTime = 0.7f;
-                vFlyBogPost = GetNearPoint(m_CardFlyV.gmb(), vFlyEndPost);
-                _flycardPstV = m_CardFlyV.glz(vFlyBogPost, flyTime * 0.8f);
-                _flycardRotV = m_CardFlyV.gmf(lastActionPst, flyTime * 0.8f);
-                _flycardScaleV = m_CardFlyV.gmi(Vector3.one * 1.3f, flyTime * 0.8f);
+                vFlyBogPost = GetNearPoint(m_CardFlyV.GetAnchoredPosition(), vFlyEndPost);
+                _flycardPstV = m_CardFlyV.TweenAnchoredPosition(vFlyBogPost, flyTime * 0.8f);
+                _flycardRotV = m_CardFlyV.TweenRotation(lastActionPst, flyTime * 0.8f);
+                _flycardScaleV = m_CardFlyV.TweenScale(Vector3.one * 1.3f, flyTime * 0.8f);
             }
 
             if (flyTime > 0)
             {
-                SoundManager.GetInstance().cbo(Game42LocManager.GetInstance().hec(br.POKER_PLAY));
+                SoundManager.GetInstance().PlaySound(Game42LocManager.GetInstance().GetSoundPath(SoundIndex.POKER_PLAY));
                 yield return new WaitForSeconds(flyTime * 0.8f);
 
                 if (m_CardFlyH != null)
                 {
-                    m_CardFlyH.gll();
+                    m_CardFlyH.Hide();
                 }
                 if (m_CardFlyV != null)
                 {
-                    m_CardFlyV.gll();
+                    m_CardFlyV.Hide();
                 }
 
                 UIGame42Card hStayGO = replaceGO.Orientation == CardOrientation.Horizontal ? m_TableFlyHorizntalH : m_TableFlyVerticalH;
                 UIGame42Card vStayGO = replaceGO.Orientation == CardOrientation.Horizontal ? m_TableFlyVerticalV : m_TableFlyHorizntalV;
 
                 //横屏
-                hStayGO.glv(card);
-                hStayGO.glk();
-                hStayGO.glp();
-                hStayGO.glx(hFlyBogPost);
+                hStayGO.SetValue(card);
+                hStayGO.Show();
+                hStayGO.ShowFront();
+                hStayGO.SetAnchoredPosition(hFlyBogPost);
                 if (replaceGO.IsFlipped)
                 {
-                    hStayGO.glw();
+                    hStayGO.SwapHalves();
                 }
                 hStayGO.transform.SetSiblingIndex(_itemCacheLst.Count + 5);
 
-                _flycardPstH = hStayGO.glz(hFlyEndPost, flyTime * 0.2f);
+                _flycardPstH = hStayGO.TweenAnchoredPosition(hFlyEndPost, flyTime * 0.2f);
 
 
                 //竖屏
-                vStayGO.glv(card);
-                vStayGO.glk();  //显示
-                vStayGO.glp();
+                vStayGO.SetValue(card);
+                vStayGO.Show();  //显示
+                vStayGO.ShowFront();
                 if (replaceGO.IsFlipped)
                 {
-                    vStayGO.glw();
+                    vStayGO.SwapHalves();
                 }
-                vStayGO.glx(vFlyBogPost);
+                vStayGO.SetAnchoredPosition(vFlyBogPost);
                 vStayGO.transform.SetSiblingIndex(_itemCacheLst.Count + 5);
-                _flycardPstV = vStayGO.glz(vFlyEndPost, flyTime * 0.2f);
+                _flycardPstV = vStayGO.TweenAnchoredPosition(vFlyEndPost, flyTime * 0.2f);
 
                 yield return DG.Tweening.TweenExtensions.WaitForCompletion(_flycardPstH);
                 yield return DG.Tweening.TweenExtensions.WaitForCompletion(_flycardPstV);
 
-                hStayGO.gll();
-                vStayGO.gll();
+                hStayGO.Hide();
+                vStayGO.Hide();
             }
 
             replaceGO.SetNormal();
@@ -534,11 +534,11 @@ namespace Valravik
 
             if (m_DeckTrackerH != null)
             {
-                m_DeckTrackerH.gqa();
+                m_DeckTrackerH.ClearAndSetDisPointToTotal();
             }
             if (m_DeckTrackerV != null)
             {
-                m_DeckTrackerV.gqa();
+                m_DeckTrackerV.ClearAndSetDisPointToTotal();
             }
         }
 
@@ -741,27 +741,27 @@ namespace Valravik
             }
             if (m_CardFlyH != null)
             {
-                m_CardFlyH.gll();
+                m_CardFlyH.Hide();
             }
             if (m_CardFlyV != null)
             {
-                m_CardFlyV.gll();
+                m_CardFlyV.Hide();
             }
             if (m_TableFlyHorizntalH != null)
             {
-                m_TableFlyHorizntalH.gll();
+                m_TableFlyHorizntalH.Hide();
             }
             if (m_TableFlyVerticalH != null)
             {
-                m_TableFlyVerticalH.gll();
+                m_TableFlyVerticalH.Hide();
             }
             if (m_TableFlyHorizntalV != null)
             {
-                m_TableFlyHorizntalV.gll();
+                m_TableFlyHorizntalV.Hide();
             }
             if (m_TableFlyVerticalV != null)
             {
-                m_TableFlyVerticalV.gll();
+                m_TableFlyVerticalV.Hide();
             }
 
             ClearTryPutItems();
@@ -803,7 +803,7 @@ namespace Valravik
             }
 
             int[] delCards = new int[7];
-            int[] cards = UIGame42Root.gyu().hav();
+            int[] cards = UIGame42Root.GetInstance().GetMyHoleCards();
             List<int> cardLst = new List<int>();
 
             cardLst.AddRange(cards);
@@ -830,18 +830,18 @@ namespace Valravik
 
             cardLst.ForEach(cardId =>
             {
-                int[] values = UIGame42Card.glj(cardId);
+                int[] values = UIGame42Card.SplitValue(cardId);
                 delCards[values[0]]++;
                 delCards[values[1]]++;
             });
 
             if (m_DeckTrackerH != null)
             {
-                m_DeckTrackerH.gpz(delCards);
+                m_DeckTrackerH.SetDisPoint(delCards);
             }
             if (m_DeckTrackerV != null)
             {
-                m_DeckTrackerV.gpz(delCards);
+                m_DeckTrackerV.SetDisPoint(delCards);
             }
         }
 
@@ -857,22 +857,22 @@ namespace Valravik
             {
                 if (isPlaying)
                 {
-                    m_DeckTrackerH.gpv();
+                    m_DeckTrackerH.ShowToRoundBegin();
                 }
                 else
                 {
-                    m_DeckTrackerH.gpw();
+                    m_DeckTrackerH.HideToBattle();
                 }
             }
             if (m_DeckTrackerV != null)
             {
                 if (isPlaying)
                 {
-                    m_DeckTrackerV.gpv();
+                    m_DeckTrackerV.ShowToRoundBegin();
                 }
                 else
                 {
-                    m_DeckTrackerV.gpw();
+                    m_DeckTrackerV.HideToBattle();
                 }
             }
 
@@ -961,7 +961,7 @@ namespace Valravik
         {
             Item cacheMode;
             //特殊牌则只显示一个手牌
-            if (card.connectType == jr.en66)
+            if (card.connectType == CardConnectType.BOTH)
             {
                 cacheMode = GetCacheItem(CardOrientation.Vertical);
                 cacheMode.SetCard(card.card, true);
@@ -970,7 +970,7 @@ namespace Valravik
             else
             {
                 cacheMode = GetCacheItem(CardOrientation.Horizontal);
-                cacheMode.SetCard(card.card, card.connectType == jr.en61);
+                cacheMode.SetCard(card.card, card.connectType == CardConnectType.RIGHT);
                 cacheMode.LinkCount = 2;      //连接数量为2
             }
 
@@ -993,7 +993,7 @@ namespace Valravik
         {
             Item cacheMode = GetCacheItem(CardOrientation.Horizontal);
             cacheMode.Direction = LayoutDirection.Left;
-            cacheMode.SetCard(card.card, card.connectType == jr.en61);
+            cacheMode.SetCard(card.card, card.connectType == CardConnectType.RIGHT);
             var midPst = last.GetPosition();       //第一张牌的位置
             //单张的宽度+ 2张的宽度
             midPst.y = midPst.y + last.GetSize().y + cacheMode.GetSize().y;
@@ -1011,7 +1011,7 @@ namespace Valravik
         {
             Item cacheMode = GetCacheItem(CardOrientation.Horizontal);
             cacheMode.Direction = LayoutDirection.Right;
-            cacheMode.SetCard(card.card, card.connectType == jr.en16);
+            cacheMode.SetCard(card.card, card.connectType == CardConnectType.LEFT);
             var midPst = last.GetPosition();       //第一张牌的位置
             //单张的宽度+ 2张的宽度
             midPst.y = midPst.y + last.GetSize().y + cacheMode.GetSize().y;
@@ -1029,7 +1029,7 @@ namespace Valravik
         {
             Item cacheMode = GetCacheItem(CardOrientation.Vertical);
             cacheMode.Direction = LayoutDirection.Top;
-            cacheMode.SetCard(card.card, card.connectType == jr.en61);
+            cacheMode.SetCard(card.card, card.connectType == CardConnectType.RIGHT);
             var midPst = last.GetPosition();       //第一张牌的位置
             //单张的宽度+ 2张的宽度
             midPst.y = midPst.y + last.GetSize().y + cacheMode.GetSize().y;
@@ -1047,7 +1047,7 @@ namespace Valravik
         {
             Item cacheMode = GetCacheItem(CardOrientation.Vertical);
             cacheMode.Direction = LayoutDirection.Top;
-            cacheMode.SetCard(card.card, card.connectType == jr.en61);
+            cacheMode.SetCard(card.card, card.connectType == CardConnectType.RIGHT);
             var midPst = last.GetPosition();       //第一张牌的位置
             //单张的宽度+ 2张的宽度
             midPst.y = midPst.y + last.GetSize().y + cacheMode.GetSize().y;
@@ -1098,7 +1098,7 @@ namespace Valravik
         {
             Item cacheMode;
             //特殊牌则只显示一个手牌
-            if (card.connectType == jr.en66)
+            if (card.connectType == CardConnectType.BOTH)
             {
                 cacheMode = GetCacheItem(CardOrientation.Vertical);
                 cacheMode.SetCard(card.card, false);
@@ -1107,7 +1107,7 @@ namespace Valravik
             else
             {
                 cacheMode = GetCacheItem(CardOrientation.Horizontal);
-                cacheMode.SetCard(card.card, card.connectType == jr.en61);
+                cacheMode.SetCard(card.card, card.connectType == CardConnectType.RIGHT);
                 cacheMode.LinkCount = 2;      //连接数量为2
             }
 
@@ -1127,7 +1127,7 @@ namespace Valravik
         {
             Item cacheMode;
 
-            if (card.connectType == jr.en66)
+            if (card.connectType == CardConnectType.BOTH)
             {
                 cacheMode = GetCacheItem(CardOrientation.Vertical);
                 cacheMode.SetCard(card.card, true);
@@ -1136,7 +1136,7 @@ namespace Valravik
             else
             {
                 cacheMode = GetCacheItem(CardOrientation.Horizontal);
-                cacheMode.SetCard(card.card, card.connectType == jr.en16);
+                cacheMode.SetCard(card.card, card.connectType == CardConnectType.LEFT);
                 cacheMode.LinkCount = 2;      //连接数量为2
             }
 
@@ -1191,7 +1191,7 @@ namespace Valravik
         {
             Item cacheMode = GetCacheItem(CardOrientation.Horizontal);
             cacheMode.Direction = LayoutDirection.Right;
-            cacheMode.SetCard(card.card, card.connectType == jr.en61);
+            cacheMode.SetCard(card.card, card.connectType == CardConnectType.RIGHT);
             var midPst = last.GetPosition();       //第一张牌的位置
             //单张的宽度+ 2张的宽度
             midPst.y = midPst.y - last.GetSize().y - cacheMode.GetSize().y;
@@ -1209,7 +1209,7 @@ namespace Valravik
         {
             Item cacheMode = GetCacheItem(CardOrientation.Horizontal);
             cacheMode.Direction = LayoutDirection.Left;
-            cacheMode.SetCard(card.card, card.connectType == jr.en16);
+            cacheMode.SetCard(card.card, card.connectType == CardConnectType.LEFT);
             var midPst = last.GetPosition();       //第一张牌的位置
             //单张的宽度+ 2张的宽度
             midPst.y = midPst.y - last.GetSize().y - cacheMode.GetSize().y;
@@ -1228,7 +1228,7 @@ namespace Valravik
         {
             Item cacheMode = GetCacheItem(CardOrientation.Vertical);
             cacheMode.Direction = LayoutDirection.Bot;
-            cacheMode.SetCard(card.card, card.connectType == jr.en61);
+            cacheMode.SetCard(card.card, card.connectType == CardConnectType.RIGHT);
             var midPst = last.GetPosition();       //第一张牌的位置
             //单张的宽度+ 2张的宽度
             midPst.y = midPst.y - last.GetSize().y - cacheMode.GetSize().y;
@@ -1246,7 +1246,7 @@ namespace Valravik
         {
             Item cacheMode = GetCacheItem(CardOrientation.Vertical);
             cacheMode.Direction = LayoutDirection.Bot;
-            cacheMode.SetCard(card.card, card.connectType == jr.en16);
+            cacheMode.SetCard(card.card, card.connectType == CardConnectType.LEFT);
             var midPst = last.GetPosition();       //第一张牌的位置
             //单张的宽度+ 2张的宽度
             midPst.y = midPst.y - last.GetSize().y - cacheMode.GetSize().y;
@@ -1264,7 +1264,7 @@ namespace Valravik
         {
             Item cacheMode;
             //特殊牌则只显示一个手牌
-            if (card.connectType == jr.en66)
+            if (card.connectType == CardConnectType.BOTH)
             {
                 cacheMode = GetCacheItem(CardOrientation.Vertical);
                 cacheMode.SetCard(card.card, true);
@@ -1273,7 +1273,7 @@ namespace Valravik
             else
             {
                 cacheMode = GetCacheItem(CardOrientation.Horizontal);
-                cacheMode.SetCard(card.card, card.connectType == jr.en61);
+                cacheMode.SetCard(card.card, card.connectType == CardConnectType.RIGHT);
                 cacheMode.LinkCount = 2;      //连接数量为2
             }
 
@@ -1296,7 +1296,7 @@ namespace Valravik
         {
             Item cacheMode;
 
-            if (card.connectType == jr.en66)
+            if (card.connectType == CardConnectType.BOTH)
             {
                 cacheMode = GetCacheItem(CardOrientation.Vertical);
                 cacheMode.SetCard(card.card, true);
@@ -1305,7 +1305,7 @@ namespace Valravik
             else
             {
                 cacheMode = GetCacheItem(CardOrientation.Horizontal);
-                cacheMode.SetCard(card.card, card.connectType == jr.en16);
+                cacheMode.SetCard(card.card, card.connectType == CardConnectType.LEFT);
                 cacheMode.LinkCount = 2;      //连接数量为2
             }
 
@@ -1327,7 +1327,7 @@ namespace Valravik
         {
             Item cacheMode;
             //特殊牌则只显示一个手牌
-            if (card.connectType == jr.en66)
+            if (card.connectType == CardConnectType.BOTH)
             {
                 cacheMode = GetCacheItem(CardOrientation.Vertical);
                 cacheMode.SetCard(card.card, false);
@@ -1336,7 +1336,7 @@ namespace Valravik
             else
             {
                 cacheMode = GetCacheItem(CardOrientation.Horizontal);
-                cacheMode.SetCard(card.card, card.connectType == jr.en61);
+                cacheMode.SetCard(card.card, card.connectType == CardConnectType.RIGHT);
                 cacheMode.LinkCount = 2;      //连接数量为2
             }
 
@@ -1359,7 +1359,7 @@ namespace Valravik
             Item cacheMode;
 
             //特殊牌则只显示一个手牌
-            if (card.connectType == jr.en66)
+            if (card.connectType == CardConnectType.BOTH)
             {
                 cacheMode = GetCacheItem(CardOrientation.Vertical);
                 cacheMode.Direction = LayoutDirection.Mid;
@@ -1373,7 +1373,7 @@ namespace Valravik
                 cacheMode = GetCacheItem(CardOrientation.Horizontal);
                 cacheMode.Direction = LayoutDirection.Mid;
                 cacheMode.SetPosition(Vector2.zero);
-                cacheMode.SetCard(card.card, card.connectType == jr.en61);
+                cacheMode.SetCard(card.card, card.connectType == CardConnectType.RIGHT);
                 cacheMode.LinkCount = 2;
                 cacheMode.RemainCount = 0;
             }
@@ -1427,11 +1427,11 @@ namespace Valravik
                 Item lastLeftGO = _leftItems[_leftItems.Count - 1];
                 if (lastLeftGO.CardH != null)
                 {
-                    if (lastLeftGO.CardH.gmb().y > _content_card_top_nomove_max_)
+                    if (lastLeftGO.CardH.GetAnchoredPosition().y > _content_card_top_nomove_max_)
                     {
                         type += 2;
                     }
-                    else if (lastLeftGO.CardH.gmb().y > _content_card_top_nomove__)
+                    else if (lastLeftGO.CardH.GetAnchoredPosition().y > _content_card_top_nomove__)
                     {
                         type += 1;
                     }
@@ -1443,11 +1443,11 @@ namespace Valravik
                 var lastRightGO = _rightItems[_rightItems.Count - 1];
                 if (lastRightGO.CardH != null)
                 {
-                    if (lastRightGO.CardH.gmb().y < _content_card_bot_nomove_max_)
+                    if (lastRightGO.CardH.GetAnchoredPosition().y < _content_card_bot_nomove_max_)
                     {
                         type -= 2;
                     }
-                    else if (lastRightGO.CardH.gmb().y < _content_card_bot_nomove__)
+                    else if (lastRightGO.CardH.GetAnchoredPosition().y < _content_card_bot_nomove__)
                     {
                         type -= 1;
                     }
@@ -1580,11 +1580,11 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    return CardH.gmj();
+                    return CardH.GetHalfSize();
                 }
                 if (CardV != null)
                 {
-                    return CardV.gmj();
+                    return CardV.GetHalfSize();
                 }
 
                 return Vector2.zero;
@@ -1597,11 +1597,11 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    return CardH.glf() == CardH.glg();
+                    return CardH.FirstPips == CardH.SecondPips;
                 }
                 if (CardV != null)
                 {
-                    return CardV.glf() == CardV.glg();
+                    return CardV.FirstPips == CardV.SecondPips;
                 }
 
                 return false;
@@ -1613,11 +1613,11 @@ namespace Valravik
 
                 if (CardH != null)
                 {
-                    ret[0] = CardH.gmc();
+                    ret[0] = CardH.GetPosition();
                 }
                 if (CardV != null)
                 {
-                    ret[1] = CardV.gmc();
+                    ret[1] = CardV.GetPosition();
                 }
 
                 return ret;
@@ -1627,11 +1627,11 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    return CardH.gmb();
+                    return CardH.GetAnchoredPosition();
                 }
                 if (CardV != null)
                 {
-                    return CardV.gmb();
+                    return CardV.GetAnchoredPosition();
                 }
 
                 return Vector2.zero;
@@ -1641,13 +1641,13 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    CardH.glk();
-                    CardH.glp();
+                    CardH.Show();
+                    CardH.ShowFront();
                 }
                 if (CardV != null)
                 {
-                    CardV.glk();
-                    CardV.glp();
+                    CardV.Show();
+                    CardV.ShowFront();
                 }
             }
 
@@ -1658,11 +1658,11 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    return CardH.glg();
+                    return CardH.SecondPips;
                 }
                 if (CardV != null)
                 {
-                    return CardV.glg();
+                    return CardV.SecondPips;
                 }
 
                 return 0;
@@ -1675,11 +1675,11 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    return CardH.glf();
+                    return CardH.FirstPips;
                 }
                 if (CardV != null)
                 {
-                    return CardV.glf();
+                    return CardV.FirstPips;
                 }
 
                 return 0;
@@ -1693,11 +1693,11 @@ namespace Valravik
                 InUse = false;
                 if (CardH != null)
                 {
-                    CardH.gll();
+                    CardH.Hide();
                 }
                 if (CardV != null)
                 {
-                    CardV.gll();
+                    CardV.Hide();
                 }
             }
 
@@ -1705,11 +1705,11 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    CardH.glu();
+                    CardH.ShowHidden();
                 }
                 if (CardV != null)
                 {
-                    CardV.glu();
+                    CardV.ShowHidden();
                 }
             }
 
@@ -1717,11 +1717,11 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    CardH.glp();
+                    CardH.ShowFront();
                 }
                 if (CardV != null)
                 {
-                    CardV.glp();
+                    CardV.ShowFront();
                 }
             }
 
@@ -1729,11 +1729,11 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    CardH.glt();
+                    CardH.ShowLightMask();
                 }
                 if (CardV != null)
                 {
-                    CardV.glt();
+                    CardV.ShowLightMask();
                 }
             }
 
@@ -1741,11 +1741,11 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    CardH.glr();
+                    CardH.ShowFrontMasked();
                 }
                 if (CardV != null)
                 {
-                    CardV.glr();
+                    CardV.ShowFrontMasked();
                 }
             }
 
@@ -1753,11 +1753,11 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    CardH.gls();
+                    CardH.ShowFrontLightMasked();
                 }
                 if (CardV != null)
                 {
-                    CardV.gls();
+                    CardV.ShowFrontLightMasked();
                 }
             }
 
@@ -1768,18 +1768,18 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    CardH.glv(card);
+                    CardH.SetValue(card);
                     if (flip)
                     {
-                        CardH.glw();
+                        CardH.SwapHalves();
                     }
                 }
                 if (CardV != null)
                 {
-                    CardV.glv(card);
+                    CardV.SetValue(card);
                     if (flip)
                     {
-                        CardV.glw();
+                        CardV.SwapHalves();
                     }
                 }
                 IsFlipped = flip;
@@ -1790,11 +1790,11 @@ namespace Valravik
             {
                 if (CardH != null)
                 {
-                    CardH.glx(position);
+                    CardH.SetAnchoredPosition(position);
                 }
                 if (CardV != null)
                 {
-                    CardV.glx(position);
+                    CardV.SetAnchoredPosition(position);
                 }
             }
         }

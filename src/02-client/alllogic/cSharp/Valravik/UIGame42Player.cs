@@ -128,10 +128,10 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
     public void ShowBetJettons(long allBetJetton, bool effectEnable)
     {
 		if (m_UIScpH != null) {
-			m_UIScpH.ShowBetJettonsNumber(allBetJetton, effectEnable);
+			m_UIScpH.SetChipsAnimated(allBetJetton, effectEnable);
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.ShowBetJettonsNumber(allBetJetton, effectEnable);
+			m_UIScpV.SetChipsAnimated(allBetJetton, effectEnable);
 		}
         _data.totalJetton = allBetJetton;
     }
@@ -142,20 +142,20 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	public void PlayerWinScoreRoll()
     {
         if (m_UIScpH != null) {
-            m_UIScpH.ScoreRoll();
+            m_UIScpH.ShowWinTip(true);
         }
         if (m_UIScpV != null) {
-            m_UIScpV.ScoreRoll();
+            m_UIScpV.ShowWinTip(true);
         }
     }
 
     public void ShowGetJettonsNumber(long addjetton)
     {
 		if (m_UIScpH != null) {
-			m_UIScpH.ShowGetJettonsNumber(addjetton);
+			m_UIScpH.ShowChipsWin(addjetton);
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.ShowGetJettonsNumber(addjetton);
+			m_UIScpV.ShowChipsWin(addjetton);
 		}
 	}
 
@@ -192,10 +192,10 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 
 	public void PlayerSendMsg(bool robot, string content){
         if (m_TalkScpH != null) {
-            m_TalkScpH.PlayTalkShow(robot, content, UIGame42ResHelper.GetInstance().gameDice);
+            m_TalkScpH.PlayTalkShow(robot, content, UIGame42ResHelper.Instance.GetEmojAllSpriteList());
         }
         if (m_TalkScpV != null) {
-            m_TalkScpV.PlayTalkShow(robot, content, UIGame42ResHelper.GetInstance().gameDice);
+            m_TalkScpV.PlayTalkShow(robot, content, UIGame42ResHelper.Instance.GetEmojAllSpriteList());
         }
 	}
 
@@ -210,16 +210,16 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 		Ease ease = Ease.InOutQuint;
 		//Player Flychip Info
 		if (m_UIScpH != null) {
-			m_UIScpH.ReadyColseFlyChips();
-			Image[] imageLst = m_UIScpH.GetFlyChipsImg();
+			m_UIScpH.PlayFlyChips();
+			Image[] imageLst = m_UIScpH.GetFlyChips();
 			for (int i = 0; i < imageLst.Length; i++) {
 				imageLst [i].rectTransform.anchoredPosition = Vector3.zero;
 				_flychipsSeq.Insert (i * insTime, imageLst [i].rectTransform.DOMove(tranList[0].position, time).SetEase(ease));
 			}
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.ReadyColseFlyChips ();
-			Image[] imageLst = m_UIScpV.GetFlyChipsImg ();
+			m_UIScpV.PlayFlyChips ();
+			Image[] imageLst = m_UIScpV.GetFlyChips ();
 			for (int i = 0; i < imageLst.Length; i++) {
 				imageLst [i].rectTransform.anchoredPosition = Vector3.zero;
 				_flychipsSeq.Insert (i * insTime, imageLst [i].rectTransform.DOMove(tranList[1].position, time).SetEase(ease));
@@ -240,10 +240,10 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 
 	public void UpdatePlayerIcon(int icon) {
 		if (m_UIScpH != null) {
-			m_UIScpH.SetHeadIcon(icon);
+			m_UIScpH.SetHead(HeadIconUtil.GetHeadIcon(icon), Color.white);
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.SetHeadIcon(icon);
+			m_UIScpV.SetHead(HeadIconUtil.GetHeadIcon(icon), Color.white);
 		}
 	}
 
@@ -262,9 +262,9 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	{
 		UIGame42Card card = null;
 		if (_isMySeat) {
-			card = cardControl.GetCard (index);
+			card = cardControl.FlyCardCK (index);
 		} else {
-			card = cardControl.GetBackCard ();
+			card = cardControl.FlyCardFromCntCK ();
 		}
 		if (card == null) {
 			return;
@@ -282,8 +282,8 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 		_flycardTwLst.Add (card.transform.DORotate (Vector3.zero, 0.12f));
 		_flycardTwLst.Add (card.transform.DOScale (Vector3.one, 0.12f).OnComplete (delegate() {
 			UpdatePlayerOtherHoleCardCount (index + 1);
-			cardControl.ResetCardsInfo ();
-			cardControl.BuyCardAnim (index + 1);
+			cardControl.ResetCardAry ();
+			cardControl.CardDisplay (index + 1);
 		}));
 	}
 
@@ -294,20 +294,20 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
         DisplayCards();
 
         if (m_CardScpH != null) {
-            m_CardScpH.UpdateCardsInfo();
+            m_CardScpH.RefreshPlayTurnInfo();
         }
         if (m_CardScpV != null) {
-            m_CardScpV.UpdateCardsInfo();
+            m_CardScpV.RefreshPlayTurnInfo();
         }
     }
 
 	private void FlyChipToEnd()
 	{
 		if (m_UIScpH != null) {
-			m_UIScpH.ColseFlyChips();
+			m_UIScpH.HideFlyChips();
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.ColseFlyChips();
+			m_UIScpV.HideFlyChips();
 		}
 		_flychipsSeq = null;
 	}
@@ -344,36 +344,36 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	{
 		ShowCountDown (0, 0);
 		if (m_UIScpH != null) {
-			m_UIScpH.PlayerHeadGray(_isD);
-			m_UIScpH.PlayerIconBrighten(Color.white);
-			m_UIScpH.PlayerIconAnimState(_isRobot, _isMySeat);
-			m_UIScpH.PlayerConsoling(false);
-			m_UIScpH.PlayerSureToStayOn(false);
-			m_UIScpH.PlayerWillLobby(_data.willLobby);
-			m_UIScpH.PlayerWillStandUp(_data.willStandUp);
+			m_UIScpH.SetDealer(_isD);
+			m_UIScpH.SetHeadColor(Color.white);
+			m_UIScpH.SetRobot(_isRobot, _isMySeat);
+			m_UIScpH.ShowPass(false);
+			m_UIScpH.SetWait(false);
+			m_UIScpH.SetWillLobby(_data.willLobby);
+			m_UIScpH.SetWillStandup(_data.willStandUp);
 
-			m_UIScpH.ColseFlyChips();
+			m_UIScpH.HideFlyChips();
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.PlayerHeadGray(_isD);
-			m_UIScpV.PlayerIconBrighten(Color.white);
-			m_UIScpV.PlayerIconAnimState(_isRobot, _isMySeat);
-			m_UIScpV.PlayerConsoling(false);
-			m_UIScpV.PlayerSureToStayOn(false);
-			m_UIScpV.PlayerWillLobby(_data.willLobby);
-			m_UIScpV.PlayerWillStandUp(_data.willStandUp);
+			m_UIScpV.SetDealer(_isD);
+			m_UIScpV.SetHeadColor(Color.white);
+			m_UIScpV.SetRobot(_isRobot, _isMySeat);
+			m_UIScpV.ShowPass(false);
+			m_UIScpV.SetWait(false);
+			m_UIScpV.SetWillLobby(_data.willLobby);
+			m_UIScpV.SetWillStandup(_data.willStandUp);
 
-			m_UIScpV.ColseFlyChips();
+			m_UIScpV.HideFlyChips();
 		}
 		SetTableHoleCardDisplay ();
 		ShowCards (true);
 		if (m_CardScpH != null) {
-			m_CardScpH.InitPlayerCardUI();
-			m_CardScpH.PlayCardOrigPos();
+			m_CardScpH.ReInit();
+			m_CardScpH.StopMoveCard();
 		}
 		if (m_CardScpV != null) {
-			m_CardScpV.InitPlayerCardUI();
-			m_CardScpV.PlayCardOrigPos();
+			m_CardScpV.ReInit();
+			m_CardScpV.StopMoveCard();
 		}
 	}
 
@@ -381,20 +381,20 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	{
 		int[] inputCards = new int[0];
 		if (m_CardScpH != null) {
-			m_CardScpH.SetCardNumber(inputCards);
+			m_CardScpH.SetCardUI(inputCards);
 		}
 		if (m_CardScpV != null) {
-			m_CardScpV.SetCardNumber(inputCards);
+			m_CardScpV.SetCardUI(inputCards);
 		}
 	}
 
 	public void ShowCards(bool show)
 	{
 		if (m_CardScpH != null) {
-			m_CardScpH.ShowCards (show);
+			m_CardScpH.gameObject.SetActive (show);
 		}
 		if (m_CardScpV != null) {
-			m_CardScpV.ShowCards (show);
+			m_CardScpV.gameObject.SetActive (show);
 		}
 	}
 
@@ -404,10 +404,10 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 			return;
 		}
 		if (m_CardScpH != null) {
-			m_CardScpH.HighLightCards (enable, playType, max);
+			m_CardScpH.SetPlayTurnInfo (enable, playType, max);
 		}
 		if (m_CardScpV != null) {
-			m_CardScpV.HighLightCards (enable, playType, max);
+			m_CardScpV.SetPlayTurnInfo (enable, playType, max);
 		}
 	}
 
@@ -435,12 +435,12 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 		UIGame42Card[] cards = new UIGame42Card[2];
 		int index = _isMySeat ? _cardDisplayLst.FindIndex (x => x == cardValue) : 0;
 		if (m_CardScpH != null) {
-			cards [0] = !_isMySeat ? m_CardScpH.GetBackCard () : (index == -1 ? null : m_CardScpH.GetCard (index));
+			cards [0] = !_isMySeat ? m_CardScpH.FlyCardFromCntCK () : (index == -1 ? null : m_CardScpH.FlyCardCK (index));
 		} else {
 			cards [0] = null;
 		}
 		if (m_CardScpV != null) {
-			cards [1] = !_isMySeat ? m_CardScpV.GetBackCard () : (index == -1 ? null : m_CardScpV.GetCard (index));
+			cards [1] = !_isMySeat ? m_CardScpV.FlyCardFromCntCK () : (index == -1 ? null : m_CardScpV.FlyCardCK (index));
 		} else {
 			cards [1] = null;
 		}
@@ -454,10 +454,10 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 			_cardDisplayLst.Remove (cardValue);
 			_data.holeCards = _cardDisplayLst.ToArray ();
 			if (m_CardScpH != null) {
-				m_CardScpH.RemoveCard (index);
+				m_CardScpH.PutOutCK (index);
 			}
 			if (m_CardScpV != null) {
-				m_CardScpV.RemoveCard (index);
+				m_CardScpV.PutOutCK (index);
 			}
 		}
 	}
@@ -469,10 +469,10 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	public void UpdatePlayerOtherHoleCardCount(int cardCount)
 	{
 		if (m_CardScpH != null) {
-			m_CardScpH.SetCardNumber (cardCount);
+			m_CardScpH.LeftCardCnt (cardCount);
 		}
 		if (m_CardScpV != null) {
-			m_CardScpV.SetCardNumber (cardCount);
+			m_CardScpV.LeftCardCnt (cardCount);
 		}
 		_data.cardCount = cardCount;
 	}
@@ -491,24 +491,24 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 		}
 
 		if (m_CardScpH != null) {
-			m_CardScpH.ReadyToPlayCardAnim ();
-			m_CardScpH.ResetCardsInfo ();
-			m_CardScpH.ReadyToPlayCardOrignalPos ();
-			m_CardScpH.SetCardLayOut (7);
-			m_CardScpH.SetCardNumber (_cardDisplayLst.Count);
+			m_CardScpH.HideFlyCard ();
+			m_CardScpH.ResetCardAry ();
+			m_CardScpH.ResetCardAry ();
+			m_CardScpH.HideOpenCards (7);
+			m_CardScpH.LeftCardCnt (_cardDisplayLst.Count);
 		}
 		if (m_CardScpV != null) {
-			m_CardScpV.ReadyToPlayCardAnim ();
-			m_CardScpV.ResetCardsInfo ();
-			m_CardScpV.ReadyToPlayCardOrignalPos ();
-			m_CardScpV.SetCardLayOut (7);
-			m_CardScpV.SetCardNumber (_cardDisplayLst.Count);
+			m_CardScpV.HideFlyCard ();
+			m_CardScpV.ResetCardAry ();
+			m_CardScpV.ResetCardAry ();
+			m_CardScpV.HideOpenCards (7);
+			m_CardScpV.LeftCardCnt (_cardDisplayLst.Count);
 		}
 		if (m_UIScpH != null) {
-			m_UIScpH.ReSetJettonValueNoCutDown ();
+			m_UIScpH.ResetAnimations ();
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.ReSetJettonValueNoCutDown ();
+			m_UIScpV.ResetAnimations ();
 		}
 	}
 
@@ -516,20 +516,20 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	{
 		_data.willLobby = wait;
 		if (m_UIScpH != null) {
-			m_UIScpH.PlayerWillLobby (wait);
+			m_UIScpH.SetWillLobby (wait);
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.PlayerWillLobby (wait);
+			m_UIScpV.SetWillLobby (wait);
 		}
 	}
 
 	public void PlayerConsoling(bool enable)
 	{
 		if (m_UIScpH != null) {
-			m_UIScpH.PlayerConsoling (enable);
+			m_UIScpH.ShowPass (enable);
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.PlayerConsoling (enable);
+			m_UIScpV.ShowPass (enable);
 		}
 	}
 
@@ -537,10 +537,10 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	{
 		_isD = isD;
 		if (m_UIScpH != null) {
-			m_UIScpH.PlayerHeadGray (isD);
+			m_UIScpH.SetDealer (isD);
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.PlayerHeadGray (isD);
+			m_UIScpV.SetDealer (isD);
 		}
 	}
 
@@ -552,17 +552,17 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 		_isMySeat = false;
 		_isD = false;
 		if (m_UIScpH != null) {
-			m_UIScpH.SetInfo (false);
+			m_UIScpH.SetSitdown (false);
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.SetInfo (false);
+			m_UIScpV.SetSitdown (false);
 		}
 	}
 
 	public IEnumerator DealCardAnimation(int[] input)
 	{
 		yield return null;
-		UnityEngine.Sprite[] flyCardLst = UIGame42ResHelper.GetInstance ().GetGameCardBack ();
+		UnityEngine.Sprite[] flyCardLst = UIGame42ResHelper.Instance.GetCardOpenSpt ();
 		int i = 0;
 		int count = -flyCardLst.Length + 1;
 		while (count <= input.Length) {
@@ -572,20 +572,20 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 					continue;
 				}
 				if (m_CardScpH != null) {
-					m_CardScpH.SetFlyCardInfo (j, flyCardLst[i - j]);
+					m_CardScpH.ShowOpenCard (j, flyCardLst[i - j]);
 				}
 				if (m_CardScpV != null) {
-					m_CardScpV.SetFlyCardInfo (j, flyCardLst[i - j]);
+					m_CardScpV.ShowOpenCard (j, flyCardLst[i - j]);
 				}
 			}
 
 			if (m_CardScpH != null) {
-				m_CardScpH.SetCardLayOut (count);
-				m_CardScpH.PlayerFlyCard (count);
+				m_CardScpH.HideOpenCards (count);
+				m_CardScpH.CardHalt (count);
 			}
 			if (m_CardScpV != null) {
-				m_CardScpV.SetCardLayOut (count);
-				m_CardScpV.PlayerFlyCard (count);
+				m_CardScpV.HideOpenCards (count);
+				m_CardScpV.CardHalt (count);
 			}
 			i++;
 			count++;
@@ -599,45 +599,45 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 			_countdownTw = null;
 		}
 		if (m_CardScpH != null) {
-			m_CardScpH.EraseCardLight ();
+			m_CardScpH.SetAllCardsUse ();
 		}
 		if (m_CardScpV != null) {
-			m_CardScpV.EraseCardLight ();
+			m_CardScpV.SetAllCardsUse ();
 		}
-		float totalTime = TimeUtil.ToSeconds (total);
-		float leftTime = TimeUtil.ToSeconds (time);
+		float totalTime = UITools.MsToSeconds (total);
+		float leftTime = UITools.MsToSeconds (time);
 		bool isRing = false;
 
 		_countdownTw = DOTween.To (() => leftTime, stw => {
 			leftTime = stw;
 
 			if (m_UIScpH != null) {
-				m_UIScpH.SetCountDown(leftTime, totalTime);
+				m_UIScpH.SetCountdown(leftTime, totalTime);
 			}
 			if (m_UIScpV != null) {
-				m_UIScpV.SetCountDown(leftTime, totalTime);
+				m_UIScpV.SetCountdown(leftTime, totalTime);
 			}
 			if (leftTime <= 3f && !isRing)
 			{
 				isRing = true;
-				SoundManager.GetInstance().PlayAudioSource(Game42LocManager.GetInstance().SoundData(SoundType.PLAYER_LAST5S));
+				SoundManager.GetInstance().PlaySound(Game42LocManager.GetInstance().GetSoundPath(SoundIndex.PLAYER_LAST5S));
 			}
 		}, 0f, leftTime).OnComplete(delegate(){
 			if (m_UIScpH != null) {
-				m_UIScpH.SetCountDown(0f, 0f);
+				m_UIScpH.SetCountdown(0f, 0f);
 			}
 			if (m_UIScpV != null) {
-				m_UIScpV.SetCountDown(0f, 0f);
+				m_UIScpV.SetCountdown(0f, 0f);
 			}
 			if (m_CardScpH != null) {
-				m_CardScpH.PlayCardOrigPos();
-				m_CardScpH.ReadyToPlayCardOrignalPos();
+				m_CardScpH.StopMoveCard();
+				m_CardScpH.ResetCardAry();
 			}
 			if (m_CardScpV != null) {
-				m_CardScpV.PlayCardOrigPos();
-				m_CardScpV.ReadyToPlayCardOrignalPos();
+				m_CardScpV.StopMoveCard();
+				m_CardScpV.ResetCardAry();
 			}
-			SoundManager.GetInstance().StopLoopAudioSource(Game42LocManager.GetInstance().SoundData(SoundType.PLAYER_LAST5S));
+			SoundManager.GetInstance().StopSound(Game42LocManager.GetInstance().GetSoundPath(SoundIndex.PLAYER_LAST5S));
 		}).SetEase(Ease.Linear);
 	}
 
@@ -645,47 +645,47 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	void LoadingInfo() {
 		LoadingTablePlayer ();
 		if (m_UIScpH != null) {
-			m_UIScpH.SetInfo (_data.bIsSet);
-			m_UIScpH.PlayerIsMe (_isMySeat);
+			m_UIScpH.SetSitdown (_data.bIsSet);
+			m_UIScpH.SetMySeatLayout (_isMySeat);
       
 			if (_data.bIsSet) {
-				m_UIScpH.SetName (_data.playerNickName);
-				m_UIScpH.SetJettonValue (_data.totalJetton);
+				m_UIScpH.SetNickname (_data.playerNickName);
+				m_UIScpH.SetChips (_data.totalJetton);
 
-				m_UIScpH.GameUnReady(!_data.isPlaying && _isMySeat);
+				m_UIScpH.SetWait(!_data.isPlaying && _isMySeat);
 
 				Color playingcol = _data.isPlaying ? Color.white : Color.gray;
 
 				Sprite headicon = HeadIconUtil.GetHeadIcon(_headIcon);
-				m_UIScpH.HeadIcon (headicon, playingcol);
+				m_UIScpH.SetHead (headicon, playingcol);
 			}
-			m_UIScpH.SetCountDown (0f, 0f);
+			m_UIScpH.SetCountdown (0f, 0f);
         }
 		if (m_UIScpV != null) {
-			m_UIScpV.SetInfo (_data.bIsSet);
-			m_UIScpV.PlayerIsMe (_isMySeat);
+			m_UIScpV.SetSitdown (_data.bIsSet);
+			m_UIScpV.SetMySeatLayout (_isMySeat);
       
 			if (_data.bIsSet) {
-				m_UIScpV.SetName (_data.playerNickName);
-				m_UIScpV.SetJettonValue (_data.totalJetton);
+				m_UIScpV.SetNickname (_data.playerNickName);
+				m_UIScpV.SetChips (_data.totalJetton);
 	
-				m_UIScpV.GameUnReady(!_data.isPlaying && _isMySeat);
+				m_UIScpV.SetWait(!_data.isPlaying && _isMySeat);
 
 				Color playingcol = _data.isPlaying ? Color.white : Color.gray;
 
 				Sprite headicon = HeadIconUtil.GetHeadIcon(_headIcon);
-				m_UIScpV.HeadIcon (headicon, playingcol);
+				m_UIScpV.SetHead (headicon, playingcol);
 			}
-			m_UIScpV.SetCountDown (0f, 0f);
+			m_UIScpV.SetCountdown (0f, 0f);
 		}
 		DisplayCards ();
 		if (m_CardScpH != null) {
-			m_CardScpH.SetPlayerUI(_isMySeat, _data.isPlaying);
-			m_CardScpH.SetCardNumber(_data.cardCount);
+			m_CardScpH.StartSelfGame(_isMySeat, _data.isPlaying);
+			m_CardScpH.LeftCardCnt(_data.cardCount);
 		}
 		if (m_CardScpV != null) {
-			m_CardScpV.SetPlayerUI(_isMySeat, _data.isPlaying);
-			m_CardScpV.SetCardNumber(_data.cardCount);
+			m_CardScpV.StartSelfGame(_isMySeat, _data.isPlaying);
+			m_CardScpV.LeftCardCnt(_data.cardCount);
 		}
 		if (m_LackScpH != null) {
 			m_LackScpH.SetLackDice(_data.notHaveDice);
@@ -714,19 +714,19 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 
 		IsRobot (false);
 		if (m_UIScpH != null) {
-			m_UIScpH.SetInfo (false);
+			m_UIScpH.SetSitdown (false);
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.SetInfo (false);
+			m_UIScpV.SetSitdown (false);
 		}
 	}
 
 	public void SetPlayerUIChildInfo(UIWhirlScp.Type type)
 	{
 		if (type == UIWhirlScp.Type.Horizontal) {
-			m_CardScpH.SetPlayerTableOpenOrClose();
+			m_CardScpH.ResetCardPst();
 		} else {
-			m_CardScpV.SetPlayerTableOpenOrClose();
+			m_CardScpV.ResetCardPst();
 		}
 	}
 
@@ -737,16 +737,16 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 		}
 		ClearCardDisplayLstContains (_data.holeCards);
 		if (m_CardScpH != null) {
-			m_CardScpH.SetPlayerUI(_isMySeat, _data.isPlaying);
-			m_CardScpH.SetCardNumber(_cardDisplayLst.ToArray());
-			m_CardScpH.Ready4DealCard(_data.cardCount);
-			m_CardScpH.InitCardsInfo();
+			m_CardScpH.StartSelfGame(_isMySeat, _data.isPlaying);
+			m_CardScpH.SetCardUI(_cardDisplayLst.ToArray());
+			m_CardScpH.CardDisplay(_data.cardCount);
+			m_CardScpH.HideDisplayCards();
 		}
 		if (m_CardScpV != null) {
-			m_CardScpV.SetPlayerUI(_isMySeat, _data.isPlaying);
-			m_CardScpV.SetCardNumber(_cardDisplayLst.ToArray());
-			m_CardScpV.Ready4DealCard(_data.cardCount);
-			m_CardScpV.InitCardsInfo();
+			m_CardScpV.StartSelfGame(_isMySeat, _data.isPlaying);
+			m_CardScpV.SetCardUI(_cardDisplayLst.ToArray());
+			m_CardScpV.CardDisplay(_data.cardCount);
+			m_CardScpV.HideDisplayCards();
 		}
 	}
 
@@ -754,10 +754,10 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	{
 		_data.willStandUp = wait;
 		if (m_UIScpH != null) {
-			m_UIScpH.PlayerWillStandUp(wait);
+			m_UIScpH.SetWillStandup(wait);
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.PlayerWillStandUp(wait);
+			m_UIScpV.SetWillStandup(wait);
 		}
 	}
 
@@ -765,17 +765,17 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	{
 		if (IsMySeat) {
 			if (m_CardScpH != null) {
-				m_CardScpH.HighLightCards(false, -1, -1);
+				m_CardScpH.SetPlayTurnInfo(false, -1, -1);
 			}
 			if (m_CardScpV != null) {
-				m_CardScpV.HighLightCards(false, -1, -1);
+				m_CardScpV.SetPlayTurnInfo(false, -1, -1);
 			}
 		} else {
 			if (m_CardScpH != null) {
-				m_CardScpH.SetHoleCards(cards);
+				m_CardScpH.ShowDisplayCards(cards);
 			}
 			if (m_CardScpV != null) {
-				m_CardScpV.SetHoleCards(cards);
+				m_CardScpV.ShowDisplayCards(cards);
 			}
 		}
 	}
@@ -785,13 +785,13 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 		_data.totalJetton = jetton;
 	}
 
-	void IsRobot(bool robot) {
+	internal void IsRobot(bool robot) {
 		_isRobot = robot;
 		if (m_UIScpH != null) {
-			m_UIScpH.PlayerIconAnimState(_isRobot, _isMySeat);
+			m_UIScpH.SetRobot(_isRobot, _isMySeat);
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.PlayerIconAnimState(_isRobot, _isMySeat);
+			m_UIScpV.SetRobot(_isRobot, _isMySeat);
 		}
 	}
 
@@ -799,12 +799,12 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	{
 		UnityEngine.Transform[] targetTranList = new UnityEngine.Transform[2];
 		if (m_UIScpH != null) {
-			targetTranList [0] = m_UIScpH.GetHeadIconTran ();
+			targetTranList [0] = m_UIScpH.GetTransform ();
 		} else {
 			targetTranList [0] = null;
 		}
 		if (m_UIScpV != null) {
-			targetTranList[1] = m_UIScpV.GetHeadIconTran ();
+			targetTranList[1] = m_UIScpV.GetTransform ();
 		} else {
 			targetTranList [1] = null;
 		}
@@ -813,7 +813,7 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	}
 
 	private void BtnHeadClickHandler() {
-		UIGame42ProfilePage.Create(_headIcon, _data.playerNickName, _data.totalJetton, _data.allPacketJetton, _isMySeat);
+		UIGame42ProfilePage.Show(_headIcon, _data.playerNickName, _data.totalJetton, _data.allPacketJetton, _isMySeat);
 	}
 
 	private void Sit() {
@@ -823,10 +823,10 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	public void PlayerSureToStayOn()
 	{
 		if (m_UIScpH != null) {
-			m_UIScpH.PlayerSureToStayOn (true);
+			m_UIScpH.SetWait (true);
 		}
 		if (m_UIScpV != null) {
-			m_UIScpV.PlayerSureToStayOn (true);
+			m_UIScpV.SetWait (true);
 		}
 	}
 
@@ -939,10 +939,10 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	public void ReadyCleanCardSide(UIWhirlScp.Type type)
 	{
 		if (m_UIScpH != null && type == UIWhirlScp.Type.Horizontal) {
-			m_UIScpH.ReqestQuitContinue ();
+			m_UIScpH.StopHeadExplosion ();
 		}
 		if (m_UIScpV != null && type == UIWhirlScp.Type.Vertical) {
-			m_UIScpV.ReqestQuitContinue ();
+			m_UIScpV.StopHeadExplosion ();
 		}
 	}
 }

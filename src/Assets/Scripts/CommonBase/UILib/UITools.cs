@@ -205,6 +205,18 @@ internal static class UITools
         }
     }
 
+    /// <summary>
+    /// 银行存取记录页 (大厅的记录)
+    /// </summary>
+    internal static void OpenBankRecordPage()
+    {
+        GameObject page = MLPanelMgr.Show(MLPanelMgr.BankRecord, false);
+        if (page != null)
+        {
+            page.GetComponent<UIBankRecordPage>().OpenRecordPage(UIBankRecordPageWlClick.RecordSource.Lobby);
+        }
+    }
+
     internal static DG.Tweening.Tweener TweenNumber(UnityEngine.UI.Text text, long from, long to, bool withPoint)
     {
         UITools.NumberTweenState state = new UITools.NumberTweenState();

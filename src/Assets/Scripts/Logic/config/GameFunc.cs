@@ -4,4 +4,5 @@
 public enum GameFunc
 {
     enFunc_Default,
+    enFunc_Gaple,
 }

@@ -35,4 +35,13 @@ public static class EventKey
 
     /// <summary>存取记录明细 (SC_CMD_QUERY_BANK_RECORD_DETAIL)</summary>
     public const int BANK_RECORD_DETAIL = 29;
+    // Gaple (42)
+    /// <summary>加扎普的桌子列表 (GAPLEProto.SubsQueryRoomListData)</summary>
+    public const int GAPLE_ROOMLIST = 4201;
+
+    /// <summary>桌子列表的提示语 (ClientProto.SC_CMD_LOBBY_WORD_GAME_body)</summary>
+    public const int GAPLE_WORD = 4202;
+
+    /// <summary>加扎普的桌子列表已刷新</summary>
+    public const int GAPLE_GROUP_SEND = 4203;
 }

@@ -90,6 +90,11 @@ public class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_STORE_UNAVAILABLE, "The store is not available now." },
         { LocKey.KEY_STORE_PURCHASE_FAILED, "The purchase did not go through; no chips were added." },
         { LocKey.KEY_STORE_PURCHASE_OK, "Your chips have been added." },
+        // Gaple (42) menu
+        { LocKey.KEY_GAME4_SITDOWN_FAIL_FULL, "The table is full." },
+        { LocKey.KEY_BACKPAGE_BACK_MAKESURE, "Do you want to leave the table?" },
+        { LocKey.KEY_GAME4_STAND_UP, "Stand Up" },
+        { LocKey.KEY_GAME4_SIT_DOWN, "Sit Down" },
     };
 
     private LocaleType mLocalType = LocaleType.KEY_EN;

@@ -48,4 +48,13 @@ public class SoundManager : LMMonoSingleton<SoundManager>
             mEffectSource.PlayOneShot(clip);
         }
     }
+
+    /// <summary>
+    /// 停下正在播的音效
+    /// </summary>
+    public void StopSound(string path)
+    {
+        Init();
+        mEffectSource.Stop();
+    }
 }

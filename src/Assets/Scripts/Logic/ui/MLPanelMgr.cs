@@ -30,6 +30,13 @@ public static class MLPanelMgr
     public const string TakeCoin = "UIGame42TakeCoinPage";
     public const string Store = "UIStorePage";
     public const string Tutorial = "UITutorialPage";
+    // Gaple (42)
+    public const string GapleRoomList = "UIRoomGaplePage";
+    public const string Game42QuickSeat = "UIGame42QuickSeatPage";
+    public const string Game42Root = "UIGame42Root";
+    public const string Game42Back = "UIGame42BackPage";
+    public const string Game42Result = "UIGame42ResultPage";
+    public const string Game42Profile = "UIGame42ProfilePage";
 
     private const string PagePath = "UI/Page/";
 

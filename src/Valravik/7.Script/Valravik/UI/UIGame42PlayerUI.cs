@@ -263,7 +263,7 @@ namespace Valravik
             for (var i = 0; i < m_FlyChips.Length; i++)
             {
                 m_FlyChips[i].gameObject.SetActive(true);
-                m_FlyChips[i].GetComponent<UISpriteAnimation>().cds(true);
+                m_FlyChips[i].GetComponent<UISpriteAnimation>().setPlay(true);
             }
         }
 
@@ -279,10 +279,10 @@ namespace Valravik
                 long _valCache = 0;
                 long.TryParse(m_ChipsTxt.text.Replace(",", string.Empty), out _valCache);
 
-                _chipsTxtJumpTw = m_ChipsTxt.hen(_valCache, chips, true).OnComplete(() =>
+                _chipsTxtJumpTw = m_ChipsTxt.DoNumber(_valCache, chips, true).OnComplete(() =>
                 {
                     _chipsTxtJumpTw = null;
-                    m_ChipsTxt.hek(chips, true, 22);
+                    m_ChipsTxt.SetTextShowWithPoint(chips, true, 22);
                 });
             }
         }
@@ -343,13 +343,13 @@ namespace Valravik
         {
             if (m_SeatNumTxt != null)
             {
-                m_SeatNumTxt.hek(seatIndex + 1, false, 30);
+                m_SeatNumTxt.SetTextShowWithPoint(seatIndex + 1, false, 30);
             }
         }
 
         private void BtnClick_NoSeatBtn()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<Game42LocManager>.GetInstance().hec(br.CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundIndex.CLICK));
             if (onNoSeatBtnClick != null)
             {
                 onNoSeatBtnClick();
@@ -371,7 +371,7 @@ namespace Valravik
                 m_RobortCancelBtn.enabled = false;
             }
 
-            UIGame42Root.gyu().hal();
+            UIGame42Root.GetInstance().CancelRobot();
         }
 
         internal void ShowPass(bool show)
@@ -417,7 +417,7 @@ namespace Valravik
         {
             if (m_NicknameTxt != null)
             {
-                m_NicknameTxt.hel(nickname, 24);
+                m_NicknameTxt.SetText(nickname, 24);
             }
         }
 
@@ -430,13 +430,13 @@ namespace Valravik
 
             if (m_ChipsWinTxt != null)
             {
-                var _txt   = (winChips >= 0 ? "+" : string.Empty) + winChips.bdq();
+                var _txt   = (winChips >= 0 ? "+" : string.Empty) + MoneyUtil.FormatMoney(winChips);
                 var _color = winChips >= 0 ? _winTextWinCol : _winTextLoseCol;
                 var _ccol  = _color;
                 _ccol.a = 1;
                 var _ecol = _color;
                 _ecol.a = 0;
-                m_ChipsWinTxt.hel(_txt, 32);
+                m_ChipsWinTxt.SetText(_txt, 32);
                 m_ChipsWinTxt.rectTransform.anchoredPosition = new Vector2(0, -44);
                 m_ChipsWinTxt.color                          = _ecol;
                 _chipsWinTxtTwSeq = DOTween.Sequence();
@@ -456,7 +456,7 @@ namespace Valravik
 
         private void BtnClick_HeadBtn()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<Game42LocManager>.GetInstance().hec(br.CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundIndex.CLICK));
             if (onHeadBtnClick != null)
             {
                 onHeadBtnClick();
@@ -489,7 +489,7 @@ namespace Valravik
         {
             if (m_ChipsTxt != null)
             {
-                m_ChipsTxt.hek(chips, true, 22);
+                m_ChipsTxt.SetTextShowWithPoint(chips, true, 22);
             }
         }
 

@@ -305,13 +305,13 @@ namespace Valravik
             this.number = value;
             if (this.FirstImage != null)
             {
-                this.FirstImage.sprite = UIGame42ResHelper.gxq().gxr(this.firstPips);
+                this.FirstImage.sprite = UIGame42ResHelper.Instance.GetPointByValue(this.firstPips);
                 this.FirstImage.enabled = (this.FirstImage.sprite != null);
                 this.FirstImage.SetNativeSize();
             }
             if (this.SecondImage != null)
             {
-                this.SecondImage.sprite = UIGame42ResHelper.gxq().gxr(this.secondPips);
+                this.SecondImage.sprite = UIGame42ResHelper.Instance.GetPointByValue(this.secondPips);
                 this.SecondImage.enabled = (this.SecondImage.sprite != null);
                 this.SecondImage.SetNativeSize();
             }
@@ -326,14 +326,14 @@ namespace Valravik
             Image first = this.FirstImage;
             if (first != null)
             {
-                first.sprite = UIGame42ResHelper.gxq().gxr(this.firstPips);
+                first.sprite = UIGame42ResHelper.Instance.GetPointByValue(this.firstPips);
                 first.enabled = first.sprite != null;
                 first.SetNativeSize();
             }
             Image second = this.SecondImage;
             if (second != null)
             {
-                second.sprite = UIGame42ResHelper.gxq().gxr(this.secondPips);
+                second.sprite = UIGame42ResHelper.Instance.GetPointByValue(this.secondPips);
                 second.enabled = second.sprite != null;
                 second.SetNativeSize();
             }

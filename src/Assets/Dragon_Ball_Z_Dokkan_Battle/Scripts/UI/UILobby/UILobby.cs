@@ -94,6 +94,9 @@ public class UILobby : MonoBehaviour
     {
         switch (gameId)
         {
+            case "42":
+                LobbyManager.GetInstance().ShowGapleRoomList(0);
+                break;
             default:
                 LobbyManager.GetInstance().QueryGameRoomList(gameId, (int)RoomType.enRoomType_Smallest);
                 break;

@@ -27,7 +27,7 @@ namespace ClientProto
         public string gameid;
         public int roomtype;
         public int maxmember;
-        public string fixRoomPriv;
+        public string fixRoomPrivate;
     }
 
     [Serializable]
@@ -38,5 +38,7 @@ namespace ClientProto
         public string icon;
         public long coin;
         public int chair;
+        public bool bReady;
+        public long jetton;
     }
 }

@@ -58,7 +58,7 @@ namespace Valravik
             for (int i = 0; i < count; i++)
             {
                 m_SeatHeadAry[i].transform.parent.gameObject.SetActive(true);
-                m_SeatHeadAry[i].sprite = GapleLogic.GetHeadImg(info.playerIcon[i]);
+                m_SeatHeadAry[i].sprite = HeadIconUtil.GetHeadIcon(info.playerIcon[i]);
                 if (m_SeatHeadAry[i].sprite == null)
                 {
                     m_SeatHeadAry[i].transform.parent.gameObject.SetActive(false);
@@ -118,7 +118,7 @@ namespace Valravik
 
         protected virtual void OnBtnClick()
         {
-            SoundManager.GetInstance().PlayEffect(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKey.SevenPoker_CLICK));
+            SoundManager.GetInstance().PlaySound(SoundDefine.NormalClick);
 
             if (onRoomEnterClick != null)
             {

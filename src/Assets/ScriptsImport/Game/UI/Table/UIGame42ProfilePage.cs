@@ -38,7 +38,7 @@ namespace Valravik
             }
             else
             {
-                GameObject prefab = ZyUiManager.CreateUIPrefab(ZyUiManager.CacheRootCanvas, GameType.Gaple.ToString());
+                GameObject prefab = MLPanelMgr.Show(MLPanelMgr.Game42Profile, false);
                 if (prefab != null)
                 {
                     _ptr = prefab.GetComponent<UIGame42ProfilePage>();
@@ -52,7 +52,7 @@ namespace Valravik
 
         private void InnerShow(int headId, string playerName, long curChips, long totalChips, bool showTotal)
         {
-            var headSpt = ZyUiManager.GetUserHeadSpt(headId);
+            var headSpt = HeadIconUtil.GetHeadIcon(headId);
             if (m_HeadImgH != null)
             {
                 m_HeadImgH.sprite = headSpt;
@@ -63,27 +63,27 @@ namespace Valravik
             }
             if (m_PlayerNameTxtH != null)
             {
-                Utils.RefreshTextWithLengthLimited(m_PlayerNameTxtH, playerName, 32);
+                UITools.SetTextFit(m_PlayerNameTxtH, playerName, 32);
             }
             if (m_PlayerNameTxtV != null)
             {
-                Utils.RefreshTextWithLengthLimited(m_PlayerNameTxtV, playerName, 32);
+                UITools.SetTextFit(m_PlayerNameTxtV, playerName, 32);
             }
             if (m_CurChipsTxtH != null)
             {
-                Utils.RefreshTextWithLimitStringWith(m_CurChipsTxtH, curChips, true, 18);
+                UITools.SetNumberText(m_CurChipsTxtH, curChips, true, 18);
             }
             if (m_CurChipsTxtV != null)
             {
-                Utils.RefreshTextWithLimitStringWith(m_CurChipsTxtV, curChips, true, 18);
+                UITools.SetNumberText(m_CurChipsTxtV, curChips, true, 18);
             }
             if (m_TotalChipsTxtH != null)
             {
-                Utils.RefreshTextWithLimitStringWith(m_TotalChipsTxtH, totalChips, true, 18);
+                UITools.SetNumberText(m_TotalChipsTxtH, totalChips, true, 18);
             }
             if (m_TotalChipsTxtV != null)
             {
-                Utils.RefreshTextWithLimitStringWith(m_TotalChipsTxtV, totalChips, true, 18);
+                UITools.SetNumberText(m_TotalChipsTxtV, totalChips, true, 18);
             }
             if (m_TotalChipsRootH != null)
             {
@@ -132,7 +132,7 @@ namespace Valravik
 
         private void InnerHide()
         {
-            SoundManager.GetInstance().SoundBtnClick(Game42LocManager.GetInstance().PlaySound(BoardPlaySound.UICLOSE));
+            SoundManager.GetInstance().PlaySound(Game42LocManager.GetInstance().GetSoundPath(SoundIndex.UICLOSE));
             m_RootH.DOAnchorPosX(555, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
                 
@@ -147,7 +147,7 @@ namespace Valravik
             m_CloseMaskBtnH.image.DOColor(maskColor, 0.2f).SetDelay(0.3f).OnComplete(() =>
             {
                 _ptr = null;
-                ZyUiManager.DestroyUIPrefab(ZyUiManager.CacheRootCanvas);
+                MLPanelMgr.Close(MLPanelMgr.Game42Profile);
             });
             m_CloseMaskBtnV.image.DOColor(maskColor, 0.2f).SetDelay(0.3f);
         }
@@ -174,7 +174,7 @@ namespace Valravik
 
         private void OnClosePageBtnClicked()
         {
-            SoundManager.GetInstance().SoundBtnClick(LmAccountInfoManager.BTN_CLOSE);
+            SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
             InnerHide();
         }
 

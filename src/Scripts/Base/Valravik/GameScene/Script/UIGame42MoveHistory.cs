@@ -35,7 +35,7 @@ namespace Valravik
 		// sit down
 		internal static void grh(string name )
 		{
-		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_SITDOWN);
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_SITDOWN);
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
 		    grm( tmpStr );
 		}
@@ -44,7 +44,7 @@ namespace Valravik
 		internal static void grj(int gameNum )
 		{
 		    grm(string.Empty);
-		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_GAME_START);
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_GAME_START);
 		    tmpStr = tmpStr.Replace(KEY_GAME_NUM, gameNum.ToString());
 		    tmpStr += "\n";
 		    grm( tmpStr );
@@ -53,7 +53,7 @@ namespace Valravik
 		internal static void bebt(int gameNum)
 		{
 		    grm(string.Empty);
-		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_GAME_START);
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_GAME_START);
 		    tmpStr = tmpStr.Replace(KEY_GAME_NUM, gameNum.ToString());
 		    tmpStr += "\n";
 		    grm( tmpStr );
@@ -61,7 +61,7 @@ namespace Valravik
 		// sit down
 		internal static void bebr(string name)
 		{
-		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_SITDOWN);
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_SITDOWN);
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
 		    grm( tmpStr );
 		}
@@ -69,7 +69,7 @@ namespace Valravik
 		// stand up
 		internal static void gri(string name )
 		{
-		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_STANDUP);
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_STANDUP);
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
 		    grm( tmpStr );
 		}
@@ -77,26 +77,26 @@ namespace Valravik
 		// ex.stand up
 		internal static void bebs(string name)
 		{
-		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_STANDUP);
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_STANDUP);
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
 		    grm( tmpStr );
 		}
 
 		// play
-		internal static void grl(string name, jp state, int card, string extra, long money, long fee)
+		internal static void grl(string name, TPBetState state, int card, string extra, long money, long fee)
 		{
 		    string tmpStr = string.Empty;
 		    switch (state)
 		    {
-		    case jp.enTPBetState_WAIT:
+		    case TPBetState.enTPBetState_WAIT:
 		         break;
-		    case jp.enTPBetState_PLAY:
-		        tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_PLAY);
-		        int[] cards = UIGame42Card.glj(card);
+		    case TPBetState.enTPBetState_PLAY:
+		        tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_PLAY);
+		        int[] cards = UIGame42Card.SplitValue(card);
 		        tmpStr = tmpStr.Replace(KEY_CARD, cards[0].ToString() + " / " + cards[1].ToString());
 		         break;
-		    case jp.enTPBetState_PASS:
-		        tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_PASS);
+		    case TPBetState.enTPBetState_PASS:
+		        tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_PASS);
 		         break;
 		    default:
 		         break;
@@ -105,20 +105,20 @@ namespace Valravik
 			grm( tmpStr );
 		}
 		// ex.play
-		internal static void bebv(string name, jp state, int card, string extra, long money, long fee)
+		internal static void bebv(string name, TPBetState state, int card, string extra, long money, long fee)
 		{
 		    string tmpStr = string.Empty;
 		    switch (state)
 		    {
-		        case jp.enTPBetState_WAIT:
+		        case TPBetState.enTPBetState_WAIT:
 		             break;
-		        case jp.enTPBetState_PLAY:
-		            tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_PLAY);
-		            int[] cards = UIGame42Card.glj(card);
+		        case TPBetState.enTPBetState_PLAY:
+		            tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_PLAY);
+		            int[] cards = UIGame42Card.SplitValue(card);
 		            tmpStr = tmpStr.Replace(KEY_CARD, cards[0].ToString() + " / " + cards[1].ToString());
 		             break;
-		        case jp.enTPBetState_PASS:
-		            tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_PASS);
+		        case TPBetState.enTPBetState_PASS:
+		            tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_PASS);
 		             break;
 		        default:
 		             break;
@@ -129,29 +129,29 @@ namespace Valravik
 		// win & lose
 		internal static void grk(string name, int type, long money, long fee)
 		{
-		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_WIN);
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_WIN);
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
-		    tmpStr = tmpStr.Replace(KEY_MONEY, mv.bdq( money));
+		    tmpStr = tmpStr.Replace(KEY_MONEY, MoneyUtil.FormatMoney( money));
 		    grm( tmpStr );
 		}
 		// ex.win lose
 		internal static void bebu(string name, int type, long money, long fee)
 		{
-		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().hed(o.KEY_VALRAVIK_MOVEHISTORY_WIN);
+		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_WIN);
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
-		    tmpStr = tmpStr.Replace(KEY_MONEY, mv.bdq( money));
+		    tmpStr = tmpStr.Replace(KEY_MONEY, MoneyUtil.FormatMoney( money));
 		    grm( tmpStr );
 		    }
 
 		internal static void grm(string entry )
 		{
-		    if ( _Move_History.Count >= oi.bya + 1 ) {
+		    if ( _Move_History.Count >= UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT + 1 ) {
 		        _Move_History[_index] = entry;
-		        _index = (++_index > oi.bya) ? 1 : _index ;
-		        if ( _Move_History.Count == oi.bya )
+		        _index = (++_index > UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT) ? 1 : _index ;
+		        if ( _Move_History.Count == UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT )
 					_Move_History.Add( _index.ToString() );
 		        else {
-					_Move_History[oi.bya] = _index.ToString();
+					_Move_History[UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT] = _index.ToString();
 		            }
 				_Move_History[0] = "UnDone";
 		        } else {
@@ -163,13 +163,13 @@ namespace Valravik
 
 		internal static void bebw(string entry)
 		{
-		    if ( _Move_History.Count >= oi.bya + 1 ) {
+		    if ( _Move_History.Count >= UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT + 1 ) {
 		        _Move_History[_index] = entry;
-		        _index = (++_index > oi.bya) ? 1 : _index ;
-		        if ( _Move_History.Count == oi.bya )
+		        _index = (++_index > UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT) ? 1 : _index ;
+		        if ( _Move_History.Count == UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT )
 					_Move_History.Add( _index.ToString() );
 		        else {
-					_Move_History[oi.bya] = _index.ToString();
+					_Move_History[UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT] = _index.ToString();
 		            }
 				_Move_History[0] = "UnDone";
 		        } else {

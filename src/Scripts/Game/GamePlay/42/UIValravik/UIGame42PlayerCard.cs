@@ -57,7 +57,7 @@ namespace Valravik
         List<Vector2>    _cardPstLst = new List<Vector2>();
         List<UIGame42Card> _cardsDragDisLst = new List<UIGame42Card>();
         
-        UIGame42CardTable.eType _curChoiceType = UIGame42CardTable.eType.Mid;
+        UIGame42CardTable.PutSide _curChoiceType = UIGame42CardTable.PutSide.Mid;
 
         bool             _isFirstTurn;
         int              _tableLeftPutPoint;
@@ -67,7 +67,7 @@ namespace Valravik
         Vector3          _rightPutPst;
         bool             _isMyDragTurn;
 
-        UIWhirlScp.eType _curForwardType;
+        UIWhirlScp.Type _curForwardType;
         int[]            _cards;
         eDragType        _curDragType = eDragType.Hand;
 
@@ -82,7 +82,7 @@ namespace Valravik
         ///     <param name="a"></param>
         /// </summary>
         /// <param name="a"></param>
-        internal void Init(UIWhirlScp.eType a)
+        internal void Init(UIWhirlScp.Type a)
         {
             _curForwardType = a;
 
@@ -103,8 +103,8 @@ namespace Valravik
                 for (int i = 0; i < m_CardDragAry.Length; i++)
                 {
                     _cardPstLst.Add(startPst + cardInterval * i);
-                    m_CardDragAry[i].SetCenterPst(_cardPstLst[i]);
-                    _cardWorldPst.Add(m_CardDragAry[i].GetCenterWorldPst() + cardHalfSize);
+                    m_CardDragAry[i].SetAnchoredPosition(_cardPstLst[i]);
+                    _cardWorldPst.Add(m_CardDragAry[i].GetWorldPosition() + cardHalfSize);
                 }
             }
 
@@ -122,7 +122,7 @@ namespace Valravik
                 }
             }
 
-            _cardHeight = (drag == null) ? 0 : drag.GetComponent<UIGame42Card>().GetCardSize().y * 2 * transform.lossyScale.y;
+            _cardHeight = (drag == null) ? 0 : drag.GetComponent<UIGame42Card>().GetHalfSize().y * 2 * transform.lossyScale.y;
 
             for (int i = 0; i < m_CardDisplayAry.Length; i++)
             {
@@ -135,7 +135,7 @@ namespace Valravik
         /// 重新初始化玩家手牌显示
         /// </summary>
         /// <param name="a"></param>
-        internal void RInit(UIWhirlScp.eType a)
+        internal void RInit(UIWhirlScp.Type a)
         {
             _curForwardType = a;
 
@@ -156,8 +156,8 @@ namespace Valravik
                 for (int i = 0; i < m_CardDragAry.Length; i++)
                 {
                     _cardPstLst.Add(startPst + cardInterval * i);
-                    m_CardDragAry[i].SetCenterPst(_cardPstLst[i]);
-                    _cardWorldPst.Add(m_CardDragAry[i].GetCenterWorldPst() + cardHalfSize);
+                    m_CardDragAry[i].SetAnchoredPosition(_cardPstLst[i]);
+                    _cardWorldPst.Add(m_CardDragAry[i].GetWorldPosition() + cardHalfSize);
                 }
             }
 
@@ -175,7 +175,7 @@ namespace Valravik
                 }
             }
 
-            _cardHeight = (drag == null) ? 0 : drag.GetComponent<UIGame42Card>().GetCardSize().y * 2 * transform.lossyScale.y;
+            _cardHeight = (drag == null) ? 0 : drag.GetComponent<UIGame42Card>().GetHalfSize().y * 2 * transform.lossyScale.y;
 
             for (int i = 0; i < m_CardDisplayAry.Length; i++)
             {
@@ -201,11 +201,11 @@ namespace Valravik
                 for (int i = 0; i < m_CardDragAry.Length; i++)
                 {
                     _cardPstLst.Add(startPst + cardInterval * i);
-                    m_CardDragAry[i].SetCenterPst(_cardPstLst[i]);
-                    _cardWorldPst.Add(m_CardDragAry[i].GetCenterWorldPst() + cardHalfSize);
+                    m_CardDragAry[i].SetAnchoredPosition(_cardPstLst[i]);
+                    _cardWorldPst.Add(m_CardDragAry[i].GetWorldPosition() + cardHalfSize);
                 }
 
-                _cardHeight = m_CardDragAry[0].GetCardSize().y * 2 * transform.lossyScale.y;
+                _cardHeight = m_CardDragAry[0].GetHalfSize().y * 2 * transform.lossyScale.y;
             }
         }
 
@@ -221,12 +221,12 @@ namespace Valravik
             _curCardDragIndex = a;
 
             _curDragType = eDragType.Hand;
-            m_CardDragAry[a].SetCardAhead();
+            m_CardDragAry[a].transform.SetAsLastSibling();
 
             _cardsDragDisLst.Clear();
             for (int i = 0; i < m_CardDragAry.Length; i++)
             {
-                if (m_CardDragAry[i].IsDisplay())
+                if (m_CardDragAry[i].IsShown())
                 {
                     _cardsDragDisLst.Add(m_CardDragAry[i]);
                 }
@@ -237,14 +237,14 @@ namespace Valravik
                 if (_isFirstTurn)
                 {
                     var a1 = new GAPLEProto.cardPutInTable();
-                    a1.card = m_CardDragAry[a].GetCard();
+                    a1.card = m_CardDragAry[a].Number;
                     a1.connectType = GetPutCardType(m_CardDragAry[a]);
 
-                    var outArr = UIGame42Root.Instance().GetChoicePuts(a1, null, null);
+                    var outArr = UIGame42Root.GetInstance().GetChoicePuts(a1, null, null);
 
                     if (outArr[0] != null)
                     {
-                        _midPutPst = _curForwardType == UIWhirlScp.eType.Self ? outArr[0][0] : outArr[0][1];
+                        _midPutPst = _curForwardType == UIWhirlScp.Type.Horizontal ? outArr[0][0] : outArr[0][1];
                     }
                     else
                     {
@@ -261,29 +261,29 @@ namespace Valravik
                     if (GetPutCardType(m_CardDragAry[a], _tableLeftPutPoint, true, ref connectType))
                     {
                         a1 = new GAPLEProto.cardPutInTable();
-                        a1.card = m_CardDragAry[a].GetCard();
+                        a1.card = m_CardDragAry[a].Number;
                         a1.connectType = connectType;
                     }
 
                     if (GetPutCardType(m_CardDragAry[a], _tableRightPutPoint, false, ref connectType))
                     {
                         a2 = new GAPLEProto.cardPutInTable();
-                        a2.card = m_CardDragAry[a].GetCard();
+                        a2.card = m_CardDragAry[a].Number;
                         a2.connectType = connectType;
                     }
 
-                    var outArr = UIGame42Root.Instance().GetChoicePuts(null, a1, a2);
+                    var outArr = UIGame42Root.GetInstance().GetChoicePuts(null, a1, a2);
 
                     _leftPutPst = _rightPutPst = Vector3.one * 7777;
 
                     if (outArr[1] != null)
                     {
-                        _leftPutPst = _curForwardType == UIWhirlScp.eType.Self ? outArr[1][0] : outArr[1][1];
+                        _leftPutPst = _curForwardType == UIWhirlScp.Type.Horizontal ? outArr[1][0] : outArr[1][1];
                     }
 
                     if (outArr[2] != null)
                     {
-                        _rightPutPst = _curForwardType == UIWhirlScp.eType.Self ? outArr[2][0] : outArr[2][1];
+                        _rightPutPst = _curForwardType == UIWhirlScp.Type.Horizontal ? outArr[2][0] : outArr[2][1];
                     }
                 }
             }
@@ -324,7 +324,7 @@ namespace Valravik
             }
             else
             {
-                UIGame42Root.Instance().ShowChoiceGo(UIGame42CardTable.eType.None);
+                UIGame42Root.GetInstance().ShowChoiceGo(UIGame42CardTable.PutSide.None);
             }
         }
 
@@ -379,9 +379,9 @@ namespace Valravik
                     _cardsDragDisLst.Remove(m_CardDragAry[index]);
 
                     isPutOut = true;
-                    putCard = m_CardDragAry[index].GetCard();
+                    putCard = m_CardDragAry[index].Number;
 
-                    yield return UIGame42Root.Instance().CardApproachTable(_curChoiceType, m_CardDragAry[index].GetCard(), pst, _curForwardType);
+                    yield return UIGame42Root.GetInstance().CardApproachTable(_curChoiceType, m_CardDragAry[index].Number, pst, _curForwardType);
                 }
                 else
                 {
@@ -394,14 +394,14 @@ namespace Valravik
                         _cardsDragDisLst.Insert(newIndex, m_CardDragAry[index]);
                     }
 
-                    _cardsDragDisLst[dragIndex].SetUseDragPst();
-                    _cardsDragDisLst[dragIndex].SetCenterWorldPst(pst);
+                    _cardsDragDisLst[dragIndex].ShowFront();
+                    _cardsDragDisLst[dragIndex].SetPosition(pst);
                 }
             }
             else
             {
-                _cardsDragDisLst[dragIndex].SetUseDragPst();
-                _cardsDragDisLst[dragIndex].SetCenterWorldPst(pst);
+                _cardsDragDisLst[dragIndex].ShowFront();
+                _cardsDragDisLst[dragIndex].SetPosition(pst);
             }
 
             MoveCardToSequenceAry();
@@ -418,7 +418,7 @@ namespace Valravik
             if (putCard != -1)
             {
                 // 显示完成后通知UIGame42View
-                UIGame42Root.Instance().ShowOutCardEnd(_curChoiceType, putCard, pst);
+                UIGame42Root.GetInstance().ShowOutCardEnd(_curChoiceType, putCard, pst);
             }
 
             if (onDragEndCardSync != null)
@@ -426,7 +426,7 @@ namespace Valravik
                 var myCards = new int[_cardsDragDisLst.Count];
                 for (int i = 0; i < _cardsDragDisLst.Count; i++)
                 {
-                    myCards[i] = _cardsDragDisLst[i].GetCard();
+                    myCards[i] = _cardsDragDisLst[i].Number;
                 }
 
                 onDragEndCardSync(myCards);
@@ -437,7 +437,7 @@ namespace Valravik
 
             if (!isPutOut)
             {
-                UIGame42Root.Instance().DisableMyHandDrag();
+                UIGame42Root.GetInstance().DisableMyHandDrag();
             }
 
             _dragEndCor = null;
@@ -458,7 +458,7 @@ namespace Valravik
 
             for (int i = 0; i < _cardsDragDisLst.Count; i++)
             {
-                _cardMoveSeq.Insert(0, _cardsDragDisLst[i].SetCenterPstDoTween(_cardPstLst[i], 0.2f));
+                _cardMoveSeq.Insert(0, _cardsDragDisLst[i].TweenAnchoredPosition(_cardPstLst[i], 0.2f));
             }
 
             _cardMoveSeq.SetDelay(delay);
@@ -512,7 +512,7 @@ namespace Valravik
         {
             for (int i = 0; i < m_CardDragAry.Length; i++)
             {
-                m_CardDragAry[i].SetCenterPst(_cardPstLst[i]);
+                m_CardDragAry[i].SetAnchoredPosition(_cardPstLst[i]);
             }
         }
 
@@ -618,8 +618,8 @@ namespace Valravik
 
             if (_isFirstTurn)
             {
-                _curChoiceType = UIGame42CardTable.eType.Mid;
-                UIGame42Root.Instance().ShowChoiceGo(UIGame42CardTable.eType.Mid);
+                _curChoiceType = UIGame42CardTable.PutSide.Mid;
+                UIGame42Root.GetInstance().ShowChoiceGo(UIGame42CardTable.PutSide.Mid);
             }
             else
             {
@@ -627,13 +627,13 @@ namespace Valravik
                 var dis2 = Vector3.Distance(b, _rightPutPst);
                 if (dis1 < dis2)
                 {
-                    _curChoiceType = UIGame42CardTable.eType.Left;
-                    UIGame42Root.Instance().ShowChoiceGo(UIGame42CardTable.eType.Left);
+                    _curChoiceType = UIGame42CardTable.PutSide.Left;
+                    UIGame42Root.GetInstance().ShowChoiceGo(UIGame42CardTable.PutSide.Left);
                 }
                 else
                 {
-                    _curChoiceType = UIGame42CardTable.eType.Right;
-                    UIGame42Root.Instance().ShowChoiceGo(UIGame42CardTable.eType.Right);
+                    _curChoiceType = UIGame42CardTable.PutSide.Right;
+                    UIGame42Root.GetInstance().ShowChoiceGo(UIGame42CardTable.PutSide.Right);
                 }
             }
         }
@@ -645,11 +645,11 @@ namespace Valravik
         /// <param name="a"></param>
         GAPLEProto.CardConnectType GetPutCardType(UIGame42Card a)
         {
-            if (a.GetCardNumber1() == a.GetCardNumber2())
+            if (a.FirstPips == a.SecondPips)
             {
                 return GAPLEProto.CardConnectType.BOTH; ;
             }
-            else if (a.GetCardNumber1() < a.GetCardNumber2())
+            else if (a.FirstPips < a.SecondPips)
             {
                 return GAPLEProto.CardConnectType.LEFT;
             }
@@ -670,16 +670,16 @@ namespace Valravik
         /// <param name="isLeftPoint"></param>
         bool GetPutCardType(UIGame42Card a, int point, bool isLeftPoint, ref GAPLEProto.CardConnectType type)
         {
-            if (a.GetCardNumber1() != point && a.GetCardNumber2() != point)
+            if (a.FirstPips != point && a.SecondPips != point)
             {
                 return false;
             }
 
-            if (a.GetCardNumber1() == a.GetCardNumber2())
+            if (a.FirstPips == a.SecondPips)
             {
                 type = GAPLEProto.CardConnectType.BOTH;
             }
-            else if (a.GetCardNumber1() == point)
+            else if (a.FirstPips == point)
             {
                 type = isLeftPoint ? GAPLEProto.CardConnectType.RIGHT : GAPLEProto.CardConnectType.LEFT;
             }
@@ -705,9 +705,9 @@ namespace Valravik
             var aLen = Mathf.Min(m_CardDragAry.Length, a.Length);
             for (int i = 0; i < aLen; i++)
             {
-                m_CardDragAry[i].Display();
-                m_CardDragAry[i].SetUseDragPst();
-                m_CardDragAry[i].SetCard(a[i]);
+                m_CardDragAry[i].Show();
+                m_CardDragAry[i].ShowFront();
+                m_CardDragAry[i].SetValue(a[i]);
             }
 
             for (int i = aLen; i < m_CardDragAry.Length; i++)
@@ -738,15 +738,15 @@ namespace Valravik
 
             for (int i = 0; i < m_CardDragAry.Length; i++)
             {
-                if (m_CardDragAry[i].GetCardNumber1() == b || m_CardDragAry[i].GetCardNumber1() == c
-                    || m_CardDragAry[i].GetCardNumber2() == b || m_CardDragAry[i].GetCardNumber2() == c
+                if (m_CardDragAry[i].FirstPips == b || m_CardDragAry[i].FirstPips == c
+                    || m_CardDragAry[i].SecondPips == b || m_CardDragAry[i].SecondPips == c
                     || _isFirstTurn)
                 {
-                    m_CardDragAry[i].SetUseDragPst();
+                    m_CardDragAry[i].ShowFront();
                 }
                 else
                 {
-                    m_CardDragAry[i].Halt();
+                    m_CardDragAry[i].ShowFrontMasked();
                 }
             }
         }
@@ -774,7 +774,7 @@ namespace Valravik
 
             for (int i = 0; i < m_CardDragAry.Length; i++)
             {
-                m_CardDragAry[i].SetUseDragPst();
+                m_CardDragAry[i].ShowFront();
             }
         }
 
@@ -795,7 +795,7 @@ namespace Valravik
             _cardsDragDisLst.Clear();
             for (int i = 0; i < m_CardDragAry.Length; i++)
             {
-                if (m_CardDragAry[i].IsDisplay())
+                if (m_CardDragAry[i].IsShown())
                 {
                     _cardsDragDisLst.Add(m_CardDragAry[i]);
                 }
@@ -831,9 +831,9 @@ namespace Valravik
             var aLen = a == null ? 0 : Mathf.Min(m_CardDisplayAry.Length, a.Length);
             for (int i = 0; i < aLen; i++)
             {
-                m_CardDisplayAry[i].SetCard(a[i]);
-                m_CardDisplayAry[i].Display();
-                m_CardDisplayAry[i].Halt();
+                m_CardDisplayAry[i].SetValue(a[i]);
+                m_CardDisplayAry[i].Show();
+                m_CardDisplayAry[i].ShowFrontMasked();
             }
 
             for (int i = aLen; i < m_CardDisplayAry.Length; i++)
@@ -910,12 +910,12 @@ namespace Valravik
                 return null;
             }
 
-            m_FlyCard.Display();
+            m_FlyCard.Show();
             m_FlyCard.ShowBack();
 
-            m_FlyCard.SetCenterPst(Vector2.zero);
-            m_FlyCard.SetCenterLocPosition(Vector3.zero);
-            m_FlyCard.SetCenterLocScale(Vector3.one);
+            m_FlyCard.SetAnchoredPosition(Vector2.zero);
+            m_FlyCard.transform.localPosition = Vector3.zero;
+            m_FlyCard.SetScale(Vector3.one);
 
             m_FlyCard.transform.parent.SetParent(m_CardDragAry[a].transform.parent);
             m_FlyCard.transform.parent.position = m_CardDragAry[a].transform.position;
@@ -942,11 +942,11 @@ namespace Valravik
                 return null;
             }
 
-            m_FlyCard.Display();
+            m_FlyCard.Show();
             m_FlyCard.ShowBack();
 
-            m_FlyCard.SetCenterPst(Vector2.zero);
-            m_FlyCard.SetCenterLocPosition(Vector3.zero);
+            m_FlyCard.SetAnchoredPosition(Vector2.zero);
+            m_FlyCard.transform.localPosition = Vector3.zero;
 
             var cntRoot = m_HandCardCntTxt.transform.parent;
             m_FlyCard.transform.parent.SetParent(cntRoot.parent);
@@ -984,8 +984,8 @@ namespace Valravik
 
             for (int i = 0; i < a; i++)
             {
-                m_CardDragAry[i].Display();
-                m_CardDragAry[i].SetUseDragPst();
+                m_CardDragAry[i].Show();
+                m_CardDragAry[i].ShowFront();
             }
         }
 
@@ -1004,7 +1004,7 @@ namespace Valravik
 
             for (int i = 0; i < a; i++)
             {
-                m_CardDragAry[i].Display();
+                m_CardDragAry[i].Show();
             }
 
             for (int i = a; i < m_CardDragAry.Length; i++)
@@ -1028,7 +1028,7 @@ namespace Valravik
 
             for (int i = 0; i < a; i++)
             {
-                m_CardDragAry[i].Display();
+                m_CardDragAry[i].Show();
                 m_CardDragAry[i].ShowBack();
             }
 

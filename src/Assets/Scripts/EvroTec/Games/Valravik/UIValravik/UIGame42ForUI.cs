@@ -42,7 +42,7 @@ internal class UIGame42ForUI : MonoBehaviour
     {
         var cardsTransforms = new Transform[2];
         if (m_CardStartAni != null) {
-            cardsTransforms = m_CardStartAni.GiveTransform();
+            cardsTransforms = m_CardStartAni.gra();
         }
 
         if (cardsTransforms[0] == null) {
@@ -65,7 +65,7 @@ internal class UIGame42ForUI : MonoBehaviour
     {
         var cardsTransforms = new Transform[2];
         if (m_CardStartAni != null) {
-            cardsTransforms = m_CardStartAni.GiveTransform();
+            cardsTransforms = m_CardStartAni.gra();
         }
 
         if (cardsTransforms[0] == null) {
@@ -105,8 +105,8 @@ internal class UIGame42ForUI : MonoBehaviour
 
     private void ClickChatBtn()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().AddClip(
-        LMMonoSingleton<Game42LocManager>.GetInstance().GetSound(BTSoundType.CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
+        LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundIndex.CLICK));
 
         UIGame42ChatPage.Show();
     }
@@ -117,7 +117,7 @@ internal class UIGame42ForUI : MonoBehaviour
     /// <param name="num">Количество секунд отсчета</param>
     internal void DisplayRoundNum(int num)
     {
-        var round = (byte)Helper.GetSafeByte(num);
+        var round = (byte)Mathf.Clamp(num, 0, 255);
 
         _countdownTwSeq?.Kill();
 
@@ -137,18 +137,18 @@ internal class UIGame42ForUI : MonoBehaviour
             if (m_WaitCountdownTxtH != null) {
                 _countdownTwSeq.Insert(round - index,
                                        m_WaitCountdownTxtH.rectTransform.DOScale(1.2f, 0.15f).SetLoops(2, LoopType.Yoyo).OnStart(() =>
-                                           m_WaitCountdownTxtH.SetNumPoolTxt(index, false)));
+                                           m_WaitCountdownTxtH.SetTextShowWithPoint(index, false)));
             }
 
             if (m_WaitCountdownTxtV != null) {
                 _countdownTwSeq.Insert(round - index,
                                         m_WaitCountdownTxtV.rectTransform.DOScale(1.2f, 0.15f).SetLoops(2, LoopType.Yoyo).OnStart(() =>
-                                                               m_WaitCountdownTxtV.SetNumPoolTxt(index, false)));
+                                                               m_WaitCountdownTxtV.SetTextShowWithPoint(index, false)));
             }
 
             _countdownTwSeq.AppendCallback(() => {
-                LMMonoSingleton<SoundManager>.GetInstance().AddClip(
-                LMMonoSingleton<Game42LocManager>.GetInstance().GetSound(BTSoundType.START_COUNTDOWN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
+                LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundIndex.START_COUNTDOWN));
             });
             _countdownTwSeq.AppendInterval(0.8f);
         }
@@ -171,10 +171,10 @@ internal class UIGame42ForUI : MonoBehaviour
     /// <param name="idComn"></param>
     internal void DisplayPeriode(int level, string idComn)
     {
-        var text = Helper.GetLevelText(level) + " " + idComn.PadLeft(3, '0');
+        var text = UITools.GetRoomTypeName((RoomType)level) + " " + idComn.PadLeft(3, '0');
 
-        Helper.SetVisualizeText(m_RoomIdTxtH, text);
-        Helper.SetVisualizeText(m_RoomIdTxtV, text);
+        UITools.SetTextFit(m_RoomIdTxtH, text);
+        UITools.SetTextFit(m_RoomIdTxtV, text);
     }
 
     /// <summary>
@@ -184,10 +184,10 @@ internal class UIGame42ForUI : MonoBehaviour
     /// <param name="idComn"></param>
     internal void DisplayRoomId(int level, string idComn)
     {
-        var text = Helper.GetLevelText(level) + " " + idComn.PadLeft(3, '0');
+        var text = UITools.GetRoomTypeName((RoomType)level) + " " + idComn.PadLeft(3, '0');
 
-        Helper.SetVisualizeText(m_RoomIdTxtH, text);
-        Helper.SetVisualizeText(m_RoomIdTxtV, text);
+        UITools.SetTextFit(m_RoomIdTxtH, text);
+        UITools.SetTextFit(m_RoomIdTxtV, text);
     }
 
     /// <summary>
@@ -196,7 +196,7 @@ internal class UIGame42ForUI : MonoBehaviour
     /// <param name="num"></param>
     internal void DisplayCountDown(int num)
     {
-        var round = (byte)Helper.GetSafeByte(num);
+        var round = (byte)Mathf.Clamp(num, 0, 255);
 
         _countdownTwSeq?.Kill();
 
@@ -216,25 +216,25 @@ internal class UIGame42ForUI : MonoBehaviour
             if (m_WaitCountdownTxtH != null) {
                 _countdownTwSeq.Insert(round - index,
                                         m_WaitCountdownTxtH.rectTransform.DOScale(1.2f, 0.15f).SetLoops(2, LoopType.Yoyo).OnStart(() =>
-                                            m_WaitCountdownTxtH.SetNumPoolTxt(index, false)));
+                                            m_WaitCountdownTxtH.SetTextShowWithPoint(index, false)));
             }
 
             if (m_WaitCountdownTxtV != null) {
                 _countdownTwSeq.Insert(round - index,
                                         m_WaitCountdownTxtV.rectTransform.DOScale(1.2f, 0.15f).SetLoops(2, LoopType.Yoyo).OnStart(() =>
-                                                               m_WaitCountdownTxtV.SetNumPoolTxt(index, false)));
+                                                               m_WaitCountdownTxtV.SetTextShowWithPoint(index, false)));
             }
 
 
 
 
             _countdownTwSeq.AppendCallback(() => {
-                                               LMMonoSingleton<SoundManager>.GetInstance().AddClip(
+                                               LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
                                                                                                    LMMonoSingleton<
                                                                                                    Game42LocManager>.GetInstance(
                                                                                                                                  ).
-                                                                                                   GetSound(
-                                                                                                            BTSoundType
+                                                                                                   GetSoundPath(
+                                                                                                            SoundIndex
                                                                                                                 .START_COUNTDOWN));
                                            });
             _countdownTwSeq.AppendInterval(0.8f);
@@ -257,10 +257,10 @@ internal class UIGame42ForUI : MonoBehaviour
     /// <param name="cash"></param>
     internal void DisplayBind(int cash)
     {
-        var value = "<color=#ECABFFFF>Bind: </color>" + Helper.CentsToDollars(cash);
+        var value = "<color=#ECABFFFF>Bind: </color>" + MoneyUtil.FormatMoney(cash);
 
-        Helper.SetVisualizeText(m_BindTxtH, value);
-        Helper.SetVisualizeText(m_BindTxtV, value);
+        UITools.SetTextFit(m_BindTxtH, value);
+        UITools.SetTextFit(m_BindTxtV, value);
     }
 
     /// <summary>
@@ -272,7 +272,7 @@ internal class UIGame42ForUI : MonoBehaviour
     {
         //Добавляем предыдущие карточки, которых не хватило для доигрывания.
         if (m_CardStartAni != null) {
-            yield return m_CardStartAni.DisplayPrevPlayerCardSelect();
+            yield return m_CardStartAni.grb();
         }
     }
 
@@ -284,8 +284,8 @@ internal class UIGame42ForUI : MonoBehaviour
     {
         var text = "P : " + num;
 
-        Helper.SetVisualizeText(m_PeriodeTxtH, text);
-        Helper.SetVisualizeText(m_PeriodeTxtV, text);
+        UITools.SetTextFit(m_PeriodeTxtH, text);
+        UITools.SetTextFit(m_PeriodeTxtV, text);
     }
 
     /// <summary>
@@ -309,10 +309,10 @@ internal class UIGame42ForUI : MonoBehaviour
     /// <param name="cash"></param>
     internal void DisplayBet(int cash)
     {
-        var value = "<color=#ECABFFFF>Bind: </color>" + Helper.CentsToDollars(cash);
+        var value = "<color=#ECABFFFF>Bind: </color>" + MoneyUtil.FormatMoney(cash);
 
-        Helper.SetVisualizeText(m_BindTxtH, value);
-        Helper.SetVisualizeText(m_BindTxtV, value);
+        UITools.SetTextFit(m_BindTxtH, value);
+        UITools.SetTextFit(m_BindTxtV, value);
     }
 
     /// <summary>
@@ -323,16 +323,16 @@ internal class UIGame42ForUI : MonoBehaviour
     {
         var text = "P : " + num;
 
-        Helper.SetVisualizeText(m_PeriodeTxtH, text);
-        Helper.SetVisualizeText(m_PeriodeTxtV, text);
+        UITools.SetTextFit(m_PeriodeTxtH, text);
+        UITools.SetTextFit(m_PeriodeTxtV, text);
     }
 
     private void ClickBackBtn()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().AddClip(
-        LMMonoSingleton<Game42LocManager>.GetInstance().GetSound(BTSoundType.CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
+        LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundIndex.CLICK));
 
-        UIGame42BackPage.Show();
+        UIGame42BackPage.OpenValravik();
     }
 
     /// <summary>
@@ -341,7 +341,7 @@ internal class UIGame42ForUI : MonoBehaviour
     internal IEnumerator ReadyForPlay()
     {
         if (m_CardStartAni != null) {
-            yield return m_CardStartAni.DisplayPrevPlayerCardSelect();
+            yield return m_CardStartAni.grb();
         }
     }
 
@@ -351,7 +351,7 @@ internal class UIGame42ForUI : MonoBehaviour
     internal void CalsCardFinalPosition()
     {
         if (m_CardStartAni != null) {
-            m_CardStartAni.CalculateFinalPosition();
+            m_CardStartAni.gqz();
         }
     }
 
@@ -361,7 +361,7 @@ internal class UIGame42ForUI : MonoBehaviour
     internal void ResetCardFinalPosition()
     {
         if (m_CardStartAni != null) {
-            m_CardStartAni.CalculateFinalPosition();
+            m_CardStartAni.gqz();
         }
     }
 
@@ -383,7 +383,7 @@ internal class UIGame42ForUI : MonoBehaviour
 
         //Вычисляет положение для полетов карточек.
         if (m_CardStartAni != null) {
-            m_CardStartAni.CalculateFinalPosition();
+            m_CardStartAni.gqz();
         }
 
     }
@@ -405,7 +405,7 @@ internal class UIGame42ForUI : MonoBehaviour
 
         //Вычисляет положение для полетов карточек.
         if (m_CardStartAni != null) {
-            m_CardStartAni.CalculateFinalPosition();
+            m_CardStartAni.gqz();
         }
     }
 

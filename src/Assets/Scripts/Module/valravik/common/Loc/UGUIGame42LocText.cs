@@ -13,7 +13,7 @@ namespace Valravik
         {
             if (LMMonoSingleton<Game42LocManager>.GetInstanceWithoutCreate() == null)
                 LMMonoSingleton<Game42LocManager>.GetInstance().Init();
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddObserver(5, OnLocalChange);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(5, OnLocalChange);
         }
 
         void OnEnable()
@@ -24,7 +24,7 @@ namespace Valravik
         void OnDestroy()
         {
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveObserver(5, OnLocalChange);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(5, OnLocalChange);
         }
 
         private void OnLocalChange(int key, object content)

@@ -92,7 +92,7 @@ namespace Valravik
                 return;
             }
 
-            var go = CommonRoot.ShotGo(CommonRoot.GapleResultPage, UILogin.GameType.Gaple.ToString());
+            var go = MLPanelMgr.Show(MLPanelMgr.Game42Result, false);
             if (go != null)
             {
                 _ptr = go.GetComponent<UIGame42ResultPage>();
@@ -226,7 +226,7 @@ namespace Valravik
             float count = (duration / 1000f);
             int floorValue = Mathf.FloorToInt(count);
             int floorTimes = floorValue + 1;
-            WidgetUtil.BitmapNumber(m_CountDown, floorTimes, false);
+            UITools.SetNumberText(m_CountDown, floorTimes, false);
             if (_countDownTw != null)
             {
                 _countDownTw.Kill();
@@ -237,7 +237,7 @@ namespace Valravik
                 if (floorTimes - count > 1)
                 {
                     floorTimes--;
-                    WidgetUtil.BitmapNumber(m_CountDown, floorTimes, false);
+                    UITools.SetNumberText(m_CountDown, floorTimes, false);
                 }
             }, 0, count).SetEase(Ease.Linear).OnComplete(() =>
             {
@@ -263,7 +263,7 @@ namespace Valravik
         {
             if (_ptr != null)
             {
-                CommonRoot.Close(CommonRoot.GapleResultPage);
+                MLPanelMgr.Close(MLPanelMgr.Game42Result);
                 _ptr = null;
             }
         }

@@ -22,9 +22,9 @@ namespace Valravik
         {
             try
             {
-                transform.Find("head").GetComponent<Image>().sprite = CommonRoot.RankingPortraitName(headIconIdx);
-                WidgetUtil.Text(transform.Find("txt_name").GetComponent<Text>(), nickName);
-                WidgetUtil.BitmapNumber(transform.Find("txt_winlose").GetComponent<Text>(), winLoseJetton, true).color = winLoseCol;
+                transform.Find("head").GetComponent<Image>().sprite = HeadIconUtil.GetHeadIcon(headIconIdx);
+                UITools.SetTextFit(transform.Find("txt_name").GetComponent<Text>(), nickName);
+                UITools.SetNumberText(transform.Find("txt_winlose").GetComponent<Text>(), winLoseJetton, true).color = winLoseCol;
 
                 if (winLoseJetton > 0)
                 {
@@ -36,13 +36,13 @@ namespace Valravik
                 int curChildCount = Mathf.Min(cards.Length, childs.Length);
                 for (int i = 0; i < curChildCount; i++)
                 {
-                    childs[i].SetHandCard(cards[i]);
-                    childs[i].SetHandCardSP();
-                    childs[i].ShowUp();
+                    childs[i].SetValue(cards[i]);
+                    childs[i].ShowFront();
+                    childs[i].Show();
                 }
                 for (int i = curChildCount; i < childs.Length; i++)
                 {
-                    childs[i].HoleUp();
+                    childs[i].Hide();
                 }
             }
             catch (Exception e)

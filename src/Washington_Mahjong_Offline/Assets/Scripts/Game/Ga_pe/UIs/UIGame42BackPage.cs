@@ -71,16 +71,16 @@ namespace Valravik
         // Start is called before the first frame update
         void Start()
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(BackLobbyEventId,OnBackLobbyEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(BackGaleEventId,OnBackGaleEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(BackLobbyEventId,OnBackLobbyEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(BackGaleEventId,OnBackGaleEvent);
         }
 
         private void OnDestroy()
         {
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterEvent(BackLobbyEventId,OnBackLobbyEvent);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterEvent(BackGaleEventId,OnBackGaleEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(BackLobbyEventId,OnBackLobbyEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(BackGaleEventId,OnBackGaleEvent);
             }
             mCloseMask = null;
             mCloseMaskV = null;
@@ -107,7 +107,7 @@ namespace Valravik
 
         private void OnBackLobbyEvent(int eventid, object param)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(MahjongResources.voiceUrl_Bubble);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.CloseClick);
             CloseRoot();
         }
 
@@ -118,45 +118,45 @@ namespace Valravik
         private void OnClickBackLobby()
         {
             Debug.LogError("BackLobbyEvent");
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(MahjongResources.voiceUrl_Button);
-            LMMonoSingleton<GameManager>.GetInstance().EnterFunction(NewFunctionType.enFunc_Default);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
+            LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_Default);
             OnClickMessageBoxGoBack();
         }
 
         private void OnClickCloseMask()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(MahjongResources.voiceUrl_Bubble);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.CloseClick);
             CloseRoot();
         }
 
         private void OnClickStandOprMask()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(MahjongResources.voiceUrl_Button);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
 
             //如果我坐下,站起 如果没有坐下,坐下
             bool amIsSit = false;
 
             bool roomIsFull = false;
             string myRoomID = string.Empty;
-            AccountBaseInfo accountBaseInfoObj = LMMonoSingleton<LoginManager>.GetInstance().GetAccBaseInfoObj();
+            ClientProto.AccountBaseInfo accountBaseInfoObj = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (accountBaseInfoObj != null)
             {
                 string accountID = accountBaseInfoObj.id;
 
-                SC_CMD_ROOM_ENTER_body returnRoomUserInfo = LMMonoSingleton<LobbyManager>.GetInstance().BarRoomUserInfo;
+                ClientProto.SC_CMD_ROOM_ENTER_body returnRoomUserInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
                 if (returnRoomUserInfo != null)
                 {
 
                     myRoomID = returnRoomUserInfo.roomid;
                     int chairCount = returnRoomUserInfo.memberlist.Length;
-                    if (chairCount == LMMonoSingleton<LobbyManager>.GetInstance().BarRoomUserInfo.roomInfo.maxmember)
+                    if (chairCount == LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.maxmember)
                     {
                         roomIsFull = true;
                     }
                     //有人是自己(如果有相等的ID,说明我已经坐下了)
                     for (int i = 0; i < chairCount; i++)
                     {
-                        RoomMember members = returnRoomUserInfo.memberlist[i];
+                        ClientProto.RoomMember members = returnRoomUserInfo.memberlist[i];
                         if (members.id == accountID)
                         {
                             amIsSit = true;
@@ -170,17 +170,17 @@ namespace Valravik
             if (amIsSit)
             {
                 CloseRoot();
-                UIGame42Root.Get().StandUpMessages();
+                UIGame42Root.GetInstance().StandUpMessages();
             }
             else if (roomIsFull)
             {
-                GameObject tipsPrefab = UIPrefabHelper.CreatePage(UIPrefabHelper.TipsPagePath(), false);
+                GameObject tipsPrefab = MLPanelMgr.Show(MLPanelMgr.Tips, false);
                 if (tipsPrefab != null)
                 {
                     UITipsPage tipsPage = tipsPrefab.GetComponent<UITipsPage>();
                     if (tipsPage != null)
                     {
-                        string tipsContent = LMMonoSingleton<LocManager>.GetInstance().GetTxtByKey(KeyName.KEY_GAME4_SITDOWN_FAIL_FULL);
+                        string tipsContent = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_SITDOWN_FAIL_FULL);
                         tipsPage.ShowTips(tipsContent, 1f);
                     }
                 }
@@ -188,21 +188,21 @@ namespace Valravik
             else
             {
                 CloseRoot();
-                UIGame42Root.Get().UpDownMessages(1,-1);
+                UIGame42Root.GetInstance().UpDownMessages(1,-1);
             }
         }
 
         private void OnClickQuickSeat()
         {
             LMMonoSingleton<LobbyManager>.GetInstance().QuickJoinRoom = -1;
-            LMMonoSingleton<LobbyManager>.GetInstance().EnterGame("42", LMMonoSingleton<LobbyManager>.GetInstance().BarRoomUserInfo.roomInfo.roomtype, -1, -1);
+            LMMonoSingleton<LobbyManager>.GetInstance().QuickSeat("42", LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.roomtype, -1, -1);
         }
 
         private void OnClickBackToRoom()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(MahjongResources.voiceUrl_Button);
-            LMMonoSingleton<GameManager>.GetInstance().EnterFunction(NewFunctionType.enFunc_Gaple);
-            SC_CMD_ROOM_ENTER_body roomInfo = LMMonoSingleton<LobbyManager>.GetInstance().BarRoomUserInfo;
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.NormalClick);
+            LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_Gaple);
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (roomInfo != null)
             {
                 LMMonoSingleton<GameManager>.GetInstance().EnterRoomFunction(roomInfo.roomInfo.roomtype);
@@ -213,7 +213,7 @@ namespace Valravik
         private int GetFreeChair()
         {
             int freeChair = 0;
-            SC_CMD_ROOM_ENTER_body roomUserInfo = LMMonoSingleton<LobbyManager>.GetInstance().BarRoomUserInfo;
+            ClientProto.SC_CMD_ROOM_ENTER_body roomUserInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (roomUserInfo != null)
             {
                 int memberCount = roomUserInfo.memberlist.Length;
@@ -222,7 +222,7 @@ namespace Valravik
                     bool isTaken = false;
                     for (int i = 0; i < memberCount; i++)
                     {
-                        RoomMember member = roomUserInfo.memberlist[i];
+                        ClientProto.RoomMember member = roomUserInfo.memberlist[i];
                         int memberChair = member.chair;
                         if (chair == memberChair)
                         {
@@ -240,26 +240,26 @@ namespace Valravik
             return freeChair;
         }
 
-        private void OnClickMessageBox(UIMessageBoxResult result)
+        private void OnClickMessageBox(MessageBoxResult result)
         {
-            UIPrefabHelper.DestroyPage(UIPrefabHelper.MessageBoxPagePath());
-            if (result == UIMessageBoxResult.enMessageBoxResult_OK)
+            MLPanelMgr.Close(MLPanelMgr.MessageBox);
+            if (result == MessageBoxResult.enMessageBoxResult_OK)
             {
-                UIGame42Root.Get().ExitGame();
+                UIGame42Root.GetInstance().ExitGame();
                 CloseRoot();
             }
         }
 
         private void OnClickMessageBoxGoBack()
         {
-            GameObject uiPrefab = UIPrefabHelper.CreatePage(UIPrefabHelper.MessageBoxPagePath(), false);
+            GameObject uiPrefab = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
             UIMessageBoxPage messageBoxPage = uiPrefab.GetComponent<UIMessageBoxPage>();
             if (messageBoxPage != null)
             {
                 //传入确定按钮，取消按钮的回调函数
-                messageBoxPage.ShowMessageBox(UIMessageBoxPopType.enMessageBoxType_OK_CACNEL,
-                    LMMonoSingleton<LocManager>.GetInstance().GetTxtByKey(KeyName.KEY_NOTICE_TITLE),
-                    LMMonoSingleton<LocManager>.GetInstance().GetTxtByKey(KeyName.KEY_BACKPAGE_BACK_MAKESURE),
+                messageBoxPage.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
+                    LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE),
+                    LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
                     OnClickMessageBox);
             }
         }
@@ -268,17 +268,17 @@ namespace Valravik
         {
             bool amIsSit = false;
             //有人是自己(如果有相等的ID,说明我已经坐下了)
-            AccountBaseInfo accountBaseInfoObj = LMMonoSingleton<LoginManager>.GetInstance().GetAccBaseInfoObj();
+            ClientProto.AccountBaseInfo accountBaseInfoObj = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (accountBaseInfoObj != null)
             {
                 string accountID = accountBaseInfoObj.id;
-                SC_CMD_ROOM_ENTER_body returnRoomUserInfo = LMMonoSingleton<LobbyManager>.GetInstance().BarRoomUserInfo;
+                ClientProto.SC_CMD_ROOM_ENTER_body returnRoomUserInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
                 if (returnRoomUserInfo != null)
                 {
                     int chairCount = returnRoomUserInfo.memberlist.Length;
                     for (int i = 0; i < chairCount; i++)
                     {
-                        RoomMember members = returnRoomUserInfo.memberlist[i];
+                        ClientProto.RoomMember members = returnRoomUserInfo.memberlist[i];
                         if (members.id == accountID)
                         {
                             amIsSit = true;
@@ -293,8 +293,8 @@ namespace Valravik
                 mStandOprUpImageV.gameObject.SetActive(true);
                 mStandOprDownImage.gameObject.SetActive(false);
                 mStandOprDownImageV.gameObject.SetActive(false);
-                mStandOprText.text = LMMonoSingleton<LocManager>.GetInstance().GetTxtByKey(KeyName.KEY_GAME4_STAND_UP);
-                mStandOprTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetTxtByKey(KeyName.KEY_GAME4_STAND_UP);
+                mStandOprText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_STAND_UP);
+                mStandOprTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_STAND_UP);
             }
             else
             {
@@ -302,8 +302,8 @@ namespace Valravik
                 mStandOprUpImageV.gameObject.SetActive(false);
                 mStandOprDownImage.gameObject.SetActive(true);
                 mStandOprDownImageV.gameObject.SetActive(true);
-                mStandOprText.text = LMMonoSingleton<LocManager>.GetInstance().GetTxtByKey(KeyName.KEY_GAME4_SIT_DOWN);
-                mStandOprTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetTxtByKey(KeyName.KEY_GAME4_SIT_DOWN);
+                mStandOprText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_SIT_DOWN);
+                mStandOprTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_SIT_DOWN);
             }
             //enter anim
             //横屏
@@ -331,7 +331,7 @@ namespace Valravik
 
         private void CloseRoot()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(LMMonoSingleton<Game42LocManager>.GetInstance().GetCommonResourceUrl(CommonRes.UICLOSE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundIndex.UICLOSE));
             //横屏
             mRootImage.rectTransform.DOAnchorPosX(-600f, 0.4f).SetDelay(0.1f).SetEase(Ease.InCubic).OnComplete(delegate ()
             {
@@ -349,7 +349,7 @@ namespace Valravik
             {
                 //通知销毁
                 _ptr = null;
-                UIPrefabHelper.DestroyPage(UIPrefabHelper.Game42BackPagePath);
+                MLPanelMgr.Close(MLPanelMgr.Game42Back);
             });
             mCloseMaskV.image.DOColor(defaultColor, .2f).SetDelay(0.3f);
         }
@@ -362,7 +362,7 @@ namespace Valravik
             }
             else
             {
-                GameObject uiPrefab = UIPrefabHelper.CreateGamePage(UIPrefabHelper.Game42BackPagePath, Global_GameType.GameKind.Gaple.ToString());
+                GameObject uiPrefab = MLPanelMgr.Show(MLPanelMgr.Game42Back, false);
                 if (uiPrefab != null)
                 {
                     _ptr = uiPrefab.GetComponent<UIGame42BackPage>();
@@ -386,7 +386,7 @@ namespace Valravik
         private void OnClickRulePage()
         {
             CloseRoot();
-            UIGame42RulePage.OpenRulePage();
+            UIGame42RulePage.Oper_OpenRule();
         }
     }
 }

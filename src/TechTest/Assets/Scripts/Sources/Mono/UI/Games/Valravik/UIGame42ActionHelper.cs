@@ -27,7 +27,7 @@ namespace Valravik
         /// </summary>
         internal static void SetYZ_WMH(string str, string playerName)
         {
-            string strpn = str + "/" + LocManager.GetInstance().GetLocalString(LOC_STRING_KEY.KEY_GAME14_MOVEHISTORY_STANDUPNEW);
+            string strpn = str + "/" + Game42LocManager.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_GAME14_MOVEHISTORY_STANDUPNEW);
             strpn = strpn.Replace(MOVEHIS_KEY_NAME, playerName);
             AddMoveHistory(strpn);
         }
@@ -65,7 +65,7 @@ namespace Valravik
         /// </summary>
         internal static void SetYZ_ZJMSG(string str, string playerName)
         {
-            string strpn = str + "/" + LocManager.GetInstance().GetLocalString(LOC_STRING_KEY.KEY_GAME14_MOVEHISTORY_SITDOWNNEW);
+            string strpn = str + "/" + Game42LocManager.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_GAME14_MOVEHISTORY_SITDOWNNEW);
             strpn = strpn.Replace(MOVEHIS_KEY_NAME, playerName);
             AddMoveHistory(strpn);
         }
@@ -80,7 +80,7 @@ namespace Valravik
         /// </summary>
         internal static void SetYZ_MsgResult(int index)
         {
-            string strpn = "*" + "/" + LocManager.GetInstance().GetLocalString(LOC_STRING_KEY.KEY_GAME14_MOVEHISTORY_GAME_STARTNEW);
+            string strpn = "*" + "/" + Game42LocManager.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_GAME14_MOVEHISTORY_GAME_STARTNEW);
             strpn = strpn.Replace(MOVEHIS_KEY_GAMENUM, index.ToString());
             AddMoveHistory(strpn);
         }
@@ -90,7 +90,7 @@ namespace Valravik
         /// </summary>
         internal static void SetYZ_Msg(int index)
         {
-            string strpn = "*" + "/" + LocManager.GetInstance().GetLocalString(LOC_STRING_KEY.KEY_GAME14_MOVEHISTORY_GAME_STARTNEW);
+            string strpn = "*" + "/" + Game42LocManager.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_GAME14_MOVEHISTORY_GAME_STARTNEW);
             strpn = strpn.Replace(MOVEHIS_KEY_GAMENUM, index.ToString());
             AddMoveHistory(strpn);
         }
@@ -100,16 +100,16 @@ namespace Valravik
         /// </summary>
         internal static void SetYZ_ZJXW(string str, string playerName)
         {
-            string strpn = str + "/" + LocManager.GetInstance().GetLocalString(LOC_STRING_KEY.KEY_GAME14_MOVEHISTORY_STANDUPNEW);
+            string strpn = str + "/" + Game42LocManager.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_GAME14_MOVEHISTORY_STANDUPNEW);
             strpn = strpn.Replace(MOVEHIS_KEY_NAME, playerName);
             AddMoveHistory(strpn);
         }
 
         internal static void SetYZ_WMX(string str, string playerName, long win, int huxi)
         {
-            string strpn = str + "/" + LocManager.GetInstance().GetLocalString(LOC_STRING_KEY.KEY_GAME14_MOVEHISTORY_WINNEW);
+            string strpn = str + "/" + Game42LocManager.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_GAME14_MOVEHISTORY_WINNEW);
             strpn = strpn.Replace(MOVEHIS_KEY_NAME, playerName);
-            strpn = strpn.Replace(MOVEHIS_KEY_FEE, MMTools.ShowNumWithComma(win));
+            strpn = strpn.Replace(MOVEHIS_KEY_FEE, MoneyUtil.FormatMoney(win));
             if (huxi <= 0)
                 huxi = 0;
             strpn = strpn.Replace(MOVEHIS_KEY_CARD, huxi.ToString());
