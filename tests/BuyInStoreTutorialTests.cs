@@ -39,6 +39,7 @@ public class BuyInStoreTutorialTests
             h.Run(0.1f);
             StandIn.Click("UIGame42TakeCoinPage/mBuyBtn");
             Assert.NotNull(h.Got("{\"cmd\":72,", "\"chair\":3,", "\"roomid\":\"r1\"", "\"takeInJetton\":50000"));
+            h.Run(0.1f);
 
             UIGame42TakeCoinPage.TryShowPage(100000, 2000, 50000, "42", "r1", UIGame42TakeCoinPage.OPENTYPE_ADDCHIPS, 3, false);
             h.Run(0.1f);

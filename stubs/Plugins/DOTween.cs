@@ -73,7 +73,8 @@ namespace DG.Tweening
             {
                 loop = (int)Math.Floor(tt / duration);
                 pos = tt - loop * duration;
-                done = loops >= 0 && tt >= duration * Math.Max(1, loops);
+                // at the clamped end time it is done, whatever float rounding leaves of (delay + duration) - delay
+                done = loops >= 0 && (tt >= duration * Math.Max(1, loops) || t >= full);
                 if (done) { loop = Math.Max(1, loops) - 1; pos = duration; }
             }
             if (!Safe(() => ApplyLoop(loop, pos)) || !active) return;

@@ -80,8 +80,10 @@ namespace Valravik
             GlobalEventNotify.GetInstance().AddEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
         }
 
-        private void Start()
+        // 座位与手牌各自的 Start 之后再摆座位
+        private IEnumerator Start()
         {
+            yield return null;
             LoadRoom(LobbyManager.GetInstance().GetRoomEnterBody());
         }
 
@@ -352,6 +354,7 @@ namespace Valravik
             m_CardTable.ClearTable();
             m_CardTable.SetTableData(true, null, new cardPutInTable[0], new cardPutInTable[0]);
             UIGame42MoveHistory.grj(start.gameNum);
+            m_ForUI.DisplayPeriodeNum(start.gameNum);
             bool mePlaying = false;
             foreach (ChairStatus chair in start.chairs)
             {
