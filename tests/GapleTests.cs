@@ -184,8 +184,8 @@ public class GapleTests
             Assert.True(h.Shows("m_Players/2/m_LackScpH/m_LackImgAry/1  sprite=m_LackPoint6"));
             Assert.True(h.RunUntil(() => h.Shows("m_DeckTrackerUIRoot/child6/child1/child0  text=\"4\"")));
 
-            // my turn again with ends 5 and 6: 12, 34 and 23 fit neither
-            h.Run(0.5f);
+            // my turn again with ends 5 and 6: 12, 34 and 23 fit neither; the heartbeat carries the table's sequence
+            Assert.NotNull(h.Got("{\"cmd\":3,\"logicSeq\":17,\"isInRoom\":1}"));
             Assert.True(Dark(h, 12) && Dark(h, 34) && Dark(h, 23));
             Assert.False(Dark(h, 5) || Dark(h, 16) || Dark(h, 45));
             StandIn.Drag(Hand + "12", -300, 300);
@@ -214,6 +214,8 @@ public class GapleTests
             Assert.True(h.Shows("UIGame42ResultPage/m_Item/0/img_win"));
             Assert.True(h.Shows("UIGame42ResultPage/m_Item/1/txt_winlose  text=\"-2,000\""));
             Assert.True(h.Shows("UIGame42ResultPage/m_Item/1/head  sprite=head_3"));
+            Assert.True(h.Shows("UIGame42ResultPage/m_Item/1/card/24/child1/child1  sprite=m_CardPoint3"));
+            Assert.False(h.Shows("UIGame42ResultPage/m_Item/0/card/5"));
             Assert.True(h.Shows("m_Players/0/m_UIScpH/m_ChipsWinTxt  text=\"+4,000\""));
             Assert.True(h.Shows("m_Players/1/m_CardScpH/m_CardDisplayAry/24/child1"));
             h.Run(3f);

@@ -22,7 +22,29 @@ namespace UnityEngine
                     if (c.go.name == name) return c.go;
             var g = new GameObject(name, parent.inScene, true) { blank = true, blankDepth = parent.blankDepth + (forField ? 1 : 0) };
             g.tr.Attach(parent.tr);
+            if (!forField) ViewChildren(g);
             return g;
+        }
+
+        // A child asked for by name that the prefab's view lists under "children" gets those widgets, named by index:
+        // {"children": {"card": {"UIGame42Card": 7}}} gives each "card" seven children carrying UIGame42Card.
+        static void ViewChildren(GameObject g)
+        {
+            for (var t = g.tr.parentT; t != null; t = t.parentT)
+            {
+                if (t.go.view == null) continue;
+                foreach (var kv in t.go.view)
+                {
+                    if (!kv.Key.StartsWith(g.name + "/")) continue;
+                    var type = ProgramType(kv.Key.Substring(g.name.Length + 1));
+                    for (int i = 0; i < kv.Value; i++)
+                    {
+                        var c = Child(g, i.ToString(), true, false);
+                        if (type != null) c.AddComponent(type);
+                    }
+                }
+                return;
+            }
         }
 
         // A blank widget asked for its parent gets one of its own, as in a real prefab (a holder between it and its owner).
@@ -56,7 +78,8 @@ namespace UnityEngine
             return null;
         }
 
-        // A prefab's view in the program's Resources: {"lists": {"mField": 8}}.
+        // A prefab's view in the program's Resources: {"lists": {"mField": 8}, "children": {"card": {"UIGame42Card": 7}}};
+        // a child's widgets are kept as "card/UIGame42Card" (field names have no '/').
         static Dictionary<string, int> View(string path)
         {
             var f = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path + ".view.json");
@@ -65,6 +88,9 @@ namespace UnityEngine
             var res = new Dictionary<string, int>();
             if (doc.RootElement.TryGetProperty("lists", out var lists))
                 foreach (var p in lists.EnumerateObject()) res[p.Name] = p.Value.GetInt32();
+            if (doc.RootElement.TryGetProperty("children", out var kids))
+                foreach (var k in kids.EnumerateObject())
+                    foreach (var c in k.Value.EnumerateObject()) res[k.Name + "/" + c.Name] = c.Value.GetInt32();
             return res;
         }
 

@@ -16,7 +16,7 @@ namespace UnityEngine
         internal int blankDepth;
         // blank: made to fill a field, it gets a parent of its own when its parent is asked for; that parent is a holder, left out of paths
         internal bool ownParentPending, holder;
-        // a prefab's view: how many widgets each list field holds (Resources/<path>.view.json)
+        // a prefab's view: how many widgets each list field holds, and those of named children (Resources/<path>.view.json)
         internal Dictionary<string, int> view;
         string tagName = "Untagged";
 
