@@ -23,6 +23,7 @@ namespace UnityEngine
                     if (c.go.name == name) return c.go;
             var g = new GameObject(name, parent.inScene, true) { blank = true, blankDepth = parent.blankDepth + (forField ? 1 : 0) };
             g.tr.Attach(parent.tr);
+            if (!forField) ViewChildren(parent, g);
             return g;
         }
 
@@ -107,7 +108,7 @@ namespace UnityEngine
             return null;
         }
 
-        // The children a view gives a widget made to fill a field, each with its component (a program or engine type).
+        // The children a view gives a widget made to fill a field or asked for by name, each with its component (a program or engine type).
         static void ViewChildren(GameObject owner, GameObject g)
         {
             var spec = ViewOf(owner, owner.name + "/" + g.name, true) ?? ViewOf(owner, g.name, true);

@@ -28,5 +28,6 @@ public partial class LobbyManager
         AddGameRootPage(SevenPokerGameId, MLPanelMgr.Game6Root);
         WsNetMgr.RegisterGameMessageParser(SevenPokerGameId, Game6.Game6Message.Parse);
         RegisterSevenPokerCmd();
+        RegisterGapleCmd();
     }
 }

@@ -9,4 +9,5 @@ public enum GameFunc
     enFunc_NumbergamePage,
     /// <summary>七张扑克的机台列表: 离开机台后回到这里</summary>
     enFunc_SevenPage,
+    enFunc_Gaple,
 }

@@ -200,6 +200,10 @@ public partial class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_1, "You buy the jackpot for {0} each round." },
         { LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_2, "Buying the jackpot for {0} failed." },
         { LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_4, "You no longer buy the jackpot." },
+        // Gaple (42) menu
+        { LocKey.KEY_GAME4_SITDOWN_FAIL_FULL, "The table is full." },
+        { LocKey.KEY_GAME4_STAND_UP, "Stand Up" },
+        { LocKey.KEY_GAME4_SIT_DOWN, "Sit Down" },
     };
 
     // Joker Poker (30) 的牌型名称, 按牌型号

@@ -81,4 +81,12 @@ public class SoundManager : LMMonoSingleton<SoundManager>
             mMusicSource.Play();
         }
     }
+
+    /// <summary>
+    /// 停下这个音效 (音效只有一个在放)
+    /// </summary>
+    public void StopSound(string path)
+    {
+        StopSound();
+    }
 }

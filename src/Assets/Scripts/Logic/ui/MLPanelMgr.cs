@@ -64,6 +64,13 @@ public static class MLPanelMgr
     public const string Game6Root = "UIGame6Root";
     public const string Game6EditFul = "UIGame6EditFULPage";
     public const string Game6History = "UIGame6HistoryPage";
+    // Gaple (42)
+    public const string GapleRoomList = "UIRoomGaplePage";
+    public const string Game42QuickSeat = "UIGame42QuickSeatPage";
+    public const string Game42Root = "UIGame42Root";
+    public const string Game42Back = "UIGame42BackPage";
+    public const string Game42Result = "UIGame42ResultPage";
+    public const string Game42Profile = "UIGame42ProfilePage";
 
     private const string PagePath = "UI/Page/";
 

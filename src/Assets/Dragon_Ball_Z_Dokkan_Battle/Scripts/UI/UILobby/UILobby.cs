@@ -141,6 +141,9 @@ public class UILobby : MonoBehaviour
                     seven.GetComponent<UIRoomSevenPage>().SetName(gameId);
                 }
                 break;
+            case "42":
+                LobbyManager.GetInstance().ShowGapleRoomList(0);
+                break;
             default:
                 LobbyManager.GetInstance().QueryGameRoomList(gameId, (int)RoomType.enRoomType_Smallest);
                 break;

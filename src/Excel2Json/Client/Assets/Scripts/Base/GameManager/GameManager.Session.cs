@@ -2,6 +2,7 @@ public partial class GameManager
 {
     private bool mIsLogin = false;
     private GameFunc mCurFunc = GameFunc.enFunc_Default;
+    private int mCurRoomType = -1;
 
     // 横屏; 离开数字游戏时所在的游戏
     public bool isLandscape = false;
@@ -28,5 +29,18 @@ public partial class GameManager
     public void LeaveGame(string gameId)
     {
         SoundManager.GetInstance().PlayMusic(SoundDefine.LobbyMusic, true);
+    }
+
+    /// <summary>
+    /// 回到功能页 (房间列表) 时选中的房间档次
+    /// </summary>
+    public void EnterRoomFunction(int roomType)
+    {
+        mCurRoomType = roomType;
+    }
+
+    public int GetCurRoomType()
+    {
+        return mCurRoomType;
     }
 }
