@@ -106,18 +106,18 @@ namespace Evrolia
 
         private void OnFangClickV()
         {
-            this.SelectCard(jj.enCardSelect_FANGKUAI);
+            this.SelectCard(CardSelect.enCardSelect_FANGKUAI);
         }
 
         internal void ivs(long amount)
         {
             if (this.m_GambleColorToWinText != null)
             {
-                this.m_GambleColorToWinText.text = mv.bdq(amount);
+                this.m_GambleColorToWinText.text = MoneyUtil.FormatMoney(amount);
             }
             if (this.m_GambleColorToWinTextV != null)
             {
-                this.m_GambleColorToWinTextV.text = mv.bdq(amount);
+                this.m_GambleColorToWinTextV.text = MoneyUtil.FormatMoney(amount);
             }
         }
 
@@ -128,15 +128,15 @@ namespace Evrolia
                 long from = 0;
                 long.TryParse(this.m_GambleAmountText.text.Replace(",", string.Empty), out from);
                 Tweener tweener = null;
-                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleAmountText, from, amount, false), () =>
+                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(UITools.TweenNumber(this.m_GambleAmountText, from, amount, false), () =>
                 {
                     if (this._tweenerLst.Contains(tweener))
                     {
                         this._tweenerLst.Remove(tweener);
                     }
                     tweener = null;
-                    this.m_GambleAmountText.text = mv.bdq(amount);
-                }), on.cbi);
+                    this.m_GambleAmountText.text = MoneyUtil.FormatMoney(amount);
+                }), Game17Const.NumberTweenDelay);
                 this._tweenerLst.Add(tweener);
             }
             if (this.m_GambleAmountTextV != null)
@@ -144,15 +144,15 @@ namespace Evrolia
                 long fromV = 0;
                 long.TryParse(this.m_GambleAmountTextV.text.Replace(",", string.Empty), out fromV);
                 Tweener tweenerV = null;
-                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleAmountTextV, fromV, amount, false), () =>
+                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(UITools.TweenNumber(this.m_GambleAmountTextV, fromV, amount, false), () =>
                 {
                     if (this._tweenerLst.Contains(tweenerV))
                     {
                         this._tweenerLst.Remove(tweenerV);
                     }
                     tweenerV = null;
-                    this.m_GambleAmountTextV.text = mv.bdq(amount);
-                }), on.cbi);
+                    this.m_GambleAmountTextV.text = MoneyUtil.FormatMoney(amount);
+                }), Game17Const.NumberTweenDelay);
                 this._tweenerLst.Add(tweenerV);
             }
         }
@@ -177,10 +177,10 @@ namespace Evrolia
             return sprite;
         }
 
-        private void SelectCard(jj select)
+        private void SelectCard(CardSelect select)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-            UIGame17Root.iyx().jbl(select);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            UIGame17Root.GetInstance().jbl(select);
         }
 
         internal void ivl()
@@ -199,11 +199,11 @@ namespace Evrolia
         {
             if (this.m_GambleAmountText != null)
             {
-                this.m_GambleAmountText.text = mv.bdq(amount);
+                this.m_GambleAmountText.text = MoneyUtil.FormatMoney(amount);
             }
             if (this.m_GambleAmountTextV != null)
             {
-                this.m_GambleAmountTextV.text = mv.bdq(amount);
+                this.m_GambleAmountTextV.text = MoneyUtil.FormatMoney(amount);
             }
         }
 
@@ -270,7 +270,7 @@ namespace Evrolia
 
         private void OnHeiClick()
         {
-            this.SelectCard(jj.enCardSelect_HEITAO);
+            this.SelectCard(CardSelect.enCardSelect_HEITAO);
         }
 
         internal void ivr(long bet)
@@ -280,15 +280,15 @@ namespace Evrolia
                 long from = 0;
                 long.TryParse(this.m_GambleSuitToWinText.text.Replace(",", string.Empty), out from);
                 Tweener tweener = null;
-                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleSuitToWinText, from, bet, false), () =>
+                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(UITools.TweenNumber(this.m_GambleSuitToWinText, from, bet, false), () =>
                 {
                     if (this._tweenerLst.Contains(tweener))
                     {
                         this._tweenerLst.Remove(tweener);
                     }
                     tweener = null;
-                    this.m_GambleSuitToWinText.text = mv.bdq(bet);
-                }), on.cbi);
+                    this.m_GambleSuitToWinText.text = MoneyUtil.FormatMoney(bet);
+                }), Game17Const.NumberTweenDelay);
                 this._tweenerLst.Add(tweener);
             }
             if (this.m_GambleSuitToWinTextV)
@@ -296,15 +296,15 @@ namespace Evrolia
                 long fromV = 0;
                 long.TryParse(this.m_GambleSuitToWinTextV.text.Replace(",", string.Empty), out fromV);
                 Tweener tweenerV = null;
-                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleSuitToWinTextV, fromV, bet, false), () =>
+                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(UITools.TweenNumber(this.m_GambleSuitToWinTextV, fromV, bet, false), () =>
                 {
                     if (this._tweenerLst.Contains(tweenerV))
                     {
                         this._tweenerLst.Remove(tweenerV);
                     }
                     tweenerV = null;
-                    this.m_GambleSuitToWinTextV.text = mv.bdq(bet);
-                }), on.cbi);
+                    this.m_GambleSuitToWinTextV.text = MoneyUtil.FormatMoney(bet);
+                }), Game17Const.NumberTweenDelay);
                 this._tweenerLst.Add(tweenerV);
             }
         }
@@ -341,15 +341,15 @@ namespace Evrolia
                 long from = 0;
                 long.TryParse(this.m_GambleColorToWinText.text.Replace(",", string.Empty), out from);
                 Tweener tweener = null;
-                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleColorToWinText, from, bet, false), () =>
+                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(UITools.TweenNumber(this.m_GambleColorToWinText, from, bet, false), () =>
                 {
                     if (this._tweenerLst.Contains(tweener))
                     {
                         this._tweenerLst.Remove(tweener);
                     }
                     tweener = null;
-                    this.m_GambleColorToWinText.text = mv.bdq(bet);
-                }), on.cbi);
+                    this.m_GambleColorToWinText.text = MoneyUtil.FormatMoney(bet);
+                }), Game17Const.NumberTweenDelay);
                 this._tweenerLst.Add(tweener);
             }
             if (this.m_GambleColorToWinTextV)
@@ -357,30 +357,30 @@ namespace Evrolia
                 long fromV = 0;
                 long.TryParse(this.m_GambleColorToWinTextV.text.Replace(",", string.Empty), out fromV);
                 Tweener tweenerV = null;
-                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleColorToWinTextV, fromV, bet, false), () =>
+                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(UITools.TweenNumber(this.m_GambleColorToWinTextV, fromV, bet, false), () =>
                 {
                     if (this._tweenerLst.Contains(tweenerV))
                     {
                         this._tweenerLst.Remove(tweenerV);
                     }
                     tweenerV = null;
-                    this.m_GambleColorToWinTextV.text = mv.bdq(bet);
-                }), on.cbi);
+                    this.m_GambleColorToWinTextV.text = MoneyUtil.FormatMoney(bet);
+                }), Game17Const.NumberTweenDelay);
                 this._tweenerLst.Add(tweenerV);
             }
         }
 
         internal void bhnj(double score)
         {
-            long winScore = on.itn(score);
+            long winScore = Game17Const.ToLongValue(score);
             if (this.m_GambleLeaveWinText != null)
             {
                 Tweener myTweener = null;
                 Tweener tweener = null;
-                myTweener = TweenSettingsExtensions.OnComplete<Tweener>(on.itk(this.m_GambleLeaveWinText, 0L, winScore), () =>
+                myTweener = TweenSettingsExtensions.OnComplete<Tweener>(Game17Const.TweenNumber(this.m_GambleLeaveWinText, 0L, winScore), () =>
                 {
-                    this.m_GambleLeaveWinText.text = mv.bdq(winScore);
-                    tweener = TweenSettingsExtensions.OnComplete<Tweener>(on.itl(this.m_GambleLeaveWinText, 1.5f), () =>
+                    this.m_GambleLeaveWinText.text = MoneyUtil.FormatMoney(winScore);
+                    tweener = TweenSettingsExtensions.OnComplete<Tweener>(Game17Const.PunchText(this.m_GambleLeaveWinText, 1.5f), () =>
                     {
                         if (this._tweenerLst.Contains(myTweener))
                         {
@@ -400,10 +400,10 @@ namespace Evrolia
             {
                 Tweener myTweenerV = null;
                 Tweener tweenerV = null;
-                myTweenerV = TweenSettingsExtensions.OnComplete<Tweener>(on.itk(this.m_GambleLeaveWinTextV, 0L, winScore), () =>
+                myTweenerV = TweenSettingsExtensions.OnComplete<Tweener>(Game17Const.TweenNumber(this.m_GambleLeaveWinTextV, 0L, winScore), () =>
                 {
-                    this.m_GambleLeaveWinTextV.text = mv.bdq(winScore);
-                    tweenerV = TweenSettingsExtensions.OnComplete<Tweener>(on.itl(this.m_GambleLeaveWinTextV, 1.5f), () =>
+                    this.m_GambleLeaveWinTextV.text = MoneyUtil.FormatMoney(winScore);
+                    tweenerV = TweenSettingsExtensions.OnComplete<Tweener>(Game17Const.PunchText(this.m_GambleLeaveWinTextV, 1.5f), () =>
                     {
                         if (this._tweenerLst.Contains(myTweenerV))
                         {
@@ -423,7 +423,7 @@ namespace Evrolia
 
         private void OnFangClick()
         {
-            this.SelectCard(jj.enCardSelect_FANGKUAI);
+            this.SelectCard(CardSelect.enCardSelect_FANGKUAI);
         }
 
         internal void ivn(bool show)
@@ -459,7 +459,7 @@ namespace Evrolia
                 }
             }
             this._curShowIndex = 4;
-            this._fLastPlayerDoTime = Time.realtimeSinceStartup + on.cbj;
+            this._fLastPlayerDoTime = Time.realtimeSinceStartup + Game17Const.GambleIdleTime;
             if (this.m_GambleRedButton != null)
             {
                 this.m_GambleRedButton.onClick.AddListener(new UnityAction(this.OnRedClick));
@@ -521,7 +521,7 @@ namespace Evrolia
 
         private void OnBlackClickV()
         {
-            this.SelectCard(jj.enCardSelect_BLACK);
+            this.SelectCard(CardSelect.enCardSelect_BLACK);
         }
 
         internal void ivp(long amount)
@@ -531,15 +531,15 @@ namespace Evrolia
                 long from = 0;
                 long.TryParse(this.m_GambleAmountText.text.Replace(",", string.Empty), out from);
                 Tweener tweener = null;
-                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleAmountText, from, amount, false), () =>
+                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(UITools.TweenNumber(this.m_GambleAmountText, from, amount, false), () =>
                 {
                     if (this._tweenerLst.Contains(tweener))
                     {
                         this._tweenerLst.Remove(tweener);
                     }
                     tweener = null;
-                    this.m_GambleAmountText.text = mv.bdq(amount);
-                }), on.cbi);
+                    this.m_GambleAmountText.text = MoneyUtil.FormatMoney(amount);
+                }), Game17Const.NumberTweenDelay);
                 this._tweenerLst.Add(tweener);
             }
             if (this.m_GambleAmountTextV != null)
@@ -547,22 +547,22 @@ namespace Evrolia
                 long fromV = 0;
                 long.TryParse(this.m_GambleAmountTextV.text.Replace(",", string.Empty), out fromV);
                 Tweener tweenerV = null;
-                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleAmountTextV, fromV, amount, false), () =>
+                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(UITools.TweenNumber(this.m_GambleAmountTextV, fromV, amount, false), () =>
                 {
                     if (this._tweenerLst.Contains(tweenerV))
                     {
                         this._tweenerLst.Remove(tweenerV);
                     }
                     tweenerV = null;
-                    this.m_GambleAmountTextV.text = mv.bdq(amount);
-                }), on.cbi);
+                    this.m_GambleAmountTextV.text = MoneyUtil.FormatMoney(amount);
+                }), Game17Const.NumberTweenDelay);
                 this._tweenerLst.Add(tweenerV);
             }
         }
 
         private void OnHongClick()
         {
-            this.SelectCard(jj.enCardSelect_HONGXIN);
+            this.SelectCard(CardSelect.enCardSelect_HONGXIN);
         }
 
         internal void bhmw(int[] history)
@@ -627,17 +627,17 @@ namespace Evrolia
 
         private void OnRedClick()
         {
-            this.SelectCard(jj.enCardSelect_RED);
+            this.SelectCard(CardSelect.enCardSelect_RED);
         }
 
         private void OnMeiClickV()
         {
-            this.SelectCard(jj.enCardSelect_MEIHUA);
+            this.SelectCard(CardSelect.enCardSelect_MEIHUA);
         }
 
         private void OnMeiClick()
         {
-            this.SelectCard(jj.enCardSelect_MEIHUA);
+            this.SelectCard(CardSelect.enCardSelect_MEIHUA);
         }
 
         internal void ivh()
@@ -666,7 +666,7 @@ namespace Evrolia
             this._tweenerLst.Clear();
         }
 
-        internal void bhmx(jj beid, int num)
+        internal void bhmx(CardSelect beid, int num)
         {
             if (this._curShowIndex < 0 || this._curShowIndex >= (int)this.m_CardImg.Length)
             {
@@ -686,24 +686,24 @@ namespace Evrolia
             }
             int num1 = this._curShowIndex - 1;
             this._curShowIndex = num1;
-            this._fLastPlayerDoTime = Time.realtimeSinceStartup + on.cbj;
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_GAMBLE_TURN));
+            this._fLastPlayerDoTime = Time.realtimeSinceStartup + Game17Const.GambleIdleTime;
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_GAMBLE_TURN));
         }
 
         private void OnHeiClickV()
         {
-            this.SelectCard(jj.enCardSelect_HEITAO);
+            this.SelectCard(CardSelect.enCardSelect_HEITAO);
         }
 
         internal void ivq(long amount)
         {
             if (this.m_GambleSuitToWinText != null)
             {
-                this.m_GambleSuitToWinText.text = mv.bdq(amount);
+                this.m_GambleSuitToWinText.text = MoneyUtil.FormatMoney(amount);
             }
             if (this.m_GambleSuitToWinTextV != null)
             {
-                this.m_GambleSuitToWinTextV.text = mv.bdq(amount);
+                this.m_GambleSuitToWinTextV.text = MoneyUtil.FormatMoney(amount);
             }
         }
 
@@ -726,15 +726,15 @@ namespace Evrolia
                 long from = 0;
                 long.TryParse(this.m_GambleSuitToWinText.text.Replace(",", string.Empty), out from);
                 Tweener tweener = null;
-                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleSuitToWinText, from, bet, false), () =>
+                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(UITools.TweenNumber(this.m_GambleSuitToWinText, from, bet, false), () =>
                 {
                     if (this._tweenerLst.Contains(tweener))
                     {
                         this._tweenerLst.Remove(tweener);
                     }
                     tweener = null;
-                    this.m_GambleSuitToWinText.text = mv.bdq(bet);
-                }), on.cbi);
+                    this.m_GambleSuitToWinText.text = MoneyUtil.FormatMoney(bet);
+                }), Game17Const.NumberTweenDelay);
                 this._tweenerLst.Add(tweener);
             }
             if (this.m_GambleSuitToWinTextV)
@@ -742,29 +742,29 @@ namespace Evrolia
                 long fromV = 0;
                 long.TryParse(this.m_GambleSuitToWinTextV.text.Replace(",", string.Empty), out fromV);
                 Tweener tweenerV = null;
-                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleSuitToWinTextV, fromV, bet, false), () =>
+                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(UITools.TweenNumber(this.m_GambleSuitToWinTextV, fromV, bet, false), () =>
                 {
                     if (this._tweenerLst.Contains(tweenerV))
                     {
                         this._tweenerLst.Remove(tweenerV);
                     }
                     tweenerV = null;
-                    this.m_GambleSuitToWinTextV.text = mv.bdq(bet);
-                }), on.cbi);
+                    this.m_GambleSuitToWinTextV.text = MoneyUtil.FormatMoney(bet);
+                }), Game17Const.NumberTweenDelay);
                 this._tweenerLst.Add(tweenerV);
             }
         }
 
         private void OnLeaveClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-            if (UIGame17Root.iyx().iyh())
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            if (UIGame17Root.GetInstance().iyh())
             {
-                UIGame17Root.iyx().jbm();
+                UIGame17Root.GetInstance().jbm();
             }
             else
             {
-                UIGame17Root.iyx().jbx();
+                UIGame17Root.GetInstance().jbx();
             }
         }
 
@@ -795,12 +795,12 @@ namespace Evrolia
 
         private void OnRedClickV()
         {
-            this.SelectCard(jj.enCardSelect_RED);
+            this.SelectCard(CardSelect.enCardSelect_RED);
         }
 
         private void OnBlackClick()
         {
-            this.SelectCard(jj.enCardSelect_BLACK);
+            this.SelectCard(CardSelect.enCardSelect_BLACK);
         }
 
         internal void bhnb(bool bHavePlayer)
@@ -822,15 +822,15 @@ namespace Evrolia
                 long from = 0;
                 long.TryParse(this.m_GambleColorToWinText.text.Replace(",", string.Empty), out from);
                 Tweener tweener = null;
-                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleColorToWinText, from, bet, false), () =>
+                tweener = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(UITools.TweenNumber(this.m_GambleColorToWinText, from, bet, false), () =>
                 {
                     if (this._tweenerLst.Contains(tweener))
                     {
                         this._tweenerLst.Remove(tweener);
                     }
                     tweener = null;
-                    this.m_GambleColorToWinText.text = mv.bdq(bet);
-                }), on.cbi);
+                    this.m_GambleColorToWinText.text = MoneyUtil.FormatMoney(bet);
+                }), Game17Const.NumberTweenDelay);
                 this._tweenerLst.Add(tweener);
             }
             if (this.m_GambleColorToWinTextV)
@@ -838,33 +838,33 @@ namespace Evrolia
                 long fromV = 0;
                 long.TryParse(this.m_GambleColorToWinTextV.text.Replace(",", string.Empty), out fromV);
                 Tweener tweenerV = null;
-                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(on.itj(this.m_GambleColorToWinTextV, fromV, bet, false), () =>
+                tweenerV = TweenSettingsExtensions.SetDelay<Tweener>(TweenSettingsExtensions.OnComplete<Tweener>(UITools.TweenNumber(this.m_GambleColorToWinTextV, fromV, bet, false), () =>
                 {
                     if (this._tweenerLst.Contains(tweenerV))
                     {
                         this._tweenerLst.Remove(tweenerV);
                     }
                     tweenerV = null;
-                    this.m_GambleColorToWinTextV.text = mv.bdq(bet);
-                }), on.cbi);
+                    this.m_GambleColorToWinTextV.text = MoneyUtil.FormatMoney(bet);
+                }), Game17Const.NumberTweenDelay);
                 this._tweenerLst.Add(tweenerV);
             }
         }
 
         private void OnHongClickV()
         {
-            this.SelectCard(jj.enCardSelect_HONGXIN);
+            this.SelectCard(CardSelect.enCardSelect_HONGXIN);
         }
 
         internal void bhni(long amount)
         {
             if (this.m_GambleLeaveWinText != null)
             {
-                this.m_GambleLeaveWinText.text = mv.bdq(amount);
+                this.m_GambleLeaveWinText.text = MoneyUtil.FormatMoney(amount);
             }
             if (this.m_GambleLeaveWinTextV != null)
             {
-                this.m_GambleLeaveWinTextV.text = mv.bdq(amount);
+                this.m_GambleLeaveWinTextV.text = MoneyUtil.FormatMoney(amount);
             }
         }
 
@@ -872,11 +872,11 @@ namespace Evrolia
         {
             if (this.m_GambleColorToWinText != null)
             {
-                this.m_GambleColorToWinText.text = mv.bdq(amount);
+                this.m_GambleColorToWinText.text = MoneyUtil.FormatMoney(amount);
             }
             if (this.m_GambleColorToWinTextV != null)
             {
-                this.m_GambleColorToWinTextV.text = mv.bdq(amount);
+                this.m_GambleColorToWinTextV.text = MoneyUtil.FormatMoney(amount);
             }
         }
 
@@ -892,7 +892,7 @@ namespace Evrolia
             }
         }
 
-        internal void ivj(jj beid, int num)
+        internal void ivj(CardSelect beid, int num)
         {
             if (this._curShowIndex < 0 || this._curShowIndex >= (int)this.m_CardImg.Length)
             {
@@ -912,8 +912,8 @@ namespace Evrolia
             }
             int num1 = this._curShowIndex - 1;
             this._curShowIndex = num1;
-            this._fLastPlayerDoTime = Time.realtimeSinceStartup + on.cbj;
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_GAMBLE_TURN));
+            this._fLastPlayerDoTime = Time.realtimeSinceStartup + Game17Const.GambleIdleTime;
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_GAMBLE_TURN));
         }
 
         internal void ivi(int[] history)
@@ -980,25 +980,25 @@ namespace Evrolia
         {
             if (this.m_GambleLeaveWinText != null)
             {
-                this.m_GambleLeaveWinText.text = mv.bdq(amount);
+                this.m_GambleLeaveWinText.text = MoneyUtil.FormatMoney(amount);
             }
             if (this.m_GambleLeaveWinTextV != null)
             {
-                this.m_GambleLeaveWinTextV.text = mv.bdq(amount);
+                this.m_GambleLeaveWinTextV.text = MoneyUtil.FormatMoney(amount);
             }
         }
 
         internal void ivv(double score)
         {
-            long winScore = on.itn(score);
+            long winScore = Game17Const.ToLongValue(score);
             if (this.m_GambleLeaveWinText != null)
             {
                 Tweener myTweener = null;
                 Tweener tweener = null;
-                myTweener = TweenSettingsExtensions.OnComplete<Tweener>(on.itk(this.m_GambleLeaveWinText, 0L, winScore), () =>
+                myTweener = TweenSettingsExtensions.OnComplete<Tweener>(Game17Const.TweenNumber(this.m_GambleLeaveWinText, 0L, winScore), () =>
                 {
-                    this.m_GambleLeaveWinText.text = mv.bdq(winScore);
-                    tweener = TweenSettingsExtensions.OnComplete<Tweener>(on.itl(this.m_GambleLeaveWinText, 1.5f), () =>
+                    this.m_GambleLeaveWinText.text = MoneyUtil.FormatMoney(winScore);
+                    tweener = TweenSettingsExtensions.OnComplete<Tweener>(Game17Const.PunchText(this.m_GambleLeaveWinText, 1.5f), () =>
                     {
                         if (this._tweenerLst.Contains(myTweener))
                         {
@@ -1018,10 +1018,10 @@ namespace Evrolia
             {
                 Tweener myTweenerV = null;
                 Tweener tweenerV = null;
-                myTweenerV = TweenSettingsExtensions.OnComplete<Tweener>(on.itk(this.m_GambleLeaveWinTextV, 0L, winScore), () =>
+                myTweenerV = TweenSettingsExtensions.OnComplete<Tweener>(Game17Const.TweenNumber(this.m_GambleLeaveWinTextV, 0L, winScore), () =>
                 {
-                    this.m_GambleLeaveWinTextV.text = mv.bdq(winScore);
-                    tweenerV = TweenSettingsExtensions.OnComplete<Tweener>(on.itl(this.m_GambleLeaveWinTextV, 1.5f), () =>
+                    this.m_GambleLeaveWinTextV.text = MoneyUtil.FormatMoney(winScore);
+                    tweenerV = TweenSettingsExtensions.OnComplete<Tweener>(Game17Const.PunchText(this.m_GambleLeaveWinTextV, 1.5f), () =>
                     {
                         if (this._tweenerLst.Contains(myTweenerV))
                         {
@@ -1043,7 +1043,7 @@ namespace Evrolia
         {
             if (this._fLastPlayerDoTime != -1f && this._fLastPlayerDoTime < Time.realtimeSinceStartup)
             {
-                UIGame17Root.iyx().jbm();
+                UIGame17Root.GetInstance().jbm();
                 this._fLastPlayerDoTime = Time.realtimeSinceStartup + 20f;
             }
         }
@@ -1064,11 +1064,11 @@ namespace Evrolia
         {
             if (this.m_GambleSuitToWinText != null)
             {
-                this.m_GambleSuitToWinText.text = mv.bdq(amount);
+                this.m_GambleSuitToWinText.text = MoneyUtil.FormatMoney(amount);
             }
             if (this.m_GambleSuitToWinTextV != null)
             {
-                this.m_GambleSuitToWinTextV.text = mv.bdq(amount);
+                this.m_GambleSuitToWinTextV.text = MoneyUtil.FormatMoney(amount);
             }
         }
 
@@ -1076,11 +1076,11 @@ namespace Evrolia
         {
             if (this.m_GambleAmountText != null)
             {
-                this.m_GambleAmountText.text = mv.bdq(amount);
+                this.m_GambleAmountText.text = MoneyUtil.FormatMoney(amount);
             }
             if (this.m_GambleAmountTextV != null)
             {
-                this.m_GambleAmountTextV.text = mv.bdq(amount);
+                this.m_GambleAmountTextV.text = MoneyUtil.FormatMoney(amount);
             }
         }
     }

@@ -48,24 +48,69 @@ namespace UnityEngine
                 else yield return c;
         }
 
-        // The size the nearest prefab's view gives a list field, if it names one.
-        static int? ViewSize(GameObject go, string field)
+        // What a prefab's view says of one list field: how many widgets, their names, where they stand, what more they carry.
+        internal sealed class ListView
+        {
+            internal int count;
+            internal string[] names, with;
+            internal string under;
+            internal Dictionary<string, string[]> set;
+        }
+
+        // What the nearest prefab's view says of a list field, if it names one.
+        static ListView ViewOf(GameObject go, string field)
         {
             for (var t = go.tr; t != null; t = t.parentT)
-                if (t.go.view != null && t.go.view.TryGetValue(field, out int n)) return n;
+                if (t.go.view != null && t.go.view.TryGetValue(field, out ListView v)) return v;
             return null;
         }
 
-        // A prefab's view in the program's Resources: {"lists": {"mField": 8}}.
-        static Dictionary<string, int> View(string path)
+        // A prefab's view in the program's Resources: {"lists": {"mField": 8}}, or for a list whose widgets the prefab
+        // places and fills: {"lists": {"mField": {"names": [..], "under": "path", "with": ["Class"], "set": {"mField": [..]}}}}.
+        static Dictionary<string, ListView> View(string path)
         {
             var f = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path + ".view.json");
             if (!System.IO.File.Exists(f)) return null;
             using var doc = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(f));
-            var res = new Dictionary<string, int>();
+            var res = new Dictionary<string, ListView>();
             if (doc.RootElement.TryGetProperty("lists", out var lists))
-                foreach (var p in lists.EnumerateObject()) res[p.Name] = p.Value.GetInt32();
+                foreach (var p in lists.EnumerateObject())
+                {
+                    var v = new ListView();
+                    if (p.Value.ValueKind == System.Text.Json.JsonValueKind.Number) v.count = p.Value.GetInt32();
+                    else
+                    {
+                        v.names = Strings(p.Value, "names");
+                        v.with = Strings(p.Value, "with");
+                        v.under = p.Value.TryGetProperty("under", out var u) ? u.GetString() : null;
+                        v.count = v.names != null ? v.names.Length : p.Value.TryGetProperty("count", out var c) ? c.GetInt32() : ListSize;
+                        if (p.Value.TryGetProperty("set", out var set))
+                        {
+                            v.set = new Dictionary<string, string[]>();
+                            foreach (var q in set.EnumerateObject()) v.set[q.Name] = q.Value.EnumerateArray().Select(e => e.ToString()).ToArray();
+                        }
+                    }
+                    res[p.Name] = v;
+                }
             return res;
+        }
+
+        static string[] Strings(System.Text.Json.JsonElement e, string name) =>
+            e.TryGetProperty(name, out var a) ? a.EnumerateArray().Select(x => x.GetString()).ToArray() : null;
+
+        // The view's values for the serialized fields of one widget of a list (strings, numbers, booleans).
+        static void SetFields(Object o, ListView v, int i)
+        {
+            if (v == null || o == null) return;
+            var g = o as GameObject ?? (o as Component)?.go;
+            if (v.with != null && g != null)
+                foreach (var n in v.with) { var t = ProgramType(n); if (t != null && g.FindComp(t) == null) g.AddComponent(t); }
+            if (v.set == null || !(o is Component c)) return;
+            foreach (var kv in v.set)
+            {
+                var fi = Ser.Fields(c.GetType()).FirstOrDefault(x => x.Name == kv.Key);
+                if (fi != null && i < kv.Value.Length) fi.SetValue(c, Convert.ChangeType(kv.Value[i], fi.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            }
         }
 
         // A blank, inactive-template prefab (not in the scene) carrying the program's MonoBehaviour of that name, if any.
@@ -139,15 +184,17 @@ namespace UnityEngine
                 var cur = f.GetValue(c) as IList;
                 // a few: four objects (tabs, rows, seats), six assets (the sprites of a state)
                 bool objects = el == typeof(GameObject) || typeof(Component).IsAssignableFrom(el);
-                int n = cur == null || cur.Count == 0 ? ViewSize(go, f.Name) ?? (objects ? ListSize : AssetListSize) : cur.Count;
+                var lv = ViewOf(go, f.Name);
+                int n = cur == null || cur.Count == 0 ? lv?.count ?? (objects ? ListSize : AssetListSize) : cur.Count;
                 var items = new List<Object>();
-                // objects of a list stand under a child named after the field, each named by its index ("mTabs/2")
+                // objects of a list stand under a child named after the field (or where the view puts them), each named by its index ("mTabs/2") or as the view names it
                 GameObject holder = null;
                 for (int i = 0; i < n; i++)
                 {
                     var o = cur != null && i < cur.Count ? cur[i] as Object : null;
-                    if (o == null && objects && holder == null) holder = Child(go, f.Name);
-                    items.Add(o != null ? o : objects ? Make(holder, el, i.ToString()) : Make(go, el, f.Name + i));
+                    if (o == null && objects && holder == null) holder = lv?.under != null ? go.tr.Find(lv.under).go : Child(go, f.Name);
+                    if (o == null && objects) { o = Make(holder, el, lv?.names != null && i < lv.names.Length ? lv.names[i] : i.ToString()); SetFields(o, lv, i); }
+                    items.Add(o != null ? o : Make(go, el, f.Name + i));
                 }
                 if (ft.IsArray)
                 {

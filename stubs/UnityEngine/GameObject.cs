@@ -16,8 +16,8 @@ namespace UnityEngine
         internal int blankDepth;
         // blank: made to fill a field, it gets a parent of its own when its parent is asked for; that parent is a holder, left out of paths
         internal bool ownParentPending, holder;
-        // a prefab's view: how many widgets each list field holds (Resources/<path>.view.json)
-        internal Dictionary<string, int> view;
+        // a prefab's view: how many widgets each list field holds, and for some where they stand (Resources/<path>.view.json)
+        internal Dictionary<string, Blank.ListView> view;
         string tagName = "Untagged";
 
         public GameObject() : this("New Game Object") { }

@@ -5,5 +5,7 @@ public partial class LobbyManager
     /// </summary>
     private void RegisterGames()
     {
+        RegisterSlotHall();
+        RegisterFiveDragons();
     }
 }

@@ -57,6 +57,15 @@ public class JosnConfigData
     [SerializeField]
     public List<IPData> ip_data;
 
+    /// <summary>
+    /// 老虎机大厅的五龙 / Cash Cove 用新版
+    /// </summary>
+    [SerializeField]
+    public bool five_dragon_new;
+
+    [SerializeField]
+    public bool cash_cove_new;
+
 }
 
 [Serializable]

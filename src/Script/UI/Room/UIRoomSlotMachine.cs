@@ -18,6 +18,9 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     private Button m_BankButton;
 
     [SerializeField]
+    private Button m_RecordButton;
+
+    [SerializeField]
     private GameObject m_GameListRoot;
 
     [SerializeField]
@@ -33,6 +36,9 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     [SerializeField]
     private Button m_BankButtonV;
+
+    [SerializeField]
+    private Button m_RecordButtonV;
 
     [SerializeField]
     private GameObject m_GameListRootV;
@@ -118,48 +124,48 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             }
         }
 
-        if (LMMonoSingleton<GameManager>.GetInstance().bfl() == nc.enFunc_FiveDragon)
+        if (LMMonoSingleton<GameManager>.GetInstance().GetCurFunc() == GameFunc.enFunc_FiveDragon)
         {
             OpenFiveDragonPage();
         }
-        else if (LMMonoSingleton<GameManager>.GetInstance().bfl() == nc.enFunc_CashCove)
+        else if (LMMonoSingleton<GameManager>.GetInstance().GetCurFunc() == GameFunc.enFunc_CashCove)
         {
             OpenCashCovePage();
         }
-        else if (LMMonoSingleton<GameManager>.GetInstance().bfl() == nc.enFunc_SDDeluxe)
+        else if (LMMonoSingleton<GameManager>.GetInstance().GetCurFunc() == GameFunc.enFunc_SDDeluxe)
         {
             OpenSuperDragonDeluxePage();
         }
-        else if (LMMonoSingleton<GameManager>.GetInstance().bfl() == nc.enFunc_SuperDragon)
+        else if (LMMonoSingleton<GameManager>.GetInstance().GetCurFunc() == GameFunc.enFunc_SuperDragon)
         {
             OpenSuperDragonPage();
         }
-        else if (LMMonoSingleton<GameManager>.GetInstance().bfl() == nc.enFunc_BirdParty)
+        else if (LMMonoSingleton<GameManager>.GetInstance().GetCurFunc() == GameFunc.enFunc_BirdParty)
         {
             OpenBirdsPartyPage();
         }
-        else if (LMMonoSingleton<GameManager>.GetInstance().bfl() == nc.enFunc_NostrumGems)
+        else if (LMMonoSingleton<GameManager>.GetInstance().GetCurFunc() == GameFunc.enFunc_NostrumGems)
         {
             OpenNostrumGemsPage();
         }
-        else if (OpenPageByGameId(LMMonoSingleton<GameManager>.GetInstance().bfj()))
+        else if (OpenPageByGameId(LMMonoSingleton<GameManager>.GetInstance().GetLastGameId()))
         {
-            LMMonoSingleton<GameManager>.GetInstance().bfk(string.Empty);
+            LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(string.Empty);
         }
         else
         {
-            GameObject tipsObject = mt.bav(mt.zv(), false);
+            GameObject tipsObject = MLPanelMgr.Show(MLPanelMgr.GetTipsKey(), false);
             if (tipsObject != null)
             {
                 UITipsPage tipsPage = tipsObject.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string tipsText = string.Format(LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
-                    tipsPage.cfb(tipsText, 2f);
+                    string tipsText = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
+                    tipsPage.ShowTips(tipsText, 2f);
                 }
             }
         }
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().ta(35, OnSlotGameInfoUpdated);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.SLOT_GAME_LIST, OnSlotGameInfoUpdated);
     }
 
 
@@ -170,11 +176,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         {
             if (gameId == GameDragonId)
             {
-                bUIOpenSuc = mx.xj ? OpenPageByGameId("1017") : OpenFiveDragonPage();
+                bUIOpenSuc = Config.FiveDragonNew ? OpenPageByGameId("1017") : OpenFiveDragonPage();
             }
             else if (gameId == GameCashCoveId)
             {
-                bUIOpenSuc = mx.xk ? OpenPageByGameId("1018") : OpenCashCovePage();
+                bUIOpenSuc = Config.CashCoveNew ? OpenPageByGameId("1018") : OpenCashCovePage();
             }
             else if (gameId == GameSuperDragonId)
             {
@@ -236,11 +242,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         {
             if (gameId == GameDragonId)
             {
-                bUIOpenSuc = mx.xj ? OpenPageByGameId("1017") : OpenFiveDragonPage();
+                bUIOpenSuc = Config.FiveDragonNew ? OpenPageByGameId("1017") : OpenFiveDragonPage();
             }
             else if (gameId == GameCashCoveId)
             {
-                bUIOpenSuc = mx.xk ? OpenPageByGameId("1018") : OpenCashCovePage();
+                bUIOpenSuc = Config.CashCoveNew ? OpenPageByGameId("1018") : OpenCashCovePage();
             }
             else if (gameId == GameSuperDragonId)
             {
@@ -322,48 +328,48 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             }
         }
 
-        if (LMMonoSingleton<GameManager>.GetInstance().bfl() == nc.enFunc_FiveDragon)
+        if (LMMonoSingleton<GameManager>.GetInstance().GetCurFunc() == GameFunc.enFunc_FiveDragon)
         {
             OpenFiveDragonPage();
         }
-        else if (LMMonoSingleton<GameManager>.GetInstance().bfl() == nc.enFunc_CashCove)
+        else if (LMMonoSingleton<GameManager>.GetInstance().GetCurFunc() == GameFunc.enFunc_CashCove)
         {
             OpenCashCovePage();
         }
-        else if (LMMonoSingleton<GameManager>.GetInstance().bfl() == nc.enFunc_SDDeluxe)
+        else if (LMMonoSingleton<GameManager>.GetInstance().GetCurFunc() == GameFunc.enFunc_SDDeluxe)
         {
             OpenSuperDragonDeluxePage();
         }
-        else if (LMMonoSingleton<GameManager>.GetInstance().bfl() == nc.enFunc_SuperDragon)
+        else if (LMMonoSingleton<GameManager>.GetInstance().GetCurFunc() == GameFunc.enFunc_SuperDragon)
         {
             OpenSuperDragonPage();
         }
-        else if (LMMonoSingleton<GameManager>.GetInstance().bfl() == nc.enFunc_BirdParty)
+        else if (LMMonoSingleton<GameManager>.GetInstance().GetCurFunc() == GameFunc.enFunc_BirdParty)
         {
             OpenBirdsPartyPage();
         }
-        else if (LMMonoSingleton<GameManager>.GetInstance().bfl() == nc.enFunc_NostrumGems)
+        else if (LMMonoSingleton<GameManager>.GetInstance().GetCurFunc() == GameFunc.enFunc_NostrumGems)
         {
             OpenNostrumGemsPage();
         }
-        else if (OpenPageByGameId(LMMonoSingleton<GameManager>.GetInstance().bfj()))
+        else if (OpenPageByGameId(LMMonoSingleton<GameManager>.GetInstance().GetLastGameId()))
         {
-            LMMonoSingleton<GameManager>.GetInstance().bfk(string.Empty);
+            LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(string.Empty);
         }
         else
         {
-            GameObject tipsObject = mt.bav(mt.zv(), false);
+            GameObject tipsObject = MLPanelMgr.Show(MLPanelMgr.GetTipsKey(), false);
             if (tipsObject != null)
             {
                 UITipsPage tipsPage = tipsObject.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string tipsText = string.Format(LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
-                    tipsPage.cfb(tipsText, 2f);
+                    string tipsText = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
+                    tipsPage.ShowTips(tipsText, 2f);
                 }
             }
         }
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().ta(35, OnSlotGameInfoUpdated);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.SLOT_GAME_LIST, OnSlotGameInfoUpdated);
     }
 
 
@@ -383,10 +389,10 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
         RefreshItems();
 
-        LMMonoSingleton<GameManager>.GetInstance().bfm(nc.enFunc_SlotMachine);
+        LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_SlotMachine);
 
         _enCurGameStatus = GameStatus.None;
-        LMMonoSingleton<LobbyManager>.GetInstance().bpf();
+        LMMonoSingleton<LobbyManager>.GetInstance().LeaveGamePage();
 
         _nextRequreTime = UnityEngine.Time.time;
     }
@@ -394,29 +400,29 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     internal void OnBankClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
 
-        on.OpenBankPage(false);
+        UITools.OpenBankPage(false);
     }
 
     internal void OpenBankPage()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
 
-        on.OpenBankPage(false);
+        UITools.OpenBankPage(false);
     }
 
     internal void ShowBankRecord()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
 
-        GameObject recordObject = mt.bav(mt.bae(), false);
+        GameObject recordObject = MLPanelMgr.Show(MLPanelMgr.BankRecord, false);
         if (recordObject != null)
         {
             UIBankRecordPage recordPage = recordObject.GetComponent<UIBankRecordPage>();
             if (recordPage != null)
             {
-                recordPage.mqk(UIBankRecordPageWlClick.a.Lobby);
+                recordPage.OpenRecordPage(UIBankRecordPageWlClick.RecordSource.Lobby);
             }
         }
     }
@@ -437,10 +443,10 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
         RefreshItems();
 
-        LMMonoSingleton<GameManager>.GetInstance().bfm(nc.enFunc_SlotMachine);
+        LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_SlotMachine);
 
         _enCurGameStatus = GameStatus.None;
-        LMMonoSingleton<LobbyManager>.GetInstance().bpf();
+        LMMonoSingleton<LobbyManager>.GetInstance().LeaveGamePage();
 
         _nextRequreTime = UnityEngine.Time.time;
     }
@@ -449,77 +455,77 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     {
         if (_dragonPageGo != null)
         {
-            mt.baq(mt.uy);
+            MLPanelMgr.Close(MLPanelMgr.Game17);
             _dragonPageGo = null;
         }
 
         if (_cashcovePageGo != null)
         {
-            mt.baq(mt.vd);
+            MLPanelMgr.Close(MLPanelMgr.Game18);
             _cashcovePageGo = null;
         }
 
         if (_sdDeluxePageGo != null)
         {
-            mt.baq(mt.vj);
+            MLPanelMgr.Close(MLPanelMgr.Game20);
             _sdDeluxePageGo = null;
         }
 
         if (_superDragonPageGo != null)
         {
-            mt.baq(mt.vg);
+            MLPanelMgr.Close(MLPanelMgr.Game19);
             _superDragonPageGo = null;
         }
 
         if (_birdpartyPageGo != null)
         {
-            mt.baq(mt.vm);
+            MLPanelMgr.Close(MLPanelMgr.Game21);
             _birdpartyPageGo = null;
         }
 
         if (_NostrumGemsPageGo != null)
         {
-            mt.baq(mt.vp);
+            MLPanelMgr.Close(MLPanelMgr.Game25);
             _NostrumGemsPageGo = null;
         }
 
         if (_pageOpenByGameIDStr != null)
         {
-            mt.baq(_pageOpenByGameIDStr);
+            MLPanelMgr.Close(_pageOpenByGameIDStr);
             _pageOpenByGameIDStr = null;
         }
     }
 
     internal void OpenBankRecord()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
 
-        GameObject recordObject = mt.bav(mt.bae(), false);
+        GameObject recordObject = MLPanelMgr.Show(MLPanelMgr.BankRecord, false);
         if (recordObject != null)
         {
             UIBankRecordPage recordPage = recordObject.GetComponent<UIBankRecordPage>();
             if (recordPage != null)
             {
-                recordPage.mqk(UIBankRecordPageWlClick.a.Lobby);
+                recordPage.OpenRecordPage(UIBankRecordPageWlClick.RecordSource.Lobby);
             }
         }
     }
 
     internal void OnCloseClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-        if (UILobbyForVerticalReal.nfy() != null)
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+        if (UILobbyForVerticalReal.Instance != null)
         {
-            UILobbyForVerticalReal.nfy().ngk();
+            UILobbyForVerticalReal.Instance.ShowPage();
         }
     }
 
     internal void CloseRoom()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-        if (UILobbyForVerticalReal.nfy() != null)
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+        if (UILobbyForVerticalReal.Instance != null)
         {
-            UILobbyForVerticalReal.nfy().ngk();
+            UILobbyForVerticalReal.Instance.ShowPage();
         }
     }
 
@@ -537,8 +543,8 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     private void Start()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cau();
-        LMMonoSingleton<SoundManager>.GetInstance().cbh(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_BG_LOBBY), true);
+        LMMonoSingleton<SoundManager>.GetInstance().StopMusic();
+        LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_BG_LOBBY), true);
 
         if (m_CloseButton != null)
         {
@@ -552,13 +558,13 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         if (m_DragonScroll != null)
         {
             m_DragonScroll.MyStart();
-            m_DragonScroll.mbq(1);
+            m_DragonScroll.MoveToTarget(1);
         }
 
         if (m_DragonScrollV != null)
         {
             m_DragonScrollV.MyStart();
-            m_DragonScrollV.mbq(1);
+            m_DragonScrollV.MoveToTarget(1);
         }
 
         if (m_BankButton != null)
@@ -570,6 +576,16 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         {
             m_BankButtonV.onClick.AddListener(OpenBankPage);
         }
+
+        if (m_RecordButton != null)
+        {
+            m_RecordButton.onClick.AddListener(OpenBankRecord);
+        }
+
+        if (m_RecordButtonV != null)
+        {
+            m_RecordButtonV.onClick.AddListener(OpenBankRecord);
+        }
     }
 
 
@@ -578,13 +594,13 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         List<GameObject> tempImgs = new List<GameObject>();
         foreach (var item in m_SlotMachineItemArray)
         {
-            if (item.mbc() == gameId)
+            if (item.CurGameId == gameId)
                 tempImgs.Add(item.gameObject);
         }
 
         foreach (var item in m_SlotMachineItemArrayV)
         {
-            if (item.mbc() == gameId)
+            if (item.CurGameId == gameId)
                 tempImgs.Add(item.gameObject);
         }
         return tempImgs.ToArray();
@@ -592,15 +608,15 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     private void OnSlotGameInfoUpdated(int eventId, object data)
     {
-        gi gameInfoMsg = (gi)data;
+        ClientProto.SC_CMD_QUERY_SOLT_GAMELIST_body gameInfoMsg = (ClientProto.SC_CMD_QUERY_SOLT_GAMELIST_body)data;
 
-        if (LMMonoSingleton<LoginManager>.GetInstance().bwx() != null && LMMonoSingleton<LoginManager>.GetInstance().bwx().Length != 0)
+        if (LMMonoSingleton<LoginManager>.GetInstance().showChips != null && LMMonoSingleton<LoginManager>.GetInstance().showChips.Length != 0)
         {
             if (tempCurGameIdFromServer.Count == 0)
             {
-                for (int i = 0; i < LMMonoSingleton<LoginManager>.GetInstance().bwx().Length; i++)
+                for (int i = 0; i < LMMonoSingleton<LoginManager>.GetInstance().showChips.Length; i++)
                 {
-                    tempCurGameIdFromServer.Add(LMMonoSingleton<LoginManager>.GetInstance().bwx()[i].ToString());
+                    tempCurGameIdFromServer.Add(LMMonoSingleton<LoginManager>.GetInstance().showChips[i].ToString());
                 }
             }
         }
@@ -612,9 +628,9 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             }
         }
 
-        if (gameInfoMsg.pq != null)
+        if (gameInfoMsg.soltList != null)
         {
-            foreach (ClientProto.SoltUnitInfo unitInfo in gameInfoMsg.pq)
+            foreach (ClientProto.SoltUnitInfo unitInfo in gameInfoMsg.soltList)
             {
                 if (tempCurGameIdFromServer.Count == 0 || tempCurGameIdFromServer.Contains(unitInfo.gameId))
                 {
@@ -635,7 +651,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     private void OnEnable()
     {
-        mt.baq(mt.sl);
+        MLPanelMgr.Close(MLPanelMgr.Wait);
         _slotGameList.Clear();
         RefreshItems();
 
@@ -668,12 +684,12 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().tb(35, OnSlotGameInfoUpdated);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.SLOT_GAME_LIST, OnSlotGameInfoUpdated);
         }
 
         if (LMMonoSingleton<SoundManager>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<SoundManager>.GetInstanceWithoutCreate().cbh(mz.ya, true);
+            LMMonoSingleton<SoundManager>.GetInstanceWithoutCreate().PlayMusic(SoundDefine.LobbyMusic, true);
         }
     }
 
@@ -681,7 +697,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     {
         if (_nextRequreTime != -1f && UnityEngine.Time.time >= _nextRequreTime && _enCurGameStatus == GameStatus.None)
         {
-            LMMonoSingleton<LobbyManager>.GetInstance().btk();
+            LMMonoSingleton<LobbyManager>.GetInstance().QuerySlotGameList();
             _nextRequreTime = UnityEngine.Time.time + _messageWaiteTime;
         }
     }
@@ -689,8 +705,8 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenFiveDragonPage()
     {
         bool bOpenDragonPage = true;
-        if (PromptDownloadIfNeeded(mx.xp,
-            LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT_5DRAGON),
+        if (PromptDownloadIfNeeded(GameType.FiveDragon.ToString(),
+            LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT_5DRAGON),
             FindItemObjects(GameDragonId)))
             return false;
         if (_dragonPageGo != null)
@@ -699,7 +715,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _dragonPageGo = mt.bau(mt.uy, mx.xp);
+            _dragonPageGo = MLPanelMgr.Show(MLPanelMgr.Game17, GameType.FiveDragon.ToString());
         }
         return (_dragonPageGo != null && _dragonPageGo.activeSelf == bOpenDragonPage);
     }
@@ -707,8 +723,8 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenCashCovePage()
     {
         bool bOpenCashcovePage = true;
-        if (PromptDownloadIfNeeded(mx.a.CashCove.ToString(),
-            LMMonoSingleton<LocManager>.GetInstance().bur(j.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT),
+        if (PromptDownloadIfNeeded(GameType.CashCove.ToString(),
+            LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT),
             FindItemObjects(GameCashCoveId)))
             return false;
         if (_cashcovePageGo != null)
@@ -717,7 +733,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _cashcovePageGo = mt.bau(mt.vd, mx.a.CashCove.ToString());
+            _cashcovePageGo = MLPanelMgr.Show(MLPanelMgr.Game18, GameType.CashCove.ToString());
         }
         return (_cashcovePageGo != null && _cashcovePageGo.activeSelf == bOpenCashcovePage);
     }
@@ -725,8 +741,8 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragonPage()
     {
         bool bOpenSuperDragonPage = true;
-        if (PromptDownloadIfNeeded(mx.a.SuperDragon.ToString(),
-            LMMonoSingleton<LocManager>.GetInstance().but(t.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT),
+        if (PromptDownloadIfNeeded(GameType.SuperDragon.ToString(),
+            LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT),
             FindItemObjects(GameSuperDragonId)))
             return false;
         if (_superDragonPageGo != null)
@@ -735,7 +751,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _superDragonPageGo = mt.bau(mt.vg, mx.a.SuperDragon.ToString());
+            _superDragonPageGo = MLPanelMgr.Show(MLPanelMgr.Game19, GameType.SuperDragon.ToString());
         }
         return (_superDragonPageGo != null && _superDragonPageGo.activeSelf == bOpenSuperDragonPage);
     }
@@ -743,8 +759,8 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenBirdsPartyPage()
     {
         bool bOpenBirdsPartyPage = true;
-        if (PromptDownloadIfNeeded(mx.a.BirdsParty.ToString(),
-            LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT),
+        if (PromptDownloadIfNeeded(GameType.BirdsParty.ToString(),
+            LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT),
             FindItemObjects(21.ToString())))
             return false;
         if (_birdpartyPageGo != null)
@@ -753,7 +769,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _birdpartyPageGo = mt.bau(mt.vm, mx.a.BirdsParty.ToString());
+            _birdpartyPageGo = MLPanelMgr.Show(MLPanelMgr.Game21, GameType.BirdsParty.ToString());
         }
         return (_birdpartyPageGo != null && _birdpartyPageGo.activeSelf == bOpenBirdsPartyPage);
     }
@@ -761,8 +777,8 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenNostrumGemsPage()
     {
         bool bOpenNostrumGemsPage = true;
-        if (PromptDownloadIfNeeded(mx.xs,
-            LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT),
+        if (PromptDownloadIfNeeded(GameType.NostrumGems.ToString(),
+            LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT),
             FindItemObjects(GameNostrumGemsID)))
             return false;
         if (_NostrumGemsPageGo != null)
@@ -771,7 +787,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _NostrumGemsPageGo = mt.bau(mt.vp, mx.a.NostrumGems.ToString());
+            _NostrumGemsPageGo = MLPanelMgr.Show(MLPanelMgr.Game25, GameType.NostrumGems.ToString());
         }
         return (_NostrumGemsPageGo != null && _NostrumGemsPageGo.activeSelf == bOpenNostrumGemsPage);
     }
@@ -779,8 +795,8 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragonDeluxePage()
     {
         bool bOpenSuperDragonDeluxePage = true;
-        if (PromptDownloadIfNeeded(mx.a.SuperDragonDeluxe.ToString(),
-            LMMonoSingleton<LocManager>.GetInstance().bus(r.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT),
+        if (PromptDownloadIfNeeded(GameType.SuperDragonDeluxe.ToString(),
+            LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT),
             FindItemObjects(GameSuperDragonDeluxeId)))
             return false;
         if (_sdDeluxePageGo != null)
@@ -789,7 +805,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _sdDeluxePageGo = mt.bau(mt.vj, mx.a.SuperDragonDeluxe.ToString());
+            _sdDeluxePageGo = MLPanelMgr.Show(MLPanelMgr.Game20, GameType.SuperDragonDeluxe.ToString());
         }
         return (_sdDeluxePageGo != null && _sdDeluxePageGo.activeSelf == bOpenSuperDragonDeluxePage);
     }
@@ -800,7 +816,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         int gameId = 0;
         if (int.TryParse(gameIdText, out gameId))
         {
-            string pageName = mt.bam(gameId, mt.a.RoomPage, 0);
+            string pageName = MLPanelMgr.GetGamePageKey(gameId, MLPanelMgr.PageKind.RoomPage, 0);
             if (_pageOpenByGameIDStr == pageName)
             {
                 return true;
@@ -808,15 +824,15 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
             if (!string.IsNullOrEmpty(_pageOpenByGameIDStr))
             {
-                mt.baq(_pageOpenByGameIDStr);
+                MLPanelMgr.Close(_pageOpenByGameIDStr);
             }
 
-            if (PromptDownloadIfNeeded(((mx.a)gameId).ToString(),
-                LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT),
+            if (PromptDownloadIfNeeded(((GameType)gameId).ToString(),
+                LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT),
                 FindItemObjects(gameIdText)))
                 return false;
 
-            GameObject page = mt.bau(pageName, ((mx.a)gameId).ToString());
+            GameObject page = MLPanelMgr.Show(pageName, ((GameType)gameId).ToString());
             if (page != null && page.activeSelf)
             {
                 _pageOpenByGameIDStr = pageName;
@@ -847,14 +863,14 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
                 return false;
             }
 
-            if (downloaders[0].nfl() && downloaders[0].nfm(promptText, () =>
+            if (downloaders[0].NeedDownload() && downloaders[0].PromptDownload(promptText, () =>
             {
-                UIDoItemDownPageScp.neu();
-                UIDoItemDownPageScp.@new(downloaders[0].gameObject);
+                UIDoItemDownPageScp.LoadPage();
+                UIDoItemDownPageScp.Open(downloaders[0].gameObject);
                 for (int j = 1; j < downloaders.Count; j++)
                 {
-                    UIDoItemDownPageScp.@new(downloaders[j].gameObject);
-                    downloaders[j].nfn();
+                    UIDoItemDownPageScp.Open(downloaders[j].gameObject);
+                    downloaders[j].StartDownload();
                 }
             }))
             {
@@ -873,11 +889,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             {
                 if (_slotGameList.ContainsKey(item.name))
                 {
-                    item.mbd(_slotGameList[item.name]);
+                    item.RefreshItem(_slotGameList[item.name]);
                 }
                 else
                 {
-                    item.mbe();
+                    item.HideItem();
                 }
             }
         }
@@ -888,11 +904,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             {
                 if (_slotGameList.ContainsKey(item.name))
                 {
-                    item.mbd(_slotGameList[item.name]);
+                    item.RefreshItem(_slotGameList[item.name]);
                 }
                 else
                 {
-                    item.mbe();
+                    item.HideItem();
                 }
             }
         }

@@ -6,9 +6,9 @@ namespace Evrolia
 	{
 		private void bhui(long grandScore, long majorScore, long minorScore, long miniScore, bool immediate = false)
 		{
-			_fUpdateJackpotPoolTime = Time.time + on.bzy;
-			m_GameTextScp.jgg(grandScore, majorScore, minorScore, miniScore, false);
-			m_GameTextScp.jgh(grandScore, majorScore, minorScore, miniScore, false);
+			_fUpdateJackpotPoolTime = Time.time + Game17Const.JackpotPoolDelay;
+			m_GameTextScp.SetJackpotImageText(grandScore, majorScore, minorScore, miniScore, false);
+			m_GameTextScp.SetGameGrandImageText(grandScore, majorScore, minorScore, miniScore, false);
 		}
 		internal void bhuw(int autoTimes)
 		{
@@ -22,27 +22,27 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 15;
-			mt.baz(@in.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
 			jbc();
 		}
 		internal void jbz(long totalWin, long jackpotScore)
 		{
-			m_GameTextScp.jgf();
+			m_GameTextScp.KillAllTweenerJackpotText();
 			if (m_GambleScp != null)
 			{
 				m_GambleScp.ivh();
 			}
 			long lCommonTotalWin = totalWin;
 			long lJackpotPool = jackpotScore;
-			m_GameTextScp.jgq(on.itn(lCommonTotalWin / iyv()), 0f, false);
+			m_GameTextScp.SetGameTotalWinText(Game17Const.ToLongValue(lCommonTotalWin / iyv()), 0f, false);
 			iyq(false);
-			if (_curGameStatus == jl.enGameState_In_CommonGame)
+			if (_curGameStatus == GameStates.enGameState_In_CommonGame)
 			{
 				if (_bIsFreeGameWill)
 				{
 					if (m_PlayerInfoScp != null && lCommonTotalWin > 0L)
 					{
-						m_PlayerInfoScp.ixr(lCommonTotalWin);
+						m_PlayerInfoScp.AddPendingWin(lCommonTotalWin);
 					}
 					jag(true);
 				}
@@ -50,23 +50,23 @@ namespace Evrolia
 				{
 					if (m_PlayerInfoScp != null && lCommonTotalWin > 0L)
 					{
-						m_PlayerInfoScp.ixr(lCommonTotalWin);
+						m_PlayerInfoScp.AddPendingWin(lCommonTotalWin);
 					}
 					jad(totalWin > 0L);
 				}
 				else
 				{
 					jan(false);
-					m_GameButtonScp.iri(lCommonTotalWin > 0f);
-					m_GameButtonScp.ise(_bIsAuto, _iAutoTimes, false);
+					m_GameButtonScp.ShowGambleButton(lCommonTotalWin > 0f);
+					m_GameButtonScp.SetSpinState(_bIsAuto, _iAutoTimes, false);
 					if (m_GameButtonScpV != null)
 					{
-						m_GameButtonScpV.iri(lCommonTotalWin > 0f);
-						m_GameButtonScpV.ise(_bIsAuto, _iAutoTimes, false);
+						m_GameButtonScpV.ShowGambleButton(lCommonTotalWin > 0f);
+						m_GameButtonScpV.SetSpinState(_bIsAuto, _iAutoTimes, false);
 					}
 					if (m_PlayerInfoScp != null && lCommonTotalWin > 0L)
 					{
-						m_PlayerInfoScp.ixo(true);
+						m_PlayerInfoScp.ShowCoin(true);
 					}
 				}
 				if (_bKnickFromServerForGetoutAfterScroll)
@@ -76,9 +76,9 @@ namespace Evrolia
 			}
 			else
 			{
-				if (_curGameStatus == jl.enGameState_In_SmallGame)
+				if (_curGameStatus == GameStates.enGameState_In_SmallGame)
 				{
-					m_GameTextScp.jgw(_iFreeGameAllowTimes);
+					m_GameTextScp.SetFreeGameAllowTimeText(_iFreeGameAllowTimes);
 					if (_iFreeTimes == 0)
 					{
 						jaf();
@@ -93,17 +93,17 @@ namespace Evrolia
 					}
 					return;
 				}
-				if (_curGameStatus == jl.enGameState_In_TURNOVER_DRAGON)
+				if (_curGameStatus == GameStates.enGameState_In_TURNOVER_DRAGON)
 				{
 					_fUpdateJackpotPoolTime = Time.time;
 					jac(lCommonTotalWin, lJackpotPool);
 					return;
 				}
-				if (_curGameStatus == jl.enGameState_In_GAMBLE)
+				if (_curGameStatus == GameStates.enGameState_In_GAMBLE)
 				{
 					if (m_PlayerInfoScp != null && lJackpotPool > 0L)
 					{
-						m_PlayerInfoScp.ixs(lJackpotPool);
+						m_PlayerInfoScp.SetTotalBet(lJackpotPool);
 					}
 					jah();
 					return;
@@ -119,19 +119,19 @@ namespace Evrolia
 			if (!_bIsAutoPasume && this._iAutoTimes != 0)
 			{
 				jao();
-				m_GameButtonScp.ise(false, _iAutoTimes, false);
+				m_GameButtonScp.SetSpinState(false, _iAutoTimes, false);
 				if (!(m_GameButtonScpV == null))
 				{
-					m_GameButtonScpV.ise(false, _iAutoTimes, false);
+					m_GameButtonScpV.SetSpinState(false, _iAutoTimes, false);
 					return;
 				}
 			}
 			else
 			{
-				m_GameButtonScp.isf(false);
+				m_GameButtonScp.ToggleAutoRoot(false);
 				if (m_GameButtonScpV != null)
 				{
-					m_GameButtonScpV.isf(false);
+					m_GameButtonScpV.ToggleAutoRoot(false);
 				}
 			}
 		}
@@ -140,18 +140,18 @@ namespace Evrolia
 			Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 19;
-			mt.baz(@in.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
 		}
 		internal void bhur()
 		{
-			LMMonoSingleton<GameManager>.GetInstance().bfm(nc.enFunc_FiveDragon);
-			mt.bav(mt.sk, false);
+			LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_FiveDragon);
+			MLPanelMgr.Show(MLPanelMgr.Loading, false);
 			ClientProto.CS_CMD_ROOM_BACKLOBBY request = new ClientProto.CS_CMD_ROOM_BACKLOBBY
 			{
 				cmd = 32
 			};
 			string json = JsonUtility.ToJson(request);
-			ng.bzg(json, false);
+			WsNetMgr.Send(json, false);
 		}
 		internal void bhvu()
 		{
@@ -160,7 +160,7 @@ namespace Evrolia
 				m_GambleRoot.SetActive(true);
 				return;
 			}
-			m_GambleRoot = mt.bau(mt.vb, mx.xp);
+			m_GambleRoot = MLPanelMgr.Show(MLPanelMgr.Game17Gamble, GameType.FiveDragon.ToString());
 			if (m_GambleRoot != null)
 			{
 				m_GambleScp = m_GambleRoot.GetComponent<UIGame17Gamble>();
@@ -189,7 +189,7 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 5;
-			mt.baz(@in.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
 			jbc();
 			return true;
 		}
@@ -199,30 +199,30 @@ namespace Evrolia
 		}
 		internal void jby(string message)
 		{
-			GameObject gameObject = mt.bav(mt.zv(), false);
+			GameObject gameObject = MLPanelMgr.Show(MLPanelMgr.GetTipsKey(), false);
 			if (gameObject != null)
 			{
 				UITipsPage component = gameObject.GetComponent<UITipsPage>();
 				if (component != null)
 				{
-					component.cfb(message, 1f);
+					component.ShowTips(message, 1f);
 				}
 			}
 		}
 		internal void jbt()
 		{
-			this.m_GameButtonScp.isf(true);
-			m_GameButtonScp.ise(_bIsAuto, _iAutoTimes, false);
+			this.m_GameButtonScp.ToggleAutoRoot(true);
+			m_GameButtonScp.SetSpinState(_bIsAuto, _iAutoTimes, false);
 			if (m_GameButtonScpV != null)
 			{
-				m_GameButtonScpV.isf(true);
-				m_GameButtonScpV.ise(_bIsAuto, _iAutoTimes, false);
+				m_GameButtonScpV.ToggleAutoRoot(true);
+				m_GameButtonScpV.SetSpinState(_bIsAuto, _iAutoTimes, false);
 			}
 			if (_iAutoTimes > 0)
 			{
 				jap(false);
 			}
-			if (m_SpinButton && m_SpinButton.jfi() == UIGame17SpinButton.b.LongStatus)
+			if (m_SpinButton && m_SpinButton.ClickStatus == UIGame17SpinButton.EnClickStatus.LongStatus)
 			{
 				jan(false);
 			}
@@ -239,7 +239,7 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 15;
-			mt.baz(@in.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
 			jbc();
 		}
 		internal string bhrr()
@@ -249,7 +249,7 @@ namespace Evrolia
 		private void jan(bool immediately)
 		{
 			bool scheduleNext = false;
-			if (_curGameStatus == jl.enGameState_In_SmallGame)
+			if (_curGameStatus == GameStates.enGameState_In_SmallGame)
 			{
 				scheduleNext = true;
 			}
@@ -261,7 +261,7 @@ namespace Evrolia
 			{
 				scheduleNext = true;
 			}
-			if (m_SpinButton && m_SpinButton.jfi() == UIGame17SpinButton.b.LongStatus)
+			if (m_SpinButton && m_SpinButton.ClickStatus == UIGame17SpinButton.EnClickStatus.LongStatus)
 			{
 				scheduleNext = true;
 			}
@@ -273,7 +273,7 @@ namespace Evrolia
 				}
 				else
 				{
-					this._fAutoNextTime = Time.realtimeSinceStartup + on.cat;
+					this._fAutoNextTime = Time.realtimeSinceStartup + Game17Const.AutoNextDelay;
 				}
 			}
 			else
@@ -288,17 +288,17 @@ namespace Evrolia
 			{
 				m_GambleScp.ivi(gambleScene.cardColorHistory);
 				m_GambleScp.ivk(gambleScene.haveShowCard);
-				long gambleAmount = on.itn(gambleScene.GambleAmount / iyv());
+				long gambleAmount = Game17Const.ToLongValue(gambleScene.GambleAmount / iyv());
 				m_GambleScp.ivo(gambleAmount);
 				m_GambleScp.ivq(gambleAmount * 4L);
 				m_GambleScp.ivs(gambleAmount * 2L);
 			}
-			m_PlayerInfoScp.ixt(gambleScene.GambleAmount);
+			m_PlayerInfoScp.SetTotalWin(gambleScene.GambleAmount);
 			_lGambleAmount = gambleScene.GambleAmount;
 		}
 		private void izj(int eventId, object eventData)
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().bkj();
+			ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (enterBody == null)
 			{
 				return;
@@ -316,28 +316,28 @@ namespace Evrolia
 		}
 		private void izo(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON turnOver)
 		{
-			m_JackpotScp.ixc(turnOver.posX, turnOver.dragonSeqIndex, turnOver.dragon);
+			m_JackpotScp.TurnOverDragon(turnOver.posX, turnOver.dragonSeqIndex, turnOver.dragon);
 			if (m_JackpotScpV != null)
 			{
-				m_JackpotScpV.ixc(turnOver.posX, turnOver.dragonSeqIndex, turnOver.dragon);
+				m_JackpotScpV.TurnOverDragon(turnOver.posX, turnOver.dragonSeqIndex, turnOver.dragon);
 			}
-			m_PlayerInfoScp.ixn(turnOver.curJetton);
+			m_PlayerInfoScp.SetCoin(turnOver.curJetton);
 			if (turnOver.bAward)
 			{
-				m_JackpotScp.ixe(turnOver.JackPotDragon);
+				m_JackpotScp.ShowAward(turnOver.JackPotDragon);
 				if (m_JackpotScpV != null)
 				{
-					m_JackpotScpV.ixe(turnOver.JackPotDragon);
+					m_JackpotScpV.ShowAward(turnOver.JackPotDragon);
 				}
 				jbz(turnOver.totalWin, turnOver.jackPotScore);
 			}
 			else
 			{
-				m_PlayerInfoScp.ixo(false);
+				m_PlayerInfoScp.ShowCoin(false);
 			}
 			_bOpenGamble = turnOver.bOpenGamble;
 		}
-		internal void jbl(jj cardSuit)
+		internal void jbl(CardSelect cardSuit)
 		{
 			if (!_bIsMyPlayNow)
 			{
@@ -345,7 +345,7 @@ namespace Evrolia
 			}
 			if (_lGambleAmount <= 0L)
 			{
-				jby(LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+				jby(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
 				return;
 			}
 			Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT
@@ -354,14 +354,14 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 13;
-			mt.baz(@in.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
 			jbc();
 		}
 		internal bool iyh()
 		{
 			return _bIsMyPlayNow;
 		}
-		private void bhts(jm playerState, string sceneJson)
+		private void bhts(PlayerStates playerState, string sceneJson)
 		{
 			if (!m_PlayerInfoScp)
 			{
@@ -370,37 +370,37 @@ namespace Evrolia
 			_curPlayerStatus = playerState;
 			switch (playerState)
 			{
-			case default(jm):
-			case jm.enPlayerState_Init:
-				m_PlayerInfoScp.ixk();
-				jai(jl.enGameState_In_CommonGame);
+			case default(PlayerStates):
+			case PlayerStates.enPlayerState_Init:
+				m_PlayerInfoScp.ClearPlayer();
+				jai(GameStates.enGameState_In_CommonGame);
 				break;
-			case jm.enPlayerState_Sit:
-				m_PlayerInfoScp.ixp(false);
-				jai(jl.enGameState_In_CommonGame);
+			case PlayerStates.enPlayerState_Sit:
+				m_PlayerInfoScp.ShowPlayer(false);
+				jai(GameStates.enGameState_In_CommonGame);
 				break;
-			case jm.enPlayerState_Playing_CommonGame_Show:
-				m_PlayerInfoScp.ixp(false);
-				jai(jl.enGameState_In_CommonGame);
+			case PlayerStates.enPlayerState_Playing_CommonGame_Show:
+				m_PlayerInfoScp.ShowPlayer(false);
+				jai(GameStates.enGameState_In_CommonGame);
 				izy(sceneJson);
 				break;
-			case jm.enPlayerState_Playing_Small_Game_Show:
-				m_PlayerInfoScp.ixp(false);
-				jai(jl.enGameState_In_SmallGame);
+			case PlayerStates.enPlayerState_Playing_Small_Game_Show:
+				m_PlayerInfoScp.ShowPlayer(false);
+				jai(GameStates.enGameState_In_SmallGame);
 				jaa(sceneJson);
 				break;
-			case jm.enPlayerState_TurnOver_Dragon:
-				m_PlayerInfoScp.ixp(false);
-				jai(jl.enGameState_In_TURNOVER_DRAGON);
+			case PlayerStates.enPlayerState_TurnOver_Dragon:
+				m_PlayerInfoScp.ShowPlayer(false);
+				jai(GameStates.enGameState_In_TURNOVER_DRAGON);
 				jab(sceneJson);
 				break;
-			case jm.enPlayerState_Gamble:
-				m_PlayerInfoScp.ixp(false);
-				jai(jl.enGameState_In_GAMBLE);
+			case PlayerStates.enPlayerState_Gamble:
+				m_PlayerInfoScp.ShowPlayer(false);
+				jai(GameStates.enGameState_In_GAMBLE);
 				izz(sceneJson);
 				break;
-			case jm.enPlayerState_OffLine:
-				m_PlayerInfoScp.ixk();
+			case PlayerStates.enPlayerState_OffLine:
+				m_PlayerInfoScp.ClearPlayer();
 				break;
 			default:
 				break;
@@ -413,79 +413,79 @@ namespace Evrolia
 				return;
 			}
 			ClientProto.SC_CMD_GAME_MESSAGE gameMessage = JsonUtility.FromJson<ClientProto.SC_CMD_GAME_MESSAGE>(json);
-			if (gameMessage.gameid.CompareTo(iyl()) != 0)
+			if (gameMessage.body.gameid.CompareTo(iyl()) != 0)
 			{
 				return;
 			}
 			try
 			{
-				fm command = new fm();
-				command.na = gameMessage.subcmd;
+				Dragons5Message command = new Dragons5Message();
+				command.subcmd = gameMessage.subcmd;
 				bool shouldDispatch = true;
-				switch ((jh)gameMessage.subcmd)
+				switch ((Dragons5SubCmd)gameMessage.subcmd)
 				{
-				case jh.SUBS_GAME_START:
-					command.nt = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(gameMessage.body.privatedata);
-					if (!command.nt.bHaveJackPot && !command.nt.bHaveSmallGame)
+				case Dragons5SubCmd.SUBS_GAME_START:
+					command.gameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START>(gameMessage.body.privatedata);
+					if (!command.gameStart.bHaveJackPot && !command.gameStart.bHaveSmallGame)
 					{
-						command.nt.winPayLineInfo = null;
+						command.gameStart.winPayLineInfo = null;
 					}
-					m_PlayerInfoScp.ixs(Convert.ToInt64(_iBetCount * _iLineCount * iyv()));
-					m_PlayerInfoScp.ixt(command.nt.iTotalWinScore);
-					m_PlayerInfoScp.ixn(command.nt.curJetton);
+					m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * iyv()));
+					m_PlayerInfoScp.SetTotalWin(command.gameStart.iTotalWinScore);
+					m_PlayerInfoScp.SetCoin(command.gameStart.curJetton);
 					break;
-				case jh.SUBS_GAME_SMALLGAME_START:
-					command.pa = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(gameMessage.body.privatedata);
-					command.pa.winPayLineInfo = null;
-					m_GameTextScp.jgp(on.itn(command.pa.iTotalWinScore / iyv()));
-					if (command.pa.curUseFreeTimes - command.pa.curTotalFreeTimes == 0 && command.pa.rmaindSelectDragonTimes < 1)
+				case Dragons5SubCmd.SUBS_GAME_SMALLGAME_START:
+					command.smallGameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(gameMessage.body.privatedata);
+					command.smallGameStart.winPayLineInfo = null;
+					m_GameTextScp.SetFreeGameTotalWinText(Game17Const.ToLongValue(command.smallGameStart.iTotalWinScore / iyv()));
+					if (command.smallGameStart.curUseFreeTimes - command.smallGameStart.curTotalFreeTimes == 0 && command.smallGameStart.rmaindSelectDragonTimes < 1)
 					{
-						command.pa = null;
+						command.smallGameStart = null;
 						shouldDispatch = false;
-						jai(jl.enGameState_In_CommonGame);
+						jai(GameStates.enGameState_In_CommonGame);
 					}
 					else
 					{
-						m_PlayerInfoScp.ixt(command.pa.iTotalWinScore);
+						m_PlayerInfoScp.SetTotalWin(command.smallGameStart.iTotalWinScore);
 					}
 					break;
-				case jh.SUBS_UPDATE_JACKPOT_POOL:
-					command.pb = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL>(gameMessage.body.privatedata);
+				case Dragons5SubCmd.SUBS_UPDATE_JACKPOT_POOL:
+					command.jackpotPool = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL>(gameMessage.body.privatedata);
 					break;
-				case jh.SUBS_GAME_START_JACKPOT:
-					command.pc = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(gameMessage.body.privatedata);
+				case Dragons5SubCmd.SUBS_GAME_START_JACKPOT:
+					command.startJackpot = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(gameMessage.body.privatedata);
 					break;
-				case jh.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
-					if (_curPlayerStatus != jm.enPlayerState_TurnOver_Dragon)
+				case Dragons5SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
+					if (_curPlayerStatus != PlayerStates.enPlayerState_TurnOver_Dragon)
 					{
 						return;
 					}
-					command.pd = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(gameMessage.body.privatedata);
+					command.turnOverDragon = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(gameMessage.body.privatedata);
 					break;
-				case jh.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
-					command.pe = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(gameMessage.body.privatedata);
-					if (command.pe.rmaindSelectDragonTimes > 0)
+				case Dragons5SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
+					command.selectDragon = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(gameMessage.body.privatedata);
+					if (command.selectDragon.rmaindSelectDragonTimes > 0)
 					{
-						command.pe.rmaindSelectDragonTimes++;
+						command.selectDragon.rmaindSelectDragonTimes++;
 					}
 					break;
-				case jh.SUBS_LEAVE:
-					command.@or = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(gameMessage.body.privatedata);
+				case Dragons5SubCmd.SUBS_LEAVE:
+					command.leave = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(gameMessage.body.privatedata);
 					break;
-				case jh.SUBS_BROAD_CHANGE_BET:
-					command.pf = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(gameMessage.body.privatedata);
+				case Dragons5SubCmd.SUBS_BROAD_CHANGE_BET:
+					command.changeBet = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(gameMessage.body.privatedata);
 					break;
-				case jh.SUBS_BROAD_CHANGE_LINE:
+				case Dragons5SubCmd.SUBS_BROAD_CHANGE_LINE:
 					shouldDispatch = false;
 					break;
-				case jh.SUBS_GAMBLE_SELECT_START:
-				case jh.SUBS_GAMBLE_SELECT:
+				case Dragons5SubCmd.SUBS_GAMBLE_SELECT_START:
+				case Dragons5SubCmd.SUBS_GAMBLE_SELECT:
 					return;
-				case jh.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
+				case Dragons5SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
 					shouldDispatch = false;
 					break;
-				case jh.SUBS_SET_AUTO_TIMES:
-					command.pi = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(gameMessage.body.privatedata);
+				case Dragons5SubCmd.SUBS_SET_AUTO_TIMES:
+					command.autoTimes = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(gameMessage.body.privatedata);
 					break;
 				default:
 					shouldDispatch = false;
@@ -505,7 +505,7 @@ namespace Evrolia
 		{
 			if (m_GambleRoot != null)
 			{
-				mt.baq(mt.vb);
+				MLPanelMgr.Close(MLPanelMgr.Game17Gamble);
 				m_GambleRoot = null;
 				m_GambleScp = null;
 			}
@@ -513,8 +513,8 @@ namespace Evrolia
 		}
 		private void bhtf(Dragons5Proto.SC_SUBS_REFRESH_BALANCE balance)
 		{
-			m_PlayerInfoScp.ixn(balance.allPacketJetton);
-			m_PlayerInfoScp.ixo(false);
+			m_PlayerInfoScp.SetCoin(balance.allPacketJetton);
+			m_PlayerInfoScp.ShowCoin(false);
 		}
 		private void bhtv(int autoTimes)
 		{
@@ -527,7 +527,7 @@ namespace Evrolia
 			{
 				_bIsAuto = true;
 				_iAutoTimes = autoTimes;
-				Debug.Log(mx.beb(4, "change auto bool to true" + _iAutoTimes.ToString()));
+				Debug.Log("change auto bool to true" + _iAutoTimes.ToString());
 			}
 		}
 		internal void jbv()
@@ -535,19 +535,19 @@ namespace Evrolia
 			if (!_bIsAutoPasume && this._iAutoTimes != 0)
 			{
 				jao();
-				m_GameButtonScp.ise(false, _iAutoTimes, false);
+				m_GameButtonScp.SetSpinState(false, _iAutoTimes, false);
 				if (!(m_GameButtonScpV == null))
 				{
-					m_GameButtonScpV.ise(false, _iAutoTimes, false);
+					m_GameButtonScpV.SetSpinState(false, _iAutoTimes, false);
 					return;
 				}
 			}
 			else
 			{
-				m_GameButtonScp.isf(false);
+				m_GameButtonScp.ToggleAutoRoot(false);
 				if (m_GameButtonScpV != null)
 				{
-					m_GameButtonScpV.isf(false);
+					m_GameButtonScpV.ToggleAutoRoot(false);
 				}
 			}
 		}
@@ -563,24 +563,24 @@ namespace Evrolia
 				m_SelectDragonRoot.SetActive(true);
 				return true;
 			}
-			m_SelectDragonRoot = mt.bau(mt.va, mx.xp);
+			m_SelectDragonRoot = MLPanelMgr.Show(MLPanelMgr.Game17ChoiceDragon, GameType.FiveDragon.ToString());
 			if (m_SelectDragonRoot != null)
 			{
 				m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UIGame17ChoiceDragonPage>();
 				if (m_SelectDragonPage != null)
 				{
-					m_SelectDragonPage.ita(this._iFreeGameAllowTimes);
+					m_SelectDragonPage.SetAllowSelectTime(this._iFreeGameAllowTimes);
 					return true;
 				}
 			}
 			return false;
 		}
-		internal bool jcq(int index, UIGame17FrameAnimation.a animationType)
+		internal bool jcq(int index, UIGame17FrameAnimation.Sticker animationType)
 		{
 			bool result = false;
 			if (m_FrameAniScpV != null)
 			{
-				result = m_FrameAniScpV.iud(index, animationType);
+				result = m_FrameAniScpV.PlayStickerAnimation(index, animationType);
 			}
 			return result;
 		}
@@ -593,17 +593,17 @@ namespace Evrolia
 			Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 14;
-			mt.baz(@in.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
 		}
 		internal void bhvh(string message)
 		{
-			GameObject gameObject = mt.bav(mt.zv(), false);
+			GameObject gameObject = MLPanelMgr.Show(MLPanelMgr.GetTipsKey(), false);
 			if (gameObject != null)
 			{
 				UITipsPage component = gameObject.GetComponent<UITipsPage>();
 				if (component != null)
 				{
-					component.cfb(message, 1f);
+					component.ShowTips(message, 1f);
 				}
 			}
 		}
@@ -612,10 +612,10 @@ namespace Evrolia
 			Dragons5Proto.CommonGame_Show_Scene commonGameScene = JsonUtility.FromJson<Dragons5Proto.CommonGame_Show_Scene>(sceneJson);
 			jam(commonGameScene.remaindAutoTimes);
 			jap(false);
-			m_GameButtonScp.ise(_bIsAuto, commonGameScene.remaindAutoTimes, false);
+			m_GameButtonScp.SetSpinState(_bIsAuto, commonGameScene.remaindAutoTimes, false);
 			if (m_GameButtonScpV != null)
 			{
-				m_GameButtonScpV.ise(_bIsAuto, commonGameScene.remaindAutoTimes, false);
+				m_GameButtonScpV.SetSpinState(_bIsAuto, commonGameScene.remaindAutoTimes, false);
 			}
 		}
 		internal static UIGame17Root bhsb()
@@ -657,14 +657,14 @@ namespace Evrolia
 					this.m_LianhuaCharV.gameObject.SetActive(false);
 				}
 			}
-			m_GameTextScp.jgx(value);
+			m_GameTextScp.SetCommonGameFreeGameEnvelopeTimes(value);
 		}
 		private void bhsk()
 		{
 			if (this._fAutoNextTime != -1f && this._fAutoNextTime < Time.realtimeSinceStartup && !iyr() &&
 				this._fLocalResendOrRecetStartTime == -1f)
 			{
-				if (this._curGameStatus == jl.enGameState_In_CommonGame || this._curGameStatus == jl.enGameState_Init)
+				if (this._curGameStatus == GameStates.enGameState_In_CommonGame || this._curGameStatus == GameStates.enGameState_Init)
 				{
 					if (this._bIsAuto)
 					{
@@ -672,13 +672,13 @@ namespace Evrolia
 						this.jam(this._iAutoTimes);
 						jbd();
 					}
-					else if (m_SpinButton && m_SpinButton.jfi() == UIGame17SpinButton.b.LongStatus)
+					else if (m_SpinButton && m_SpinButton.ClickStatus == UIGame17SpinButton.EnClickStatus.LongStatus)
 					{
 						this._fAutoNextTime = -1f;
 						jbd();
 					}
 				}
-				else if (this._curGameStatus == jl.enGameState_In_SmallGame && this._iFreeTimes > 0)
+				else if (this._curGameStatus == GameStates.enGameState_In_SmallGame && this._iFreeTimes > 0)
 				{
 					this._fAutoNextTime = -1f;
 					jbe();
@@ -687,15 +687,15 @@ namespace Evrolia
 			if (this._fUpdateJackpotPoolTime < Time.time)
 			{
 				jbp();
-				this._fUpdateJackpotPoolTime = Time.time + on.caa;
+				this._fUpdateJackpotPoolTime = Time.time + Game17Const.JackpotPoolInterval;
 			}
 			if (this._fLocalResendOrRecetStartTime != -1f && this._fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
 			{
-				if (this._curGameStatus == jl.enGameState_In_CommonGame || this._curGameStatus == jl.enGameState_Init)
+				if (this._curGameStatus == GameStates.enGameState_In_CommonGame || this._curGameStatus == GameStates.enGameState_Init)
 				{
 					this._fAutoNextTime = -1f;
 				}
-				else if (this._curGameStatus == jl.enGameState_In_SmallGame && this._iFreeTimes > 0)
+				else if (this._curGameStatus == GameStates.enGameState_In_SmallGame && this._iFreeTimes > 0)
 				{
 					this._fAutoNextTime = -1f;
 				}
@@ -707,7 +707,7 @@ namespace Evrolia
 		}
 		private void bhsu(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START smallGame, bool isRestored)
 		{
-			m_PlayerInfoScp.ixn(smallGame.curJetton);
+			m_PlayerInfoScp.SetCoin(smallGame.curJetton);
 			jax();
 			_fLocalResendOrRecetStartTime = -1f;
 			if (!isRestored)
@@ -716,11 +716,11 @@ namespace Evrolia
 			}
 			_iFreeTimes = smallGame.curTotalFreeTimes - smallGame.curUseFreeTimes;
 			_lCurTotalWin = smallGame.iTotalWinScore;
-			jai(jl.enGameState_In_SmallGame);
+			jai(GameStates.enGameState_In_SmallGame);
 			jaz(smallGame.GrandScore, smallGame.MajorScore, smallGame.MinorScore, smallGame.MiniScore, true);
-			m_GameTextScp.jgn(Convert.ToInt64(_iBetCount * _iLineCount));
-			m_GameTextScp.jgm(smallGame.PayLineNum);
-			m_GameTextScp.jgv(smallGame.curUseFreeTimes, smallGame.curTotalFreeTimes);
+			m_GameTextScp.SetGameTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
+			m_GameTextScp.SetLineCountText(smallGame.PayLineNum);
+			m_GameTextScp.SetFreeGameCurrAndTotalTimesText(smallGame.curUseFreeTimes, smallGame.curTotalFreeTimes);
 			_iFreeGameAllowTimes = smallGame.rmaindSelectDragonTimes;
 			if (smallGame.RedEnvelopeTimes > 1)
 			{
@@ -735,14 +735,14 @@ namespace Evrolia
 				m_FreeLianhuaRootV.SetActive(false);
 			}
 			bool hasRedEnvelope = smallGame.RedEnvelopeTimes > 1;
-			m_ScrollWhirlScp.jdt(jal(smallGame.iLineBolck), hasRedEnvelope);
-			m_ScrollWhirlScp.jdu(smallGame.winPayLineInfo, _lCurTotalWin);
-			m_ScrollWhirlScp.jds(smallGame.timestamp);
+			m_ScrollWhirlScp.SetLines(jal(smallGame.iLineBolck), hasRedEnvelope);
+			m_ScrollWhirlScp.SetWinLines(smallGame.winPayLineInfo, _lCurTotalWin);
+			m_ScrollWhirlScp.StartScroll(smallGame.timestamp);
 			if (m_ScrollWhirlScpV != null)
 			{
-				m_ScrollWhirlScpV.jdt(jal(smallGame.iLineBolck), hasRedEnvelope);
-				m_ScrollWhirlScpV.jdu(smallGame.winPayLineInfo, _lCurTotalWin);
-				m_ScrollWhirlScpV.jds(smallGame.timestamp);
+				m_ScrollWhirlScpV.SetLines(jal(smallGame.iLineBolck), hasRedEnvelope);
+				m_ScrollWhirlScpV.SetWinLines(smallGame.winPayLineInfo, _lCurTotalWin);
+				m_ScrollWhirlScpV.StartScroll(smallGame.timestamp);
 			}
 			_bIsFreeGameAdd = smallGame.bAddSmallGame;
 			if (smallGame.bHaveJackPot == 0)
@@ -765,7 +765,7 @@ namespace Evrolia
 					report += "Win total : " + (lineInfo.winScore * lineInfo.SelectMultiplier * iyw()).ToString() + "\n";
 					report += "......................................\n";
 				}
-				m_GameTextScp.jha(report);
+				m_GameTextScp.SetSpecialTextForShow(report);
 			}
 		}
 		private void bhro(string value)
@@ -775,50 +775,50 @@ namespace Evrolia
 		internal void jbw()
 		{
 			jax();
-			jai(jl.enGameState_In_CommonGame);
+			jai(GameStates.enGameState_In_CommonGame);
 		}
-		private void bhsp(fm command, bool isRestored)
+		private void bhsp(Dragons5Message command, bool isRestored)
 		{
-			switch (command.na)
+			switch (command.subcmd)
 			{
 			case 1:
-				izk(command.nt, isRestored);
+				izk(command.gameStart, isRestored);
 				break;
 			case 2:
-				izl(command.pa, isRestored);
+				izl(command.smallGameStart, isRestored);
 				break;
 			case 3:
-				izm(command.pb);
+				izm(command.jackpotPool);
 				break;
 			case 4:
-				izn(command.pc);
+				izn(command.startJackpot);
 				break;
 			case 5:
-				izo(command.pd);
+				izo(command.turnOverDragon);
 				break;
 			case 6:
-				izp(command.pe);
+				izp(command.selectDragon);
 				break;
 			case 8:
-				izq(command.@or);
+				izq(command.leave);
 				break;
 			case 10:
-				izr(command.pf);
+				izr(command.changeBet);
 				break;
 			case 12:
-				izs(command.pg);
+				izs(command.gambleStart);
 				break;
 			case 13:
-				izt(command.ph);
+				izt(command.gambleSelect);
 				break;
 			case 14:
 				izv();
 				break;
 			case 15:
-				izu(command.pi);
+				izu(command.autoTimes);
 				break;
 			case 18:
-				izw(command.nr);
+				izw(command.refreshBalance);
 				break;
 			case 19:
 				izx();
@@ -827,40 +827,40 @@ namespace Evrolia
 				break;
 			}
 		}
-		private bool bhsq(fm command)
+		private bool bhsq(Dragons5Message command)
 		{
 			bool result = false;
-			switch (command.na)
+			switch (command.subcmd)
 			{
 			case 1:
-				result = izi(command.nt.logicSeq);
+				result = izi(command.gameStart.logicSeq);
 				break;
 			case 2:
-				result = izi(command.pa.logicSeq);
+				result = izi(command.smallGameStart.logicSeq);
 				break;
 			case 4:
-				result = izi(command.pc.logicSeq);
+				result = izi(command.startJackpot.logicSeq);
 				break;
 			case 5:
-				result = izi(command.pd.logicSeq);
+				result = izi(command.turnOverDragon.logicSeq);
 				break;
 			case 6:
-				result = izi(command.pe.logicSeq);
+				result = izi(command.selectDragon.logicSeq);
 				break;
 			case 10:
-				result = izi(command.pf.logicSeq);
+				result = izi(command.changeBet.logicSeq);
 				break;
 			case 15:
-				result = izi(command.pi.logicSeq);
+				result = izi(command.autoTimes.logicSeq);
 				break;
 			case 12:
-				result = izi(command.pg.logicSeq);
+				result = izi(command.gambleStart.logicSeq);
 				break;
 			case 13:
-				result = izi(command.ph.logicSeq);
+				result = izi(command.gambleSelect.logicSeq);
 				break;
 			case 3:
-				result = izi(command.pb.logicSeq);
+				result = izi(command.jackpotPool.logicSeq);
 				break;
 			case 18:
 				break;
@@ -872,7 +872,7 @@ namespace Evrolia
 		}
 		private void bhss(int eventId, object eventData)
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().bkj();
+			ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (enterBody != null)
 			{
 				if (enterBody.isReconnect)
@@ -894,20 +894,20 @@ namespace Evrolia
 			{
 				m_GambleScp.ivi(gambleScene.cardColorHistory);
 				m_GambleScp.ivk(gambleScene.haveShowCard);
-				long gambleAmount = on.itn(gambleScene.GambleAmount / iyv());
+				long gambleAmount = Game17Const.ToLongValue(gambleScene.GambleAmount / iyv());
 				m_GambleScp.ivo(gambleAmount);
 				m_GambleScp.ivq(gambleAmount * 4L);
 				m_GambleScp.ivs(gambleAmount * 2L);
 			}
-			m_PlayerInfoScp.ixt(gambleScene.GambleAmount);
+			m_PlayerInfoScp.SetTotalWin(gambleScene.GambleAmount);
 			_lGambleAmount = gambleScene.GambleAmount;
 		}
 
 		private bool _bOpenGamble = true;
 		private int _iLineCount = 30;
 		private float _roomType = 1f;
-		private jl _curGameStatus = jl.enGameState_Init;
-		private jm _curPlayerStatus = jm.enPlayerState_Init;
+		private GameStates _curGameStatus = GameStates.enGameState_Init;
+		private PlayerStates _curPlayerStatus = PlayerStates.enPlayerState_Init;
 		private float _fLocalResendOrRecetStartTime = -1f;
 		private int lineNume = 1;
 	}

@@ -1,5 +1,3 @@
-using OEPFramework.Flow.Core.Manager.Loc;
-using OEPFramework.Flow.Core.Manager.Media;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -88,10 +86,10 @@ namespace Evrolia
             if (this._clickStartTime != -1f)
             {
                 this._clickDuringTime = UnityEngine.Time.time - this._clickStartTime;
-                if (this._clickDuringTime >= on.cbt)
+                if (this._clickDuringTime >= Game17Const.LongPressTime)
                 {
                     this._clickStartTime = -1f;
-                    this._clickDuringTime = on.cbt;
+                    this._clickDuringTime = Game17Const.LongPressTime;
                     OnLongPress();
                 }
             }
@@ -99,7 +97,7 @@ namespace Evrolia
         public void OnPointerUp(UnityEngine.EventSystems.PointerEventData eventData)
         {
             this._clickStartTime = -1f;
-            if (this._clickDuringTime >= on.cbt)
+            if (this._clickDuringTime >= Game17Const.LongPressTime)
             {
                 this._clickDuringTime = -1f;
                 return;
@@ -109,12 +107,12 @@ namespace Evrolia
         internal void Init(UIGame17Root root)
         {
             this._game17Root = root;
-            this._spinTopDes = LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_BUTTON_SPIN);
-            this._spinBotSortDes = LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_BUTTON_SPIN_SORT);
-            this._spinBotLongDes = LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_BUTTON_SPIN_LONG);
-            this._stopTopDes = LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_BUTTON_STOP);
-            this._stopBotSortDes = LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_BUTTON_STOP_SORT);
-            this._stopBotLongDes = LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_BUTTON_STOP_LONG);
+            this._spinTopDes = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_BUTTON_SPIN);
+            this._spinBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
+            this._spinBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
+            this._stopTopDes = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_BUTTON_STOP);
+            this._stopBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_BUTTON_STOP_SORT);
+            this._stopBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_BUTTON_STOP_LONG);
             this._enClickStatus = UIGame17SpinButton.EnClickStatus.SortStatus;
             SetButtonStatus(UIGame17SpinButton.EnButtonStatus.Defalut);
         }
@@ -158,7 +156,7 @@ namespace Evrolia
         }
         private void OnLongPress()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK_SPIN));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK_SPIN));
             if (this._enClickStatus == UIGame17SpinButton.EnClickStatus.SortStatus)
             {
                 this._enClickStatus = UIGame17SpinButton.EnClickStatus.LongStatus;
@@ -213,7 +211,7 @@ namespace Evrolia
         {
             if (this._enClickStatus != UIGame17SpinButton.EnClickStatus.LongStatus || this._enButtonStatus != UIGame17SpinButton.EnButtonStatus.Defalut)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK_SPIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK_SPIN));
                 if (this._game17Root != null)
                 {
                     this._game17Root.jcd();

@@ -197,10 +197,10 @@ namespace Evrolia
         /// <param name="index"></param>
         void press_ChoiceDragon(int index)
         {
-            if (index < 0 || index >= Game17Obj.DragonType.Length)
+            if (index < 0 || index >= Game17Const.DragonType.Length)
                 return;
 
-            UIGame17Root.Instance.ChoiceDragon(Game17Obj.DragonType[index]);
+            UIGame17Root.GetInstance().ChoiceDragon(Game17Const.DragonType[index]);
         }
 
         /// <summary>
@@ -214,35 +214,35 @@ namespace Evrolia
             ParticleSystem fire = null;
             UISpriteAnimation aniV = null;
             ParticleSystem fireV = null;
-            if (type.CompareTo(Game17Obj.DragonType[0]) == 0)//white dragon
+            if (type.CompareTo(Game17Const.DragonType[0]) == 0)//white dragon
             {
                 ani = m_DragonWhiteAni;
                 fire = m_DragonFireWhitePS;
                 aniV = m_DragonWhiteAniV;
                 fireV = m_DragonFireWhitePSV;
             }
-            else if (type.CompareTo(Game17Obj.DragonType[1]) == 0)//red dragon
+            else if (type.CompareTo(Game17Const.DragonType[1]) == 0)//red dragon
             {
                 ani = m_DragonRedAni;
                 fire = m_DragonFireRedPS;
                 aniV = m_DragonRedAniV;
                 fireV = m_DragonFireRedPSV;
             }
-            else if (type.CompareTo(Game17Obj.DragonType[2]) == 0)//black dragon
+            else if (type.CompareTo(Game17Const.DragonType[2]) == 0)//black dragon
             {
                 ani = m_DragonBlackAni;
                 fire = m_DragonFireBlackPS;
                 aniV = m_DragonBlackAniV;
                 fireV = m_DragonFireBlackPSV;
             }
-            else if (type.CompareTo(Game17Obj.DragonType[4]) == 0)//yellow dragon
+            else if (type.CompareTo(Game17Const.DragonType[4]) == 0)//yellow dragon
             {
                 ani = m_DragonYellowAni;
                 fire = m_DragonFireYellowPS;
                 aniV = m_DragonYellowAniV;
                 fireV = m_DragonFireYellowPSV;
             }
-            else if (type.CompareTo(Game17Obj.DragonType[3]) == 0)//blue dragon
+            else if (type.CompareTo(Game17Const.DragonType[3]) == 0)//blue dragon
             {
                 ani = m_DragonBlueAni;
                 fire = m_DragonFireBluePS;
@@ -258,25 +258,25 @@ namespace Evrolia
         {
             if (ani != null)
             {
-                ani.Begin(true);
-                yield return new WaitForSeconds(Game17Obj.DragonAniTime);
+                ani.setPlay(true);
+                yield return new WaitForSeconds(Game17Const.DragonAniTime);
 
                 if (particle != null)
                 {
                     if (play_clip)
                     {
-                        LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetData(bg.FIVEDRAGON_FREEGAME_FIRE));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_FREEGAME_FIRE));
                     }
                     particle.gameObject.SetActive(true);
                     particle.Play();
-                    yield return new WaitForSeconds(Game17Obj.DragonFireTime);
+                    yield return new WaitForSeconds(Game17Const.DragonFireTime);
 
                     if (m_DragonCanvas != null)
                         m_DragonCanvas.gameObject.SetActive(false);
                     if (m_DragonCanvasV != null)
                         m_DragonCanvasV.gameObject.SetActive(false);
 
-                    yield return new WaitForSeconds(Game17Obj.DragonFireTime);
+                    yield return new WaitForSeconds(Game17Const.DragonFireTime);
                     particle.gameObject.SetActive(false);
                 }
             }
@@ -292,43 +292,43 @@ namespace Evrolia
 
             if (m_DragonFireWhitePS != null)
             {
-                Game17Obj.ChangeParticleSystemOrderLayer(m_DragonFireWhitePS, m_DragonCanvas);
+                Game17Const.ChangeParticleSystemOrderLayer(m_DragonFireWhitePS, m_DragonCanvas);
             }
             if (m_DragonFireWhitePSV != null)
             {
-                Game17Obj.ChangeParticleSystemOrderLayer(m_DragonFireWhitePSV, m_DragonCanvasV);
+                Game17Const.ChangeParticleSystemOrderLayer(m_DragonFireWhitePSV, m_DragonCanvasV);
             }
             if (m_DragonFireRedPS != null)
             {
-                Game17Obj.ChangeParticleSystemOrderLayer(m_DragonFireRedPS, m_DragonCanvas);
+                Game17Const.ChangeParticleSystemOrderLayer(m_DragonFireRedPS, m_DragonCanvas);
             }
             if (m_DragonFireRedPSV != null)
             {
-                Game17Obj.ChangeParticleSystemOrderLayer(m_DragonFireRedPSV, m_DragonCanvasV);
+                Game17Const.ChangeParticleSystemOrderLayer(m_DragonFireRedPSV, m_DragonCanvasV);
             }
             if (m_DragonFireBlackPS != null)
             {
-                Game17Obj.ChangeParticleSystemOrderLayer(m_DragonFireBlackPS, m_DragonCanvas);
+                Game17Const.ChangeParticleSystemOrderLayer(m_DragonFireBlackPS, m_DragonCanvas);
             }
             if (m_DragonFireBlackPSV != null)
             {
-                Game17Obj.ChangeParticleSystemOrderLayer(m_DragonFireBlackPSV, m_DragonCanvasV);
+                Game17Const.ChangeParticleSystemOrderLayer(m_DragonFireBlackPSV, m_DragonCanvasV);
             }
             if (m_DragonFireBluePS != null)
             {
-                Game17Obj.ChangeParticleSystemOrderLayer(m_DragonFireBluePS, m_DragonCanvas);
+                Game17Const.ChangeParticleSystemOrderLayer(m_DragonFireBluePS, m_DragonCanvas);
             }
             if (m_DragonFireBluePSV != null)
             {
-                Game17Obj.ChangeParticleSystemOrderLayer(m_DragonFireBluePSV, m_DragonCanvasV);
+                Game17Const.ChangeParticleSystemOrderLayer(m_DragonFireBluePSV, m_DragonCanvasV);
             }
             if (m_DragonFireYellowPS != null)
             {
-                Game17Obj.ChangeParticleSystemOrderLayer(m_DragonFireYellowPS, m_DragonCanvas);
+                Game17Const.ChangeParticleSystemOrderLayer(m_DragonFireYellowPS, m_DragonCanvas);
             }
             if (m_DragonFireYellowPSV != null)
             {
-                Game17Obj.ChangeParticleSystemOrderLayer(m_DragonFireYellowPSV, m_DragonCanvasV);
+                Game17Const.ChangeParticleSystemOrderLayer(m_DragonFireYellowPSV, m_DragonCanvasV);
             }
 
         }

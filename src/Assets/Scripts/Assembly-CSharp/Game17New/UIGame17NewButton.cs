@@ -91,7 +91,7 @@ namespace Game17New {
             m_LeaveButtonH.onClick.AddListener(OnLeaveButtonClicked);
             m_LeaveButtonV.onClick.AddListener(OnLeaveButtonClicked);
 
-            UpdateMusicButtonImage(!LMMonoSingleton<SoundManager>.GetInstance().cbk());
+            UpdateMusicButtonImage(!LMMonoSingleton<SoundManager>.GetInstance().IsSoundOn());
             m_MusicButtonH.onClick.AddListener(OnMusicButtonClicked);
             m_MusicButtonV.onClick.AddListener(OnMusicButtonClicked);
 
@@ -172,7 +172,7 @@ namespace Game17New {
             m_LeaveButtonH.onClick.AddListener(OnLeaveButtonClicked);
             m_LeaveButtonV.onClick.AddListener(OnLeaveButtonClicked);
 
-            UpdateMusicButtonImage(!LMMonoSingleton<SoundManager>.GetInstance().cbk());
+            UpdateMusicButtonImage(!LMMonoSingleton<SoundManager>.GetInstance().IsSoundOn());
             m_MusicButtonH.onClick.AddListener(OnMusicButtonClicked);
             m_MusicButtonV.onClick.AddListener(OnMusicButtonClicked);
 
@@ -231,10 +231,10 @@ namespace Game17New {
         }
 
         private void RefreshBankButton() {
-            m_BankButtonH.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().bxh());
-            m_BankButtonH.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().bxd());
-            m_BankButtonV.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().bxh());
-            m_BankButtonV.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().bxd());
+            m_BankButtonH.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().IsShowCashier());
+            m_BankButtonH.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsNoCashierLogin());
+            m_BankButtonV.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().IsShowCashier());
+            m_BankButtonV.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsNoCashierLogin());
         }
 
         /// <summary>
@@ -297,8 +297,8 @@ namespace Game17New {
                 m_SpecialForSkipAniButtonV.enabled = isSpinClickable;
 
                 if (isTurning && isAuto) {
-                    _spinTurnTW[0] = oo.jny(m_SpinImgGoLstH[idx].transform.Find("icon_stop") as RectTransform, null);
-                    _spinTurnTW[1] = oo.jny(m_SpinImgGoLstV[idx].transform.Find("icon_stop") as RectTransform, null);
+                    _spinTurnTW[0] = Evrolia.Game17Const.RotateIcon(m_SpinImgGoLstH[idx].transform.Find("icon_stop") as RectTransform, null);
+                    _spinTurnTW[1] = Evrolia.Game17Const.RotateIcon(m_SpinImgGoLstV[idx].transform.Find("icon_stop") as RectTransform, null);
                 }
             } catch (Exception ex) {
                 Debug.LogError("set spain button error! " + ex.Message);
@@ -324,13 +324,13 @@ namespace Game17New {
         }
 
         internal void SetGambleButtonActive(bool isEnable) {
-            if (UIGame17NewRoot.jta() != null && !UIGame17NewRoot.jta().jsv()) isEnable = false;
+            if (UIGame17NewRoot.GetInstance() != null && !UIGame17NewRoot.GetInstance().biqg()) isEnable = false;
             m_GambleButtonH.gameObject.SetActive(isEnable);
             m_GambleButtonV.gameObject.SetActive(isEnable);
         }
 
         internal void ShowGambleButton(bool isEnable) {
-            if (UIGame17NewRoot.jta() != null && !UIGame17NewRoot.jta().jsv()) isEnable = false;
+            if (UIGame17NewRoot.GetInstance() != null && !UIGame17NewRoot.GetInstance().biqg()) isEnable = false;
             m_GambleButtonH.gameObject.SetActive(isEnable);
             m_GambleButtonV.gameObject.SetActive(isEnable);
         }
@@ -527,103 +527,103 @@ namespace Game17New {
         }
 
         private void OnAutoButtonClicked() {
-            if (!UIGame17NewRoot.jta().jwf()) return;
+            if (!UIGame17NewRoot.GetInstance().jwf()) return;
 
-            LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             if (onAutoClickCheck != null) {
                 if (!onAutoClickCheck()) {
                     ToggleAutoSelect(false);
                     return;
                 }
 
-                UIGame17NewRoot.jta().jvt();
+                UIGame17NewRoot.GetInstance().jvt();
 
                 SetAutoButtonState(false, -1);
             }
         }
 
         private void OnTurboClicked() {
-            if (!UIGame17NewRoot.jta().jwg()) return;
+            if (!UIGame17NewRoot.GetInstance().jwg()) return;
 
-            LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             if (onTurboClick != null) onTurboClick();
         }
 
         private void OnMenuMainButtonClicked() {
-            LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             ShowMenu(!m_MenuBtnMaskGoH.activeSelf);
         }
 
         private void OnLeaveButtonClicked() {
-            LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             ShowMenu(false);
-            UIGame17NewRoot.jta().jvw();
+            UIGame17NewRoot.GetInstance().jvw();
         }
 
         private void OnMusicButtonClicked() {
-            if (LMMonoSingleton<SoundManager>.GetInstance().cbk()) {
-                LMMonoSingleton<SoundManager>.GetInstance().cbj();
+            if (LMMonoSingleton<SoundManager>.GetInstance().IsSoundOn()) {
+                LMMonoSingleton<SoundManager>.GetInstance().SoundOff();
                 UpdateMusicButtonImage(true);
             } else {
-                LMMonoSingleton<SoundManager>.GetInstance().cbl();
+                LMMonoSingleton<SoundManager>.GetInstance().SoundOn();
                 UpdateMusicButtonImage(false);
             }
         }
 
         private void OnBankButtonClicked() {
-            LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             ShowMenu(false);
 
-            oo.OpenBankPage(true);
+            UITools.OpenBankPage(true);
         }
 
         private void OnRefreshButtonClicked() {
-            LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
-            UIGame17NewRoot.jta().jvq();
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            UIGame17NewRoot.GetInstance().jvq();
         }
 
         private void OnGambleButtonClicked() {
-            if (UIGame17NewRoot.jta().jsl()) {
-                LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
-                UIGame17NewRoot.jta().jvo();
+            if (UIGame17NewRoot.GetInstance().jsl()) {
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+                UIGame17NewRoot.GetInstance().jvo();
             }
         }
 
         private void ChangeBet(int scoreOffset) {
-            LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
-            UIGame17NewRoot.jta().jvk(scoreOffset);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            UIGame17NewRoot.GetInstance().jvk(scoreOffset);
         }
 
         private void OnBetMenuItemClicked(int index) {
-            UIGame17NewRoot.jta().jvl(index);
+            UIGame17NewRoot.GetInstance().bitb(index);
         }
 
         private void OnSpinButtonClicked() {
-            UIGame17NewRoot.jta().jwc();
+            UIGame17NewRoot.GetInstance().jwc();
         }
 
         private void OnFreeGameButtonClicked() {
-            if (UIGame17NewRoot.jta().jsl()) {
-                LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
-                UIGame17NewRoot.jta().jwd();
+            if (UIGame17NewRoot.GetInstance().jsl()) {
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+                UIGame17NewRoot.GetInstance().jwd();
             }
         }
 
         private void OnBetMenuButtonClicked() {
-            LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             ShowBetMenu(false);
         }
 
         private void OnRuleButtonClicked() {
-            LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             ShowMenu(false);
-            UIGame17NewRoot.jta().jwh();
+            UIGame17NewRoot.GetInstance().bitx();
         }
 
         private void OnSpecialForSkipAniButtonClicked() {
-            if (UIGame17NewRoot.jta().jsl()) {
-                LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
-                UIGame17NewRoot.jta().jwc();
+            if (UIGame17NewRoot.GetInstance().jsl()) {
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+                UIGame17NewRoot.GetInstance().jwc();
             }
         }
 
@@ -631,11 +631,11 @@ namespace Game17New {
             if (m_BetMenuRootH.activeSelf || forceClose) {
                 m_BetMenuRootH.SetActive(false);
             } else {
-                if (!UIGame17NewRoot.jta().jwe()) return;
+                if (!UIGame17NewRoot.GetInstance().jwe()) return;
                 m_BetMenuRootH.SetActive(true);
 
                 // show current bet in buttons menu
-                var tmpStr = FormatBet(UIGame17NewRoot.jta().jsz());
+                var tmpStr = FormatBet(UIGame17NewRoot.GetInstance().jsz());
                 for (var i = 0; i < _BetMenuButtonsH.Length; i++)
                     _BetMenuButtonsH[i].transform.Find("img_on").gameObject.SetActive(
                         _BetMenuButtonsH[i].gameObject.name == tmpStr
@@ -657,12 +657,12 @@ namespace Game17New {
 
                 if (_menuTw[0] != null) _menuTw[0].Kill();
                 var rt0 = m_MenuRootGoH.transform as RectTransform;
-                _menuTw[0] = oo.jnz(rt0, _menuHide, _menuShow, .1f).OnComplete(() => {
+                _menuTw[0] = Evrolia.Game17Const.ScaleFromTo(rt0, _menuHide, _menuShow, .1f).OnComplete(() => {
                     _menuTw[0] = null;
                 });
                 if (_menuTw[1] != null) _menuTw[1].Kill();
                 var rt1 = m_MenuRootGoV.transform as RectTransform;
-                _menuTw[1] = oo.jnz(rt1, _menuHide, _menuShow, .1f).OnComplete(() => {
+                _menuTw[1] = Evrolia.Game17Const.ScaleFromTo(rt1, _menuHide, _menuShow, .1f).OnComplete(() => {
                     _menuTw[1] = null;
                 });
             } else {
@@ -673,12 +673,12 @@ namespace Game17New {
 
                 if (_menuTw[0] != null) _menuTw[0].Kill();
                 var rt0 = m_MenuRootGoH.transform as RectTransform;
-                _menuTw[0] = oo.jnz(rt0, _menuShow, _menuHide, .1f).OnComplete(() => {
+                _menuTw[0] = Evrolia.Game17Const.ScaleFromTo(rt0, _menuShow, _menuHide, .1f).OnComplete(() => {
                     _menuTw[0] = null;
                 });
                 if (_menuTw[1] != null) _menuTw[1].Kill();
                 var rt1 = m_MenuRootGoV.transform as RectTransform;
-                _menuTw[1] = oo.jnz(rt1, _menuShow, _menuHide, .1f).OnComplete(() => {
+                _menuTw[1] = Evrolia.Game17Const.ScaleFromTo(rt1, _menuShow, _menuHide, .1f).OnComplete(() => {
                     _menuTw[1] = null;
                 });
             }
@@ -731,7 +731,7 @@ namespace Game17New {
         }
 
         private void OnAutoSelectItemClicked(int idx) {
-            LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_CLICK);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             m_AutoSelectRootGoH.SetActive(false);
             m_AutoSelectRootGoV.SetActive(false);
 

@@ -4,4 +4,13 @@
 public enum GameFunc
 {
     enFunc_Default,
+    // slot hall and its games
+    enFunc_SlotMachine,
+    enFunc_FiveDragon,
+    enFunc_FiveDragonNew,
+    enFunc_CashCove,
+    enFunc_SuperDragon,
+    enFunc_SDDeluxe,
+    enFunc_BirdParty,
+    enFunc_NostrumGems,
 }

@@ -35,4 +35,7 @@ public static class EventKey
 
     /// <summary>存取记录明细 (SC_CMD_QUERY_BANK_RECORD_DETAIL)</summary>
     public const int BANK_RECORD_DETAIL = 29;
+    // slot hall
+    /// <summary>老虎机游戏列表 (SC_CMD_QUERY_SOLT_GAMELIST_body)</summary>
+    public const int SLOT_GAME_LIST = 35;
 }

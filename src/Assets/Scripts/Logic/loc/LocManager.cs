@@ -90,6 +90,24 @@ public class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_STORE_UNAVAILABLE, "The store is not available now." },
         { LocKey.KEY_STORE_PURCHASE_FAILED, "The purchase did not go through; no chips were added." },
         { LocKey.KEY_STORE_PURCHASE_OK, "Your chips have been added." },
+        // slot hall, Five Dragons
+        { LocKey.KEY_BACKPAGE_BACK_MAKESURE, "Do you want to leave the game?" },
+        { LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS, "Machines {0} to {1} are open: tap a game to play." },
+        { LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT, "This game needs a download first. Download it now?" },
+        { LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT_5DRAGON, "Five Dragons needs a download first. Download it now?" },
+        { LocKey.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT, "Cash Cove needs a download first. Download it now?" },
+        { LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT, "Super Dragon needs a download first. Download it now?" },
+        { LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT, "SD Deluxe needs a download first. Download it now?" },
+        { LocKey.KEY_EVROLIA_BUTTON_SPIN, "SPIN" },
+        { LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT, "HOLD TO START AUTO SPIN" },
+        { LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG, "HOLD TO CANCEL AUTO SPIN" },
+        { LocKey.KEY_EVROLIA_BUTTON_STOP, "STOP" },
+        { LocKey.KEY_EVROLIA_BUTTON_STOP_SORT, "HOLD TO START AUTO SPIN" },
+        { LocKey.KEY_EVROLIA_BUTTON_STOP_LONG, "HOLD TO CANCEL AUTO SPIN" },
+        { LocKey.KEY_EVROLIA_BUTTON_AUTO, "AUTO" },
+        { LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT, "You cannot leave during the free games." },
+        { LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE, "You do not have enough coins." },
+        { LocKey.KEY_EVROLIA_TEXT_ROOMID, "Room" },
     };
 
     private LocaleType mLocalType = LocaleType.KEY_EN;
@@ -97,6 +115,22 @@ public class LocManager : LMMonoSingleton<LocManager>
     public void Init()
     {
         mLocalType = UIDropDown.checkLanguageID();
+    }
+
+    /// <summary>
+    /// 一个游戏的文本表 (全部文本都在 LocKey 里: 只读语言)
+    /// </summary>
+    public void Init<TKeys>()
+    {
+        Init();
+    }
+
+    /// <summary>
+    /// 音效的资源路径
+    /// </summary>
+    public string GetSoundPath(AudioKey key)
+    {
+        return "Sound/" + key.ToString().ToLowerInvariant();
     }
 
     public LocaleType GetLocalType()

@@ -43,4 +43,6 @@ public enum ProtoIndexes
     CS_CMD_ROOM_SITDOWN = 72,
     CMD_ADD_CHIPS = 73,
     CMD_STORE_PURCHASE = 74,
+    // slot hall
+    CMD_QUERY_SOLT_GAMELIST = 170,
 }

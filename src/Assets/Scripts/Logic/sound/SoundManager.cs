@@ -35,6 +35,45 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         mMusicSource.Play();
     }
 
+    public void StopMusic()
+    {
+        Init();
+        mMusicSource.Stop();
+    }
+
+    /// <summary>
+    /// 音乐与音效开着 (游戏里的喇叭按钮)
+    /// </summary>
+    public bool IsSoundOn()
+    {
+        return PlayerPrefs.GetInt(PrefsKeys.MusicMuted, 0) == 0;
+    }
+
+    public void SoundOff()
+    {
+        PlayerPrefs.SetInt(PrefsKeys.MusicMuted, 1);
+        PlayerPrefs.SetInt(PrefsKeys.SoundMuted, 1);
+        StopMusic();
+    }
+
+    public void SoundOn()
+    {
+        PlayerPrefs.SetInt(PrefsKeys.MusicMuted, 0);
+        PlayerPrefs.SetInt(PrefsKeys.SoundMuted, 0);
+        if (mMusicSource.clip != null)
+        {
+            mMusicSource.Play();
+        }
+    }
+
+    /// <summary>
+    /// 一个游戏的音效 (路径都由 LocManager.GetSoundPath 给出)
+    /// </summary>
+    public void AddGameSounds(GameType game, System.Type keys)
+    {
+        Init();
+    }
+
     public void PlaySound(string path)
     {
         Init();

@@ -9,6 +9,7 @@ public class CStateHome : CStateBase
     {
         MLPanelMgr.CloseAll();
         MLPanelMgr.Show(MLPanelMgr.Lobby, false);
+        LobbyManager.GetInstance().ReturnToSlotHall();
         ClientProto.AccountBaseInfo account = LoginManager.GetInstance().GetAccountBaseInfo();
         if (account != null && string.IsNullOrEmpty(account.name))
         {

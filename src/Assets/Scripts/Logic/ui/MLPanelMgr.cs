@@ -30,12 +30,36 @@ public static class MLPanelMgr
     public const string TakeCoin = "UIGame42TakeCoinPage";
     public const string Store = "UIStorePage";
     public const string Tutorial = "UITutorialPage";
+    // slot hall and its games
+    public const string SlotMachine = "UIRoomSlotMachine";
+    public const string DownloadPage = "UIDoItemDownPage";
+    public const string Game17 = "UIGame17Root";
+    public const string Game17Gamble = "UIGame17Gamble";
+    public const string Game17ChoiceDragon = "UIGame17ChoiceDragonPage";
+    public const string Game17New = "UIGame17NewRoot";
+    public const string Game17NewRule = "UIGame17NewRulePage";
+    public const string Game17NewSelectDragon = "UIGame17NewSelectDragonPage";
+    public const string Game18 = "UIGame18Root";
+    public const string Game19 = "UIGame19Root";
+    public const string Game20 = "UIGame20Root";
+    public const string Game21 = "UIGame21Root";
+    public const string Game25 = "UIGame25Root";
+
+    /// <summary>一个游戏的页面种类 (按游戏号找页面)</summary>
+    public enum PageKind
+    {
+        RoomPage,
+        RulePage,
+        ExtraPage,
+    }
 
     private const string PagePath = "UI/Page/";
 
     private static GameObject mRoot;
     private static Dictionary<string, GameObject> mPages = new Dictionary<string, GameObject>();
     private static List<string> mOpenOrder = new List<string>();
+    // 游戏号 + 页面种类 -> 页面
+    private static Dictionary<string, string> mGamePages = new Dictionary<string, string>();
 
     public static string GetTipsKey()
     {
@@ -80,6 +104,38 @@ public static class MLPanelMgr
         mOpenOrder.Remove(key);
         mOpenOrder.Add(key);
         return page;
+    }
+
+    /// <summary>
+    /// 打开一个游戏包里的页面 (游戏包由老虎机大厅的下载准备好)
+    /// </summary>
+    public static GameObject Show(string key, string bundle)
+    {
+        return Show(key, false);
+    }
+
+    /// <summary>
+    /// 登记一个游戏的页面, 按游戏号和页面种类打开
+    /// </summary>
+    public static void AddGamePage(int gameId, PageKind kind, string key)
+    {
+        mGamePages[gameId + "/" + kind] = key;
+    }
+
+    public static string GetGamePageKey(int gameId, PageKind kind, int index)
+    {
+        string key;
+        return mGamePages.TryGetValue(gameId + "/" + kind, out key) ? key : string.Empty;
+    }
+
+    public static GameObject ShowGamePage(GameType game, PageKind kind, int index)
+    {
+        return Show(GetGamePageKey((int)game, kind, index), game.ToString());
+    }
+
+    public static void CloseGamePage(GameType game, PageKind kind, int index)
+    {
+        Close(GetGamePageKey((int)game, kind, index));
     }
 
     public static void Close(string key)

@@ -94,10 +94,24 @@ public class UILobby : MonoBehaviour
     {
         switch (gameId)
         {
+            case "17":
+                // 老虎机大厅 (五龙和其它老虎机)
+                GameManager.GetInstance().SetCurFunc(GameFunc.enFunc_SlotMachine);
+                LobbyManager.GetInstance().OpenSlotHall();
+                break;
             default:
                 LobbyManager.GetInstance().QueryGameRoomList(gameId, (int)RoomType.enRoomType_Smallest);
                 break;
         }
+    }
+
+    /// <summary>
+    /// 从大厅上的房间列表页回到大厅
+    /// </summary>
+    public void ShowPage()
+    {
+        GameManager.GetInstance().SetCurFunc(GameFunc.enFunc_Default);
+        MLPanelMgr.Close(MLPanelMgr.SlotMachine);
     }
 
     private void OnTexasQuickSeatClick()

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine;
-using Core;
 using System.Collections.Generic;
 using DG.Tweening;
 
@@ -164,37 +163,37 @@ namespace Evrolia
                         aimg = null;
                         break;
                     case Sticker.Dragon:
-                        if (string.IsNullOrEmpty(UIGame17Root.GetInstance().GetDragonType()))
+                        if (string.IsNullOrEmpty(UIGame17Root.GetInstance().bhrr()))
                         {
                             spts = m_DragonIconYellowSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().GetDragonType().CompareTo(Game17Const.DragonColorNames[(int)Dragon.yellow]) == 0)
+                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.yellow]) == 0)
                         {
                             spts = m_DragonIconWhiteSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().GetDragonType().CompareTo(Game17Const.DragonColorNames[(int)Dragon.blue]) == 0)
+                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.blue]) == 0)
                         {
                             spts = m_DragonIconRedSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().GetDragonType().CompareTo(Game17Const.DragonColorNames[(int)Dragon.green]) == 0)
+                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.green]) == 0)
                         {
                             spts = m_DragonIconBlackSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().GetDragonType().CompareTo(Game17Const.DragonColorNames[(int)Dragon.teal]) == 0)
+                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.teal]) == 0)
                         {
                             spts = m_DragonIconBlueSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().GetDragonType().CompareTo(Game17Const.DragonColorNames[(int)Dragon.purple]) == 0)
+                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.purple]) == 0)
                         {
                             spts = m_DragonIconYellowSpt;
                             aimg = m_SlotBgicSpt[0];
@@ -222,7 +221,7 @@ namespace Evrolia
                     {
                         m_ScrollAni[id].SpriteFrames.Add(spts[i]);
                     }
-                    m_ScrollAni[id].Play(true);
+                    m_ScrollAni[id].setPlay(true);
                     m_ScrollAni[id].Loop = true;
                     return true;
                 }
@@ -255,7 +254,7 @@ namespace Evrolia
             }
 
             m_ScrollLightAni[id].gameObject.SetActive(true);
-            m_ScrollLightAni[id].Play(true);
+            m_ScrollLightAni[id].setPlay(true);
 
             m_ScrollLightAni[id].transform.GetComponent<Image>().color = c;
         }
@@ -362,7 +361,7 @@ namespace Evrolia
             {
                 return;
             }
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySlotEffect(LMMonoSingleton<LocManager>.GetInstance().GetResult(SoundName.FIVEDRAGON_GAMBLE_FLOCK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_GAMBLE_FLOCK));
             Vector3 arr = m_Coin3DAni[x * 3 + y].transform.position;
             Vector3 ed = m_IngostGO[x].transform.position;
             _rechargeAniCor = StartCoroutine(MoveCoin3DPostion(m_CoinRechargeGo, arr, ed, true, RechargeAniFinish));
@@ -401,7 +400,7 @@ namespace Evrolia
             }
 
             m_ScrollLightAni[id].gameObject.SetActive(true);
-            m_ScrollLightAni[id].Play(true);
+            m_ScrollLightAni[id].setPlay(true);
 
             m_ScrollLightAni[id].transform.GetComponent<Image>().color = c;
         }
@@ -564,7 +563,7 @@ namespace Evrolia
                 {
                     m_LianhuaAni.FPS = 60f;
                     m_LianhuaAni.gameObject.SetActive(true);
-                    m_LianhuaAni.Play(true);
+                    m_LianhuaAni.setPlay(true);
                 }
             }
         }
@@ -581,7 +580,7 @@ namespace Evrolia
                 {
                     m_LianhuaAni.FPS = 60f;
                     m_LianhuaAni.gameObject.SetActive(true);
-                    m_LianhuaAni.Play(true);
+                    m_LianhuaAni.setPlay(true);
                 }
             }
         }
@@ -663,37 +662,37 @@ namespace Evrolia
                         aimg = null;
                         break;
                     case Sticker.Dragon:
-                        if (string.IsNullOrEmpty(UIGame17Root.GetInstance().GetDragonType()))
+                        if (string.IsNullOrEmpty(UIGame17Root.GetInstance().bhrr()))
                         {
                             spts = m_DragonIconYellowSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().GetDragonType().CompareTo(Game17Const.DragonColorNames[(int)Dragon.yellow]) == 0)
+                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.yellow]) == 0)
                         {
                             spts = m_DragonIconWhiteSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().GetDragonType().CompareTo(Game17Const.DragonColorNames[(int)Dragon.blue]) == 0)
+                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.blue]) == 0)
                         {
                             spts = m_DragonIconRedSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().GetDragonType().CompareTo(Game17Const.DragonColorNames[(int)Dragon.green]) == 0)
+                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.green]) == 0)
                         {
                             spts = m_DragonIconBlackSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().GetDragonType().CompareTo(Game17Const.DragonColorNames[(int)Dragon.teal]) == 0)
+                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.teal]) == 0)
                         {
                             spts = m_DragonIconBlueSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().GetDragonType().CompareTo(Game17Const.DragonColorNames[(int)Dragon.purple]) == 0)
+                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.purple]) == 0)
                         {
                             spts = m_DragonIconYellowSpt;
                             aimg = m_SlotBgicSpt[0];
@@ -721,7 +720,7 @@ namespace Evrolia
                     {
                         m_ScrollAni[id].SpriteFrames.Add(spts[i]);
                     }
-                    m_ScrollAni[id].Play(true);
+                    m_ScrollAni[id].setPlay(true);
                     m_ScrollAni[id].Loop = true;
                     return true;
                 }
@@ -873,7 +872,7 @@ namespace Evrolia
         {
             if (scrollPlayAni != null)
             {
-                scrollPlayAni.Play(true);
+                scrollPlayAni.setPlay(true);
                 yield return new WaitForSeconds(Game17Const.ScrollAniDuration);
                 if (particle != null)
                 {

@@ -18,6 +18,7 @@ namespace ClientProto
         public string roomid;
         public FixRoomInfo roomInfo;
         public RoomMember[] memberlist;
+        public bool isReconnect;
     }
 
     [Serializable]
@@ -27,7 +28,7 @@ namespace ClientProto
         public string gameid;
         public int roomtype;
         public int maxmember;
-        public string fixRoomPriv;
+        public string fixRoomPrivate;
     }
 
     [Serializable]

@@ -141,13 +141,13 @@ namespace Evrolia
             }
             if (this.m_MusicButton != null)
             {
-                this.SetMuteImage(!LMMonoSingleton<SoundManager>.GetInstance().cbk());
+                this.SetMuteImage(!LMMonoSingleton<SoundManager>.GetInstance().IsSoundOn());
                 this.m_MusicButton.onClick.AddListener(new UnityAction(this.OnMusicClick));
             }
             if (this.m_BankButton != null)
             {
-                this.m_BankButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().bxh());
-                this.m_BankButton.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().bxd());
+                this.m_BankButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().IsShowCashier());
+                this.m_BankButton.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsNoCashierLogin());
                 this.m_BankButton.onClick.AddListener(new UnityAction(this.OnBankClick));
             }
             if (this.m_RefreshButton != null)
@@ -222,7 +222,7 @@ namespace Evrolia
 
         internal void ShowGambleButton(bool show)
         {
-            if ((UIGame17Root.iyx() != null) && !UIGame17Root.iyx().iyt())
+            if ((UIGame17Root.GetInstance() != null) && !UIGame17Root.GetInstance().iyt())
             {
                 show = false;
             }
@@ -372,107 +372,107 @@ namespace Evrolia
 
         private void OnLeaveClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-            UIGame17Root.iyx().jbx();
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            UIGame17Root.GetInstance().jbx();
         }
 
         private void OnMusicClick()
         {
-            if (LMMonoSingleton<SoundManager>.GetInstance().cbk())
+            if (LMMonoSingleton<SoundManager>.GetInstance().IsSoundOn())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().cbj();
+                LMMonoSingleton<SoundManager>.GetInstance().SoundOff();
                 this.SetMuteImage(true);
             }
             else
             {
-                LMMonoSingleton<SoundManager>.GetInstance().cbl();
+                LMMonoSingleton<SoundManager>.GetInstance().SoundOn();
                 this.SetMuteImage(false);
             }
         }
 
         private void OnBankClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-            on.OpenBankPage(true);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            UITools.OpenBankPage(true);
         }
 
         private void OnRefreshClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-            UIGame17Root.iyx().jbq();
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            UIGame17Root.GetInstance().jbq();
         }
 
         private void OnGambleClick()
         {
-            if (UIGame17Root.iyx().iyh())
+            if (UIGame17Root.GetInstance().iyh())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-                UIGame17Root.iyx().jbo();
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+                UIGame17Root.GetInstance().jbo();
             }
         }
 
         private void ChangeBet(int step)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-            UIGame17Root.iyx().jbj(step);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            UIGame17Root.GetInstance().jbj(step);
         }
 
         private void SelectBet(int index)
         {
-            UIGame17Root.iyx().jbk(index);
+            UIGame17Root.GetInstance().jbk(index);
         }
 
         private void SetAutoCount(int count)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-            UIGame17Root.iyx().jbn(count);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            UIGame17Root.GetInstance().jbn(count);
         }
 
         private void OnSpinClick()
         {
-            if (UIGame17Root.iyx().jbd())
+            if (UIGame17Root.GetInstance().jbd())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK_SPIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK_SPIN));
             }
         }
 
         private void OnFreeGameClick()
         {
-            if (UIGame17Root.iyx().iyh())
+            if (UIGame17Root.GetInstance().iyh())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-                UIGame17Root.iyx().jcf();
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+                UIGame17Root.GetInstance().jcf();
             }
         }
 
         private void OnAutoStopClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-            UIGame17Root.iyx().jbu();
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            UIGame17Root.GetInstance().jbu();
         }
 
         private void OnAutoStartClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-            UIGame17Root.iyx().jbt();
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            UIGame17Root.GetInstance().jbt();
         }
 
         private void OnAutoClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-            UIGame17Root.iyx().jbv();
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            UIGame17Root.GetInstance().jbv();
         }
 
         private void OnBetMenuClick()
         {
             if (this.m_BetRootGo != null)
             {
-                if (!UIGame17Root.iyx().jcg())
+                if (!UIGame17Root.GetInstance().jcg())
                 {
                     this.m_BetRootGo.SetActive(false);
                     return;
                 }
-                LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
                 if (this.m_BetRootGo.activeSelf)
                 {
                     this.m_BetRootGo.SetActive(false);
@@ -484,16 +484,16 @@ namespace Evrolia
 
         private void OnRuleOpenClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-            UIGame17Root.iyx().jch();
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+            UIGame17Root.GetInstance().jch();
         }
 
         private void OnSkipAnimationClick()
         {
-            if (UIGame17Root.iyx().iyh())
+            if (UIGame17Root.GetInstance().iyh())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvi(bg.FIVEDRAGON_CLICK));
-                UIGame17Root.iyx().jcd();
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
+                UIGame17Root.GetInstance().jcd();
             }
         }
 
@@ -514,7 +514,7 @@ namespace Evrolia
                 this.m_SpinButton.transform.Find("text_auto").gameObject.SetActive(autoCount > 0);
                 this.m_SpinButton.transform.Find("icon_auto").gameObject.SetActive(autoCount > 0);
                 this.m_SpinButton.transform.Find("text_auto").GetComponent<Text>().text = autoCount.ToString();
-                if (spinning || UIGame17Root.iyx().iyr())
+                if (spinning || UIGame17Root.GetInstance().iyr())
                 {
                     this.GraySpinButton();
                 }
@@ -525,7 +525,7 @@ namespace Evrolia
                 this.m_SpinButton.enabled = !spinning;
                 if (rotateIcon)
                 {
-                    this._spinTurnTW = on.itm(this.m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
+                    this._spinTurnTW = Game17Const.RotateIcon(this.m_SpinButton.transform.Find("icon_auto").GetComponent<RectTransform>(), null);
                 }
             }
             catch (Exception exception)
@@ -541,7 +541,7 @@ namespace Evrolia
                 this.m_AutoStopButton.gameObject.SetActive(autoCount > 0);
                 this.m_AutoStartButton.gameObject.SetActive(autoCount > 0);
                 this.m_AutoStartButton.transform.Find("text_unknow").GetComponent<Text>().text = "(" + autoCount.ToString() + ")";
-                this.m_AutoButton.GetComponentInChildren<Text>().text = spinning ? LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_BUTTON_STOP) : LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_BUTTON_AUTO);
+                this.m_AutoButton.GetComponentInChildren<Text>().text = spinning ? LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_BUTTON_STOP) : LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_BUTTON_AUTO);
             }
             catch (Exception exception)
             {

@@ -7,8 +7,8 @@ namespace Game17New
 {
 	private void birc(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START startMsg, bool isRestore)
 	{
-		m_GameButtonScp.jmb();
-		m_PlayerInfoScp.jrr(startMsg.curJetton);
+		m_GameButtonScp.CloseBetMenu();
+		m_PlayerInfoScp.SetCoin(startMsg.curJetton);
 		juy();
 		_fLocalResendOrRecetStartTime = -1f;
 		if (!isRestore)
@@ -18,11 +18,11 @@ namespace Game17New
 		_iFreeTimes = startMsg.curTotalFreeTimes - startMsg.curUseFreeTimes;
 		long lWinDelta = startMsg.iTotalWinScore - _lCurTotalWin;
 		_lCurTotalWin = startMsg.iTotalWinScore;
-		juj(jl.enGameState_In_SmallGame);
+		juj(GameStates.enGameState_In_SmallGame);
 		jva(startMsg.GrandScore, startMsg.MajorScore, startMsg.MinorScore, startMsg.MiniScore, true);
-		m_GameTextScp.kaj(Convert.ToInt64(_iBetCount * _iLineCount));
-		m_GameTextScp.kai(startMsg.PayLineNum);
-		m_GameTextScp.kar(startMsg.curUseFreeTimes, startMsg.curTotalFreeTimes);
+		m_GameTextScp.SetGameTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
+		m_GameTextScp.SetLineCountText(startMsg.PayLineNum);
+		m_GameTextScp.SetFreeGameCurrAndTotalTimesText(startMsg.curUseFreeTimes, startMsg.curTotalFreeTimes);
 		_iFreeGameAllowTimes = startMsg.rmaindSelectDragonTimes;
 		if (startMsg.RedEnvelopeTimes > 1)
 		{
@@ -36,14 +36,14 @@ namespace Game17New
 		{
 			m_FreeLianhuaRootV.SetActive(false);
 		}
-		m_ScrollWhirlScp.jxx(jum(startMsg.iLineBolck), startMsg.RedEnvelopeTimes > 1);
-		m_ScrollWhirlScp.jxy(startMsg.winPayLineInfo, _lCurTotalWin, lWinDelta);
-		m_ScrollWhirlScp.jxw(startMsg.timestamp, _bIsTurbo);
+		m_ScrollWhirlScp.SetLines(jum(startMsg.iLineBolck), startMsg.RedEnvelopeTimes > 1);
+		m_ScrollWhirlScp.SetWinLines(startMsg.winPayLineInfo, _lCurTotalWin, lWinDelta);
+		m_ScrollWhirlScp.StartScroll(startMsg.timestamp, _bIsTurbo);
 		if (m_ScrollWhirlScpV != null)
 		{
-			m_ScrollWhirlScpV.jxx(jum(startMsg.iLineBolck), startMsg.RedEnvelopeTimes > 1);
-			m_ScrollWhirlScpV.jxy(startMsg.winPayLineInfo, _lCurTotalWin, lWinDelta);
-			m_ScrollWhirlScpV.jxw(startMsg.timestamp, _bIsTurbo);
+			m_ScrollWhirlScpV.SetLines(jum(startMsg.iLineBolck), startMsg.RedEnvelopeTimes > 1);
+			m_ScrollWhirlScpV.SetWinLines(startMsg.winPayLineInfo, _lCurTotalWin, lWinDelta);
+			m_ScrollWhirlScpV.StartScroll(startMsg.timestamp, _bIsTurbo);
 		}
 		_bIsFreeGameAdd = startMsg.bAddSmallGame;
 		if (startMsg.bHaveJackPot == 0)
@@ -66,18 +66,18 @@ namespace Game17New
 				text = text + "Win total : " + startMsg.winPayLineInfo[i].winScore * startMsg.winPayLineInfo[i].SelectMultiplier * jsy() + "\n";
 				text += "......................................\n";
 			}
-			m_GameTextScp.kaw(text);
+			m_GameTextScp.SetSpecialTextForShow(text);
 		}
 	}
    
 		internal void bisz()
 		{
-			mt.bav(mt.sk, false);
+			MLPanelMgr.Show(MLPanelMgr.Loading, false);
 			string msg = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
 			{
 				cmd = 32
 			});
-			ng.bzg(msg, false);
+			WsNetMgr.Send(msg, false);
 		}
 		private void biro()
 		{
@@ -93,7 +93,7 @@ namespace Game17New
 		}
 		private void bira(int eventId, object eventData)
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body sC_CMD_ROOM_ENTER_body = LMMonoSingleton<LobbyManager>.GetInstance().bkj();
+			ClientProto.SC_CMD_ROOM_ENTER_body sC_CMD_ROOM_ENTER_body = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (sC_CMD_ROOM_ENTER_body == null)
 			{
 				return;
@@ -139,7 +139,7 @@ namespace Game17New
 				posY = 0
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON);
-			mt.baz(@in.CMD_GAME_MESSAGE, jsp(), 5, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, jsp().ToString(), 5, msg);
 			jvd();
 			return true;
 		}
@@ -154,30 +154,30 @@ namespace Game17New
 				SelectWildName = wildName
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_GAME_SMALLGAME_SELECT_DRAGON);
-			mt.baz(@in.CMD_GAME_MESSAGE, jsp(), 6, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, jsp().ToString(), 6, msg);
 			jvd();
 		}
 		private void jtr(Dragons5Proto.SC_SUBS_LEAVE leaveMsg)
 		{
-			if (leaveMsg.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().bxv().id) != 0)
+			if (leaveMsg.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
 			{
-				juk(jm.enPlayerState_Init, string.Empty);
-				m_GameTextScp.kal(0L);
-				m_GameTextScp.kaj(0L);
+				juk(PlayerStates.enPlayerState_Init, string.Empty);
+				m_GameTextScp.SetFreeGameTotalWinText(0L);
+				m_GameTextScp.SetGameTotalBetText(0L);
 				jwb(true);
 				return;
 			}
-			mt.baq(mt.zr());
+			MLPanelMgr.Close(MLPanelMgr.MessageBox);
 			_gTuichuBox = null;
-			mt.baq(mt.sk);
+			MLPanelMgr.Close(MLPanelMgr.Loading);
 			if (leaveMsg.result)
 			{
 				if (leaveMsg.jetton > -999999999)
 				{
-					LMMonoSingleton<LoginManager>.GetInstance().bxw(leaveMsg.jetton);
+					LMMonoSingleton<LoginManager>.GetInstance().SetTwoCoin(leaveMsg.jetton);
 				}
 				_sKnickReason = leaveMsg.reason;
-				if (m_ScrollWhirlScp.jxu() != UIGame17NewScrollWhirlScp.a.Null && (jss() == jl.enGameState_In_CommonGame || jss() == jl.enGameState_In_SmallGame))
+				if (m_ScrollWhirlScp.GetStatus() != UIGame17NewScrollWhirlScp.ScrollStatus.Null && (jss() == GameStates.enGameState_In_CommonGame || jss() == GameStates.enGameState_In_SmallGame))
 				{
 					_bKnickFromServerForGetoutAfterScroll = true;
 				}
@@ -192,27 +192,27 @@ namespace Game17New
 			}
 			else
 			{
-				GameManager.bfy(leaveMsg.reason, GameManager.a.enType_Tip, string.Empty);
+				GameManager.ShowMessage(leaveMsg.reason, GameManager.en.enType_Tip, string.Empty);
 			}
 		}
 		internal void biuh(int[][] positions)
 		{
 			if (m_FrameAniScp != null)
 			{
-				m_FrameAniScp.jop(positions);
+				m_FrameAniScp.PlayRedEnvelopeFly(positions);
 			}
 			if (m_FrameAniScpV != null)
 			{
-				m_FrameAniScpV.jop(positions);
+				m_FrameAniScpV.PlayRedEnvelopeFly(positions);
 			}
-			LMMonoSingleton<SoundManager>.GetInstance().cbm(bf.FIVEDRAGON_WIN_REDBAG_FREEGAME);
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_WIN_REDBAG_FREEGAME));
 		}
 		internal void bitf()
 		{
 			Dragons5Proto.CS_SUBS_SET_AUTO_TIMES cS_SUBS_SET_AUTO_TIMES = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
 			string msg = JsonUtility.ToJson(cS_SUBS_SET_AUTO_TIMES);
 			int serverGameLogicId = jsp();
-			mt.baz(@in.CMD_GAME_MESSAGE, serverGameLogicId, 3, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), 3, msg);
 			jvd();
 		}
 		internal void bitx()
@@ -223,41 +223,41 @@ namespace Game17New
 			}
 			else
 			{
-				m_RuleRoot = mt.bao(mx.a.FiveDragonNew, mt.a.RulePage, 0);
+				m_RuleRoot = MLPanelMgr.ShowGamePage(GameType.FiveDragonNew, MLPanelMgr.PageKind.RulePage, 0);
 			}
 		}
-		private void juz(UIGame17NewScrollWhirlScp.a status)
+		private void juz(UIGame17NewScrollWhirlScp.ScrollStatus status)
 		{
-			if (status == UIGame17NewScrollWhirlScp.a.Null)
+			if (status == UIGame17NewScrollWhirlScp.ScrollStatus.Null)
 			{
 				_bIsWhirlingNow = false;
 			}
-			else if (status == UIGame17NewScrollWhirlScp.a.Scrolling)
+			else if (status == UIGame17NewScrollWhirlScp.ScrollStatus.Scrolling)
 			{
 				_bIsWhirlingNow = true;
 			}
-			else if (status == UIGame17NewScrollWhirlScp.a.ScrollEnd)
+			else if (status == UIGame17NewScrollWhirlScp.ScrollStatus.ScrollEnd)
 			{
 				_bIsWhirlingNow = true;
 			}
-			else if (status == UIGame17NewScrollWhirlScp.a.Settlement)
+			else if (status == UIGame17NewScrollWhirlScp.ScrollStatus.Settlement)
 			{
 				_bIsWhirlingNow = true;
 			}
 			if (_bIsWhirlingNow || !_bIsMyPlayNow)
 			{
-				m_GameButtonScp.jlg();
+				m_GameButtonScp.DisableBetButtons();
 			}
 			else
 			{
-				m_GameButtonScp.jlf();
+				m_GameButtonScp.EnableBetButtons();
 			}
-			m_GameButtonScp.jly(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+			m_GameButtonScp.RefreshSpinState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 		}
 		private void jtz(string json)
 		{
 			Dragons5Proto.CommonGame_Show_Scene commonGame_Show_Scene = JsonUtility.FromJson<Dragons5Proto.CommonGame_Show_Scene>(json);
-			juq(false);
+			bisg(false);
 		}
 		internal void bitb(int betIndex)
 		{
@@ -269,14 +269,14 @@ namespace Game17New
 			{
 				return;
 			}
-			if (_curGameStatus == jl.enGameState_In_SmallGame)
+			if (_curGameStatus == GameStates.enGameState_In_SmallGame)
 			{
-				m_GameButtonScp.jmb();
+				m_GameButtonScp.CloseBetMenu();
 				return;
 			}
 			if (!jwe())
 			{
-				m_GameButtonScp.jmb();
+				m_GameButtonScp.CloseBetMenu();
 				return;
 			}
 			Dragons5Proto.CS_SUBS_BROAD_CHANGE_BET cS_SUBS_BROAD_CHANGE_BET = new Dragons5Proto.CS_SUBS_BROAD_CHANGE_BET
@@ -284,7 +284,7 @@ namespace Game17New
 				bet = _iBetAray[betIndex]
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_BROAD_CHANGE_BET);
-			mt.baz(@in.CMD_GAME_MESSAGE, jsp(), 10, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, jsp().ToString(), 10, msg);
 			jvd();
 		}
 		internal void bitd()
@@ -294,23 +294,23 @@ namespace Game17New
 				Dragons5Proto.CS_SUBS_GAMBLE_SELECT cS_SUBS_GAMBLE_SELECT = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
 				string msg = JsonUtility.ToJson(cS_SUBS_GAMBLE_SELECT);
 				int serverGameLogicId = jsp();
-				mt.baz(@in.CMD_GAME_MESSAGE, serverGameLogicId, 14, msg);
+				WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), 14, msg);
 			}
 		}
 		private void birg(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectMsg)
 		{
 			juy();
-			juj(jl.enGameState_In_Select_Dragons);
+			juj(GameStates.enGameState_In_Select_Dragons);
 			if (m_SelectDragonPage != null)
 			{
-				m_SelectDragonPage.jnj(selectMsg.SelectWildName, juf);
+				m_SelectDragonPage.PlayDragonAni(selectMsg.SelectWildName, juf);
 			}
-			m_GameTextScp.kai(selectMsg.PayLineNum);
-			m_GameTextScp.kas(selectMsg.rmaindSelectDragonTimes);
-			m_GameTextScp.kav((float)selectMsg.iBet / 10f, _iLineCount);
+			m_GameTextScp.SetLineCountText(selectMsg.PayLineNum);
+			m_GameTextScp.SetFreeGameAllowTimeText(selectMsg.rmaindSelectDragonTimes);
+			m_GameTextScp.SetGameOneBetText((float)selectMsg.iBet / 10f, _iLineCount);
 			jva(selectMsg.GrandScore, selectMsg.MajorScore, selectMsg.MinorScore, selectMsg.MiniScore, false);
-			m_GameTextScp.kar(selectMsg.curFreeTimes, selectMsg.curTotalFreeTimes);
-			m_GameTextScp.kal(oo.joa(_lFreeGameTotalWin / jsx()));
+			m_GameTextScp.SetFreeGameCurrAndTotalTimesText(selectMsg.curFreeTimes, selectMsg.curTotalFreeTimes);
+			m_GameTextScp.SetFreeGameTotalWinText(Evrolia.Game17Const.ToLongValue(_lFreeGameTotalWin / jsx()));
 			jsq(selectMsg.SelectWildName);
 			_iFreeGameAllowTimes = selectMsg.rmaindSelectDragonTimes;
 			_bOpenGamble = selectMsg.bOpenGamble;
@@ -323,35 +323,35 @@ namespace Game17New
 		private void biul()
 		{
 			_bIsTurbo = !_bIsTurbo;
-			m_GameButtonScp.jly(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+			m_GameButtonScp.RefreshSpinState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 		}
 		internal void biti()
 		{
-			m_GameButtonScp.jlz(true);
-			m_GameButtonScp.jly(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+			m_GameButtonScp.ToggleAutoSelect(true);
+			m_GameButtonScp.RefreshSpinState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 			if (_iAutoTimes > 0)
 			{
-				juq(false);
+				bisg(false);
 			}
 		}
 		internal void bitm()
 		{
-			if (jsl() && jss() == jl.enGameState_In_SmallGame)
+			if (jsl() && jss() == GameStates.enGameState_In_SmallGame)
 			{
-				jvx(LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+				jvx(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
 			}
 			else if (_gTuichuBox != null)
 			{
-				mt.baq(mt.zr());
+				MLPanelMgr.Close(MLPanelMgr.MessageBox);
 				_gTuichuBox = null;
 			}
 			else
 			{
-				_gTuichuBox = mt.bav(mt.zr(), false);
+				_gTuichuBox = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
 				UIMessageBoxPage component = _gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.cdc(nm.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_BACKPAGE_BACK_MAKESURE), jwx);
+					component.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BACKPAGE_BACK_MAKESURE), jwx);
 				}
 			}
 		}
@@ -361,22 +361,22 @@ namespace Game17New
 		}
 		internal void bito(long resultScore, long actualScore)
 		{
-			m_GameTextScp.kab();
+			m_GameTextScp.KillAllTweenerJackpotText();
 			if (m_GambleScp != null)
 			{
-				m_GambleScp.jpm();
+				m_GambleScp.ivh();
 			}
 			long lResultScore = resultScore;
 			long lActualScore = actualScore;
-			m_GameTextScp.kam(oo.joa(lResultScore / jsx()), 0f, false);
+			m_GameTextScp.SetGameTotalWinText(Evrolia.Game17Const.ToLongValue(lResultScore / jsx()));
 			_bIsWhirlingNow = false;
-			if (_curGameStatus == jl.enGameState_In_CommonGame)
+			if (_curGameStatus == GameStates.enGameState_In_CommonGame)
 			{
 				if (_bIsFreeGameWill)
 				{
 					if (m_PlayerInfoScp != null && lResultScore > 0)
 					{
-						m_PlayerInfoScp.jrv(lResultScore);
+						m_PlayerInfoScp.AddPendingWin(lResultScore);
 					}
 					juh(true);
 				}
@@ -384,7 +384,7 @@ namespace Game17New
 				{
 					if (m_PlayerInfoScp != null && lResultScore > 0)
 					{
-						m_PlayerInfoScp.jrv(lResultScore);
+						m_PlayerInfoScp.AddPendingWin(lResultScore);
 					}
 					jue(resultScore > 0);
 				}
@@ -398,10 +398,10 @@ namespace Game17New
 					{
 						juo(false);
 					}
-					m_GameButtonScp.jlc(lResultScore > 0f);
+					m_GameButtonScp.ShowGambleButton(lResultScore > 0f);
 					if (m_PlayerInfoScp != null && lResultScore > 0)
 					{
-						m_PlayerInfoScp.jrs(true);
+						m_PlayerInfoScp.ShowCoin(true);
 					}
 				}
 				if (_bKnickFromServerForGetoutAfterScroll)
@@ -410,9 +410,9 @@ namespace Game17New
 				}
 				_lCurTotalWin = 0L;
 			}
-			else if (_curGameStatus == jl.enGameState_In_SmallGame)
+			else if (_curGameStatus == GameStates.enGameState_In_SmallGame)
 			{
-				m_GameTextScp.kas(_iFreeGameAllowTimes);
+				m_GameTextScp.SetFreeGameAllowTimeText(_iFreeGameAllowTimes);
 				if (_iFreeTimes == 0)
 				{
 					jug();
@@ -426,16 +426,16 @@ namespace Game17New
 					}
 				}
 			}
-			else if (_curGameStatus == jl.enGameState_In_TURNOVER_DRAGON)
+			else if (_curGameStatus == GameStates.enGameState_In_TURNOVER_DRAGON)
 			{
 				_fUpdateJackpotPoolTime = Time.time;
 				jud(lResultScore, lActualScore);
 			}
-			else if (_curGameStatus == jl.enGameState_In_GAMBLE)
+			else if (_curGameStatus == GameStates.enGameState_In_GAMBLE)
 			{
 				if (m_PlayerInfoScp != null && lActualScore > 0)
 				{
-					m_PlayerInfoScp.jrw(lActualScore);
+					m_PlayerInfoScp.SetTotalBet(lActualScore);
 				}
 				jui();
 			}
@@ -444,10 +444,10 @@ namespace Game17New
 				jtf();
 			}
 		}
-		private void biqo(UIWhirlScp.a status)
+		private void biqo(UIWhirlScp.UIWhirlOri status)
 		{
 		}
-		private void juk(jm state, string sceneJson)
+		private void juk(PlayerStates state, string sceneJson)
 		{
 			if (!m_PlayerInfoScp)
 			{
@@ -456,131 +456,131 @@ namespace Game17New
 			_curPlayerStatus = state;
 			switch (state)
 			{
-				case jm.enPlayerState_Null:
-				case jm.enPlayerState_Init:
-					m_PlayerInfoScp.jro();
-					juj(jl.enGameState_In_CommonGame);
+				case PlayerStates.enPlayerState_Null:
+				case PlayerStates.enPlayerState_Init:
+					m_PlayerInfoScp.ClearPlayer();
+					juj(GameStates.enGameState_In_CommonGame);
 					break;
-				case jm.enPlayerState_Sit:
-					m_PlayerInfoScp.jrt(false);
-					juj(jl.enGameState_In_CommonGame);
+				case PlayerStates.enPlayerState_Sit:
+					m_PlayerInfoScp.ShowPlayer(false);
+					juj(GameStates.enGameState_In_CommonGame);
 					break;
-				case jm.enPlayerState_Playing_CommonGame_Show:
-					m_PlayerInfoScp.jrt(false);
-					juj(jl.enGameState_In_CommonGame);
+				case PlayerStates.enPlayerState_Playing_CommonGame_Show:
+					m_PlayerInfoScp.ShowPlayer(false);
+					juj(GameStates.enGameState_In_CommonGame);
 					jtz(sceneJson);
 					break;
-				case jm.enPlayerState_Playing_Small_Game_Show:
-					m_PlayerInfoScp.jrt(false);
-					juj(jl.enGameState_In_SmallGame);
+				case PlayerStates.enPlayerState_Playing_Small_Game_Show:
+					m_PlayerInfoScp.ShowPlayer(false);
+					juj(GameStates.enGameState_In_SmallGame);
 					jub(sceneJson);
 					break;
-				case jm.enPlayerState_TurnOver_Dragon:
-					m_PlayerInfoScp.jrt(false);
-					juj(jl.enGameState_In_TURNOVER_DRAGON);
+				case PlayerStates.enPlayerState_TurnOver_Dragon:
+					m_PlayerInfoScp.ShowPlayer(false);
+					juj(GameStates.enGameState_In_TURNOVER_DRAGON);
 					juc(sceneJson);
 					break;
-				case jm.enPlayerState_Gamble:
-					m_PlayerInfoScp.jrt(false);
-					juj(jl.enGameState_In_GAMBLE);
+				case PlayerStates.enPlayerState_Gamble:
+					m_PlayerInfoScp.ShowPlayer(false);
+					juj(GameStates.enGameState_In_GAMBLE);
 					jua(sceneJson);
 					break;
-				case jm.enPlayerState_OffLine:
-					m_PlayerInfoScp.jro();
+				case PlayerStates.enPlayerState_OffLine:
+					m_PlayerInfoScp.ClearPlayer();
 					break;
 			}
 		}
-		private void biqx(fm message, bool isReplay)
+		private void biqx(Evrolia.Dragons5Message message, bool isReplay)
 		{
-			switch (message.na)
+			switch (message.subcmd)
 			{
 				case 1:
-					jtl(message.nt, isReplay);
+					jtl(message.gameStart, isReplay);
 					break;
 				case 2:
-					jtm(message.pa, isReplay);
+					birc(message.smallGameStart, isReplay);
 					break;
 				case 3:
-					jtn(message.pb);
+					jtn(message.jackpotPool);
 					break;
 				case 4:
-					jto(message.pc);
+					jto(message.startJackpot);
 					break;
 				case 5:
-					jtp(message.pd);
+					birf(message.turnOverDragon);
 					break;
 				case 6:
-					jtq(message.pe);
+					birg(message.selectDragon);
 					break;
 				case 8:
-					jtr(message.@or);
+					jtr(message.leave);
 					break;
 				case 10:
-					jts(message.pf);
+					jts(message.changeBet);
 					break;
 				case 12:
-					jtt(message.pg);
+					jtt(message.gambleStart);
 					break;
 				case 13:
-					jtu(message.ph);
+					jtu(message.gambleSelect);
 					break;
 				case 14:
 					jtw();
 					break;
 				case 15:
-					jtv(message.pi);
+					jtv(message.autoTimes);
 					break;
 				case 18:
-					jtx(message.nr);
+					jtx(message.refreshBalance);
 					break;
 				case 19:
 					jty();
 					break;
 			}
 		}
-		private void jwx(nn result)
+		private void jwx(MessageBoxResult result)
 		{
-			if (result == nn.enMessageBoxEvent_Yes)
+			if (result == MessageBoxResult.enMessageBoxResult_OK)
 			{
 				jvj();
 				return;
 			}
-			mt.baq(mt.zr());
+			MLPanelMgr.Close(MLPanelMgr.MessageBox);
 			_gTuichuBox = null;
 		}
 		private void birf(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON turnoverMsg)
 		{
-			m_JackpotScp.jre(turnoverMsg.posX, turnoverMsg.dragonSeqIndex, turnoverMsg.dragon);
-			m_PlayerInfoScp.jrr(turnoverMsg.curJetton);
+			m_JackpotScp.TurnOverDragon(turnoverMsg.posX, turnoverMsg.dragonSeqIndex, turnoverMsg.dragon);
+			m_PlayerInfoScp.SetCoin(turnoverMsg.curJetton);
 			if (turnoverMsg.bAward)
 			{
-				m_JackpotScp.jri(turnoverMsg.JackPotDragon);
+				m_JackpotScp.ShowAward(turnoverMsg.JackPotDragon);
 				jvy(turnoverMsg.totalWin, turnoverMsg.jackPotScore);
 			}
 			else
 			{
-				m_PlayerInfoScp.jrs(false);
+				m_PlayerInfoScp.ShowCoin(false);
 			}
 			_bOpenGamble = turnoverMsg.bOpenGamble;
 		}
 		internal void jvw()
 		{
-			if (jsl() && jss() == jl.enGameState_In_SmallGame)
+			if (jsl() && jss() == GameStates.enGameState_In_SmallGame)
 			{
-				jvx(LMMonoSingleton<LocManager>.GetInstance().buq(m.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+				jvx(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
 			}
 			else if (_gTuichuBox != null)
 			{
-				mt.baq(mt.zr());
+				MLPanelMgr.Close(MLPanelMgr.MessageBox);
 				_gTuichuBox = null;
 			}
 			else
 			{
-				_gTuichuBox = mt.bav(mt.zr(), false);
+				_gTuichuBox = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
 				UIMessageBoxPage component = _gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.cdc(nm.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().buf(global::a.KEY_BACKPAGE_BACK_MAKESURE), jwx);
+					component.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BACKPAGE_BACK_MAKESURE), jwx);
 				}
 			}
 		}
@@ -595,8 +595,8 @@ namespace Game17New
 			{
 				Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + jsn());
 				jsm(-1);
-				ng.bzd(Time.realtimeSinceStartup + 2f);
-				ng.bzu();
+				WsNetMgr.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+				WsNetMgr.SendSceneRevert();
 				return true;
 			}
 			jsm(seq);
@@ -604,23 +604,23 @@ namespace Game17New
 		}
 		internal void bits()
 		{
-			if (m_ScrollWhirlScp.jxu() == UIGame17NewScrollWhirlScp.a.Null && jss() == jl.enGameState_In_CommonGame)
+			if (m_ScrollWhirlScp.GetStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.Null && jss() == GameStates.enGameState_In_CommonGame)
 			{
 				if (jve())
 				{
-					m_GameButtonScp.jly(false, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+					m_GameButtonScp.RefreshSpinState(false, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 				}
 				return;
 			}
-			if (m_ScrollWhirlScp.jxu() == UIGame17NewScrollWhirlScp.a.Scrolling)
+			if (m_ScrollWhirlScp.GetStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.Scrolling)
 			{
 				if (m_ScrollWhirlScp != null)
 				{
-					m_ScrollWhirlScp.jyb();
+					m_ScrollWhirlScp.StopScroll();
 				}
 				if (m_ScrollWhirlScpV != null)
 				{
-					m_ScrollWhirlScpV.jyb();
+					m_ScrollWhirlScpV.StopScroll();
 				}
 				if (jsl())
 				{
@@ -628,35 +628,35 @@ namespace Game17New
 				}
 				return;
 			}
-			if (m_ScrollWhirlScp.jxu() == UIGame17NewScrollWhirlScp.a.ScrollEnd)
+			if (m_ScrollWhirlScp.GetStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.ScrollEnd)
 			{
 				if (m_ScrollWhirlScp != null)
 				{
-					m_ScrollWhirlScp.jyc();
+					m_ScrollWhirlScp.SkipScrollEnd();
 				}
 				if (m_ScrollWhirlScpV != null)
 				{
-					m_ScrollWhirlScpV.jyc();
+					m_ScrollWhirlScpV.SkipScrollEnd();
 				}
 				return;
 			}
-			if (m_ScrollWhirlScp.jxu() == UIGame17NewScrollWhirlScp.a.Settlement)
+			if (m_ScrollWhirlScp.GetStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.Settlement)
 			{
 				if (m_FrameAniScp != null)
 				{
-					m_FrameAniScp.jov();
+					m_FrameAniScp.StopAllAnimation();
 				}
 				if (m_FrameAniScpV != null)
 				{
-					m_FrameAniScpV.jov();
+					m_FrameAniScpV.StopAllAnimation();
 				}
 				if (m_ScrollWhirlScp != null)
 				{
-					m_ScrollWhirlScp.jyd();
+					m_ScrollWhirlScp.SkipSettlement();
 				}
 				if (m_ScrollWhirlScpV != null)
 				{
-					m_ScrollWhirlScpV.jyd();
+					m_ScrollWhirlScpV.SkipSettlement();
 				}
 			}
 		}
@@ -671,7 +671,7 @@ namespace Game17New
 			{
 				return false;
 			}
-			if ((jss() == jl.enGameState_Init || jss() == jl.enGameState_In_CommonGame) && m_ScrollWhirlScp.jxu() == UIGame17NewScrollWhirlScp.a.Null)
+			if ((jss() == GameStates.enGameState_Init || jss() == GameStates.enGameState_In_CommonGame) && m_ScrollWhirlScp.GetStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.Null)
 			{
 				result = true;
 			}
@@ -689,17 +689,17 @@ namespace Game17New
 		{
 			if (m_SelectDragonRoot != null)
 			{
-				mt.bap(mx.a.FiveDragonNew, mt.a.ExtraPage, 0);
+				MLPanelMgr.CloseGamePage(GameType.FiveDragonNew, MLPanelMgr.PageKind.ExtraPage, 0);
 				m_SelectDragonRoot = null;
 				m_SelectDragonPage = null;
 			}
 		}
 		private void biqv()
 		{
-			if (ms.yu() == "CStateGame")
+			if (MainRoot.GetCurGameState() == "CStateGame")
 			{
-				ms.yl("CStateHome", false);
-				LMMonoSingleton<LobbyManager>.GetInstance().bkm(GameManager.bfx(_sKnickReason));
+				MainRoot.ChangeCtrl("CStateHome", false);
+				LMMonoSingleton<LobbyManager>.GetInstance().ShowLeaveRoomReason(GameManager.GetLocalizeMessage(_sKnickReason));
 			}
 		}
 		internal void jvk(int step)
@@ -708,9 +708,9 @@ namespace Game17New
 			{
 				return;
 			}
-			if (_curGameStatus == jl.enGameState_In_SmallGame)
+			if (_curGameStatus == GameStates.enGameState_In_SmallGame)
 			{
-				m_GameButtonScp.jmb();
+				m_GameButtonScp.CloseBetMenu();
 				return;
 			}
 			if (!jwe())
@@ -740,7 +740,7 @@ namespace Game17New
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_BROAD_CHANGE_BET);
 			int serverGameLogicId = jsp();
-			mt.baz(@in.CMD_GAME_MESSAGE, serverGameLogicId, 10, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), 10, msg);
 			jvd();
 		}
 		private void jsm(int value)
@@ -771,11 +771,11 @@ namespace Game17New
 				}
 				if (m_FrameAniScp != null)
 				{
-					m_FrameAniScp.jou(true);
+					m_FrameAniScp.ShowLianhua(true);
 				}
 				if (m_FrameAniScpV != null)
 				{
-					m_FrameAniScpV.jou(true);
+					m_FrameAniScpV.ShowLianhua(true);
 				}
 				if (m_FreeMuliteRoot != null)
 				{
@@ -796,16 +796,16 @@ namespace Game17New
 		internal void MyStart()
 		{
 			jso(17.ToString());
-			LMMonoSingleton<LocManager>.GetInstance().Init<op>();
-			ng.bzl(jtb);
-			LMMonoSingleton<GameManager>.GetInstance().bfm(nc.enFunc_FiveDragonNew);
-			LMMonoSingleton<GameManager>.GetInstance().bfk(1017.ToString());
-			LMMonoSingleton<SoundManager>.GetInstance().cbd(mx.a.FiveDragonNew, typeof(bf));
-			LMMonoSingleton<SoundManager>.GetInstance().cbg(bf.FIVEDRAGON_BG_DRAGON, true);
+			LMMonoSingleton<LocManager>.GetInstance().Init<LocKey>();
+			WsNetMgr.AddActiveSeqGetter(jsn);
+			LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_FiveDragonNew);
+			LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(1017.ToString());
+			LMMonoSingleton<SoundManager>.GetInstance().AddGameSounds(GameType.FiveDragonNew, typeof(AudioKey));
+			LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_BG_DRAGON), true);
 			_bKnickFromServerForGetoutAfterScroll = false;
 			m_GameButtonScp.MyStart();
 			m_GameButtonScp.onAutoClickCheck = jwu;
-			m_GameButtonScp.onTurboClick = jwv;
+			m_GameButtonScp.onTurboClick = biul;
 			m_GameButtonScp.onAutoSelectClick = jww;
 			m_ScrollWhirlScp.MyStart();
 			m_ScrollWhirlScpV.MyStart();
@@ -814,7 +814,7 @@ namespace Game17New
 			{
 				m_ScrollWhirlScp.onScrollStatusChangeEvent += juz;
 				m_ScrollWhirlScp.onScrollWinEvent += jvy;
-				m_ScrollWhirlScp.onRedBagFlyEvent += jwr;
+				m_ScrollWhirlScp.onRedBagFlyEvent += biuh;
 				m_ScrollWhirlScp.onPlayRechargedEvent += jws;
 				m_ScrollWhirlScp.onPlayScrollAniEvent += jwp;
 				m_ScrollWhirlScp.onPlaySound += jwt;
@@ -826,39 +826,39 @@ namespace Game17New
 			{
 				m_ScrollWhirlScpV.onPlayScrollAniEvent += jwq;
 			}
-			LMMonoSingleton<LobbyManager>.GetInstance().bks().Clear();
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ta(9, jtg);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ta(14, jtk);
+			LMMonoSingleton<LobbyManager>.GetInstance().GetBroadcastMsgs().Clear();
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, jtg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, bira);
 			jwi();
 			jte();
-			m_GameTextScp.kaw(string.Empty);
+			m_GameTextScp.SetSpecialTextForShow(string.Empty);
 			if (m_WhrilScp != null)
 			{
-				m_WhrilScp.njq(jtc);
+				m_WhrilScp.AddHandFunction(biqo);
 			}
 		}
 		internal void jwk()
 		{
 			if (m_SelectDragonRoot != null)
 			{
-				mt.bap(mx.a.FiveDragonNew, mt.a.ExtraPage, 0);
+				MLPanelMgr.CloseGamePage(GameType.FiveDragonNew, MLPanelMgr.PageKind.ExtraPage, 0);
 				m_SelectDragonRoot = null;
 				m_SelectDragonPage = null;
 			}
 		}
 		internal void jvs()
 		{
-			m_GameButtonScp.jlz(true);
-			m_GameButtonScp.jly(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+			m_GameButtonScp.ToggleAutoSelect(true);
+			m_GameButtonScp.RefreshSpinState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 			if (_iAutoTimes > 0)
 			{
-				juq(false);
+				bisg(false);
 			}
 		}
 		private void juo(bool immediately)
 		{
 			bool flag = false;
-			if (_curGameStatus == jl.enGameState_In_SmallGame)
+			if (_curGameStatus == GameStates.enGameState_In_SmallGame)
 			{
 				flag = true;
 			}
@@ -882,7 +882,7 @@ namespace Game17New
 				}
 				else
 				{
-					_fAutoNextTime = Time.realtimeSinceStartup + oo.cat;
+					_fAutoNextTime = Time.realtimeSinceStartup + Evrolia.Game17Const.AutoNextDelay;
 				}
 			}
 			else

@@ -5,7 +5,7 @@ internal class UIDoItemDownPageScp : MonoBehaviour
 {
     #region load resource
     private static UIDoItemDownPageScp _ptr = null;
-    private static string _path = "Prefabs/Special/UIDoItemDownPage";
+    private static string _path = MLPanelMgr.DownloadPage;
 
     [SerializeField]
     private RectTransform m_DisareaTfH;
@@ -21,24 +21,24 @@ internal class UIDoItemDownPageScp : MonoBehaviour
     private Text m_ProcessTxtV;
 
 
-    UIWhirlScp.a GetWhirlMode(GameObject uiobj)
+    UIWhirlScp.UIWhirlOri GetWhirlMode(GameObject uiobj)
     {
         Transform _tf_obj = uiobj.transform.parent;
         int _iLoop = 0;
         int _iMaxLoop = 50;
 
-        UIWhirlScp.a _wa = UIWhirlScp.a.Horizontal;
+        UIWhirlScp.UIWhirlOri _wa = UIWhirlScp.UIWhirlOri.Horizontal;
 
         while (_tf_obj != null && _iLoop++ < _iMaxLoop)
         {
             if (_tf_obj.name.EndsWith("_h"))
             {
-                _wa = UIWhirlScp.a.Horizontal;
+                _wa = UIWhirlScp.UIWhirlOri.Horizontal;
                 break;
             }
             else if (_tf_obj.name.EndsWith("_v"))
             {
-                _wa = UIWhirlScp.a.Vertical;
+                _wa = UIWhirlScp.UIWhirlOri.Vertical;
                 break;
             }
             else
@@ -54,7 +54,7 @@ internal class UIDoItemDownPageScp : MonoBehaviour
     {
         if (_ptr == null)
         {
-            GameObject _o = mt.bav(_path, false);
+            GameObject _o = MLPanelMgr.Show(_path, false);
             if (_o != null)
                 _ptr = _o.GetComponent<UIDoItemDownPageScp>();
         }
@@ -67,7 +67,7 @@ internal class UIDoItemDownPageScp : MonoBehaviour
     {
         if (_ptr != null)
         {
-            mt.baq(_path);
+            MLPanelMgr.Close(_path);
             _ptr = null;
         }
     }
@@ -104,13 +104,13 @@ internal class UIDoItemDownPageScp : MonoBehaviour
     {
         RectTransform _parentTf = null;
 
-        UIWhirlScp.a mode = GetWhirlMode(uiobj);
-        if (mode == UIWhirlScp.a.Horizontal)
+        UIWhirlScp.UIWhirlOri mode = GetWhirlMode(uiobj);
+        if (mode == UIWhirlScp.UIWhirlOri.Horizontal)
            
         {
             _parentTf = m_DisareaTfH;
         }
-        else if (mode == UIWhirlScp.a.Vertical)
+        else if (mode == UIWhirlScp.UIWhirlOri.Vertical)
         {
             _parentTf = m_DisareaTfV;
         }

@@ -297,8 +297,8 @@ namespace Evrolia
             }
             else
             {
-                if (UIRoomSlotMachine.Instance != null)
-                    UIRoomSlotMachine.Instance.ChooseMyIndex(value);
+                if (UIRoomSlotMachine.GetInstance() != null)
+                    UIRoomSlotMachine.GetInstance().OpenGameByIndex(value);
             }
         }
 

@@ -109,10 +109,10 @@ namespace Evrolia
             {
                 Tweener tweener = null;
                 Tweener scaleTweener = null;
-                tweener = m_FreeGameTotalWinText.RunFlickerTextAnimationV1(0, multiplier).OnComplete(() =>
+                tweener = m_FreeGameTotalWinText.DoNumber(0, multiplier, true).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = UTILS.GetStringWithDecimal(multiplier);
-                    scaleTweener = m_FreeGameTotalWinText.RunScaleTextAnimation(1.5f).OnComplete(() =>
+                    m_FreeGameTotalWinText.text = MoneyUtil.FormatMoney(multiplier);
+                    scaleTweener = Game17Const.PunchText(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
                         {
@@ -133,10 +133,10 @@ namespace Evrolia
             {
                 Tweener tweener = null;
                 Tweener scaleTweener = null;
-                tweener = m_FreeGameTotalWinTextV.RunFlickerTextAnimationV1(0, multiplier).OnComplete(() =>
+                tweener = m_FreeGameTotalWinTextV.DoNumber(0, multiplier, true).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = UTILS.GetStringWithDecimal(multiplier);
-                    scaleTweener = m_FreeGameTotalWinTextV.RunScaleTextAnimation(1.5f).OnComplete(() =>
+                    m_FreeGameTotalWinTextV.text = MoneyUtil.FormatMoney(multiplier);
+                    scaleTweener = Game17Const.PunchText(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
                         {
@@ -224,29 +224,29 @@ namespace Evrolia
 
         internal void SetGameTotalWinText(double value, float delay = 0f, bool hasFreeGame = false)
         {
-            var target = TextAnimationExtensions.ToLongValue(value);
+            var target = Game17Const.ToLongValue(value);
             if (m_GameTotalWinText)
             {
                 long curr = 0;
                 long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out curr);
-                if (UIGame17Root.GetInstance().GetPlayState() == GameStateType.enGameState_In_CommonGame && !hasFreeGame)
+                if (UIGame17Root.GetInstance().GetPlayState() == GameStates.enGameState_In_CommonGame && !hasFreeGame)
                 {
                     curr = 0;
                 }
 
                 Tweener tweener = null;
-                tweener = m_GameTotalWinText.DOCounter(curr, target, false)
+                tweener = m_GameTotalWinText.DoNumber(curr, target, false)
                     .OnComplete(() =>
                     {
-                        m_GameTotalWinText.text = UTILS.GetStringWithDecimal(target);
+                        m_GameTotalWinText.text = MoneyUtil.FormatMoney(target);
                         _tweenerLst.Remove(tweener);
                     }).SetDelay(delay);
                 _tweenerLst.Add(tweener);
                 Tweener tweenerV = null;
-                tweenerV = m_GameTotalWinTextV.DOCounter(curr, target, false)
+                tweenerV = m_GameTotalWinTextV.DoNumber(curr, target, false)
                     .OnComplete(() =>
                     {
-                        m_GameTotalWinTextV.text = UTILS.GetStringWithDecimal(target);
+                        m_GameTotalWinTextV.text = MoneyUtil.FormatMoney(target);
                         _tweenerLst.Remove(tweenerV);
                     }).SetDelay(delay);
                 _tweenerLst.Add(tweenerV);
@@ -267,7 +267,7 @@ namespace Evrolia
             {
                 var final = (long)Mathf.Floor(value);
                 target.text = final.ToString();
-            }, curr_temp, target2, TextAnimationExtensions.lenTimeForLineCountUpdater).OnComplete(() =>
+            }, curr_temp, target2, Game17Const.lenTimeForLineCountUpdater).OnComplete(() =>
             {
                 if (_tweenerLst.Contains(tweener))
                 {
@@ -295,7 +295,7 @@ namespace Evrolia
         {
             if (m_GameRoomIDText != null)
             {
-                m_GameRoomIDText.text = LocManager.GetInstance().GetText(LocKeys.KEY_EVROLIA_TEXT_ROOMID) + " " + id;
+                m_GameRoomIDText.text = LocManager.GetInstance().GetString(LocKey.KEY_EVROLIA_TEXT_ROOMID) + " " + id;
             }
 
             if (m_GameRoomIDTextV != null)
@@ -341,7 +341,7 @@ namespace Evrolia
         {
             if (m_JackpotTotalBetText)
             {
-                m_JackpotTotalBetText.text = UTILS.GetStringWithDecimal(state);
+                m_JackpotTotalBetText.text = MoneyUtil.FormatMoney(state);
             }
             if (m_JackpotTotalBetTextV)
             {
@@ -353,7 +353,7 @@ namespace Evrolia
         {
             if (m_JackpotTotalWinText)
             {
-                m_JackpotTotalWinText.text = UTILS.GetStringWithDecimal(state);
+                m_JackpotTotalWinText.text = MoneyUtil.FormatMoney(state);
             }
             if (m_JackpotTotalWinTextV)
             {
@@ -375,7 +375,7 @@ namespace Evrolia
         {
             if (m_JackpotTotalBetText)
             {
-                m_JackpotTotalBetText.text = UTILS.GetStringWithDecimal(state);
+                m_JackpotTotalBetText.text = MoneyUtil.FormatMoney(state);
             }
             if (m_JackpotTotalBetTextV)
             {
@@ -390,13 +390,13 @@ namespace Evrolia
                 long curr = 0;
                 long.TryParse(m_JackpotTotalWinText.text.Replace(",", string.Empty), out curr);
 
-                var target = TextAnimationExtensions.ToLongValue(state);
+                var target = Game17Const.ToLongValue(state);
 
                 Tweener tweener = null;
-                tweener = m_JackpotTotalWinText.DOCounter(curr, target, true)
+                tweener = m_JackpotTotalWinText.DoNumber(curr, target, true)
                     .OnComplete(() =>
                     {
-                        m_JackpotTotalWinText.text = UTILS.GetStringWithDecimal(target);
+                        m_JackpotTotalWinText.text = MoneyUtil.FormatMoney(target);
                         if (_tweenerLst.Contains(tweener))
                         {
                             _tweenerLst.Remove(tweener);
@@ -409,13 +409,13 @@ namespace Evrolia
                 long currV = 0;
                 long.TryParse(m_JackpotTotalWinTextV.text.Replace(",", string.Empty), out currV);
 
-                var target = TextAnimationExtensions.ToLongValue(state);
+                var target = Game17Const.ToLongValue(state);
 
                 Tweener tweenerV = null;
-                tweenerV = m_JackpotTotalWinTextV.DOCounter(currV, target, true)
+                tweenerV = m_JackpotTotalWinTextV.DoNumber(currV, target, true)
                     .OnComplete(() =>
                     {
-                        m_JackpotTotalWinTextV.text = UTILS.GetStringWithDecimal(target);
+                        m_JackpotTotalWinTextV.text = MoneyUtil.FormatMoney(target);
                         if (_tweenerLst.Contains(tweenerV))
                         {
                             _tweenerLst.Remove(tweenerV);
@@ -486,10 +486,10 @@ namespace Evrolia
             {
                 Tweener tweener = null;
                 Tweener scaleTweener = null;
-                tweener = m_FreeGameTotalWinText.RunFlickerTextAnimationV1(0, state).OnComplete(() =>
+                tweener = m_FreeGameTotalWinText.DoNumber(0, state, true).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = UTILS.GetStringWithDecimal(state);
-                    scaleTweener = m_FreeGameTotalWinText.RunScaleTextAnimation(1.5f).OnComplete(() =>
+                    m_FreeGameTotalWinText.text = MoneyUtil.FormatMoney(state);
+                    scaleTweener = Game17Const.PunchText(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
                         {
@@ -510,10 +510,10 @@ namespace Evrolia
             {
                 Tweener tweener = null;
                 Tweener scaleTweener = null;
-                tweener = m_FreeGameTotalWinTextV.RunFlickerTextAnimationV1(0, state).OnComplete(() =>
+                tweener = m_FreeGameTotalWinTextV.DoNumber(0, state, true).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = UTILS.GetStringWithDecimal(state);
-                    scaleTweener = m_FreeGameTotalWinTextV.RunScaleTextAnimation(1.5f).OnComplete(() =>
+                    m_FreeGameTotalWinTextV.text = MoneyUtil.FormatMoney(state);
+                    scaleTweener = Game17Const.PunchText(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
                         {
@@ -547,7 +547,7 @@ namespace Evrolia
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = UTILS.GetStringWithDecimal(state);
+                m_GameTotalBetText.text = MoneyUtil.FormatMoney(state);
             }
             if (m_GameTotalBetTextV)
             {
@@ -629,7 +629,7 @@ namespace Evrolia
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = UTILS.GetStringWithDecimal(count);
+                m_GameTotalWinText.text = MoneyUtil.FormatMoney(count);
             }
 
             if (m_GameTotalWinTextV)
@@ -642,7 +642,7 @@ namespace Evrolia
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = UTILS.GetStringWithDecimal(state);
+                m_GameTotalBetText.text = MoneyUtil.FormatMoney(state);
             }
             if (m_GameTotalBetTextV)
             {
@@ -654,7 +654,7 @@ namespace Evrolia
         {
             if (m_GameRoomIDText != null)
             {
-                m_GameRoomIDText.text = LocManager.GetInstance().GetText(LocKeys.KEY_EVROLIA_TEXT_ROOMID) + " " + id;
+                m_GameRoomIDText.text = LocManager.GetInstance().GetString(LocKey.KEY_EVROLIA_TEXT_ROOMID) + " " + id;
             }
 
             if (m_GameRoomIDTextV != null)
@@ -680,7 +680,7 @@ namespace Evrolia
         {
             if (m_JackpotTotalWinText)
             {
-                m_JackpotTotalWinText.text = UTILS.GetStringWithDecimal(state);
+                m_JackpotTotalWinText.text = MoneyUtil.FormatMoney(state);
             }
             if (m_JackpotTotalWinTextV)
             {
@@ -695,13 +695,13 @@ namespace Evrolia
                 long curr = 0;
                 long.TryParse(m_JackpotTotalWinText.text.Replace(",", string.Empty), out curr);
 
-                var target = TextAnimationExtensions.ToLongValue(state);
+                var target = Game17Const.ToLongValue(state);
 
                 Tweener tweener = null;
-                tweener = m_JackpotTotalWinText.DOCounter(curr, target, true)
+                tweener = m_JackpotTotalWinText.DoNumber(curr, target, true)
                     .OnComplete(() =>
                     {
-                        m_JackpotTotalWinText.text = UTILS.GetStringWithDecimal(target);
+                        m_JackpotTotalWinText.text = MoneyUtil.FormatMoney(target);
                         if (_tweenerLst.Contains(tweener))
                         {
                             _tweenerLst.Remove(tweener);
@@ -714,13 +714,13 @@ namespace Evrolia
                 long currV = 0;
                 long.TryParse(m_JackpotTotalWinTextV.text.Replace(",", string.Empty), out currV);
 
-                var target = TextAnimationExtensions.ToLongValue(state);
+                var target = Game17Const.ToLongValue(state);
 
                 Tweener tweenerV = null;
-                tweenerV = m_JackpotTotalWinTextV.DOCounter(currV, target, true)
+                tweenerV = m_JackpotTotalWinTextV.DoNumber(currV, target, true)
                     .OnComplete(() =>
                     {
-                        m_JackpotTotalWinTextV.text = UTILS.GetStringWithDecimal(target);
+                        m_JackpotTotalWinTextV.text = MoneyUtil.FormatMoney(target);
                         if (_tweenerLst.Contains(tweenerV))
                         {
                             _tweenerLst.Remove(tweenerV);
@@ -816,29 +816,29 @@ namespace Evrolia
 
         internal void SetGameTotalWinText_Animated(double value, float delay = 0f, bool hasFreeGame = false)
         {
-            var target = TextAnimationExtensions.ToLongValue(value);
+            var target = Game17Const.ToLongValue(value);
             if (m_GameTotalWinText)
             {
                 long curr = 0;
                 long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out curr);
-                if (UIGame17Root.GetInstance().GetPlayState() == GameStateType.enGameState_In_CommonGame && !hasFreeGame)
+                if (UIGame17Root.GetInstance().GetPlayState() == GameStates.enGameState_In_CommonGame && !hasFreeGame)
                 {
                     curr = 0;
                 }
 
                 Tweener tweener = null;
-                tweener = m_GameTotalWinText.DOCounter(curr, target, false)
+                tweener = m_GameTotalWinText.DoNumber(curr, target, false)
                     .OnComplete(() =>
                     {
-                        m_GameTotalWinText.text = UTILS.GetStringWithDecimal(target);
+                        m_GameTotalWinText.text = MoneyUtil.FormatMoney(target);
                         _tweenerLst.Remove(tweener);
                     }).SetDelay(delay);
                 _tweenerLst.Add(tweener);
                 Tweener tweenerV = null;
-                tweenerV = m_GameTotalWinTextV.DOCounter(curr, target, false)
+                tweenerV = m_GameTotalWinTextV.DoNumber(curr, target, false)
                     .OnComplete(() =>
                     {
-                        m_GameTotalWinTextV.text = UTILS.GetStringWithDecimal(target);
+                        m_GameTotalWinTextV.text = MoneyUtil.FormatMoney(target);
                         _tweenerLst.Remove(tweenerV);
                     }).SetDelay(delay);
                 _tweenerLst.Add(tweenerV);
@@ -849,7 +849,7 @@ namespace Evrolia
         {
             if (m_JackpotWinValueText)
             {
-                m_JackpotWinValueText.text = UTILS.GetStringWithDecimal(state);
+                m_JackpotWinValueText.text = MoneyUtil.FormatMoney(state);
                 //change box scale by text content
                 try
                 {
@@ -862,7 +862,7 @@ namespace Evrolia
             }
             if (m_JackpotWinValueTextV)
             {
-                m_JackpotWinValueTextV.text = UTILS.GetStringWithDecimal(state);
+                m_JackpotWinValueTextV.text = MoneyUtil.FormatMoney(state);
                 //change box scale by text content
                 try
                 {
@@ -881,11 +881,11 @@ namespace Evrolia
             {
                 Tweener tweener = null;
                 Tweener scaleTweener = null;
-                var target = TextAnimationExtensions.ToLongValue(state);
-                tweener = m_JackpotWinValueText.RunFlickerTextAnimationV1(0, target).OnComplete(() =>
+                var target = Game17Const.ToLongValue(state);
+                tweener = m_JackpotWinValueText.DoNumber(0, target, true).OnComplete(() =>
                 {
-                    m_JackpotWinValueText.text = UTILS.GetStringWithDecimal(target);
-                    scaleTweener = m_JackpotWinValueText.RunScaleTextAnimation(1.5f).OnComplete(() =>
+                    m_JackpotWinValueText.text = MoneyUtil.FormatMoney(target);
+                    scaleTweener = Game17Const.PunchText(m_JackpotWinValueText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
                         {
@@ -905,11 +905,11 @@ namespace Evrolia
             {
                 Tweener tweenerV = null;
                 Tweener scaleTweenerV = null;
-                var target = TextAnimationExtensions.ToLongValue(state);
-                tweenerV = m_JackpotWinValueTextV.RunFlickerTextAnimationV1(0, target).OnComplete(() =>
+                var target = Game17Const.ToLongValue(state);
+                tweenerV = m_JackpotWinValueTextV.DoNumber(0, target, true).OnComplete(() =>
                 {
-                    m_JackpotWinValueTextV.text = UTILS.GetStringWithDecimal(target);
-                    scaleTweenerV = m_JackpotWinValueTextV.RunScaleTextAnimation(1.5f).OnComplete(() =>
+                    m_JackpotWinValueTextV.text = MoneyUtil.FormatMoney(target);
+                    scaleTweenerV = Game17Const.PunchText(m_JackpotWinValueTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweenerV))
                         {
@@ -954,11 +954,11 @@ namespace Evrolia
             {
                 Tweener tweener = null;
                 Tweener scaleTweener = null;
-                var target = TextAnimationExtensions.ToLongValue(state);
-                tweener = m_JackpotWinValueText.RunFlickerTextAnimationV1(0, target).OnComplete(() =>
+                var target = Game17Const.ToLongValue(state);
+                tweener = m_JackpotWinValueText.DoNumber(0, target, true).OnComplete(() =>
                 {
-                    m_JackpotWinValueText.text = UTILS.GetStringWithDecimal(target);
-                    scaleTweener = m_JackpotWinValueText.RunScaleTextAnimation(1.5f).OnComplete(() =>
+                    m_JackpotWinValueText.text = MoneyUtil.FormatMoney(target);
+                    scaleTweener = Game17Const.PunchText(m_JackpotWinValueText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
                         {
@@ -978,11 +978,11 @@ namespace Evrolia
             {
                 Tweener tweenerV = null;
                 Tweener scaleTweenerV = null;
-                var target = TextAnimationExtensions.ToLongValue(state);
-                tweenerV = m_JackpotWinValueTextV.RunFlickerTextAnimationV1(0, target).OnComplete(() =>
+                var target = Game17Const.ToLongValue(state);
+                tweenerV = m_JackpotWinValueTextV.DoNumber(0, target, true).OnComplete(() =>
                 {
-                    m_JackpotWinValueTextV.text = UTILS.GetStringWithDecimal(target);
-                    scaleTweenerV = m_JackpotWinValueTextV.RunScaleTextAnimation(1.5f).OnComplete(() =>
+                    m_JackpotWinValueTextV.text = MoneyUtil.FormatMoney(target);
+                    scaleTweenerV = Game17Const.PunchText(m_JackpotWinValueTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweenerV))
                         {
@@ -1004,7 +1004,7 @@ namespace Evrolia
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = UTILS.GetStringWithDecimal(count);
+                m_GameTotalWinText.text = MoneyUtil.FormatMoney(count);
             }
 
             if (m_GameTotalWinTextV)
@@ -1138,7 +1138,7 @@ namespace Evrolia
         {
             if (m_JackpotWinValueText)
             {
-                m_JackpotWinValueText.text = UTILS.GetStringWithDecimal(state);
+                m_JackpotWinValueText.text = MoneyUtil.FormatMoney(state);
                 //change box scale by text content
                 try
                 {
@@ -1151,7 +1151,7 @@ namespace Evrolia
             }
             if (m_JackpotWinValueTextV)
             {
-                m_JackpotWinValueTextV.text = UTILS.GetStringWithDecimal(state);
+                m_JackpotWinValueTextV.text = MoneyUtil.FormatMoney(state);
                 //change box scale by text content
                 try
                 {

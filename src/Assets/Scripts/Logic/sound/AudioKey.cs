@@ -1,0 +1,15 @@
+/// <summary>
+/// 音效 (LocManager.GetSoundPath 给出路径)
+/// </summary>
+public enum AudioKey
+{
+    // Five Dragons
+    FIVEDRAGON_BG_LOBBY,
+    FIVEDRAGON_BG_DRAGON,
+    FIVEDRAGON_CLICK,
+    FIVEDRAGON_CLICK_SPIN,
+    FIVEDRAGON_FREEGAME_FIRE,
+    FIVEDRAGON_GAMBLE_FLOCK,
+    FIVEDRAGON_GAMBLE_TURN,
+    FIVEDRAGON_WIN_REDBAG_FREEGAME,
+}

@@ -1,0 +1,819 @@
+using System;
+using System.Collections;
+using Evrolia;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Game17New
+{
+    /// <summary>
+    /// 新版五龙 (1017) 房间的另一半: 页面上的部件, 进房, 游戏消息 (GEN 9), 按钮发出的请求, 自动转, 离开
+    /// </summary>
+    internal sealed partial class UIGame17NewRoot
+    {
+        [SerializeField]
+        private UIGame17NewButton m_GameButtonScp;
+        [SerializeField]
+        private UIGame17Text m_GameTextScp;
+        [SerializeField]
+        private UIGame17PlayerInfo m_PlayerInfoScp;
+        [SerializeField]
+        private UIGame17NewScrollWhirlScp m_ScrollWhirlScp;
+        [SerializeField]
+        private UIGame17NewScrollWhirlScp m_ScrollWhirlScpV;
+        [SerializeField]
+        private UIGame17FrameAnimation m_FrameAniScp;
+        [SerializeField]
+        private UIGame17FrameAnimation m_FrameAniScpV;
+        [SerializeField]
+        private UIGame17Jackpot m_JackpotScp;
+        [SerializeField]
+        private UIWhirlScp m_WhrilScp;
+        [SerializeField]
+        private GameObject m_FreeLianhuaRoot;
+        [SerializeField]
+        private GameObject m_FreeLianhuaRootV;
+        [SerializeField]
+        private GameObject m_FreeMuliteRoot;
+        [SerializeField]
+        private GameObject m_FreeMuliteRootV;
+        [SerializeField]
+        private Image m_LianhuaChar;
+        [SerializeField]
+        private Image m_LianhuaCharV;
+        [SerializeField]
+        private Sprite m_PlusSpt;
+        [SerializeField]
+        private Sprite m_MultSpt;
+
+        private static UIGame17NewRoot _instance;
+
+        private GameObject m_RuleRoot;
+        private GameObject m_SelectDragonRoot;
+        private UIGame17NewSelectDragonPage m_SelectDragonPage;
+        private UIGame17Gamble m_GambleScp;
+        private GameObject _gTuichuBox;
+        private Coroutine _jackpotTriggerCor;
+        private Coroutine _freeGameShowLianhuaCor;
+
+        // 服务器的游戏号, 逻辑序号, 选中的龙
+        private int _serverGameId;
+        private int atq;
+        private string _sSelectWildName = string.Empty;
+        private bool _bTableReady;
+
+        private GameStates _curGameStatus = GameStates.enGameState_Init;
+        private PlayerStates _curPlayerStatus = PlayerStates.enPlayerState_Init;
+        private bool _bIsMyPlayNow;
+        private bool _bIsWhirlingNow;
+        private bool _bIsTurbo;
+        private bool _bIsAuto;
+        private int _iAutoTimes;
+        private bool _bIsAutoPasume;
+        private float _fAutoNextTime = -1f;
+        private float _fUpdateJackpotPoolTime = -1f;
+        private float _fLocalResendOrRecetStartTime = -1f;
+        private int[] _iBetAray;
+        private float _iBetCount;
+        private int _iLineCount = 30;
+        private double _roomType = 1d;
+        private long _lCurTotalWin;
+        private long _lFreeGameTotalWin;
+        private long _lGambleAmount;
+        private long _lJackpotScore;
+        private long _lLastServerTimestamp;
+        private int _iFreeTimes;
+        private int _iFreeGameAllowTimes;
+        private bool _bIsFreeGameWill;
+        private bool _bIsJackpotWIll;
+        private bool _bIsFreeGameAdd;
+        private bool _bOpenGamble = true;
+        private bool _bKnickFromServerForGetoutAfterScroll;
+        private string _sKnickReason = string.Empty;
+
+        internal static UIGame17NewRoot GetInstance()
+        {
+            return _instance;
+        }
+
+        private void Awake()
+        {
+            _instance = this;
+        }
+
+        private void Start()
+        {
+            MyStart();
+        }
+
+        private void OnDestroy()
+        {
+            if (_instance == this)
+            {
+                _instance = null;
+            }
+            WsNetMgr.RemoveActiveSeqGetter(jsn);
+            if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+            {
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.GAME_MESSAGE, jtg);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.ROOM_ENTER, bira);
+            }
+            biua();
+            MLPanelMgr.CloseGamePage(GameType.FiveDragonNew, MLPanelMgr.PageKind.RulePage, 0);
+        }
+
+        /// <summary>
+        /// 自动转与免费游戏的下一局, 定时查询奖池, Esc 离开
+        /// </summary>
+        private void Update()
+        {
+            if (_fAutoNextTime != -1f && _fAutoNextTime < Time.realtimeSinceStartup && !_bIsWhirlingNow && _fLocalResendOrRecetStartTime == -1f)
+            {
+                if ((_curGameStatus == GameStates.enGameState_In_CommonGame || _curGameStatus == GameStates.enGameState_Init) && _bIsAuto)
+                {
+                    _fAutoNextTime = -1f;
+                    jve();
+                }
+                else if (_curGameStatus == GameStates.enGameState_In_SmallGame && _iFreeTimes > 0)
+                {
+                    _fAutoNextTime = -1f;
+                    jve();
+                }
+            }
+            if (_bTableReady && _fUpdateJackpotPoolTime < Time.time)
+            {
+                jwj();
+                _fUpdateJackpotPoolTime = Time.time + Game17Const.JackpotPoolInterval;
+            }
+            if (Input.GetKeyDown(KeyCode.Escape))
+            {
+                jvw();
+            }
+        }
+
+        #region 进房
+
+        private void jso(string gameId)
+        {
+            int.TryParse(gameId, out _serverGameId);
+        }
+
+        internal int jsp()
+        {
+            return _serverGameId;
+        }
+
+        // 轮到自己玩
+        internal bool jsl()
+        {
+            return _bIsMyPlayNow;
+        }
+
+        internal GameStates jss()
+        {
+            return _curGameStatus;
+        }
+
+        private void jsq(string wildName)
+        {
+            _sSelectWildName = wildName;
+        }
+
+        // 金额单位
+        internal double jsx()
+        {
+            return _roomType;
+        }
+
+        // 每线押注
+        internal double jsy()
+        {
+            return _iBetCount * jsx();
+        }
+
+        // 当前押注 (押注菜单标出它)
+        internal float jsz()
+        {
+            return _iBetCount;
+        }
+
+        // 收起奖池和莲花
+        private void jwi()
+        {
+            m_JackpotScp.Show(false);
+            if (m_FreeLianhuaRoot != null)
+            {
+                m_FreeLianhuaRoot.SetActive(false);
+            }
+            if (m_FreeLianhuaRootV != null)
+            {
+                m_FreeLianhuaRootV.SetActive(false);
+            }
+            if (m_FreeMuliteRoot != null)
+            {
+                m_FreeMuliteRoot.SetActive(false);
+            }
+            if (m_FreeMuliteRootV != null)
+            {
+                m_FreeMuliteRootV.SetActive(false);
+            }
+        }
+
+        /// <summary>
+        /// 按进房应答摆好桌子; 还没进游戏 17 的房间 (老虎机大厅刚打开本页) 时先进房, 应答会重开本页
+        /// </summary>
+        private void jte()
+        {
+            string gameId = jsp().ToString();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
+            if (MainRoot.GetCurGameState() != "CStateGame" || enterBody == null || enterBody.gameid != gameId)
+            {
+                LobbyManager.AddGameRootPage(gameId, MLPanelMgr.Game17New);
+                LMMonoSingleton<LobbyManager>.GetInstance().SendRoomEnter(gameId, string.Empty, 0L);
+                return;
+            }
+            Dragons5Proto.TableInfo tableInfo = JsonUtility.FromJson<Dragons5Proto.TableInfo>(enterBody.roomInfo.fixRoomPrivate);
+            jsm(tableInfo.logicSeq);
+            _iBetAray = tableInfo.betList;
+            _iBetCount = tableInfo.iBet / 10f;
+            if (tableInfo.iLineCount > 0)
+            {
+                _iLineCount = tableInfo.iLineCount;
+            }
+            string myId = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+            _bIsMyPlayNow = false;
+            if (enterBody.memberlist != null)
+            {
+                foreach (ClientProto.RoomMember member in enterBody.memberlist)
+                {
+                    if (member.id == myId)
+                    {
+                        _bIsMyPlayNow = true;
+                        m_PlayerInfoScp.SetPlayer(member.name, member.coin);
+                    }
+                }
+            }
+            m_GameTextScp.SetGameRoomIdText(enterBody.roomid);
+            jwm();
+            m_GameButtonScp.InitBetMenuScores(_iBetAray);
+            jva(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, true);
+            _bTableReady = true;
+            juk((PlayerStates)tableInfo.playerState, tableInfo.sceneJson);
+            jwb(true);
+        }
+
+        // 押注显示: 每线押注, 总押注
+        private void jwm()
+        {
+            long totalBet = Convert.ToInt64(_iBetCount * _iLineCount * jsx());
+            m_GameTextScp.SetGameOneBetText(_iBetCount, totalBet);
+            m_GameTextScp.SetGameTotalBetText(totalBet);
+            m_GameTextScp.SetLineCountText(_iLineCount);
+            m_PlayerInfoScp.SetTotalBet(totalBet);
+        }
+
+        private void juj(GameStates state)
+        {
+            _curGameStatus = state;
+            bool common = state == GameStates.enGameState_Init || state == GameStates.enGameState_In_CommonGame;
+            m_GameButtonScp.ShowBetMenuButton(common);
+            m_JackpotScp.Show(state == GameStates.enGameState_In_TURNOVER_DRAGON);
+        }
+
+        // 刷新按钮
+        private void jwb(bool immediately)
+        {
+            m_GameButtonScp.RefreshSpinState(_bIsMyPlayNow && !_bIsWhirlingNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.ShowGambleButton(false);
+            if (_bIsWhirlingNow || !_bIsMyPlayNow)
+            {
+                m_GameButtonScp.DisableBetButtons();
+            }
+            else
+            {
+                m_GameButtonScp.EnableBetButtons();
+            }
+        }
+
+        #endregion
+
+        #region 游戏消息
+
+        private void jtg(int eventId, object eventData)
+        {
+            Dragons5Message message = eventData as Dragons5Message;
+            if (message == null || !_bTableReady)
+            {
+                return;
+            }
+            int seq = jwl(message);
+            if (seq >= 0 && biqz(seq))
+            {
+                return;
+            }
+            biqx(message, false);
+        }
+
+        // 消息带的逻辑序号 (不带的为 -1)
+        private int jwl(Dragons5Message message)
+        {
+            switch (message.subcmd)
+            {
+                case 1:
+                    return message.gameStart.logicSeq;
+                case 2:
+                    return message.smallGameStart.logicSeq;
+                case 3:
+                    return message.jackpotPool.logicSeq;
+                case 4:
+                    return message.startJackpot.logicSeq;
+                case 5:
+                    return message.turnOverDragon.logicSeq;
+                case 6:
+                    return message.selectDragon.logicSeq;
+                case 10:
+                    return message.changeBet.logicSeq;
+                case 12:
+                    return message.gambleStart.logicSeq;
+                case 13:
+                    return message.gambleSelect.logicSeq;
+                case 15:
+                    return message.autoTimes.logicSeq;
+            }
+            return -1;
+        }
+
+        // 普通一局的结果
+        private void jtl(Dragons5Proto.SC_SUBS_GAME_START gameStart, bool isReplay)
+        {
+            juy();
+            _fLocalResendOrRecetStartTime = -1f;
+            if (!isReplay)
+            {
+                _lLastServerTimestamp = gameStart.timestamp;
+            }
+            long winDelta = gameStart.iTotalWinScore;
+            _lCurTotalWin = gameStart.iTotalWinScore;
+            _bIsFreeGameWill = gameStart.bHaveSmallGame;
+            _bIsJackpotWIll = gameStart.bHaveJackPot;
+            _bOpenGamble = gameStart.bOpenGamble;
+            _iFreeGameAllowTimes = gameStart.rmaindSelectDragonTimes;
+            if (_bIsAuto && _iAutoTimes > 0)
+            {
+                _iAutoTimes--;
+            }
+            m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * jsx()));
+            m_PlayerInfoScp.SetCoin(gameStart.curJetton - gameStart.iTotalWinScore);
+            if (!_bIsFreeGameWill && !_bIsJackpotWIll)
+            {
+                m_PlayerInfoScp.AddPendingWin(gameStart.iTotalWinScore);
+            }
+            juj(GameStates.enGameState_In_CommonGame);
+            bool hasRedEnvelope = gameStart.RedEnvelopeTimes > 1;
+            if (hasRedEnvelope)
+            {
+                jwa(gameStart.RedEnvelopeTimes, '+');
+            }
+            m_ScrollWhirlScp.SetLines(jum(gameStart.iLineBolck), hasRedEnvelope);
+            m_ScrollWhirlScp.SetWinLines(gameStart.winPayLineInfo, _lCurTotalWin, winDelta);
+            if (m_ScrollWhirlScpV != null)
+            {
+                m_ScrollWhirlScpV.SetLines(jum(gameStart.iLineBolck), hasRedEnvelope);
+                m_ScrollWhirlScpV.SetWinLines(gameStart.winPayLineInfo, _lCurTotalWin, winDelta);
+                m_ScrollWhirlScpV.StartScroll(gameStart.timestamp, _bIsTurbo);
+            }
+            m_ScrollWhirlScp.StartScroll(gameStart.timestamp, _bIsTurbo);
+        }
+
+        private void jtn(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL jackpotPool)
+        {
+            jva(jackpotPool.GrandScore, jackpotPool.MajorScore, jackpotPool.MinorScore, jackpotPool.MiniScore, false);
+        }
+
+        private void jto(Dragons5Proto.SC_SUBS_GAME_START_JACKPOT startJackpot)
+        {
+            _lJackpotScore = startJackpot.jackPotScore;
+            _bIsJackpotWIll = true;
+        }
+
+        private void jts(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET changeBet)
+        {
+            _fLocalResendOrRecetStartTime = -1f;
+            _iBetCount = changeBet.bet / 10f;
+            jwm();
+            m_GameButtonScp.CloseBetMenu();
+        }
+
+        private void jtt(Dragons5Proto.Gamble_Scene gambleStart)
+        {
+            _fLocalResendOrRecetStartTime = -1f;
+            _lGambleAmount = gambleStart.GambleAmount;
+            juj(GameStates.enGameState_In_GAMBLE);
+        }
+
+        private void jtu(Dragons5Proto.SC_SUBS_GAMBLE_SELECT gambleSelect)
+        {
+            _fLocalResendOrRecetStartTime = -1f;
+            _lGambleAmount = gambleSelect.GambleAmount;
+            m_PlayerInfoScp.SetTotalWin(gambleSelect.GambleAmount);
+        }
+
+        // 自动的次数 (服务器确认)
+        private void jtv(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES autoTimes)
+        {
+            _fLocalResendOrRecetStartTime = -1f;
+            if (autoTimes.autoTimes <= 0)
+            {
+                _bIsAuto = false;
+                _iAutoTimes = 0;
+            }
+            else
+            {
+                _bIsAuto = true;
+                _iAutoTimes = autoTimes.autoTimes;
+                bisg(true);
+            }
+            jwb(true);
+        }
+
+        private void jtx(Dragons5Proto.SC_SUBS_REFRESH_BALANCE refreshBalance)
+        {
+            m_PlayerInfoScp.SetCoin(refreshBalance.allPacketJetton);
+            m_PlayerInfoScp.ShowCoin(false);
+        }
+
+        // 断线回来: 免费游戏中
+        private void jub(string sceneJson)
+        {
+            Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START smallGame = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(sceneJson);
+            if (smallGame == null)
+            {
+                return;
+            }
+            _iFreeTimes = smallGame.curTotalFreeTimes - smallGame.curUseFreeTimes;
+            _iFreeGameAllowTimes = smallGame.rmaindSelectDragonTimes;
+            m_GameTextScp.SetFreeGameCurrAndTotalTimesText(smallGame.curUseFreeTimes, smallGame.curTotalFreeTimes);
+            bisg(false);
+        }
+
+        // 断线回来: 彩金翻龙中
+        private void juc(string sceneJson)
+        {
+            Dragons5Proto.SC_SUBS_GAME_START_JACKPOT jackpot = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(sceneJson);
+            if (jackpot != null)
+            {
+                _lJackpotScore = jackpot.jackPotScore;
+            }
+        }
+
+        // 断线回来: 比倍中
+        private void jua(string sceneJson)
+        {
+            Dragons5Proto.Gamble_Scene gambleScene = JsonUtility.FromJson<Dragons5Proto.Gamble_Scene>(sceneJson);
+            if (gambleScene != null)
+            {
+                _lGambleAmount = gambleScene.GambleAmount;
+            }
+        }
+
+        #endregion
+
+        #region 转轴与效果
+
+        // 服务器的 15 个图案 (按列) 排成 5 列
+        private int[][] jum(int[] lineBlock)
+        {
+            int[][] lines = new int[5][];
+            for (int x = 0; x < lines.Length; x++)
+            {
+                lines[x] = new int[3];
+                for (int y = 0; y < 3; y++)
+                {
+                    int index = x * 3 + y;
+                    lines[x][y] = lineBlock != null && index < lineBlock.Length ? lineBlock[index] : 0;
+                }
+            }
+            return lines;
+        }
+
+        // 转完: 赢分
+        private void jvy(long resultScore, long actualScore)
+        {
+            bito(resultScore, actualScore);
+        }
+
+        // 新的一局前收起上一局的效果
+        private void juy()
+        {
+            jux();
+            m_GameButtonScp.ShowGambleButton(false);
+            m_GameButtonScp.CloseBetMenu();
+        }
+
+        private void jux()
+        {
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.StopAllAnimation();
+            }
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.StopAllAnimation();
+            }
+        }
+
+        private void jva(long grandScore, long majorScore, long minorScore, long miniScore, bool immediate)
+        {
+            _fUpdateJackpotPoolTime = Time.time + Game17Const.JackpotPoolDelay;
+            m_GameTextScp.SetJackpotImageText(grandScore, majorScore, minorScore, miniScore, false);
+            m_GameTextScp.SetGameGrandImageText(grandScore, majorScore, minorScore, miniScore, false);
+        }
+
+        // 莲花上的数: 加几或乘几
+        private void jwa(int value, char sign)
+        {
+            Sprite sprite = sign == '+' ? m_PlusSpt : (sign == 'x' || sign == 'X') ? m_MultSpt : null;
+            if (m_LianhuaChar != null)
+            {
+                m_LianhuaChar.gameObject.SetActive(sprite != null);
+                m_LianhuaChar.sprite = sprite;
+            }
+            if (m_LianhuaCharV != null)
+            {
+                m_LianhuaCharV.gameObject.SetActive(sprite != null);
+                m_LianhuaCharV.sprite = sprite;
+            }
+            m_GameTextScp.SetCommonGameFreeGameEnvelopeTimes(value);
+        }
+
+        private void jvz()
+        {
+            bitp(false);
+        }
+
+        private IEnumerator juw()
+        {
+            yield return new WaitForSeconds(Game17Const.CoinFlyDuration);
+            bitp(true);
+            _freeGameShowLianhuaCor = null;
+        }
+
+        private void jws(int x, int y)
+        {
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.PlayRecharge(x, y);
+            }
+        }
+
+        private void jwp(int lineNum, int symbol)
+        {
+            if (m_FrameAniScp != null)
+            {
+                m_FrameAniScp.PlayScrollLight(lineNum, Color.yellow);
+            }
+        }
+
+        private void jwq(int lineNum, int symbol)
+        {
+            if (m_FrameAniScpV != null)
+            {
+                m_FrameAniScpV.PlayScrollLight(lineNum, Color.yellow);
+            }
+        }
+
+        private void jwt(string soundPath)
+        {
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(soundPath);
+        }
+
+        #endregion
+
+        #region 免费游戏, 彩金, 比倍
+
+        // 转出免费游戏: 打开选龙页
+        private void juh(bool hasWin)
+        {
+            _bIsFreeGameWill = false;
+            if (_iFreeGameAllowTimes <= 0)
+            {
+                juj(GameStates.enGameState_In_SmallGame);
+                return;
+            }
+            juj(GameStates.enGameState_In_Select_Dragons);
+            if (m_SelectDragonRoot == null)
+            {
+                m_SelectDragonRoot = MLPanelMgr.ShowGamePage(GameType.FiveDragonNew, MLPanelMgr.PageKind.ExtraPage, 0);
+                m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UIGame17NewSelectDragonPage>();
+            }
+            m_SelectDragonPage.SetAllowSelectTime(_iFreeGameAllowTimes);
+        }
+
+        // 选龙的动画放完: 还能选就接着选, 选完进免费游戏 (免费游戏键开始)
+        private void juf()
+        {
+            if (_iFreeGameAllowTimes > 0)
+            {
+                m_SelectDragonPage.SetAllowSelectTime(_iFreeGameAllowTimes);
+                return;
+            }
+            biua();
+            juj(GameStates.enGameState_In_SmallGame);
+            bitp(false);
+        }
+
+        private IEnumerator jut(bool hasWin)
+        {
+            yield return new WaitForSeconds(Game17Const.DragonAniTime);
+            _bIsJackpotWIll = false;
+            _curPlayerStatus = PlayerStates.enPlayerState_TurnOver_Dragon;
+            juj(GameStates.enGameState_In_TURNOVER_DRAGON);
+            _jackpotTriggerCor = null;
+        }
+
+        // 免费游戏打完
+        private void jug()
+        {
+            m_GameTextScp.SetFreeGameTotalWinText(_lFreeGameTotalWin);
+            m_PlayerInfoScp.AddPendingWin(_lFreeGameTotalWin);
+            m_PlayerInfoScp.ShowCoin(true);
+            _lFreeGameTotalWin = 0L;
+            jwi();
+            juj(GameStates.enGameState_In_CommonGame);
+            m_GameButtonScp.ShowGambleButton(_lCurTotalWin > 0L);
+            juo(false);
+        }
+
+        // 翻龙结束
+        private void jud(long resultScore, long actualScore)
+        {
+            _curPlayerStatus = PlayerStates.enPlayerState_Sit;
+            m_PlayerInfoScp.SetTotalWin(resultScore);
+            m_PlayerInfoScp.ShowCoin(true);
+            _lJackpotScore = 0L;
+            juj(GameStates.enGameState_In_CommonGame);
+            juo(false);
+        }
+
+        // 比倍结束
+        private void jui()
+        {
+            _lGambleAmount = 0L;
+            juj(GameStates.enGameState_In_CommonGame);
+            jwb(true);
+            juo(false);
+        }
+
+        #endregion
+
+        #region 请求
+
+        // 请求发出后等应答
+        private void jvd()
+        {
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + 5f;
+        }
+
+        // 开始一局 (普通或免费)
+        private bool jve()
+        {
+            if (!_bIsMyPlayNow || _bIsWhirlingNow || _fLocalResendOrRecetStartTime != -1f)
+            {
+                return false;
+            }
+            if (_curGameStatus != GameStates.enGameState_Init && _curGameStatus != GameStates.enGameState_In_CommonGame
+                && _curGameStatus != GameStates.enGameState_In_SmallGame)
+            {
+                return false;
+            }
+            bitf();
+            _bIsWhirlingNow = true;
+            return true;
+        }
+
+        // 定时查询奖池
+        private void jwj()
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+            Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, jsp().ToString(), 19, JsonUtility.ToJson(request));
+        }
+
+        // Spin 键
+        internal void jwc()
+        {
+            if (!jsl())
+            {
+                return;
+            }
+            bits();
+        }
+
+        // 免费游戏键: 开始免费游戏的一局
+        internal void jwd()
+        {
+            if (_curGameStatus == GameStates.enGameState_In_SmallGame)
+            {
+                jve();
+            }
+        }
+
+        // 转动中按停时, 自动转接着排下一局
+        private void jvr()
+        {
+            juo(false);
+        }
+
+        // 自动键: 正在自动就停下, 否则打开次数选择
+        private bool jwu()
+        {
+            return _bIsAuto;
+        }
+
+        internal void jvt()
+        {
+            _bIsAuto = false;
+            _iAutoTimes = 0;
+            jup();
+            m_GameButtonScp.RefreshSpinState(_bIsMyPlayNow && !_bIsWhirlingNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+        }
+
+        // 选了自动次数
+        private void jww(int autoTimes)
+        {
+            if (!_bIsMyPlayNow)
+            {
+                return;
+            }
+            Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES
+            {
+                autoTimes = autoTimes
+            };
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, jsp().ToString(), 15, JsonUtility.ToJson(request));
+            jvd();
+        }
+
+        internal bool jwf()
+        {
+            return _bIsMyPlayNow;
+        }
+
+        internal bool jwg()
+        {
+            return _bIsMyPlayNow;
+        }
+
+        // 现在能改押注
+        internal bool jwe()
+        {
+            return _bIsMyPlayNow && _iBetAray != null && !_bIsWhirlingNow
+                && (_curGameStatus == GameStates.enGameState_Init || _curGameStatus == GameStates.enGameState_In_CommonGame);
+        }
+
+        // 比倍键
+        internal void jvo()
+        {
+            if (biqg())
+            {
+                bitd();
+            }
+        }
+
+        // 刷新: 出房再进 (回来时大厅按游戏号重开新版五龙)
+        internal void jvq()
+        {
+            bisz();
+        }
+
+        // 离开确认了: 回到老虎机大厅
+        private void jvj()
+        {
+            MLPanelMgr.Close(MLPanelMgr.MessageBox);
+            _gTuichuBox = null;
+            LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_SlotMachine);
+            LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(string.Empty);
+            bisz();
+        }
+
+        // 离开或被请出: 回到大厅
+        private void jtf()
+        {
+            _bKnickFromServerForGetoutAfterScroll = false;
+            biqv();
+        }
+
+        private void jvx(string message)
+        {
+            GameObject tips = MLPanelMgr.Show(MLPanelMgr.GetTipsKey(), false);
+            if (tips != null)
+            {
+                tips.GetComponent<UITipsPage>().ShowTips(message, 1f);
+            }
+        }
+
+        #endregion
+    }
+}
