@@ -16,6 +16,9 @@ public static class Player
 
     private static readonly BlockingCollection<string> mCommands = new BlockingCollection<string>();
 
+    // what a `hold` command presses until its time is up
+    private static string mHeld;
+
     public static int Main(string[] args)
     {
         string dataDir = Path.Combine(Directory.GetCurrentDirectory(), "player-data");
@@ -38,6 +41,11 @@ public static class Player
         double waitUntil = 0;
         while (true)
         {
+            if (clock.Elapsed.TotalSeconds >= waitUntil && mHeld != null)
+            {
+                Report(StandIn.Release(mHeld), mHeld);
+                mHeld = null;
+            }
             if (clock.Elapsed.TotalSeconds >= waitUntil)
             {
                 string line;
@@ -109,6 +117,14 @@ public static class Player
             case "click":
                 Report(StandIn.Click(rest), rest);
                 break;
+            case "hold":
+                {
+                    int space = rest.LastIndexOf(' ');
+                    mHeld = space > 0 ? rest.Substring(0, space) : rest;
+                    Report(StandIn.Press(mHeld), mHeld);
+                    wait = space > 0 ? Parse(rest.Substring(space + 1)) : 1f;
+                }
+                break;
             case "type":
                 {
                     string[] pt = rest.Split(' ', 2);
@@ -141,7 +157,7 @@ public static class Player
             case "quit":
                 return false;
             default:
-                Console.WriteLine("! commands: screen, click PATH, type PATH TEXT, drag PATH DX DY, key KEYCODE, push TEXT, wait SECONDS, quit");
+                Console.WriteLine("! commands: screen, click PATH, hold PATH SECONDS, type PATH TEXT, drag PATH DX DY, key KEYCODE, push TEXT, wait SECONDS, quit");
                 break;
         }
         return true;

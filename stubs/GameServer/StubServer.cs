@@ -27,6 +27,7 @@ namespace GameServer
 
         readonly object gate = new object();
         readonly ReplyScript script;
+        readonly string filesRoot;
         readonly List<Connection> connections = new List<Connection>();
         readonly List<string> received = new List<string>();
         readonly List<string> log = new List<string>();
@@ -34,10 +35,12 @@ namespace GameServer
         int port, total;
         volatile bool running, answering = true;
 
-        public StubServer(string scriptJson, int port = 0)
+        /// <summary>filesRoot: the folder whose files a plain HTTP GET gets (default: "files" beside the server).</summary>
+        public StubServer(string scriptJson, int port = 0, string filesRoot = null)
         {
             script = new ReplyScript(scriptJson);
             this.port = port;
+            this.filesRoot = filesRoot ?? Path.Combine(AppContext.BaseDirectory, "files");
         }
 
         public int Port => port;
@@ -199,8 +202,8 @@ namespace GameServer
             try { c.Tcp.Close(); } catch (Exception) { }
         }
 
-        // The HTTP upgrade: read the request head, answer 101 with Sec-WebSocket-Accept.
-        static async Task<bool> Handshake(NetworkStream stream)
+        // The HTTP upgrade: read the request head, answer 101 with Sec-WebSocket-Accept; a plain GET gets a file of the files folder.
+        async Task<bool> Handshake(NetworkStream stream)
         {
             var head = new StringBuilder();
             var one = new byte[1];
@@ -223,6 +226,11 @@ namespace GameServer
                 if (name.Equals("Upgrade", StringComparison.OrdinalIgnoreCase) && value.Equals("websocket", StringComparison.OrdinalIgnoreCase)) upgrade = true;
             }
             string answer;
+            if (head.ToString().StartsWith("GET ") && !upgrade)
+            {
+                await ServeFile(stream, head.ToString().Split(' ')[1]);
+                return false;
+            }
             if (!head.ToString().StartsWith("GET ") || !upgrade || string.IsNullOrEmpty(key))
                 answer = "HTTP/1.1 400 Bad Request\r\nConnection: close\r\nContent-Length: 0\r\n\r\n";
             else
@@ -233,6 +241,20 @@ namespace GameServer
             byte[] bytes = Encoding.ASCII.GetBytes(answer);
             await stream.WriteAsync(bytes, 0, bytes.Length);
             return answer.StartsWith("HTTP/1.1 101");
+        }
+
+        // The file at the request's path under the files folder, or 404.
+        async Task ServeFile(NetworkStream stream, string target)
+        {
+            string rel = Uri.UnescapeDataString(target.Split('?')[0]).TrimStart('/');
+            string full = Path.GetFullPath(Path.Combine(filesRoot, rel));
+            bool found = full.StartsWith(Path.GetFullPath(filesRoot)) && File.Exists(full);
+            byte[] body = found ? File.ReadAllBytes(full) : new byte[0];
+            string head = (found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
+            byte[] headBytes = Encoding.ASCII.GetBytes(head);
+            await stream.WriteAsync(headBytes, 0, headBytes.Length);
+            await stream.WriteAsync(body, 0, body.Length);
+            AddLog("http GET /" + rel + (found ? " 200" : " 404"));
         }
 
         void AddLog(string line)

@@ -55,6 +55,8 @@ namespace UnityEngine
             internal string[] names, with;
             internal string under;
             internal Dictionary<string, string[]> set;
+            // a field named like a prefab that the prefab holds as a hidden child (a template) rather than an asset
+            internal bool template;
         }
 
         // What the nearest prefab's view says of a list field, if it names one.
@@ -66,7 +68,8 @@ namespace UnityEngine
         }
 
         // A prefab's view in the program's Resources: {"lists": {"mField": 8}}, or for a list whose widgets the prefab
-        // places and fills: {"lists": {"mField": {"names": [..], "under": "path", "with": ["Class"], "set": {"mField": [..]}}}}.
+        // places and fills: {"lists": {"mField": {"names": [..], "under": "path", "with": ["Class"], "set": {"mField": [..]}}}};
+        // "templates": ["mItemPrefab"] names prefab fields that the prefab holds as hidden children.
         static Dictionary<string, ListView> View(string path)
         {
             var f = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path + ".view.json");
@@ -92,6 +95,8 @@ namespace UnityEngine
                     }
                     res[p.Name] = v;
                 }
+            if (doc.RootElement.TryGetProperty("templates", out var templates))
+                foreach (var t in templates.EnumerateArray()) res[t.GetString()] = new ListView { template = true };
             return res;
         }
 
@@ -153,12 +158,13 @@ namespace UnityEngine
         {
             if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
             {
-                // A field meant to hold a prefab gets a prefab (outside the scene), not a live child.
-                bool prefab = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+                // A field meant to hold a prefab gets a prefab (outside the scene), not a live child; a template a hidden child.
+                bool prefab = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 && ViewOf(owner, name)?.template != true;
                 var k = t == typeof(GameObject) ? t : Concrete(t);
                 if (k == null) return null;
                 var g = prefab ? new GameObject(name, false, true) { blank = true, blankDepth = owner.blankDepth + 1 } : Child(owner, name);
                 if (!prefab && g.tr.parentT == owner.tr) g.ownParentPending = true;
+                if (ViewOf(owner, name)?.template == true) g.activeSelfFlag = false;
                 if (t == typeof(GameObject)) return g;
                 return typeof(Transform).IsAssignableFrom(k) ? g.tr : g.GetComponent(k);
             }

@@ -195,6 +195,8 @@ namespace UnityEngine
         }
 
         // Press and release on the object: the events go, as in Unity, to the nearest object upwards that handles them.
+        static PointerEventData pressed;
+
         public static bool Click(string path)
         {
             var g = Find(path);
@@ -207,6 +209,34 @@ namespace UnityEngine
             ExecuteEvents.Execute(e.pointerPress ?? g, e, ExecuteEvents.pointerUpHandler);
             var clickTarget = ExecuteEvents.GetEventHandler<IPointerClickHandler>(g);
             if (clickTarget != null) { e.pointerClick = clickTarget; ExecuteEvents.Execute(clickTarget, e, ExecuteEvents.pointerClickHandler); }
+            ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerExitHandler);
+            return true;
+        }
+
+        // Press and hold on the object (pointer down), to be let go by Release: a long press.
+        public static bool Press(string path)
+        {
+            var g = Find(path);
+            if (g == null) return false;
+            var e = Pointer(g);
+            e.pointerEnter = g;
+            ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerEnterHandler);
+            e.pointerPress = ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(g);
+            e.rawPointerPress = g;
+            pressed = e;
+            return true;
+        }
+
+        // Lets go of what Press holds: pointer up, and the click if it is let go on the same object.
+        public static bool Release(string path)
+        {
+            var g = Find(path);
+            var e = pressed;
+            pressed = null;
+            if (g == null || e == null) return false;
+            ExecuteEvents.Execute(e.pointerPress ?? g, e, ExecuteEvents.pointerUpHandler);
+            var clickTarget = ExecuteEvents.GetEventHandler<IPointerClickHandler>(g);
+            if (clickTarget != null && g == e.rawPointerPress) { e.pointerClick = clickTarget; ExecuteEvents.Execute(clickTarget, e, ExecuteEvents.pointerClickHandler); }
             ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerExitHandler);
             return true;
         }

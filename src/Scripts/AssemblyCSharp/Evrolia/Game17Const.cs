@@ -85,7 +85,11 @@ namespace Evrolia
             {
                 return;
             }
-            particle.GetComponent<Renderer>().sortingOrder = canvas.sortingOrder + 1;
+            Renderer renderer = particle.GetComponent<Renderer>();
+            if (renderer != null)
+            {
+                renderer.sortingOrder = canvas.sortingOrder + 1;
+            }
         }
     }
 }

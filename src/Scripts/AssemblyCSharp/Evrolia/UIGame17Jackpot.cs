@@ -10,8 +10,6 @@ namespace Evrolia
     internal sealed class UIGame17Jackpot : MonoBehaviour
     {
         [SerializeField]
-        private GameObject m_JackpotRoot;
-        [SerializeField]
         private Button[] m_DragonButtons;
         [SerializeField]
         private Text m_AwardText;
@@ -33,7 +31,7 @@ namespace Evrolia
 
         internal void Show(bool show)
         {
-            m_JackpotRoot.SetActive(show);
+            gameObject.SetActive(show);
             if (show)
             {
                 _turnCount = 0;

@@ -9,8 +9,6 @@ namespace Evrolia
     internal sealed class UIGame17PlayerInfo : MonoBehaviour
     {
         [SerializeField]
-        private GameObject m_PlayerRoot;
-        [SerializeField]
         private Text m_NameText;
         [SerializeField]
         private Text m_CoinText;
@@ -30,7 +28,7 @@ namespace Evrolia
 
         internal void ShowPlayer(bool offline)
         {
-            m_PlayerRoot.SetActive(true);
+            gameObject.SetActive(true);
         }
 
         internal void ClearPlayer()
@@ -40,9 +38,11 @@ namespace Evrolia
             m_CoinText.text = string.Empty;
         }
 
+        /// <summary>服务器给的余额 (之前还没加上的赢分已在其中)</summary>
         internal void SetCoin(long coin)
         {
             _coin = coin;
+            _pendingWin = 0L;
             m_CoinText.text = MoneyUtil.FormatMoney(coin);
         }
 

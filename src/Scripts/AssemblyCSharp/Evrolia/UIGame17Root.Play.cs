@@ -161,13 +161,18 @@ namespace Evrolia
         #region 进房
 
         /// <summary>
-        /// 按进房应答摆好桌子; 还没进这个游戏的房间 (老虎机大厅刚打开本页) 时先进房, 应答会重开本页
+        /// 按进房应答摆好桌子; 还没进这个游戏的房间 (老虎机大厅刚打开本页) 时先进房:
+        /// 大厅先收起本页回到游戏列表, 进房应答再打开本页
         /// </summary>
         private void izd()
         {
             ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (MainRoot.GetCurGameState() != "CStateGame" || enterBody == null || enterBody.gameid != iyl())
             {
+                if (UIRoomSlotMachine.GetInstance() != null)
+                {
+                    UIRoomSlotMachine.GetInstance().ReturnToGameList();
+                }
                 LobbyManager.AddGameRootPage(iyl(), MLPanelMgr.Game17);
                 LMMonoSingleton<LobbyManager>.GetInstance().SendRoomEnter(iyl(), string.Empty, 0L);
                 return;
@@ -308,6 +313,7 @@ namespace Evrolia
             }
             m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * iyv()));
             m_PlayerInfoScp.SetCoin(gameStart.curJetton - gameStart.iTotalWinScore);
+            m_PlayerInfoScp.SetTotalWin(gameStart.iTotalWinScore);
             if (!_bIsFreeGameWill && !_bIsJackpotWIll)
             {
                 m_PlayerInfoScp.AddPendingWin(gameStart.iTotalWinScore);
@@ -539,9 +545,14 @@ namespace Evrolia
             }
         }
 
-        // 新的一局前收起上一局的效果
+        // 新的一局前收起上一局的效果 (翻龙的结果也收起)
         private void jax()
         {
+            m_JackpotScp.Show(false);
+            if (m_JackpotScpV != null)
+            {
+                m_JackpotScpV.Show(false);
+            }
             if (m_FrameAniScp != null)
             {
                 m_FrameAniScp.StopAllAnimation();
@@ -654,7 +665,6 @@ namespace Evrolia
         {
             CloseSelectDragonPage();
             m_GameTextScp.SetFreeGameTotalWinText(_lFreeGameTotalWin);
-            m_PlayerInfoScp.AddPendingWin(_lFreeGameTotalWin);
             m_PlayerInfoScp.ShowCoin(true);
             _lFreeGameTotalWin = 0L;
             jbw();
@@ -668,11 +678,6 @@ namespace Evrolia
             _curPlayerStatus = PlayerStates.enPlayerState_Sit;
             m_PlayerInfoScp.SetTotalWin(totalWin);
             m_PlayerInfoScp.ShowCoin(true);
-            m_JackpotScp.Show(false);
-            if (m_JackpotScpV != null)
-            {
-                m_JackpotScpV.Show(false);
-            }
             _lJackpotScore = 0L;
             jbw();
             jan(false);
@@ -728,7 +733,7 @@ namespace Evrolia
         /// </summary>
         internal bool jbd()
         {
-            if (!_bIsMyPlayNow || iyr() || _fLocalResendOrRecetStartTime != -1f)
+            if (!_bIsMyPlayNow || iyr())
             {
                 return false;
             }
@@ -736,25 +741,26 @@ namespace Evrolia
             {
                 return false;
             }
-            SendStart();
+            SendStart(3);
             return true;
         }
 
         // 免费游戏的一局
         private void jbe()
         {
-            if (!_bIsMyPlayNow || iyr() || _fLocalResendOrRecetStartTime != -1f)
+            if (!_bIsMyPlayNow || iyr())
             {
                 return;
             }
-            SendStart();
+            SendStart(2);
         }
 
-        private void SendStart()
+        // 开始一局: 普通一局子命令 3, 免费游戏的一局子命令 2
+        private void SendStart(int subCommand)
         {
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string json = JsonUtility.ToJson(request);
-            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), 3, json);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
             jbc();
             iyq(true);
         }
@@ -947,21 +953,13 @@ namespace Evrolia
         }
 
         /// <summary>
-        /// 离开: 免费游戏中不能走; 先确认, 确认后出房回到老虎机大厅 (不在房间时直接回游戏列表)
+        /// 离开: 免费游戏中不能走; 先确认, 确认后出房回到老虎机大厅
         /// </summary>
         internal void jbx()
         {
             if (_bIsMyPlayNow && _curGameStatus == GameStates.enGameState_In_SmallGame)
             {
                 jby(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
-                return;
-            }
-            if (MainRoot.GetCurGameState() != "CStateGame")
-            {
-                if (UIRoomSlotMachine.GetInstance() != null)
-                {
-                    UIRoomSlotMachine.GetInstance().ReturnToGameList();
-                }
                 return;
             }
             if (_gTuichuBox != null)

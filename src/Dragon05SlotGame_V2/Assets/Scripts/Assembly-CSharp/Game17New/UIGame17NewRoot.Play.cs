@@ -197,9 +197,10 @@ namespace Game17New
             return _iBetCount;
         }
 
-        // 收起奖池和莲花
+        // 翻龙请求接到本页; 收起翻龙和莲花
         private void jwi()
         {
+            m_JackpotScp.onTurnOverDragon = bisx;
             m_JackpotScp.Show(false);
             if (m_FreeLianhuaRoot != null)
             {
@@ -220,7 +221,8 @@ namespace Game17New
         }
 
         /// <summary>
-        /// 按进房应答摆好桌子; 还没进游戏 17 的房间 (老虎机大厅刚打开本页) 时先进房, 应答会重开本页
+        /// 按进房应答摆好桌子; 还没进游戏 17 的房间 (老虎机大厅刚打开本页) 时先进房:
+        /// 大厅先收起本页回到游戏列表, 进房应答再打开本页
         /// </summary>
         private void jte()
         {
@@ -228,6 +230,10 @@ namespace Game17New
             ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (MainRoot.GetCurGameState() != "CStateGame" || enterBody == null || enterBody.gameid != gameId)
             {
+                if (UIRoomSlotMachine.GetInstance() != null)
+                {
+                    UIRoomSlotMachine.GetInstance().ReturnToGameList();
+                }
                 LobbyManager.AddGameRootPage(gameId, MLPanelMgr.Game17New);
                 LMMonoSingleton<LobbyManager>.GetInstance().SendRoomEnter(gameId, string.Empty, 0L);
                 return;
@@ -277,7 +283,10 @@ namespace Game17New
             _curGameStatus = state;
             bool common = state == GameStates.enGameState_Init || state == GameStates.enGameState_In_CommonGame;
             m_GameButtonScp.ShowBetMenuButton(common);
-            m_JackpotScp.Show(state == GameStates.enGameState_In_TURNOVER_DRAGON);
+            if (state == GameStates.enGameState_In_TURNOVER_DRAGON)
+            {
+                m_JackpotScp.Show(true);
+            }
         }
 
         // 刷新按钮
@@ -364,6 +373,7 @@ namespace Game17New
             }
             m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * jsx()));
             m_PlayerInfoScp.SetCoin(gameStart.curJetton - gameStart.iTotalWinScore);
+            m_PlayerInfoScp.SetTotalWin(gameStart.iTotalWinScore);
             if (!_bIsFreeGameWill && !_bIsJackpotWIll)
             {
                 m_PlayerInfoScp.AddPendingWin(gameStart.iTotalWinScore);
@@ -505,6 +515,7 @@ namespace Game17New
         // 新的一局前收起上一局的效果
         private void juy()
         {
+            m_JackpotScp.Show(false);
             jux();
             m_GameButtonScp.ShowGambleButton(false);
             m_GameButtonScp.CloseBetMenu();
@@ -635,7 +646,6 @@ namespace Game17New
         private void jug()
         {
             m_GameTextScp.SetFreeGameTotalWinText(_lFreeGameTotalWin);
-            m_PlayerInfoScp.AddPendingWin(_lFreeGameTotalWin);
             m_PlayerInfoScp.ShowCoin(true);
             _lFreeGameTotalWin = 0L;
             jwi();
@@ -674,19 +684,28 @@ namespace Game17New
             _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + 5f;
         }
 
-        // 开始一局 (普通或免费)
+        // 开始一局: 普通一局 (子命令 3), 免费游戏的一局 (子命令 2)
         private bool jve()
         {
-            if (!_bIsMyPlayNow || _bIsWhirlingNow || _fLocalResendOrRecetStartTime != -1f)
+            if (!_bIsMyPlayNow || _bIsWhirlingNow)
             {
                 return false;
             }
-            if (_curGameStatus != GameStates.enGameState_Init && _curGameStatus != GameStates.enGameState_In_CommonGame
-                && _curGameStatus != GameStates.enGameState_In_SmallGame)
+            if (_curGameStatus == GameStates.enGameState_In_SmallGame)
+            {
+                // 免费游戏的一局
+                Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
+                WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, jsp().ToString(), 2, JsonUtility.ToJson(request));
+                jvd();
+            }
+            else if (_curGameStatus == GameStates.enGameState_Init || _curGameStatus == GameStates.enGameState_In_CommonGame)
+            {
+                bitf();
+            }
+            else
             {
                 return false;
             }
-            bitf();
             _bIsWhirlingNow = true;
             return true;
         }
