@@ -297,6 +297,11 @@ namespace Evrolia
         private void izk(Dragons5Proto.SC_SUBS_GAME_START gameStart, bool isRestored)
         {
             jax();
+            m_JackpotScp.Show(false);
+            if (m_JackpotScpV != null)
+            {
+                m_JackpotScpV.Show(false);
+            }
             _fLocalResendOrRecetStartTime = -1f;
             if (!isRestored)
             {
@@ -545,14 +550,9 @@ namespace Evrolia
             }
         }
 
-        // 新的一局前收起上一局的效果 (翻龙的结果也收起)
+        // 收起上一局的效果
         private void jax()
         {
-            m_JackpotScp.Show(false);
-            if (m_JackpotScpV != null)
-            {
-                m_JackpotScpV.Show(false);
-            }
             if (m_FrameAniScp != null)
             {
                 m_FrameAniScp.StopAllAnimation();
@@ -658,6 +658,7 @@ namespace Evrolia
             _bIsJackpotWIll = false;
             _curPlayerStatus = PlayerStates.enPlayerState_TurnOver_Dragon;
             jai(GameStates.enGameState_In_TURNOVER_DRAGON);
+            m_GameTextScp.SetJackpotWinValueText(_lJackpotScore);
         }
 
         // 免费游戏打完

@@ -639,6 +639,7 @@ namespace Game17New
             _bIsJackpotWIll = false;
             _curPlayerStatus = PlayerStates.enPlayerState_TurnOver_Dragon;
             juj(GameStates.enGameState_In_TURNOVER_DRAGON);
+            m_GameTextScp.SetJackpotWinValueText(_lJackpotScore);
             _jackpotTriggerCor = null;
         }
 
