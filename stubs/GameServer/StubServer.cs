@@ -27,6 +27,7 @@ namespace GameServer
 
         readonly object gate = new object();
         readonly ReplyScript script;
+        readonly string filesRoot;
         readonly List<Connection> connections = new List<Connection>();
         readonly List<string> received = new List<string>();
         readonly List<string> log = new List<string>();
@@ -34,10 +35,12 @@ namespace GameServer
         int port, total;
         volatile bool running, answering = true;
 
-        public StubServer(string scriptJson, int port = 0)
+        /// <summary>filesRoot: the folder whose files a plain HTTP GET gets (default: "files" beside the server).</summary>
+        public StubServer(string scriptJson, int port = 0, string filesRoot = null)
         {
             script = new ReplyScript(scriptJson);
             this.port = port;
+            this.filesRoot = filesRoot ?? Path.Combine(AppContext.BaseDirectory, "files");
         }
 
         public int Port => port;
@@ -199,8 +202,8 @@ namespace GameServer
             try { c.Tcp.Close(); } catch (Exception) { }
         }
 
-        // The HTTP upgrade: read the request head, answer 101 with Sec-WebSocket-Accept. A plain GET is a live stream
-        // asked for by the media player stand-in: answered 200 (no frames) and logged.
+        // The HTTP upgrade: read the request head, answer 101 with Sec-WebSocket-Accept. A plain GET gets a file of the
+        // files folder, or else is a live stream asked for by the media player stand-in: answered 200 (no frames) and logged.
         async Task<bool> Handshake(NetworkStream stream)
         {
             var head = new StringBuilder();
@@ -226,6 +229,8 @@ namespace GameServer
             string answer;
             if (head.ToString().StartsWith("GET ") && !upgrade)
             {
+                // a file of the files folder (the games' bundles), else a live stream asked for by the media player stand-in
+                if (await ServeFile(stream, head.ToString().Split(' ')[1])) return false;
                 AddLog("stream " + head.ToString().Split("\r\n")[0]);
                 answer = "HTTP/1.1 200 OK\r\nContent-Type: video/mp2t\r\nConnection: close\r\nContent-Length: 0\r\n\r\n";
             }
@@ -239,6 +244,20 @@ namespace GameServer
             byte[] bytes = Encoding.ASCII.GetBytes(answer);
             await stream.WriteAsync(bytes, 0, bytes.Length);
             return answer.StartsWith("HTTP/1.1 101");
+        }
+
+        // The file at the request's path under the files folder; false (nothing sent) when there is none.
+        async Task<bool> ServeFile(NetworkStream stream, string target)
+        {
+            string rel = Uri.UnescapeDataString(target.Split('?')[0]).TrimStart('/');
+            string full = Path.GetFullPath(Path.Combine(filesRoot, rel));
+            if (!full.StartsWith(Path.GetFullPath(filesRoot)) || !File.Exists(full)) return false;
+            byte[] body = File.ReadAllBytes(full);
+            byte[] headBytes = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+            await stream.WriteAsync(headBytes, 0, headBytes.Length);
+            await stream.WriteAsync(body, 0, body.Length);
+            AddLog("http GET /" + rel + " 200");
+            return true;
         }
 
         void AddLog(string line)

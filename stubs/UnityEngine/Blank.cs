@@ -51,11 +51,22 @@ namespace UnityEngine
         }
 
         // The size the nearest prefab's view gives a list field, if it names one.
-        static int? ViewSize(GameObject go, string field)
+        static int? ViewSize(GameObject go, string field) => ListOf(go, field)?.count;
+
+        // What the nearest prefab's view says of a list field, if it names one.
+        static ListView ListOf(GameObject go, string field)
         {
             for (var t = go.tr; t != null; t = t.parentT)
-                if (t.go.view != null && t.go.view.lists.TryGetValue(field, out int n)) return n;
+                if (t.go.view != null && t.go.view.lists.TryGetValue(field, out var v)) return v;
             return null;
+        }
+
+        // A prefab field that the nearest prefab's view says the prefab holds as a hidden child (a template).
+        static bool IsTemplate(GameObject go, string field)
+        {
+            for (var t = go.tr; t != null; t = t.parentT)
+                if (t.go.view != null && t.go.view.templates.Contains(field)) return true;
+            return false;
         }
 
         // A prefab's view in the program's Resources: {"lists": {"mField": 8}, "values": {"mWidget": {"mField": 1}},
@@ -63,14 +74,26 @@ namespace UnityEngine
         // "places": {"mField": "mOther/{i}/Value"}}: list sizes, the values a widget's serialized fields hold, the children
         // (with a component each) a widget or prefab field holds (a widget of a list is named "mField/2" there), the names
         // the real prefab gives the objects of some fields where the code checks them by name, and where the widgets of a
-        // list sit ({i} their index), as the real prefab has them.
+        // list sit ({i} their index), as the real prefab has them. A list may also be described as
+        // {"mField": {"count": 3, "names": [..], "under": "path", "with": ["Class"], "set": {"mField": [..]}}}: its widgets
+        // named, standing under a widget of the prefab, carrying classes and given values one by one; "templates":
+        // ["mItemPrefab"] names prefab fields that the prefab holds as hidden children.
         internal sealed class View
         {
-            internal readonly Dictionary<string, int> lists = new Dictionary<string, int>();
+            internal readonly Dictionary<string, ListView> lists = new Dictionary<string, ListView>();
+            internal readonly HashSet<string> templates = new HashSet<string>();
             internal readonly Dictionary<string, System.Text.Json.JsonElement> values = new Dictionary<string, System.Text.Json.JsonElement>();
             internal readonly Dictionary<string, System.Text.Json.JsonElement> children = new Dictionary<string, System.Text.Json.JsonElement>();
             internal readonly Dictionary<string, string> names = new Dictionary<string, string>();
             internal readonly Dictionary<string, string> places = new Dictionary<string, string>();
+        }
+
+        internal sealed class ListView
+        {
+            internal int count;
+            internal string[] names, with;
+            internal string under;
+            internal Dictionary<string, string[]> set;
         }
 
         static View ReadView(string path)
@@ -80,7 +103,26 @@ namespace UnityEngine
             var root = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(f)).RootElement;
             var res = new View();
             if (root.TryGetProperty("lists", out var lists))
-                foreach (var p in lists.EnumerateObject()) res.lists[p.Name] = p.Value.GetInt32();
+                foreach (var p in lists.EnumerateObject())
+                {
+                    var v = new ListView();
+                    if (p.Value.ValueKind == System.Text.Json.JsonValueKind.Number) v.count = p.Value.GetInt32();
+                    else
+                    {
+                        v.names = Strings(p.Value, "names");
+                        v.with = Strings(p.Value, "with");
+                        v.under = p.Value.TryGetProperty("under", out var u) ? u.GetString() : null;
+                        v.count = v.names != null ? v.names.Length : p.Value.TryGetProperty("count", out var c) ? c.GetInt32() : ListSize;
+                        if (p.Value.TryGetProperty("set", out var set))
+                        {
+                            v.set = new Dictionary<string, string[]>();
+                            foreach (var q in set.EnumerateObject()) v.set[q.Name] = q.Value.EnumerateArray().Select(e => e.ToString()).ToArray();
+                        }
+                    }
+                    res.lists[p.Name] = v;
+                }
+            if (root.TryGetProperty("templates", out var templates))
+                foreach (var t in templates.EnumerateArray()) res.templates.Add(t.GetString());
             if (root.TryGetProperty("values", out var values))
                 foreach (var p in values.EnumerateObject()) res.values[p.Name] = p.Value;
             if (root.TryGetProperty("children", out var children))
@@ -90,6 +132,24 @@ namespace UnityEngine
             if (root.TryGetProperty("names", out var named))
                 foreach (var p in named.EnumerateObject()) res.names[p.Name] = p.Value.GetString();
             return res;
+        }
+
+        static string[] Strings(System.Text.Json.JsonElement e, string name) =>
+            e.TryGetProperty(name, out var a) ? a.EnumerateArray().Select(x => x.GetString()).ToArray() : null;
+
+        // The view's classes and values for the serialized fields of one widget of a list (strings, numbers, booleans).
+        static void SetFields(Object o, ListView v, int i)
+        {
+            if (v == null || o == null) return;
+            var g = o as GameObject ?? (o as Component)?.go;
+            if (v.with != null && g != null)
+                foreach (var n in v.with) { var t = ProgramType(n); if (t != null && g.FindComp(t) == null) g.AddComponent(t); }
+            if (v.set == null || !(o is Component c)) return;
+            foreach (var kv in v.set)
+            {
+                var fi = Ser.Fields(c.GetType()).FirstOrDefault(x => x.Name == kv.Key);
+                if (fi != null && i < kv.Value.Length) fi.SetValue(c, Convert.ChangeType(kv.Value[i], fi.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            }
         }
 
         // The name the nearest prefab's view gives a field's object, if it names one; else the field's name.
@@ -187,12 +247,14 @@ namespace UnityEngine
         {
             if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
             {
-                // A field meant to hold a prefab gets a prefab (outside the scene), not a live child.
-                bool prefab = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+                // A field meant to hold a prefab gets a prefab (outside the scene), not a live child; a template a hidden child.
+                bool template = IsTemplate(owner, name);
+                bool prefab = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 && !template;
                 var k = t == typeof(GameObject) ? t : Concrete(t);
                 if (k == null) return null;
                 var g = prefab ? new GameObject(name, false, true) { blank = true, blankDepth = owner.blankDepth + 1 } : Child(owner, name);
                 if (!prefab && g.tr.parentT == owner.tr) g.ownParentPending = true;
+                if (template) g.activeSelfFlag = false;
                 ViewChildren(owner, g);
                 if (t == typeof(GameObject)) return g;
                 return typeof(Transform).IsAssignableFrom(k) ? g.tr : g.GetComponent(k);
@@ -225,9 +287,11 @@ namespace UnityEngine
                 // the prefab's view gives the size (its data stands in for the field's initializer)
                 int n = ViewSize(go, f.Name) ?? (cur == null || cur.Count == 0 ? (objects ? ListSize : AssetListSize) : cur.Count);
                 var items = new List<Object>();
-                // objects of a list stand under a child named after the field, each named by its index ("mTabs/2"), or where the view places them
+                // objects of a list stand under a child named after the field (or the widget the view puts them under), each
+                // named by its index ("mTabs/2") or as the view names it, or where the view places them one by one
                 GameObject holder = null;
                 var place = objects ? ViewPlace(go, f.Name) : null;
+                var lv = ListOf(go, f.Name);
                 for (int i = 0; i < n; i++)
                 {
                     var o = cur != null && i < cur.Count ? cur[i] as Object : null;
@@ -239,8 +303,9 @@ namespace UnityEngine
                         items.Add(Make(at, el, parts[parts.Length - 1]));
                         continue;
                     }
-                    if (o == null && objects && holder == null) holder = Child(go, f.Name);
-                    items.Add(o != null ? o : objects ? Make(holder, el, i.ToString()) : Make(go, el, f.Name + i));
+                    if (o == null && objects && holder == null) holder = lv?.under != null ? go.tr.Find(lv.under).go : Child(go, f.Name);
+                    if (o == null && objects) { o = Make(holder, el, lv?.names != null && i < lv.names.Length ? lv.names[i] : i.ToString()); SetFields(o, lv, i); }
+                    items.Add(o != null ? o : Make(go, el, f.Name + i));
                 }
                 if (ft.IsArray)
                 {

@@ -29,5 +29,7 @@ public partial class LobbyManager
         WsNetMgr.RegisterGameMessageParser(SevenPokerGameId, Game6.Game6Message.Parse);
         RegisterSevenPokerCmd();
         RegisterGapleCmd();
+        RegisterSlotHall();
+        RegisterFiveDragons();
     }
 }

@@ -10,4 +10,13 @@ public enum GameFunc
     /// <summary>七张扑克的机台列表: 离开机台后回到这里</summary>
     enFunc_SevenPage,
     enFunc_Gaple,
+    // slot hall and its games
+    enFunc_SlotMachine,
+    enFunc_FiveDragon,
+    enFunc_FiveDragonNew,
+    enFunc_CashCove,
+    enFunc_SuperDragon,
+    enFunc_SDDeluxe,
+    enFunc_BirdParty,
+    enFunc_NostrumGems,
 }

@@ -71,4 +71,7 @@ public static class EventKey
 
     /// <summary>加扎普的桌子列表已刷新</summary>
     public const int GAPLE_GROUP_SEND = 4203;
+    // slot hall
+    /// <summary>老虎机游戏列表 (SC_CMD_QUERY_SOLT_GAMELIST_body)</summary>
+    public const int SLOT_GAME_LIST = 35;
 }

@@ -204,6 +204,23 @@ public partial class LocManager : LMMonoSingleton<LocManager>
         { LocKey.KEY_GAME4_SITDOWN_FAIL_FULL, "The table is full." },
         { LocKey.KEY_GAME4_STAND_UP, "Stand Up" },
         { LocKey.KEY_GAME4_SIT_DOWN, "Sit Down" },
+        // slot hall, Five Dragons
+        { LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS, "Machines {0} to {1} are open: tap a game to play." },
+        { LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT, "This game needs a download first. Download it now?" },
+        { LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT_5DRAGON, "Five Dragons needs a download first. Download it now?" },
+        { LocKey.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT, "Cash Cove needs a download first. Download it now?" },
+        { LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT, "Super Dragon needs a download first. Download it now?" },
+        { LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT, "SD Deluxe needs a download first. Download it now?" },
+        { LocKey.KEY_EVROLIA_BUTTON_SPIN, "SPIN" },
+        { LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT, "HOLD TO START AUTO SPIN" },
+        { LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG, "HOLD TO CANCEL AUTO SPIN" },
+        { LocKey.KEY_EVROLIA_BUTTON_STOP, "STOP" },
+        { LocKey.KEY_EVROLIA_BUTTON_STOP_SORT, "HOLD TO START AUTO SPIN" },
+        { LocKey.KEY_EVROLIA_BUTTON_STOP_LONG, "HOLD TO CANCEL AUTO SPIN" },
+        { LocKey.KEY_EVROLIA_BUTTON_AUTO, "AUTO" },
+        { LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT, "You cannot leave during the free games." },
+        { LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE, "You do not have enough coins." },
+        { LocKey.KEY_EVROLIA_TEXT_ROOMID, "Room" },
     };
 
     // Joker Poker (30) 的牌型名称, 按牌型号
@@ -228,6 +245,14 @@ public partial class LocManager : LMMonoSingleton<LocManager>
     public void Init()
     {
         mLocalType = UIDropDown.checkLanguageID();
+    }
+
+    /// <summary>
+    /// 一个游戏的文本表 (全部文本都在 LocKey 里: 只读语言)
+    /// </summary>
+    public void Init<TKeys>()
+    {
+        Init();
     }
 
     public LocaleType GetLocalType()

@@ -66,4 +66,6 @@ public enum ProtoIndexes
     GAPLE_SUBS_ROOM_BACKLOBBY = 4207,
     GAPLE_SUBS_STANDUP = 4208,
     GAPLE_SUBS_SITDOWN = 4209,
+    // slot hall
+    CMD_QUERY_SOLT_GAMELIST = 170,
 }

@@ -10,6 +10,7 @@ public class CStateHome : CStateBase
         MLPanelMgr.CloseAll();
         LobbyManager.GetInstance().ClearCurrentRoom();
         MLPanelMgr.Show(MLPanelMgr.Lobby, false);
+        LobbyManager.GetInstance().ReturnToSlotHall();
         ClientProto.AccountBaseInfo account = LoginManager.GetInstance().GetAccountBaseInfo();
         if (account != null && string.IsNullOrEmpty(account.name))
         {

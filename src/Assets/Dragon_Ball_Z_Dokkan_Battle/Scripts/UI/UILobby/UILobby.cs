@@ -144,6 +144,11 @@ public class UILobby : MonoBehaviour
             case "42":
                 LobbyManager.GetInstance().ShowGapleRoomList(0);
                 break;
+            case "17":
+                // 老虎机大厅 (五龙和其它老虎机)
+                GameManager.GetInstance().SetCurFunc(GameFunc.enFunc_SlotMachine);
+                LobbyManager.GetInstance().OpenSlotHall();
+                break;
             default:
                 LobbyManager.GetInstance().QueryGameRoomList(gameId, (int)RoomType.enRoomType_Smallest);
                 break;
@@ -151,10 +156,11 @@ public class UILobby : MonoBehaviour
     }
 
     /// <summary>
-    /// 回到大厅 (关掉它上面的页面)
+    /// 回到大厅 (关掉它上面的页面, 也不再回老虎机大厅)
     /// </summary>
     public void ShowPage()
     {
+        GameManager.GetInstance().SetCurFunc(GameFunc.enFunc_Default);
         MainRoot.ChangeCtrl("CStateHome", true);
     }
 

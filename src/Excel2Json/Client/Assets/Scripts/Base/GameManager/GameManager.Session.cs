@@ -7,6 +7,7 @@ public partial class GameManager
     // 横屏; 离开数字游戏时所在的游戏
     public bool isLandscape = false;
     public string mGameId = string.Empty;
+    private string mLastGameId = string.Empty;
 
     public void SetIsLogin(bool isLogin)
     {
@@ -42,5 +43,18 @@ public partial class GameManager
     public int GetCurRoomType()
     {
         return mCurRoomType;
+    }
+
+    /// <summary>
+    /// 最后进的游戏号 (从游戏回到大厅时重开它的页面)
+    /// </summary>
+    public void SetLastGameId(string gameId)
+    {
+        mLastGameId = gameId;
+    }
+
+    public string GetLastGameId()
+    {
+        return mLastGameId;
     }
 }
