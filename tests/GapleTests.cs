@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Gaple (42): J45 table list, J10/J11 quick seat and buy-in, J46 a round, J47 result, J48 menu, J49 profile
+// Gaple (42): J45 table list, J10/J11 quick seat and buy-in, J46 a round, J47 result, J48 menu and rules, J49 profile
 public class GapleTests
 {
     private const string Hand = "m_Players/0/m_CardScpH/m_CardDragAry/";
@@ -258,12 +258,6 @@ public class GapleTests
             Assert.True(h.RunUntil(() => h.Shows("m_Players/0/m_UIScpH/m_NoSitdownRoot")));
             h.Run(1f);
 
-            // the rules button closes the menu (the rules page itself comes with the slot hall's pager)
-            StandIn.Click("m_ForUI/m_BackBtnH");
-            StandIn.Click("UIGame42BackPage/m_RulePageButton");
-            h.Run(1f);
-            Assert.False(MLPanelMgr.IsOpen(MLPanelMgr.Game42Back));
-
             StandIn.Click("m_ForUI/m_BackBtnH");
             StandIn.Click("UIGame42BackPage/mQuickSeatButton");
             Assert.NotNull(h.Got("{\"cmd\":14,", "\"roomType\":2,", "\"maxPlayer\":-1,"));
@@ -280,6 +274,27 @@ public class GapleTests
             Assert.NotNull(h.Got("{\"cmd\":32}"));
             Assert.True(h.RunUntil(() => h.State == "CStateHome" && MLPanelMgr.IsOpen(MLPanelMgr.GapleRoomList)));
             Assert.True(h.RunUntil(() => h.Shows("UIRoomGaplePage/m_DataItems/0/m_RoomIDTxt  text=\"103\"")));
+        }
+    }
+
+    [Fact]
+    public void TheMenusRulesButtonOpensTheRulesPagedByArrowsAndDotsAndCloseSlidesThemOut()
+    {
+        using (Harness h = Table())
+        {
+            const string Pager = "UIGame42RulePage/m_ViewForDragon/";
+            StandIn.Click("m_ForUI/m_BackBtnH");
+            StandIn.Click("UIGame42BackPage/m_RulePageButton");
+            h.Run(1f);
+            Assert.False(MLPanelMgr.IsOpen(MLPanelMgr.Game42Back));
+            Assert.True(h.Shows(Pager + "Viewport/Content/Page3"));
+            StandIn.Click(Pager + "m_RightPageButton");
+            Assert.True(h.RunUntil(() => h.Shows(Pager + "Viewport/Content  pos=(-100, 400)")));
+            StandIn.Click(Pager + "2");
+            Assert.True(h.RunUntil(() => h.Shows(Pager + "Viewport/Content  pos=(-200, 400)")));
+            StandIn.Click("UIGame42RulePage/m_RuleCloseButton");
+            Assert.True(h.RunUntil(() => h.Shows("UIGame42RulePage/m_Root  pos=(0, -666)")));
+            Assert.True(h.RunUntil(() => !MLPanelMgr.IsOpen(MLPanelMgr.Game42Rule)));
         }
     }
 

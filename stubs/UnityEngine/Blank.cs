@@ -168,8 +168,8 @@ namespace UnityEngine
             return null;
         }
 
-        // The children a view gives a widget made to fill a field or asked for by name, each with its component (a program or engine type).
-        static void ViewChildren(GameObject owner, GameObject g)
+        // The children a view gives a widget made to fill a field or asked for by name (or a scroll view's content), each with its component (a program or engine type).
+        internal static void ViewChildren(GameObject owner, GameObject g)
         {
             var spec = ViewOf(owner, owner.name + "/" + g.name, true) ?? ViewOf(owner, g.name, true);
             if (spec == null) return;

@@ -618,7 +618,7 @@ namespace UnityEngine.UI
         internal override void FillBlank()
         {
             if (m_Viewport == null) m_Viewport = (RectTransform)Blank.Child(go, "Viewport").tr;
-            if (m_Content == null) m_Content = (RectTransform)Blank.Child(m_Viewport.go, "Content").tr;
+            if (m_Content == null) { m_Content = (RectTransform)Blank.Child(m_Viewport.go, "Content").tr; Blank.ViewChildren(m_Viewport.go, m_Content.go); }
         }
     }
 

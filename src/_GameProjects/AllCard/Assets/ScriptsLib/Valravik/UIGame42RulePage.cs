@@ -32,15 +32,15 @@ namespace Valravik
 			if (m_ViewForDragon != null)
 			{
 				m_ViewForDragon.MyStart();
-				m_ViewForDragon.InitPage(0);
+				m_ViewForDragon.ScrollToIndex(0);
 			}
 			if (m_ViewForDragonV != null)
 			{
 				m_ViewForDragonV.MyStart();
-				m_ViewForDragonV.InitPage(0);
+				m_ViewForDragonV.ScrollToIndex(0);
 			}
 			if (m_whirlScp != null)
-				m_whirlScp.ISetAction((page) => { ReFresh(page); });
+				m_whirlScp.AddHandFunction((page) => { ReFresh(page); });
 		}
 		int FitText(Text[] uis, int count)
 		{
@@ -51,7 +51,7 @@ namespace Valravik
 			for (int i = 0; i < uis.Length; i++)
 			{
 				uis[i].fontSize -= count; //大小
-				diffCount = GameTool.FitTextToUI(uis[i], uis[i].fontSize);
+				diffCount = UITools.FitFontSize(uis[i], uis[i].fontSize);
 				if (diffCount > 0) //需调整大小
 				{
 					for (int k = 0; k < uis.Length; k++)
@@ -69,12 +69,12 @@ namespace Valravik
 			if (m_RuleCloseButtonV != null)
 				m_RuleCloseButtonV.onClick.RemoveAllListeners();
 		}
-		void ReFresh(UIWhirlScp.UIWhirlOri ori)
+		void ReFresh(UIWhirlScp.Type ori)
 		{
-			if (ori == UIWhirlScp.UIWhirlOri.Horizontal)
-				m_ViewForDragon.InitPage(m_ViewForDragonV.GetCurPage());
-			else if (ori == UIWhirlScp.UIWhirlOri.Vertical)
-				m_ViewForDragonV.InitPage(m_ViewForDragon.GetCurPage());
+			if (ori == UIWhirlScp.Type.Horizontal)
+				m_ViewForDragon.ScrollToIndex(m_ViewForDragonV.GetCurIndex());
+			else if (ori == UIWhirlScp.Type.Vertical)
+				m_ViewForDragonV.ScrollToIndex(m_ViewForDragon.GetCurIndex());
 		}
 		public static void Oper_RefreshRule()
 		{
@@ -84,7 +84,7 @@ namespace Valravik
 		}
 		public static void Oper_OpenRule()
 		{
-			GameObject rulerPage = CUIManager.GetInstance().GetUI(UIFormID.PopGame42RulUI, GameDefine.GameType.Gaple.ToString());
+			GameObject rulerPage = MLPanelMgr.Show(MLPanelMgr.Game42Rule, false);
 			if (rulerPage == null)
 				return;
 			UIGame42RulePage rulerPageScp = rulerPage.GetComponent<UIGame42RulePage>();
@@ -95,7 +95,7 @@ namespace Valravik
 		}
 		void OnClickClose()
 		{
-			SoundManager.GetInstance().PlayOneShot(Game42LocManager.GetInstance().GetAudioFile(SoundID.UICLOSE));
+			SoundManager.GetInstance().PlaySound(Game42LocManager.GetInstance().GetSoundPath(SoundIndex.UICLOSE));
 			ClosePage();
 		}
 		void MoveOut()
@@ -136,7 +136,7 @@ namespace Valravik
 					{
 						Debug.Log("pop");
 						_myPointer = null;
-						CUIManager.GetInstance().CloseUIForms(UIFormID.PopGame42RulUI);
+						MLPanelMgr.Close(MLPanelMgr.Game42Rule);
 					});
 		}
 		IEnumerator Start()
