@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Gaple (42): J45 table list, J10/J11 quick seat and buy-in, J46 a round, J47 result, J48 menu, J49 profile
+// Gaple (42): J45 table list, J10/J11 quick seat and buy-in, J46 a round, J47 result, J48 menu, J49 chat and profile
 public class GapleTests
 {
     private const string Hand = "m_Players/0/m_CardScpH/m_CardDragAry/";
@@ -143,7 +143,7 @@ public class GapleTests
     }
 
     [Fact]
-    public void TooFewChipsForTheBuyInOpenTheBank()
+    public void TooFewChipsForTheBuyInOpenTheBankAndNoChatLeavesTheChatPageTheMovesOnly()
     {
         using (Harness h = Table("poor"))
         {
@@ -153,6 +153,13 @@ public class GapleTests
             StandIn.Click("UIGame42TakeCoinPage/mBuyBtn");
             Assert.True(MLPanelMgr.IsOpen(MLPanelMgr.Bank));
             Assert.Null(h.Server.Received.Find(m => m.StartsWith("{\"cmd\":72,")));
+
+            // this account may not chat: the page shows only the move history
+            StandIn.Click("m_ForUI/m_ChatBtnH");
+            Assert.True(h.RunUntil(() => h.Shows(Chat + "mOnlyChatText")));
+            Assert.True(h.Shows(Chat + "mGameMoveTransFather"));
+            Assert.False(h.Shows(Chat + "mTapBarChat"));
+            Assert.False(h.Shows(Chat + "mChatTransFather"));
         }
     }
 
@@ -296,6 +303,42 @@ public class GapleTests
             StandIn.Click("UIGame42ProfilePage/m_CloseBtnH");
             h.Run(1f);
             Assert.False(MLPanelMgr.IsOpen(MLPanelMgr.Game42Profile));
+        }
+    }
+
+    private const string Chat = "UIGame42Chat/Gaple/UIGame42ChatPageH/";
+
+    [Fact]
+    public void TheChatButtonListsEmojisPhrasesAndMovesSendsTheChoiceAndAChatShowsAtItsSeat()
+    {
+        using (Harness h = Seated())
+        {
+            StandIn.Click("m_ForUI/m_ChatBtnH");
+            Assert.True(h.RunUntil(() => h.Shows(Chat + "mShorMsgRootObj/mShorMsgPrefabObj(Clone)[1]/mItemText  text=\"Good luck!\"")));
+            Assert.True(h.Shows(Chat + "mEmotionRootObj/mEmotionPrefabObj(Clone)[7]/mItemButton"));
+            Assert.True(h.Shows(Chat + "mGameMoveText  text=\"alice sat down.\\n\\nGame 7 starts.\\n\\n\""));
+            StandIn.Click(Chat + "mShorMsgRootObj/mShorMsgPrefabObj(Clone)[1]/mItemButton");
+            Assert.NotNull(h.Got("{\"cmd\":110,", "\"type\":1,\"tent\":\"Good luck!\""));
+            Assert.True(h.RunUntil(() => h.Shows("m_Players/0/m_TalkScpH/mTalkText  text=\"Good luck!\"")));
+            Assert.False(MLPanelMgr.IsOpen(MLPanelMgr.Game42Chat));
+
+            // sari (chair 2) sends an emoji
+            h.Server.SendToAll("{\"cmd\":110,\"body\":{\"playerId\":\"20003\",\"content\":{\"type\":3,\"tent\":\"emoj_wink\"}}}");
+            Assert.True(h.RunUntil(() => h.Shows("m_Players/2/m_TalkScpH/mEmojImage")));
+            Assert.False(h.Shows("m_Players/2/m_TalkScpH/mTalkText"));
+            Assert.False(h.Shows("m_Players/1/m_TalkScpH"));
+
+            // over the result page: an emoji, then the move history's tab
+            h.Server.SendToAll(ResultAgain);
+            Assert.True(h.RunUntil(() => MLPanelMgr.IsOpen(MLPanelMgr.Game42Result)));
+            StandIn.Click("m_ForUI/m_ChatBtnH");
+            Assert.True(h.RunUntil(() => h.Shows(Chat + "mEmotionRootObj/mEmotionPrefabObj(Clone)[2]/mItemButton")));
+            StandIn.Click(Chat + "mTapBarChat");
+            Assert.True(h.Shows(Chat + "mGameMoveTransFather"));
+            Assert.False(h.Shows(Chat + "mChatTransFather"));
+            StandIn.Click(Chat + "mTapBarChat");
+            StandIn.Click(Chat + "mEmotionRootObj/mEmotionPrefabObj(Clone)[2]/mItemButton");
+            Assert.NotNull(h.Got("{\"cmd\":110,", "\"type\":3,\"tent\":\"emoj_cool\""));
         }
     }
 }

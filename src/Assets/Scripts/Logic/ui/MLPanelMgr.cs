@@ -71,6 +71,7 @@ public static class MLPanelMgr
     public const string Game42Back = "UIGame42BackPage";
     public const string Game42Result = "UIGame42ResultPage";
     public const string Game42Profile = "UIGame42ProfilePage";
+    public const string Game42Chat = "UIGame42Chat";
 
     private const string PagePath = "UI/Page/";
 

@@ -7,7 +7,7 @@ namespace Valravik
 {
     /// <summary>
     /// 加扎普 (Gaple) 的牌桌: 按进房应答摆好座位, 把服务器的游戏消息 (发牌, 轮到谁, 出牌, 过牌, 机器人代打,
-    /// 比牌结果, 坐下, 站起, 离开) 交给座位, 牌桌和结果页, 并发出座位, 手牌和菜单的请求
+    /// 比牌结果, 坐下, 站起, 离开) 和房间里的聊天交给座位, 牌桌和结果页, 并发出座位, 手牌和菜单的请求
     /// </summary>
     [RequireComponent(typeof(UIGame42ResHelper))]
     public class UIGame42Root : GameRoot<UIGame42Root>
@@ -78,6 +78,7 @@ namespace Valravik
             WsNetMgr.AddActiveSeqGetter(GetLogicSeq);
             GlobalEventNotify.GetInstance().AddEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
             GlobalEventNotify.GetInstance().AddEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
+            GlobalEventNotify.GetInstance().AddEventListener(EventKey.CHAT, OnChat);
         }
 
         // 座位与手牌各自的 Start 之后再摆座位
@@ -95,6 +96,7 @@ namespace Valravik
             {
                 GlobalEventNotify.GetInstance().RemoveEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
                 GlobalEventNotify.GetInstance().RemoveEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
+                GlobalEventNotify.GetInstance().RemoveEventListener(EventKey.CHAT, OnChat);
             }
         }
 
@@ -498,6 +500,19 @@ namespace Valravik
                 if (m_Players[i].IsReady && m_Players[i].UserId == back.levelPlayerId)
                 {
                     LeaveSeat(i);
+                }
+            }
+        }
+
+        // 房间里的聊天: 说话人座位上的气泡
+        private void OnChat(int eventId, object data)
+        {
+            ClientProto.SC_CMD_CHAT chat = (ClientProto.SC_CMD_CHAT)data;
+            for (int i = 0; i < m_Players.Length; i++)
+            {
+                if (m_Players[i].IsReady && m_Players[i].UserId == chat.body.playerId)
+                {
+                    m_Players[i].PlayerSendMsg(chat.body.content.type == LobbyManager.CHAT_TYPE_EMOJ, chat.body.content.tent);
                 }
             }
         }

@@ -22,7 +22,7 @@ namespace Valravik
 		internal static void grg()
 		{
 		    _index = 1;
-		    _Move_History = new List<string>();
+		    _Move_History = new List<string>() { "Done" };
 		}
 
 		// game start

@@ -108,7 +108,7 @@ internal class UIGame42ForUI : MonoBehaviour
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
         LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundIndex.CLICK));
 
-        UIGame42ChatPage.Show();
+        UIGame42ChatPage.InitChatPage();
     }
 
     /// <summary>

@@ -151,7 +151,7 @@ namespace Valravik
 
         public void OnSetPageInfo()
         {
-            if (!LMMonoSingleton<LoginManager>.GetInstance().IsChatMode())
+            if (!LMMonoSingleton<LoginManager>.GetInstance().IsShowChat())
             {
                 PageIsChat = false;
                 mTapBarChat.gameObject.SetActive(false);
@@ -175,11 +175,11 @@ namespace Valravik
                 mTapBarGameMove.isOn = true;
             }
 
-            mOriginalGameMoveList = UIGame42MoveHistory.sOriginalHistoryString;
+            mOriginalGameMoveList = UIGame42MoveHistory._Move_History;
 
             UpdateGameMove(false);
 
-            List<ChatEmojItem> emoticons = LMMonoSingleton<LobbyManager>.GetInstance().GetAllEmojs("4");
+            List<ChatEmojItem> emoticons = LMMonoSingleton<LobbyManager>.GetInstance().GetChatEmojList("42");
 
             for (int i = 0; i < emoticons.Count; ++i)
             {
@@ -201,7 +201,7 @@ namespace Valravik
                 }
             }
 
-            List<ChatCommonItem> shortText = LMMonoSingleton<LobbyManager>.GetInstance().GetShortTextItems("4");
+            List<ChatCommonItem> shortText = LMMonoSingleton<LobbyManager>.GetInstance().GetChatComList("42");
 
             for (int i = 0; i < shortText.Count; ++i)
             {
@@ -318,13 +318,13 @@ namespace Valravik
 
         private void OnClosePage()
         {
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(CMD.SoundType.UICLOSE));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundIndex.UICLOSE));
             if (name.ToLower().EndsWith("v"))
             {
                 mRootImage.rectTransform.DOAnchorPosY(-244, 0.4f).SetEase(Ease.OutQuad)
                 .OnComplete(() =>
                 {
-                    LobbyUI.Destroy(LobbyUI.sUIRoot);
+                    MLPanelMgr.Close(MLPanelMgr.Game42Chat);
                 });
             }
             else
@@ -332,7 +332,7 @@ namespace Valravik
                 mRootImage.rectTransform.DOAnchorPosX(-778, 0.25f).SetEase(Ease.OutQuad)
                 .OnComplete(() =>
                 {
-                    LobbyUI.Destroy(LobbyUI.sUIRoot);
+                    MLPanelMgr.Close(MLPanelMgr.Game42Chat);
                 });
             }
         }
@@ -344,7 +344,7 @@ namespace Valravik
                 return;
             }
 
-            GameObject ptr = LobbyUI.FindChild(LobbyUI.sUIRoot, CMD.GameDefine.GameType.Gaple.ToString());
+            GameObject ptr = MLPanelMgr.Show(MLPanelMgr.Game42Chat, false).transform.Find("Gaple").gameObject;
 
             if (ptr != null)
             {
@@ -362,15 +362,15 @@ namespace Valravik
 
         public void OnClickEmotion(GameObject obj, string emotionName)
         {
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(CMD.SoundType.UICLOSE));
-            LobbyUI.Destroy(LobbyUI.sUIRoot);
-            LMMonoSingleton<LobbyManager>.GetInstance().UpdateChatMsgPage(true, emotionName);
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundIndex.UICLOSE));
+            MLPanelMgr.Close(MLPanelMgr.Game42Chat);
+            LMMonoSingleton<LobbyManager>.GetInstance().SendChatLink(true, emotionName);
         }
 
         public void OnClickShorctMsg(GameObject obj, string shortMsgS)
         {
-            LobbyUI.Destroy(LobbyUI.sUIRoot);
-            LMMonoSingleton<LobbyManager>.GetInstance().UpdateChatMsgPage(false, shortMsgS);
+            MLPanelMgr.Close(MLPanelMgr.Game42Chat);
+            LMMonoSingleton<LobbyManager>.GetInstance().SendChatLink(false, shortMsgS);
         }
 
         public void OnTapToggleStateChange(bool select)

@@ -46,7 +46,7 @@ namespace Valravik
 		public void OnSetInfo(ChatCommonItem chatCommonItem)
 		{
 			mChatCommonItem = chatCommonItem;
-			string commonStr = LMMonoSingleton<LocManager>.GetInstance().GetText((LocManager.LOC_ID)mChatCommonItem.mLocID);
+			string commonStr = LMMonoSingleton<LocManager>.GetInstance().GetString((LocKey)mChatCommonItem.mLocID);
 			mItemText.text = commonStr;
 		}
     }
