@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J22 domino (2D table): room list, sit down, dealt dominoes, peek, meld and pot results
+// J22 domino (2D table): room list, a chat at its seat, sit down, dealt dominoes, peek, meld and pot results
 public class Game5Tests
 {
     /// <summary>A game-5 message as the server pushes it; ' stands for " in the privatedata.</summary>
@@ -43,6 +43,9 @@ public class Game5Tests
             Assert.True(h.RunUntil(() => h.Shows("PlayerInfo_0 (1)/mUIGame4PlayerPokerWatch/mNameText  text=\"bob\"")));
             Assert.True(h.Shows("PlayerInfo_0 (3)/mUIGame4PlayerPokerWatch/mCoinText  text=\"35,000\""));
             Assert.True(h.Shows("PlayerInfo_0 (0)/mSitdownRootObj/jiantou"));
+            // bob's chat shows at his seat
+            h.Server.SendToAll("{\"cmd\":110,\"body\":{\"playerId\":\"20001\",\"content\":{\"type\":1,\"tent\":\"Hi all\"}}}");
+            Assert.True(h.RunUntil(() => h.Shows("PlayerInfo_0 (1)/mTalk/mTalkText  text=\"Hi all\"")));
 
             // an empty seat opens the buy-in; buying sits down and the server deals
             StandIn.Click("PlayerInfo_0 (0)/mSitdownButton");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J23 the 3D domino table (PointGame), J24 buying the table jackpot
+// J23 the 3D domino table (PointGame) and its chat, J24 buying the table jackpot
 public class PointGameTests
 {
     private static Harness InVipRoom(string account = "alice")
@@ -69,6 +69,21 @@ public class PointGameTests
             Assert.True(h.Shows("m_CardItems/1/m_CardTexts/3  text=\"6|6\""));
             Assert.True(h.RunUntil(() => h.Shows("PlayerInfo_0 (0)/mUIGame4PlayerPokerGame/mResultText  text=\"+2,000\"")));
             Assert.Equal(82000, LoginManager.GetInstance().GetAccountBaseInfo().coin);
+        }
+    }
+
+    [Fact]
+    public void AChatFromTheServerShowsAtTheSendersSeat()
+    {
+        using (Harness h = InVipRoom())
+        {
+            // cid's phrase and bob's emoji, each at the sender's seat
+            h.Server.SendToAll("{\"cmd\":110,\"body\":{\"playerId\":\"20002\",\"content\":{\"type\":1,\"tent\":\"Nice hand!\"}}}");
+            Assert.True(h.RunUntil(() => h.Shows("PlayerInfo_0 (2)/mTalk/mTalkText  text=\"Nice hand!\"")));
+            Assert.True(h.Shows("PlayerInfo_0 (2)/mUIGame4PlayerPokerWatch/mNameText  text=\"cid\""));
+            h.Server.SendToAll("{\"cmd\":110,\"body\":{\"playerId\":\"20001\",\"content\":{\"type\":3,\"tent\":\"emoj_smile\"}}}");
+            Assert.True(h.RunUntil(() => h.Shows("PlayerInfo_0 (1)/mTalk/mEmojImage")));
+            Assert.False(h.Shows("PlayerInfo_0 (1)/mTalk/mTalkText"));
         }
     }
 

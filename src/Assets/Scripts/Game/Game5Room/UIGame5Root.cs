@@ -5,7 +5,7 @@ using Game5;
 using UnityEngine;
 
 /// <summary>
-/// 多米诺 (游戏 5) 的 2D 牌桌: 进房应答的座位, 发牌, 比牌结果
+/// 多米诺 (游戏 5) 的 2D 牌桌: 进房应答的座位, 发牌, 比牌结果, 房间里的聊天
 /// </summary>
 public class UIGame5Root : GameRoot<UIGame5Root>
 {
@@ -19,6 +19,8 @@ public class UIGame5Root : GameRoot<UIGame5Root>
     private GameObject[] mFivePlayerPosition;
     [SerializeField]
     private GameObject[] mSevenPlayerPosition;
+    [SerializeField]
+    private Sprite[] mEmojAllSpriteLists;
 
     // 点了哪个座位 (UIGame5Player 按名字写入)
     public int mCurSitNum = -1;
@@ -35,6 +37,7 @@ public class UIGame5Root : GameRoot<UIGame5Root>
         }
         GlobalEventNotify.GetInstance().AddEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
         GlobalEventNotify.GetInstance().AddEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
+        GlobalEventNotify.GetInstance().AddEventListener(EventKey.CHAT, OnChat);
         UpdateRoom();
     }
 
@@ -45,6 +48,7 @@ public class UIGame5Root : GameRoot<UIGame5Root>
         {
             GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
             GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(EventKey.CHAT, OnChat);
         }
     }
 
@@ -96,6 +100,19 @@ public class UIGame5Root : GameRoot<UIGame5Root>
                 int chair = (Mathf.Max(myChair, 0) + i) % mRoomCount;
                 mGamePlayerList[i].SetPosition();
                 mGamePlayerList[i].SetRoomMember(GetMember(body, chair), chair, body.roomid);
+            }
+        }
+    }
+
+    // 房间里的聊天: 说话人座位上的气泡
+    private void OnChat(int eventId, object data)
+    {
+        SC_CMD_CHAT chat = (SC_CMD_CHAT)data;
+        foreach (UIGame5Player player in mGamePlayerList)
+        {
+            if (player.gameObject.activeSelf && player.GetUserID() == chat.body.playerId)
+            {
+                player.TalkByParam(chat.body.content.type == LobbyManager.CHAT_TYPE_EMOJ, chat.body.content.tent, mEmojAllSpriteLists);
             }
         }
     }

@@ -3,12 +3,13 @@ using UnityEngine;
 namespace Game5
 {
     /// <summary>
-    /// 座位上的聊天气泡: 聊天在 Texas 的 issue 里写, 这里只让 UIGame5Player 编译
+    /// 座位上的聊天气泡: 一句话或一个表情 (按名字从表情图里找), 即各牌桌共用的气泡 UIGame4Talk
     /// </summary>
-    public class UIGame5Talk : MonoBehaviour
+    public class UIGame5Talk : UIGame4Talk
     {
         public void TalkByParam(bool isLoadRes, string resName, Sprite[] sprites)
         {
+            ShowTalk(isLoadRes, resName, sprites);
         }
     }
 }

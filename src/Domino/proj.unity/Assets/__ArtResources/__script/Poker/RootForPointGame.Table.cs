@@ -167,6 +167,7 @@ public partial class RootForPointGame
     {
         GlobalEventNotify.GetInstance().AddEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
         GlobalEventNotify.GetInstance().AddEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
+        GlobalEventNotify.GetInstance().AddEventListener(EventKey.CHAT, OnChat);
         mDragCard.onClick = m_3DController.FeschBasicInfo;
         mDragCard.EndPean();
         mUserBar.SetActive(false);
@@ -207,6 +208,7 @@ public partial class RootForPointGame
         {
             GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
             GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(EventKey.CHAT, OnChat);
         }
     }
 
@@ -214,6 +216,12 @@ public partial class RootForPointGame
     {
         UpdateRoom();
         pif();
+    }
+
+    // 房间里的聊天: 说话人座位上的气泡
+    private void OnChat(int eventId, object data)
+    {
+        bqbr((SC_CMD_CHAT)data);
     }
 
     /// <summary>
