@@ -94,6 +94,7 @@ public static class MLPanelMgr
         RulePage,
         ExtraPage,
     }
+    public const string Game42Chat = "UIGame42Chat";
 
     private const string PagePath = "UI/Page/";
 
