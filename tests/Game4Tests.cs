@@ -126,8 +126,8 @@ public class Game4Tests
             Assert.True(h.RunUntil(() => h.Shows("You do not have enough chips to sit at this table.")));
             Assert.False(MLPanelMgr.IsOpen(MLPanelMgr.TakeCoin));
             StandIn.Click("UIGame4Root/mChatButton");
-            Assert.True(h.RunUntil(() => h.Shows("UIGame4ChatPage/mTapBarGameMove  toggle=on")));
-            Assert.False(h.Shows("UIGame4ChatPage/mTapBarChat"));
+            Assert.True(h.RunUntil(() => h.Shows("UIGame4Chat/UIGame4ChatPageH/mTapBarGameMove  toggle=on")));
+            Assert.False(h.Shows("UIGame4Chat/UIGame4ChatPageH/mTapBarChat"));
         }
     }
 
@@ -152,8 +152,8 @@ public class Game4Tests
             SitDown(h);
             StandIn.Click("UIGame4Root/mChatButton");
             Assert.True(h.RunUntil(() => h.Shows("mShorMsgPrefabObj(Clone)[1]/mItemText  text=\"Good luck!\"")));
-            Assert.True(h.Shows("UIGame4ChatPage/mEmotionRootObj/mEmotionPrefabObj(Clone)[7]/mItemButton"));
-            StandIn.Click("UIGame4ChatPage/mShorMsgRootObj/mShorMsgPrefabObj(Clone)[1]/mItemButton");
+            Assert.True(h.Shows("UIGame4Chat/UIGame4ChatPageH/mEmotionRootObj/mEmotionPrefabObj(Clone)[7]/mItemButton"));
+            StandIn.Click("UIGame4Chat/UIGame4ChatPageH/mShorMsgRootObj/mShorMsgPrefabObj(Clone)[1]/mItemButton");
             Assert.NotNull(h.Got("{\"cmd\":110,", "\"type\":1,\"tent\":\"Good luck!\""));
             Assert.True(h.RunUntil(() => h.Shows("mGame4PlayerArray/0/mTalk/mTalkText  text=\"Good luck!\"")));
             Assert.False(MLPanelMgr.IsOpen(MLPanelMgr.Game4Chat));
@@ -162,11 +162,15 @@ public class Game4Tests
             Assert.True(h.RunUntil(() => h.Shows("mGame4PlayerArray/1/mTalk/mEmojImage")));
             Assert.False(h.Shows("mGame4PlayerArray/1/mTalk/mTalkText"));
             StandIn.Click("UIGame4Root/mChatButton");
-            Assert.True(h.RunUntil(() => h.Shows("UIGame4ChatPage/mEmotionRootObj/mEmotionPrefabObj(Clone)[2]/mItemButton")));
-            StandIn.Click("UIGame4ChatPage/mEmotionRootObj/mEmotionPrefabObj(Clone)[2]/mItemButton");
+            Assert.True(h.RunUntil(() => h.Shows("UIGame4Chat/UIGame4ChatPageH/mEmotionRootObj/mEmotionPrefabObj(Clone)[2]/mItemButton")));
+            StandIn.Click("UIGame4Chat/UIGame4ChatPageH/mEmotionRootObj/mEmotionPrefabObj(Clone)[2]/mItemButton");
             Assert.NotNull(h.Got("{\"cmd\":110,", "\"type\":3,\"tent\":\"emoj_cool\""));
             StandIn.Click("UIGame4Root/mHistoryButton");
             Assert.True(h.RunUntil(() => h.Shows("mGameMoveText  text=\"alice sits down.\\nHand 1 starts.\\nalice puts in the blind of 100.\\nbob puts in the blind of 200.\\n\"")));
+            // the chat tab: the page tells its twin of the pair (horizontal, vertical) too
+            StandIn.Click("UIGame4Chat/UIGame4ChatPageH/mTapBarChat");
+            Assert.True(h.Shows("UIGame4ChatPageH/mChatTransFather"));
+            Assert.DoesNotContain(StandIn.LogLines, l => l.Contains("has no receiver"));
         }
     }
 }

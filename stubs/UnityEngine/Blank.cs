@@ -213,6 +213,8 @@ namespace UnityEngine
             int slash = path.TrimEnd('/').LastIndexOf('/');
             string name = slash < 0 ? path.TrimEnd('/') : path.TrimEnd('/').Substring(slash + 1);
             var g = new GameObject(name, false, true) { blank = true, view = ReadView(path) };
+            // the children its view gives the prefab itself, under the prefab's name (pages that come in pairs)
+            ViewChildren(g, g);
             var t = ProgramType(name);
             if (t != null) g.AddComponent(t);
             return g;

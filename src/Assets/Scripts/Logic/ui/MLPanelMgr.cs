@@ -41,7 +41,7 @@ public static class MLPanelMgr
     public const string Game7Root = "UIGame7Root";
     // game 4 (Texas)
     public const string Game4Root = "UIGame4Root";
-    public const string Game4Chat = "UIGame4ChatPage";
+    public const string Game4Chat = "UIGame4Chat";
     public const string Game4Profile = "UIGame4ProfilePage";
     // Big Two (game 14)
     public const string Game14Root = "UIGame14Root";
