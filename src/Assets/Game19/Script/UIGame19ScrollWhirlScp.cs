@@ -5,6 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using Game18;
+using by = AudioKey;
+using os = Game19.utilScript;
 
 namespace Game19
 {
@@ -83,7 +85,7 @@ namespace Game19
 
         internal delegate void ScrollWinCallback(long winAmount, long totalWin);
 
-        internal delegate bool OnPlayScrollAniCallback(int index, UIGame19FrameAnimation.a aniType);
+        internal delegate bool OnPlayScrollAniCallback(int index, UIGame19FrameAnimation.AniType aniType);
 
         internal delegate void PlaySound(by sound, bool isLoop = false);
 
@@ -323,7 +325,7 @@ namespace Game19
 
             if(onPlayScrollAniEvent != null)
             {
-                onPlayScrollAniEvent(spcType, UIGame19FrameAnimation.a.Fire);
+                onPlayScrollAniEvent(spcType, UIGame19FrameAnimation.AniType.Fire);
             }
         }
 
@@ -430,7 +432,7 @@ namespace Game19
             {
                 if(_enCurWhirlStatus[i] == WhirlStatus.Scrolling)
                 {
-                    UIGame19Root.Instance.UpdateSingleScrollStatus(i, autoSet: false);
+                    UIGame19Root.Instance.ReqHoldReel(i, needGo: false);
                     break;
                 }
             }
@@ -825,7 +827,7 @@ namespace Game19
             }
             catch(Exception e)
             {
-                Debug.Log(ZhUtils.ContactStr(4, (e.Message + " " + idx + " " + sr.name)));
+                Debug.Log(DragonUtility.StringCacheA(4, (e.Message + " " + idx + " " + sr.name)));
             }
         }
 
@@ -892,7 +894,7 @@ namespace Game19
 
         internal void WhirlingIn(long totalWin)
         {
-            long startInfo = UIGame19Root.Instance.GetFakeAmount();
+            long startInfo = UIGame19Root.Instance.LastServerTimestamp;
             float radio = (startInfo - totalWin);
             if(onPlaySound != null)
             {
@@ -961,11 +963,11 @@ namespace Game19
             float timer3 = 0f;
             if(m_WinText != null)
             {
-                long am = os.UpdateToShowCre(_lCurTotalWin / UIGame19Root.Instance.GetMuliRate());
-                _curTweenerList.Add(os.TWE_Long(m_WinText, 0L, am, os.delayTime));
+                long am = utilScript.Round(_lCurTotalWin / UIGame19Root.Instance.roomType);
+                _curTweenerList.Add(UITools.TweenNumber(m_WinText, 0L, am, true));
                 if(m_WinTextV != null)
                 {
-                    _curTweenerList.Add(os.TWE_Long(m_WinTextV, 0L, am, os.delayTime));
+                    _curTweenerList.Add(UITools.TweenNumber(m_WinTextV, 0L, am, true));
                 }
 
                 timer3 = os.delayTime;
@@ -1065,17 +1067,17 @@ namespace Game19
         {
         }
 
-        private void OnScrollStatusChange(int scIdx, UIGame19ScrollReal.a exe)
+        private void OnScrollStatusChange(int scIdx, UIGame19ScrollReal.ReelStatus exe)
         {
             switch(exe)
             {
-                case UIGame19ScrollReal.a.Default:
+                case UIGame19ScrollReal.ReelStatus.Default:
                     break;
-                case UIGame19ScrollReal.a.StartAccelerate:
+                case UIGame19ScrollReal.ReelStatus.StartAccelerate:
                     break;
-                case UIGame19ScrollReal.a.FullSpeed:
+                case UIGame19ScrollReal.ReelStatus.FullSpeed:
                     break;
-                case UIGame19ScrollReal.a.StartSlowdown:
+                case UIGame19ScrollReal.ReelStatus.StartSlowdown:
                     if(onPlaySound != null)
                     {
                         onPlaySound(by.SUPERDRAGON_REELSTOP);
@@ -1085,7 +1087,7 @@ namespace Game19
                         onStopSound(by.SUPERDRAGON_REELSTART);
                     }
                     break;
-                case UIGame19ScrollReal.a.ScrollEnd:
+                case UIGame19ScrollReal.ReelStatus.ScrollEnd:
                     _enCurWhirlStatus[scIdx] = WhirlStatus.ScrollEnd;
                     _curStopScrollCount++;
                     if(_curStopScrollCount >= 3)

@@ -31,5 +31,6 @@ public partial class LobbyManager
         RegisterGapleCmd();
         RegisterSlotHall();
         RegisterFiveDragons();
+        RegisterSlotGames();
     }
 }

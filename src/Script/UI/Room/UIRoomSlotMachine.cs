@@ -485,7 +485,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
         if (_NostrumGemsPageGo != null)
         {
-            MLPanelMgr.Close(MLPanelMgr.Game25);
+            MLPanelMgr.Close(MLPanelMgr.Room25);
             _NostrumGemsPageGo = null;
         }
 
@@ -787,7 +787,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _NostrumGemsPageGo = MLPanelMgr.Show(MLPanelMgr.Game25, GameType.NostrumGems.ToString());
+            _NostrumGemsPageGo = MLPanelMgr.Show(MLPanelMgr.Room25, GameType.NostrumGems.ToString());
         }
         return (_NostrumGemsPageGo != null && _NostrumGemsPageGo.activeSelf == bOpenNostrumGemsPage);
     }

@@ -50,8 +50,8 @@ public class UIRoom25PageItem : MonoBehaviour
 
 	private void OnJoinClicked()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().cbo(LMMonoSingleton<LocManager>.GetInstance().bvp(bt.NostrumGems_GAME_BTN));
-		LMMonoSingleton<LobbyManager>.GetInstance().bpx(this.mGameId.ToString(), this.mRoomId.ToString(), -1L);
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.NostrumGems_GAME_BTN));
+		LMMonoSingleton<LobbyManager>.GetInstance().SendRoomEnter(this.mGameId.ToString(), this.mRoomId.ToString(), -1L);
 	}
 
 	private void RemoveListeners()

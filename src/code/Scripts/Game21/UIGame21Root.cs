@@ -9,6 +9,13 @@ using ClientProto;
 using UnityEngine;
 
 using DG.Tweening;
+using enGameState = GameStates;
+using enPlayerState = PlayerStates;
+using enMessageBoxType = MessageBoxType;
+using enMsgCallBack = MessageBoxResult;
+using enSoundKey = AudioKey;
+using Text = LocKey;
+using CommonText = LocKey;
 /// <summary>
 /// Game_21根节点。
 /// 该脚本用于管理整个钥匙游戏的模块。
@@ -18,7 +25,7 @@ namespace Game21
     /// <summary>
     /// 钥匙游戏根节点
     /// </summary>
-    class UIGame21Root : MonoBehaviour
+    partial class UIGame21Root : MonoBehaviour
     {
         #region SerializeFiled
         [SerializeField] private UIWhirlScp m_WhrilScp;
@@ -105,23 +112,23 @@ namespace Game21
             m_UIScp.onBetChangeBySideBtnEvent += onBetChangeBySideBtnEvent;
 
             GameID = "21";
-            LMMonoSingleton<LobbyManager>.GetInstance().listForK4.Clear();
+            LMMonoSingleton<LobbyManager>.GetInstance().GetBroadcastMsgs().Clear();
             // 收到消息进入房间
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddObserverEx(EVENT_PLAY_CONTROL, OnPlayControlNotify);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddObserverEx(EVENT_ROOM_ENTER, EnterReflush);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_PLAY_CONTROL, OnPlayControlNotify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_ENTER, EnterReflush);
 
             RoomEnterResponse();
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.AddlistenEvt(UpdateSpin);
+                m_WhrilScp.AddHandFunction(UpdateSpin);
             }
         }
-        private void UpdateSpin(UIWhirlScp.MDataType mDataType)
+        private void UpdateSpin(UIWhirlScp.Type mDataType)
         {
             switch (mDataType)
             {
-                case UIWhirlScp.MDataType.Horizontal: { break; }
-                case UIWhirlScp.MDataType.Vertical: { break; }
+                case UIWhirlScp.Type.Horizontal: { break; }
+                case UIWhirlScp.Type.Vertical: { break; }
                 default: break;
             }
         }
@@ -130,7 +137,7 @@ namespace Game21
         /// </summary>
         private void EnterReflush(int nModuleType, object nParam)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body tmpRoomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterData();
+            ClientProto.SC_CMD_ROOM_ENTER_body tmpRoomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (tmpRoomEnterBody == null)
             {
                 return;
@@ -196,13 +203,13 @@ namespace Game21
             {
                 m_SpinButtonScp.gameObject.SetActive(false);
                 m_SpinButtonScpV.gameObject.SetActive(false);
-                LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetText(enSoundKey.BIRDSPARTY_BG_FREE), true);
+                LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(enSoundKey.BIRDSPARTY_BG_FREE), true);
             }
             else
             {
                 m_SpinButtonScp.gameObject.SetActive(_bIsPlayByMyself);
                 m_SpinButtonScpV.gameObject.SetActive(_bIsPlayByMyself);
-                LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetText((enSoundKey)_curGameLevel), true);
+                LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(enSoundKey.BIRDSPARTY_BG_LEVEL1 + _curGameLevel - 1), true);
             }
         }
 
@@ -368,7 +375,7 @@ namespace Game21
             m_SpinButtonScpV.ChangeState(UIGame21SpinButton.enSpinState.CanNotClick);
             yield return new WaitForSeconds(Game_21Config.fLevelChangeTime);
 
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundWithStr(LMMonoSingleton<LocManager>.GetInstance().GetText(enSoundKey.BIRDSPARTY_LEVEL_CHANGE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(enSoundKey.BIRDSPARTY_LEVEL_CHANGE));
             float fPlayerScore = m_MidSpriteScp.GetTotalScore();
             fPlayerScore = Game_21Config.GetLevelColumns(_curGameLevel) * fPlayerScore;
             yield return m_UIScp.CoroutineDoLvelWin(_curGameLevel, fPlayerScore);
@@ -398,8 +405,8 @@ namespace Game21
             {
                 Debug.LogError("ProcessNeedRevertGame:" + _iSeq + ":" + NetLogicSeq);
                 NetLogicSeq = -1;
-                NetLogicRevert.SetGetLastMessageTime(Time.realtimeSinceStartup + 2.0f);
-                NetLogicRevert.NetEventBegin();
+                WsNetMgr.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2.0f);
+                WsNetMgr.SendSceneRevert();
                 return true;
             }
             else
@@ -415,7 +422,7 @@ namespace Game21
         private void GameLeave(BirdsPartyProto.SC_SUBS_LEAVE tBody)
         {
             // other leave
-            if (tBody.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetUserInfo().id) != 0)
+            if (tBody.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 OnChangeUserStatusUI(enPlayerState.enPlayerState_Init, string.Empty);
                 m_UIScp.OnTotalChange(0);
@@ -424,10 +431,10 @@ namespace Game21
             }
             else
             {
-                MobileClientMgr.CloseObject(MobileClientMgr.CN_GAME_TUICHU_BOX);
+                MLPanelMgr.Close(MLPanelMgr.MessageBox);
                 _gTuichuBox = null;
 
-                MobileClientMgr.CloseObject(MobileClientMgr.CN_MOBILE_MAINPAGE);
+                MLPanelMgr.Close(MLPanelMgr.Loading);
 
                 // 自己退出成功
                 if (tBody.result)
@@ -435,7 +442,7 @@ namespace Game21
                     if (tBody.jetton > -999999999)
                     {
                         // 修改退出时候玩家现有钱数
-                        LMMonoSingleton<LoginManager>.GetInstance().UpdateTarCoin(tBody.jetton);
+                        LMMonoSingleton<LoginManager>.GetInstance().SetTwoCoin(tBody.jetton);
                     }
 
                     _sKnickReason = tBody.reason;
@@ -468,7 +475,7 @@ namespace Game21
                 // 退出失败
                 else
                 {
-                    GameManager.setOneExitTip(tBody.reason, GameManager.MessageBox.enType_Tip, string.Empty);
+                    GameManager.ShowMessage(tBody.reason, GameManager.en.enType_Tip, string.Empty);
                 }
             }
         }
@@ -477,11 +484,11 @@ namespace Game21
         /// </summary>
         public void LeaveGameRoom()
         {
-            LMMonoSingleton<GameManager>.GetInstance().OpenProgress(enFuncType.enFunc_BirdParty);
-            MobileClientMgr.OpenObject(MobileClientMgr.CN_MOBILE_MAINPAGE, false);
+            LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_BirdParty);
+            MLPanelMgr.Show(MLPanelMgr.Loading, false);
 
             string data = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
-            NetLogicRevert.SendData(data, false);
+            WsNetMgr.Send(data, false);
         }
 
         /// <summary>
@@ -489,10 +496,10 @@ namespace Game21
         /// </summary>
         private void OpenLobby()
         {
-            if (GameStateMgr.GetCurStateName() == "CStateGame")
+            if (MainRoot.GetCurGameState() == "CStateGame")
             {
-                GameStateMgr.ChangeState("CStateHome", false);
-                LMMonoSingleton<LobbyManager>.GetInstance().SetExitTip(GameManager.getExitTip(_sKnickReason));
+                MainRoot.ChangeCtrl("CStateHome", false);
+                LMMonoSingleton<LobbyManager>.GetInstance().ShowLeaveRoomReason(GameManager.GetLocalizeMessage(_sKnickReason));
             }
         }
 
@@ -519,12 +526,12 @@ namespace Game21
 
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveObserverEx(EVENT_PLAY_CONTROL, OnPlayControlNotify);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveObserverEx(EVENT_ROOM_ENTER, EnterReflush);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EVENT_PLAY_CONTROL, OnPlayControlNotify);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EVENT_ROOM_ENTER, EnterReflush);
             }
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.RemovelistenEvt(UpdateSpin);
+                m_WhrilScp.RemoveHandFunction(UpdateSpin);
             }
         }
         #endregion
@@ -542,7 +549,7 @@ namespace Game21
                 m_PlayerInfoScp.StopUpdateCoin(true);
                 if (_curTotalWin > 0)
                 {
-                    LMMonoSingleton<SoundManager>.GetInstance().PlaySoundWithStr(LMMonoSingleton<LocManager>.GetInstance().GetText(enSoundKey.BIRDSPARTY_BET_ADD));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(enSoundKey.BIRDSPARTY_BET_ADD));
                 }
 
                 if (_bKnickFromServerForGetoutAfterScroll)
@@ -659,7 +666,7 @@ namespace Game21
             {
                 if (SendMsgGameStart())
                 {
-                    LMMonoSingleton<SoundManager>.GetInstance().PlaySoundWithStr(LMMonoSingleton<LocManager>.GetInstance().GetText(enSoundKey.BIRDSPARTY_BUTTON_SPIN));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(enSoundKey.BIRDSPARTY_BUTTON_SPIN));
                     m_SpinButtonScp.ChangeState(UIGame21SpinButton.enSpinState.CanNotClick);
                     m_SpinButtonScpV.ChangeState(UIGame21SpinButton.enSpinState.CanNotClick);
                 }
@@ -688,7 +695,7 @@ namespace Game21
             BirdsPartyProto.CS_SUBS_GAME_START tData = new BirdsPartyProto.CS_SUBS_GAME_START() { LineCount = 0, iBet = _curBetCount, bIsAuto = false };
             int sub = 1;
             string jsonStr = JsonUtility.ToJson(tData);
-            MobileClientMgr.SendGameMessage(enNetCmd.CMD_GAME_MESSAGE, GameID, sub, jsonStr);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GameID, sub, jsonStr);
 
             IncreaseNetLogicSeq();
             _fAutoNextTime = -1f;
@@ -704,7 +711,7 @@ namespace Game21
             BirdsPartyProto.CS_SUBS_GAME_START tData = new BirdsPartyProto.CS_SUBS_GAME_START();
             int sub = 2;
             string jsonStr = JsonUtility.ToJson(tData);
-            MobileClientMgr.SendGameMessage(enNetCmd.CMD_GAME_MESSAGE, GameID, sub, jsonStr);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GameID, sub, jsonStr);
 
             IncreaseNetLogicSeq();
         }
@@ -717,7 +724,7 @@ namespace Game21
         /// </summary>
         private void RoomEnterResponse()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body tmpRoomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterData();
+            ClientProto.SC_CMD_ROOM_ENTER_body tmpRoomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             
             if (tmpRoomEnterBody == null)
             {
@@ -758,12 +765,12 @@ namespace Game21
                 if (tmpRoomEnterBody.memberlist.Length > 0)
                 {
                     m_PlayerInfoScp.OnUpdatePlayInfo(tmpRoomEnterBody.memberlist[0].icon, tmpRoomEnterBody.memberlist[0].jetton, tmpRoomEnterBody.memberlist[0].name);
-                    _bIsPlayByMyself = tmpRoomEnterBody.memberlist[0].id.Equals(LMMonoSingleton<LoginManager>.GetInstance().GetUserInfo().id);
+                    _bIsPlayByMyself = tmpRoomEnterBody.memberlist[0].id.Equals(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id);
                 }
 
                 OnChangePlayer(_bIsPlayByMyself);
                 m_UIScp.showTb(gameData.gameUniqueId);
-                m_UIScp.showRoomId(fixRoomInfo.roomId);
+                m_UIScp.showRoomId(fixRoomInfo.roomid);
                 m_UIScp.OnBetChange(_curBetCount);
                 m_UIScp.OnTotalChange(0);
                 m_UIScp.OnBetVisita();
@@ -778,14 +785,14 @@ namespace Game21
                 RefreshLastMessageUI(gameData.lastSubMessage);
                 OnUpdateLevel(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
 
-                GameObject tObj = MobileClientMgr.OpenObject(MobileClientMgr.CN_LOBBY_TIPS, false);
+                GameObject tObj = MLPanelMgr.Show(MLPanelMgr.Tips, false);
                 if (tObj != null)
                 {
                     UITipsPage tTipsPage = tObj.GetComponent<UITipsPage>();
                     if (tTipsPage != null)
                     {
-                        string tNoticeValue = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Text.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, SceneScale);
-                        tTipsPage.setMessageBoxInfo(tNoticeValue, 2);
+                        string tNoticeValue = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(Text.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, SceneScale);
+                        tTipsPage.ShowTips(tNoticeValue, 2);
                     }
                 }
             }
@@ -816,7 +823,7 @@ namespace Game21
             m_SpinButtonScp.gameObject.SetActive(false);
             m_SpinButtonScpV.gameObject.SetActive(false);
             yield return new WaitForSeconds(Game_21Config.fLevelChangeTime);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundWithStr(LMMonoSingleton<LocManager>.GetInstance().GetText(enSoundKey.BIRDSPARTY_WIN_FREE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(enSoundKey.BIRDSPARTY_WIN_FREE));
             Tuple<Vector3, Vector3> tEaseData = m_MidSpriteScp.FlyEffect();
             yield return m_UIScp.CoroutineDoFreeGameOverride(_freeGameOverride, tEaseData.Item1, tEaseData.Item2);
             m_MidSpriteScp.FlyEffectFinish();
@@ -836,7 +843,7 @@ namespace Game21
         {
             yield return new WaitForSeconds(Game_21Config.fLevelChangeTime);
             // Win Total
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundWithStr(LMMonoSingleton<LocManager>.GetInstance().GetText(enSoundKey.BIRDSPARTY_COIN_RAINING));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(enSoundKey.BIRDSPARTY_COIN_RAINING));
             yield return m_UIScp.CoroutineDoWinTotal(_curTotalWin);
             // roll
             SetRollPosBaseRB(ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal);
@@ -847,7 +854,7 @@ namespace Game21
             m_PlayerInfoScp.StopUpdateCoin(true);
             if (_curTotalWin > 0)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySoundWithStr(LMMonoSingleton<LocManager>.GetInstance().GetText(enSoundKey.BIRDSPARTY_BET_ADD));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(enSoundKey.BIRDSPARTY_BET_ADD));
             }
             SetRollPosBaseRB(ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal);
 
@@ -1033,7 +1040,7 @@ namespace Game21
             tData.bet = _iBetArray[_betIndex];
             var jsonString = JsonUtility.ToJson(tData);
             int allCountLog = 10;
-            MobileClientMgr.SendGameMessage(enNetCmd.CMD_GAME_MESSAGE, GameID, allCountLog, jsonString);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GameID, allCountLog, jsonString);
 
             IncreaseNetLogicSeq();
         }
@@ -1084,24 +1091,24 @@ namespace Game21
         {
             if (_bIsPlayByMyself && _curGameStatus == enGameState.enGameState_In_SmallGame)
             {
-                OpenLeaverTipUI(LMMonoSingleton<LocManager>.GetInstance().GetText(Text.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                OpenLeaverTipUI(LMMonoSingleton<LocManager>.GetInstance().GetString(Text.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
 
             if (_gTuichuBox != null)
             {
-                MobileClientMgr.CloseObject(MobileClientMgr.CN_GAME_TUICHU_BOX);
+                MLPanelMgr.Close(MLPanelMgr.MessageBox);
                 _gTuichuBox = null;
                 return;
             }
-            _gTuichuBox = MobileClientMgr.OpenObject(MobileClientMgr.CN_GAME_TUICHU_BOX, false);
+            _gTuichuBox = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
             UIMessageBoxPage tUIMessageBoxPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
             if (tUIMessageBoxPage != null)
             {
-                tUIMessageBoxPage.SetMessageBoxInfo(
+                tUIMessageBoxPage.ShowMessageBox(
                     enMessageBoxType.enMessageBoxType_OK_CACNEL,
-                    LMMonoSingleton<LocManager>.GetInstance().GetText(CommonText.KEY_NOTICE_TITLE),
-                    LMMonoSingleton<LocManager>.GetInstance().GetText(CommonText.KEY_BACKPAGE_BACK_MAKESURE),
+                    LMMonoSingleton<LocManager>.GetInstance().GetString(CommonText.KEY_NOTICE_TITLE),
+                    LMMonoSingleton<LocManager>.GetInstance().GetString(CommonText.KEY_BACKPAGE_BACK_MAKESURE),
                     CloseGameRoom);
             }
         }
@@ -1111,13 +1118,13 @@ namespace Game21
         /// <param name="tMsg"></param>
         private void CloseGameRoom(enMsgCallBack tMsg)
         {
-            if (tMsg == enMsgCallBack.enMsgCallBack_OK)
+            if (tMsg == enMsgCallBack.enMessageBoxResult_OK)
             {
                 LeaveGameRoom();
             }
             else
             {
-                MobileClientMgr.CloseObject(MobileClientMgr.CN_GAME_TUICHU_BOX);
+                MLPanelMgr.Close(MLPanelMgr.MessageBox);
                 _gTuichuBox = null;
             }
         }
@@ -1275,20 +1282,20 @@ namespace Game21
         }
         public void OpenLeaverTipUI(string message)
         {
-            GameObject tObj = MobileClientMgr.OpenObject(MobileClientMgr.CN_LOBBY_TIPS, false);
+            GameObject tObj = MLPanelMgr.Show(MLPanelMgr.Tips, false);
             if (tObj != null)
             {
                 UITipsPage tTipsPage = tObj.GetComponent<UITipsPage>();
                 if (tTipsPage != null)
                 {
-                    tTipsPage.setMessageBoxInfo(message, 1);
+                    tTipsPage.ShowTips(message, 1);
                 }
             }
         }
         
         private void GameRefreshBetData(BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET tBody)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundWithStr(LMMonoSingleton<LocManager>.GetInstance().GetText(enSoundKey.BIRDSPARTY_BET));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(enSoundKey.BIRDSPARTY_BET));
             _curBetCount = tBody.bet;
             m_UIScp.OnBetChange(_curBetCount);
             m_UIScp.OnBetVisita();

@@ -464,7 +464,7 @@ public static partial class WsNetMgr
         }
         else if (Game19.UIGame19Root.Instance != null)
         {
-            logicType = Game19.UIGame19Root.Instance.LogicSeq;
+            logicType = Game19.UIGame19Root.Instance.ism_iGameSeqIDModel;
         }
         else if (Game20.UIGame20Root.GetInstance() != null)
         {

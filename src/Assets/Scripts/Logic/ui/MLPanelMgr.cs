@@ -82,9 +82,11 @@ public static class MLPanelMgr
     public const string Game17NewSelectDragon = "UIGame17NewSelectDragonPage";
     public const string Game18 = "UIGame18Root";
     public const string Game19 = "UIGame19Root";
+    public const string Game19Rule = "UIGame19RulePage";
     public const string Game20 = "UIGame20Root";
     public const string Game21 = "UIGame21Root";
     public const string Game25 = "UIGame25Root";
+    public const string Room25 = "UIRoom25Page";
 
     /// <summary>一个游戏的页面种类 (按游戏号找页面)</summary>
     public enum PageKind

@@ -3,13 +3,16 @@ using SuperDragonProto;
 using global::UnityEngine;
 using System;
 using System.Text;
+using EGameSound = AudioKey;
+using LanguageKeys = LocKey;
+using EMB_BUTTON = MessageBoxResult;
 
 namespace Game19
 {
     /// <summary>
     /// 超级龙玩法根节点脚本
     /// </summary>
-    internal sealed class UIGame19Root : MonoBehaviour
+    internal sealed partial class UIGame19Root : MonoBehaviour
     {
         /// <summary>
         /// 水平排布方式
@@ -333,16 +336,16 @@ namespace Game19
         /// 当切换纵横版的时候设置
         /// </summary>
         /// <param name="type"></param>
-        void OnChooseWhirlStatus(UIWhirlScp.WhirlStatus type)
+        void OnChooseWhirlStatus(UIWhirlScp.Type type)
         {
-            if (type == UIWhirlScp.WhirlStatus.Horizontal)
+            if (type == UIWhirlScp.Type.Horizontal)
             {
                 if (m_GameButtonScp != null)
                 {
                     m_GameButtonScp.RefreshWhirlButton(!utilScript.IsOver());
                 }
             }
-            else if (type == UIWhirlScp.WhirlStatus.Vertical)
+            else if (type == UIWhirlScp.Type.Vertical)
             {
                 if (m_GameButtonScpV != null)
                 {
@@ -357,7 +360,7 @@ namespace Game19
         /// </summary>
         void EnterGameStart()
         {
-            SC_CMD_ROOM_ENTER_body body = LMMonoSingleton<LobbyManager>.GetInstance().GetLastRoomEnterInfo();
+            SC_CMD_ROOM_ENTER_body body = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (body == null)
             {
                 return;
@@ -388,14 +391,14 @@ namespace Game19
             if (body.memberlist.Length > 0)
             {
                 m_PlayerInfoScp.PlayerInit(body.memberlist[0].icon, body.memberlist[0].jetton, body.memberlist[0].name);
-                if (body.memberlist[0].id.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetLoginRoleInfo().id) != 0)
+                if (body.memberlist[0].id.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     _bIsMyPlayNow = false;
                 }
             }
             SetPlayerScp(_bIsMyPlayNow);
             m_GameTextScp.SetOrder(curTableInfoData.gameUniqueId.ToString());
-            m_GameTextScp.SetRoomId(room.roomId);
+            m_GameTextScp.SetRoomId(room.roomid);
             var temp = Convert.ToInt64(_iBetCount * _iLineCount);
             m_GameTextScp.SetTotalBet(temp);
             m_GameTextScp.SetChangeCoin(0);
@@ -421,13 +424,13 @@ namespace Game19
             SetPlayerState((PlayerStates)curTableInfoData.playerState, curTableInfoData.sceneInfo);
             ProgressSubData(curTableInfoData.lastSubMessage);
 
-            GameObject gTips = GameUtil.OpenDlg(GameUtil.TipsPage(), false);
+            GameObject gTips = MLPanelMgr.Show(MLPanelMgr.Tips, false);
             if (gTips != null)
             {
                 UITipsPage tipsComponen = gTips.GetComponent<UITipsPage>();
                 if (tipsComponen != null)
                 {
-                    string innerTxt = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetGameString(GameLanguageKeys.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, roomType);
+                    string innerTxt = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, roomType);
                     tipsComponen.ShowTips(innerTxt, 2.0f);
                 }
             }
@@ -593,7 +596,7 @@ namespace Game19
         /// </summary>
         internal void MyStart()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSoundStr(EGameSound.SUPERDRAGON_BGINGAME), true);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(EGameSound.SUPERDRAGON_BGINGAME), true);
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
             if (m_GameButtonScpV != null)
@@ -625,24 +628,24 @@ namespace Game19
             }
 
             gameTypeId = "19";    //游戏id
-            LMMonoSingleton<LobbyManager>.GetInstance().GetQuickStartList().Clear();
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(9, new FuncCallbackOne(OnProcessNewMsg));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(14, new FuncCallbackOne(ProcessEnterRoomRev));
+            LMMonoSingleton<LobbyManager>.GetInstance().GetBroadcastMsgs().Clear();
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.GAME_MESSAGE, OnProcessNewMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.ROOM_ENTER, ProcessEnterRoomRev);
             ControlRulePageViewClose();
             EnterGameStart();  //进入游戏逻辑
             m_GameTextScp.setBigWinTips(string.Empty);
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.AddListener(OnChooseWhirlStatus);
+                m_WhrilScp.AddHandFunction(OnChooseWhirlStatus);
             }
         }
         /// <summary>
         /// 响应滚轴状态的变化
         /// </summary>
         /// <param name="type"></param>
-        void OnScrollStatusChange(UIGame19ScrollWhirlScp.ScrollStatus type)
+        void OnScrollStatusChange(UIGame19ScrollWhirlScp.WhirlStatus type)
         {
-            if (type == UIGame19ScrollWhirlScp.ScrollStatus.Default)
+            if (type == UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 isGameIng = false;
                 if (m_SpinButton != null)
@@ -654,7 +657,7 @@ namespace Game19
                     m_SpinButtonV.SetLongStartSpinButton(UIGame19SpinButton.SpinButtonStatus.Defalut);
                 }
             }
-            else if (type == UIGame19ScrollWhirlScp.ScrollStatus.Scrolling)
+            else if (type == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 isGameIng = true;
                 if (m_SpinButton != null)
@@ -666,7 +669,7 @@ namespace Game19
                     m_SpinButtonV.SetLongStartSpinButton(UIGame19SpinButton.SpinButtonStatus.StopScroll);
                 }
             }
-            else if (type == UIGame19ScrollWhirlScp.ScrollStatus.Settlement)
+            else if (type == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
             {
                 isGameIng = true;
                 if (m_SpinButton != null)
@@ -687,7 +690,7 @@ namespace Game19
         /// <param name="param"></param>
         void ProcessEnterRoomRev(int eventId, object param)
         {
-            SC_CMD_ROOM_ENTER_body body = LMMonoSingleton<LobbyManager>.GetInstance().GetLastRoomEnterInfo();
+            SC_CMD_ROOM_ENTER_body body = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             if (body == null)
             {
                 return;
@@ -710,7 +713,7 @@ namespace Game19
         /// <param name="dtUnit"></param>
         void OnBetChange(SC_SUBS_BROAD_CHANGE_BET dtUnit)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundStr(EGameSound.SUPERDRAGON_BETCHANGE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(EGameSound.SUPERDRAGON_BETCHANGE));
             _iBetCount = dtUnit.bet / 10f;
             m_GameTextScp.SetPlayerBet(_iBetCount, _iLineCount);
             m_GameTextScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
@@ -772,7 +775,7 @@ namespace Game19
             }
             if (winTotalScore > 0)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundStr(EGameSound.SUPERDRAGON_WINCHANGE));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(EGameSound.SUPERDRAGON_WINCHANGE));
             }
             m_GameTextScp.WinScoreOpen(utilScript.Round(cur / roomType), 0f, false);
             isGameIng = false;
@@ -804,10 +807,10 @@ namespace Game19
         /// </summary>
         void KnickFromServerForGetoutAfterScroll()
         {
-            if (ManagerSwitchState.getCurBaseStateName() == "CStateGame")
+            if (MainRoot.GetCurGameState() == "CStateGame")
             {
-                ManagerSwitchState.SwitchStateBase("CStateHome", false);
-                LMMonoSingleton<LobbyManager>.GetInstance().QuitRoomToPath(GameManager.StateRoomMapping(_sKnickReason));
+                MainRoot.ChangeCtrl("CStateHome", false);
+                LMMonoSingleton<LobbyManager>.GetInstance().ShowLeaveRoomReason(GameManager.GetLocalizeMessage(_sKnickReason));
             }
         }
 
@@ -816,7 +819,7 @@ namespace Game19
         /// </summary>
         private void ProcessReceiveLeaveGame(SC_SUBS_LEAVE body)
         {
-            if (body.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetLoginRoleInfo().id) != 0)
+            if (body.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 SetPlayerState(PlayerStates.enPlayerState_Init, string.Empty);
                 m_GameTextScp.SetChangeCoin(0);
@@ -824,21 +827,21 @@ namespace Game19
                 SetPlayerScp(true);
                 return;
             }
-            GameUtil.CloseDlg(GameUtil.MessageBoxPage());
+            MLPanelMgr.Close(MLPanelMgr.MessageBox);
             _gTuichuBox = null;
-            GameUtil.CloseDlg(GameUtil.GameLoadPage);
+            MLPanelMgr.Close(MLPanelMgr.Loading);
             if (body.result)
             {
                 if (body.jetton > -999999999L)
                 {
-                    LMMonoSingleton<LoginManager>.GetInstance().SetJetton(body.jetton);
+                    LMMonoSingleton<LoginManager>.GetInstance().SetTwoCoin(body.jetton);
                 }
                 _sKnickReason = body.reason;
                 if (!IsMyPlayNow)
                 {
                     KnickFromServerForGetoutAfterScroll();
                 }
-                else if (m_ScrollWhirlScp.GetCurrentStatus() != UIGame19ScrollWhirlScp.ScrollStatus.Default && CurGameStatus == GameStates.enGameState_In_CommonGame)
+                else if (m_ScrollWhirlScp.GetMinWhirlStatus() != UIGame19ScrollWhirlScp.WhirlStatus.None && CurGameStatus == GameStates.enGameState_In_CommonGame)
                 {
                     _bKnickFromServerForGetoutAfterScroll = true;
                 }
@@ -853,7 +856,7 @@ namespace Game19
             }
             else
             {
-                GameManager.ShowErrorInfo(body.reason, GameManager.ErrorType.enType_Tip, string.Empty);
+                GameManager.ShowMessage(body.reason, GameManager.en.enType_Tip, string.Empty);
             }
         }
 
@@ -872,7 +875,7 @@ namespace Game19
             var param = new CS_SUBS_SET_AUTO_TIMES() { autoTimes = times };
             string strJson = JsonUtility.ToJson(param);
             int subcmd = (int)SuperDragonSubCmd.SUBS_SET_AUTO_TIMES;
-            GameUtil.NotifyGameSubCmd(ENGAME_CMD.CMD_GAME_MESSAGE, gameTypeId, subcmd, strJson);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, gameTypeId, subcmd, strJson);
             UpdateGameIndex();
         }
 
@@ -923,7 +926,7 @@ namespace Game19
         /// <param name="strTips"></param>
         internal void ShowOutGroupTips(string strTips)
         {
-            GameObject objTip = GameUtil.OpenDlg(GameUtil.TipsPage(), false);
+            GameObject objTip = MLPanelMgr.Show(MLPanelMgr.Tips, false);
             if (objTip != null)
             {
                 UITipsPage tipsComponen = objTip.GetComponent<UITipsPage>();
@@ -943,21 +946,21 @@ namespace Game19
         /// </summary>
         internal void JumpScrollWhirl()
         {
-            if (m_ScrollWhirlScp.GetCurrentStatus() == UIGame19ScrollWhirlScp.ScrollStatus.Scrolling)
+            if (m_ScrollWhirlScp.GetMinWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.SetAllButtonClickView(new int[] { 0, 1, 2 });
+                    m_ScrollWhirlScp.StopScrollAutoBySpeed(new int[] { 0, 1, 2 });
                 }
             }
-            else if (m_ScrollWhirlScp.GetCurrentStatus() == UIGame19ScrollWhirlScp.ScrollStatus.ScrollEnd)
+            else if (m_ScrollWhirlScp.GetMinWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.ScrollEnd)
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.ExcuteWinValue();
+                    m_ScrollWhirlScp.SkipWin();
                 }
             }
-            else if (m_ScrollWhirlScp.GetCurrentStatus() == UIGame19ScrollWhirlScp.ScrollStatus.Settlement)
+            else if (m_ScrollWhirlScp.GetMinWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
@@ -969,7 +972,7 @@ namespace Game19
                 }
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.NextDeal();
+                    m_ScrollWhirlScp.SkipWin();
                 }
             }
         }
@@ -1065,12 +1068,12 @@ namespace Game19
         {
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.RomoveListener(OnChooseWhirlStatus);
+                m_WhrilScp.RemoveHandFunction(OnChooseWhirlStatus);
             }
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnregisterEvent(9, new FuncCallbackOne(OnProcessNewMsg));
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnregisterEvent(14, new FuncCallbackOne(ProcessEnterRoomRev));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.GAME_MESSAGE, OnProcessNewMsg);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.ROOM_ENTER, ProcessEnterRoomRev);
             }
             _gTuichuBox = null;
             _instance = null;
@@ -1155,7 +1158,7 @@ namespace Game19
             var param = new CS_SUBS_BROAD_CHANGE_BET() { bet = _iBetAray[betIndex] };
             string strJson = JsonUtility.ToJson(param);
             int subcmd = (int)SuperDragonSubCmd.SUBS_BROAD_CHANGE_BET;
-            GameUtil.NotifyGameSubCmd(ENGAME_CMD.CMD_GAME_MESSAGE, gameTypeId, subcmd, strJson);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, gameTypeId, subcmd, strJson);
             UpdateGameIndex();
         }
 
@@ -1281,8 +1284,8 @@ namespace Game19
             {
                 Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + ism_iGameSeqIDModel);
                 ism_iGameSeqIDModel = -1;
-                NetClient.SetReconnectTime(Time.realtimeSinceStartup + 2f);
-                NetClient.Reconnect();
+                WsNetMgr.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+                WsNetMgr.SendSceneRevert();
                 return true;
             }
             ism_iGameSeqIDModel = seq;
@@ -1320,9 +1323,9 @@ namespace Game19
             m_GameTextScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
             m_PlayerInfoScp.ScoreStartChage(Convert.ToInt64(_iBetCount * _iLineCount * roomType));
             int[][] lineBlock = ConvertLineBlock(body.iLineBolck);
-            m_ScrollWhirlScp.SetScrollData(lineBlock);
-            m_ScrollWhirlScp.SetWinInfo(body.winPayLineInfo, _lCurTotalWin, body.winType);
-            m_ScrollWhirlScp.StartScroll(body.timestamp);
+            m_ScrollWhirlScp.SetWinLine(lineBlock);
+            m_ScrollWhirlScp.SetScrollWinLine(body.winPayLineInfo, _lCurTotalWin, body.winType);
+            m_ScrollWhirlScp.WhirlingIn(body.timestamp);
             if (m_GameButtonScp != null)
             {
                 m_GameButtonScp.InitFrozen(null);
@@ -1415,14 +1418,14 @@ namespace Game19
         /// </summary>
         internal void RequestRefreshBalance()
         {
-            if (m_ScrollWhirlScp.GetCurrentStatus() != UIGame19ScrollWhirlScp.ScrollStatus.Default)
+            if (m_ScrollWhirlScp.GetMinWhirlStatus() != UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 return;
             }
             var param = new SC_SUBS_REFRESH_BALANCE();
             string strJson = JsonUtility.ToJson(param);
             int subcmd = (int)SuperDragonSubCmd.SUBS_REFRESH_BALANCE;
-            GameUtil.NotifyGameSubCmd(ENGAME_CMD.CMD_GAME_MESSAGE, gameTypeId, subcmd, strJson);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, gameTypeId, subcmd, strJson);
         }
 
         /// <summary>
@@ -1438,7 +1441,7 @@ namespace Game19
             }
             if (CurGameStatus == GameStates.enGameState_Init || CurGameStatus == GameStates.enGameState_In_CommonGame)
             {
-                if (m_ScrollWhirlScp.GetCurrentStatus() == UIGame19ScrollWhirlScp.ScrollStatus.Default)
+                if (m_ScrollWhirlScp.GetMinWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None)
                 {
                     reVal = true;
                 }
@@ -1472,14 +1475,14 @@ namespace Game19
                 }
                 else
                 {
-                    ShowOutGroupTips(LMMonoSingleton<LocManager>.GetInstance().GetGameString(GameLanguageKeys.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    ShowOutGroupTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 }
                 return reVal;
             }
             var param = new CS_SUBS_GAME_START() { iBet = Convert.ToInt32(_iBetCount * 10f), bIsAuto = _bIsAuto };
             string strJson = JsonUtility.ToJson(param);
             int subcmd = (int)SuperDragonSubCmd.SUBS_GAME_START;
-            GameUtil.NotifyGameSubCmd(ENGAME_CMD.CMD_GAME_MESSAGE, gameTypeId, subcmd, strJson);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, gameTypeId, subcmd, strJson);
             UpdateGameIndex();
             if (!_bIsAuto)
             {
@@ -1501,7 +1504,7 @@ namespace Game19
         internal bool CommonGameClickButton(int index)
         {
             bool result = false;
-            if (m_ScrollWhirlScp.GetCurrentStatus() == UIGame19ScrollWhirlScp.ScrollStatus.Default)
+            if (m_ScrollWhirlScp.GetMinWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 if (RequestGameStart())
                 {
@@ -1540,7 +1543,7 @@ namespace Game19
             var param = new CS_SUBS_HOLD_REEL() { reel = index };
             string strJson = JsonUtility.ToJson(param);
             int subcmd = (int)SuperDragonSubCmd.SUBS_HOLD_REEL;
-            GameUtil.NotifyGameSubCmd(ENGAME_CMD.CMD_GAME_MESSAGE, gameTypeId, subcmd, strJson);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, gameTypeId, subcmd, strJson);
             sel = true;
             return sel;
         }
@@ -1622,7 +1625,7 @@ namespace Game19
         /// </summary>
         internal void ControlMainGame()
         {
-            if (m_ScrollWhirlScp.GetCurrentStatus() == UIGame19ScrollWhirlScp.ScrollStatus.Default && CurGameStatus == GameStates.enGameState_In_CommonGame && m_SpinButton.GetCurrentSpinButtonStatus() != UIGame19SpinButton.SpinButtonStatus.CanNotClick)
+            if (m_ScrollWhirlScp.GetMinWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None && CurGameStatus == GameStates.enGameState_In_CommonGame && m_SpinButton.GetCurrentSpinButtonStatus() != UIGame19SpinButton.SpinButtonStatus.CanNotClick)
             {
                 if (RequestGameStart())
                 {
@@ -1633,13 +1636,13 @@ namespace Game19
                     }
                 }
             }
-            else if (m_ScrollWhirlScp.GetCurrentStatus() == UIGame19ScrollWhirlScp.ScrollStatus.Scrolling)
+            else if (m_ScrollWhirlScp.GetMinWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
             {
                 ReqHoldReel(0);
                 ReqHoldReel(1);
                 ReqHoldReel(2);
             }
-            else if (m_ScrollWhirlScp.GetCurrentStatus() == UIGame19ScrollWhirlScp.ScrollStatus.Settlement)
+            else if (m_ScrollWhirlScp.GetMinWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
@@ -1651,7 +1654,7 @@ namespace Game19
                 }
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.NextDeal();
+                    m_ScrollWhirlScp.SkipWin();
                 }
             }
         }
@@ -1774,7 +1777,7 @@ namespace Game19
             var param = new CS_SUBS_BROAD_CHANGE_BET() { bet = _iBetAray[_iBetIndex] };
             string strJson = JsonUtility.ToJson(param);
             int subcmd = (int)SuperDragonSubCmd.SUBS_BROAD_CHANGE_BET;
-            GameUtil.NotifyGameSubCmd(ENGAME_CMD.CMD_GAME_MESSAGE, gameTypeId, subcmd, strJson);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, gameTypeId, subcmd, strJson);
             UpdateGameIndex();
             _success = true;
             return _success;
@@ -1806,7 +1809,7 @@ namespace Game19
             }
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.HideAllLineType();
+                m_ScrollWhirlScp.HideWinSymbol();
             }
             if (m_FrameAniScp != null)
             {
@@ -1830,7 +1833,7 @@ namespace Game19
                 m_RuleRoot.SetActive(true);
                 return;
             }
-            m_RuleRoot = GameUtil.OpenUI(GameUtil.Game19RulePage, DragonUtility.GameType.SuperDragon.ToString());
+            m_RuleRoot = MLPanelMgr.Show(MLPanelMgr.Game19Rule, GameType.SuperDragon.ToString());
             if (m_RuleRoot != null)
             {
                 UIGame19RulePage rule = m_RuleRoot.GetComponent<UIGame19RulePage>();
@@ -1848,7 +1851,7 @@ namespace Game19
         {
             if (m_RuleRoot != null)
             {
-                GameUtil.CloseDlg(GameUtil.Game19RulePage);
+                MLPanelMgr.Close(MLPanelMgr.Game19Rule);
                 m_RuleRoot = null;
             }
         }
@@ -1859,16 +1862,16 @@ namespace Game19
         {
             if (_gTuichuBox != null)
             {
-                GameUtil.CloseDlg(GameUtil.MessageBoxPage());
+                MLPanelMgr.Close(MLPanelMgr.MessageBox);
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = GameUtil.OpenDlg(GameUtil.MessageBoxPage(), false);
+                _gTuichuBox = MLPanelMgr.Show(MLPanelMgr.MessageBox, false);
                 UIMessageBoxPage page = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (page != null)
                 {
-                    page.SetMessageBoxView(MessageBoxType.enMessageBoxType_OK_CACNEL,
+                    page.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
                     LMMonoSingleton<LocManager>.GetInstance().GetString(LanguageKeys.KEY_NOTICE_TITLE),
                     LMMonoSingleton<LocManager>.GetInstance().GetString(LanguageKeys.KEY_BACKPAGE_BACK_MAKESURE), button75Click);
                 }
@@ -1880,10 +1883,10 @@ namespace Game19
         /// </summary>
         internal void BackTolobby()
         {
-            LMMonoSingleton<GameManager>.GetInstance().changeNowCurrencyIndex(CurrencyType.enFunc_SuperDragon);
-            GameUtil.OpenDlg(GameUtil.GameLoadPage, false);
+            LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_SuperDragon);
+            MLPanelMgr.Show(MLPanelMgr.Loading, false);
             string strJson = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
-            NetClient.SendLobbyMsg(strJson, false);
+            WsNetMgr.Send(strJson, false);
         }
 
         /// <summary>
@@ -1892,13 +1895,13 @@ namespace Game19
         /// <param name="btnType"></param>
         void button75Click(EMB_BUTTON btnType)
         {
-            if (btnType == EMB_BUTTON.eMBBT_YELLOW)
+            if (btnType == EMB_BUTTON.enMessageBoxResult_OK)
             {
                 BackTolobby();
             }
             else
             {
-                GameUtil.CloseDlg(GameUtil.MessageBoxPage());
+                MLPanelMgr.Close(MLPanelMgr.MessageBox);
                 _gTuichuBox = null;
             }
         }
@@ -1985,11 +1988,11 @@ namespace Game19
         {
             if (repeat)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayLoopSound(LMMonoSingleton<LocManager>.GetInstance().GetSoundStr(sound));
+                LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(sound), true);
             }
             else
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundStr(sound));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(sound));
             }
         }
 
@@ -2000,7 +2003,7 @@ namespace Game19
         /// <param name="repeat"></param>
         internal void OnStopSoundEvent(EGameSound sound, bool repeat)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().StopSound(LMMonoSingleton<LocManager>.GetInstance().GetSoundStr(sound));
+            LMMonoSingleton<SoundManager>.GetInstance().StopSound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(sound));
         }
 
         /// <summary>
@@ -2012,7 +2015,7 @@ namespace Game19
             int value = -1;
             if (int.TryParse(sel, out value) && 0 <= value && value <= 4)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundStr(EGameSound.SUPERDRAGON_WINBIG));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(EGameSound.SUPERDRAGON_WINBIG));
             }
         }
 
@@ -2049,7 +2052,7 @@ namespace Game19
             }
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.SetAllButtonClickView(body.haveHoldReel);
+                m_ScrollWhirlScp.StopScrollAutoBySpeed(body.haveHoldReel);
             }
             if (m_GameButtonScp != null)
             {

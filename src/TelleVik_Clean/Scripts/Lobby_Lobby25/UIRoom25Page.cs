@@ -1,0 +1,93 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Nostrum Gems (25) 的机台列表: 老虎机大厅打开它; 每行一台 (UIRoom25PageItem), 按服务器的列表 (子命令 100) 排出,
+/// 空的可以加入, 有人在玩的可以观看; 返回回到大厅的游戏列表
+/// </summary>
+public class UIRoom25Page : MonoBehaviour
+{
+    public const string GameId = "25";
+
+    /// <summary>一台机器: 台号, 正在玩的人 (空着为空)</summary>
+    [Serializable]
+    public class Room
+    {
+        public int roomId;
+        public string playerName;
+
+        /// <summary>台号</summary>
+        public int bjw
+        {
+            get { return roomId; }
+        }
+
+        /// <summary>空着, 可以加入</summary>
+        public bool bzs
+        {
+            get { return string.IsNullOrEmpty(playerName); }
+        }
+
+        /// <summary>正在玩的人</summary>
+        public string bjx
+        {
+            get { return playerName; }
+        }
+    }
+
+    /// <summary>机台列表的应答</summary>
+    [Serializable]
+    public class RoomList
+    {
+        public Room[] roomList;
+    }
+
+    [SerializeField]
+    private Transform mContent;
+
+    [SerializeField]
+    private UIRoom25PageItem mItemPrefab;
+
+    [SerializeField]
+    private Button mBackButton;
+
+    private void OnEnable()
+    {
+        mBackButton.onClick.AddListener(OnBackClick);
+        WsNetMgr.RegisterLogicTypeResponseListener(GameId, LobbyManager.SUBS_QUERY_ROOMLIST, OnRoomList);
+        LobbyManager.GetInstance().QueryGameRoomList(GameId, (int)RoomType.enRoomType_Smallest);
+    }
+
+    private void OnDisable()
+    {
+        mBackButton.onClick.RemoveListener(OnBackClick);
+        WsNetMgr.UnRegisterLogicTypeResponseListener(GameId, LobbyManager.SUBS_QUERY_ROOMLIST, OnRoomList);
+    }
+
+    private void OnRoomList(ShadowInfo info)
+    {
+        ClientProto.SC_CMD_GAME_MESSAGE msg = info.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+        RoomList list = JsonUtility.FromJson<RoomList>(msg.body.privatedata);
+        foreach (Transform child in mContent)
+        {
+            Destroy(child.gameObject);
+        }
+        foreach (Room room in list.roomList ?? new Room[0])
+        {
+            UIRoom25PageItem row = Instantiate(mItemPrefab, mContent);
+            row.name = room.roomId.ToString();
+            row.gameObject.SetActive(true);
+            row.Init();
+            row.SetData(int.Parse(GameId), room);
+        }
+    }
+
+    private void OnBackClick()
+    {
+        if (UIRoomSlotMachine.GetInstance() != null)
+        {
+            UIRoomSlotMachine.GetInstance().ReturnToGameList();
+        }
+    }
+}

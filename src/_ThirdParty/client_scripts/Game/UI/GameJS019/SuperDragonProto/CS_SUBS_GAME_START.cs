@@ -1,0 +1,11 @@
+using System;
+
+namespace SuperDragonProto
+{
+    [Serializable]
+    public class CS_SUBS_GAME_START
+    {
+        public int iBet;
+        public bool bIsAuto;
+    }
+}

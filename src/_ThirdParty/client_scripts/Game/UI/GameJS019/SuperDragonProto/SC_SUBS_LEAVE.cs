@@ -1,0 +1,14 @@
+using System;
+
+namespace SuperDragonProto
+{
+    [Serializable]
+    public class SC_SUBS_LEAVE
+    {
+        public string levelPlayerId;
+        public bool result;
+        public long jetton;
+        public string reason;
+        public bool bMustOut;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace SuperDragonProto
+{
+    [Serializable]
+    public class SymbolList
+    {
+        public int[] Symbol;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace BirdsPartyProto
+{
+    [Serializable]
+    public class DelSymbolList
+    {
+        public SymbolInfo[] allPoint;
+        public long winScore;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace BirdsPartyProto
+{
+    [Serializable]
+    public class SC_SUBS_BROAD_CHANGE_BET
+    {
+        public int logicSeq;
+        public int bet;
+    }
+}

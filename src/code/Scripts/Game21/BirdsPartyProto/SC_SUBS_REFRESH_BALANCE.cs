@@ -1,0 +1,11 @@
+using System;
+
+namespace BirdsPartyProto
+{
+    [Serializable]
+    public class SC_SUBS_REFRESH_BALANCE
+    {
+        public int logicSeq;
+        public long allPacketJetton;
+    }
+}
