@@ -217,15 +217,7 @@ namespace UnityEngine
         {
             var g = Find(path);
             if (g == null) return false;
-            var e = Pointer(g);
-            e.pointerEnter = g;
-            ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerEnterHandler);
-            e.pointerPress = ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(g);
-            e.rawPointerPress = g;
-            ExecuteEvents.Execute(e.pointerPress ?? g, e, ExecuteEvents.pointerUpHandler);
-            var clickTarget = ExecuteEvents.GetEventHandler<IPointerClickHandler>(g);
-            if (clickTarget != null) { e.pointerClick = clickTarget; ExecuteEvents.Execute(clickTarget, e, ExecuteEvents.pointerClickHandler); }
-            ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerExitHandler);
+            Up(g, Down(g));
             // the tap's touch: down in the next frame, up in the one after
             touches.Enqueue(new KeyValuePair<TouchPhase, Action>(TouchPhase.Began, null));
             touches.Enqueue(new KeyValuePair<TouchPhase, Action>(TouchPhase.Ended, null));
@@ -265,12 +257,7 @@ namespace UnityEngine
         {
             var g = Find(path);
             if (g == null) return false;
-            var e = Pointer(g);
-            e.pointerEnter = g;
-            ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerEnterHandler);
-            e.pointerPress = ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(g);
-            e.rawPointerPress = g;
-            pressed = e;
+            pressed = Down(g);
             return true;
         }
 
@@ -281,11 +268,28 @@ namespace UnityEngine
             var e = pressed;
             pressed = null;
             if (g == null || e == null) return false;
+            Up(g, e);
+            return true;
+        }
+
+        // Pointer enter and down on the object (the events go to the nearest object upwards that handles them).
+        static PointerEventData Down(GameObject g)
+        {
+            var e = Pointer(g);
+            e.pointerEnter = g;
+            ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerEnterHandler);
+            e.pointerPress = ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(g);
+            e.rawPointerPress = g;
+            return e;
+        }
+
+        // Pointer up, the click when let go on the object pressed, and pointer exit.
+        static void Up(GameObject g, PointerEventData e)
+        {
             ExecuteEvents.Execute(e.pointerPress ?? g, e, ExecuteEvents.pointerUpHandler);
             var clickTarget = ExecuteEvents.GetEventHandler<IPointerClickHandler>(g);
             if (clickTarget != null && g == e.rawPointerPress) { e.pointerClick = clickTarget; ExecuteEvents.Execute(clickTarget, e, ExecuteEvents.pointerClickHandler); }
             ExecuteEvents.ExecuteHierarchy(g, e, ExecuteEvents.pointerExitHandler);
-            return true;
         }
 
         public static bool Type(string path, string text)

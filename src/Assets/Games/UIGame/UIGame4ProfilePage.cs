@@ -1,28 +1,11 @@
-using UnityEngine;
-using UnityEngine.UI;
-
 /// <summary>
 /// 点座位头像看玩家: 头像, 名字, 筹码
 /// </summary>
-public class UIGame4ProfilePage : MonoBehaviour
+public class UIGame4ProfilePage : UIPlayerProfilePage
 {
-    [SerializeField]
-    private Image mHeadImage;
-    [SerializeField]
-    private Text mNameText;
-    [SerializeField]
-    private Text mChipsText;
-    [SerializeField]
-    private Button mCloseButton;
-
-    private void OnEnable()
+    protected override string PageKey
     {
-        mCloseButton.onClick.AddListener(OnCloseClick);
-    }
-
-    private void OnDisable()
-    {
-        mCloseButton.onClick.RemoveListener(OnCloseClick);
+        get { return MLPanelMgr.Game4Profile; }
     }
 
     /// <summary>
@@ -40,18 +23,5 @@ public class UIGame4ProfilePage : MonoBehaviour
     public void onClickPlayer(ClientProto.RoomMember member)
     {
         Show(member.icon, member.name, member.jetton);
-    }
-
-    private void Show(string icon, string name, long chips)
-    {
-        mHeadImage.sprite = HeadIconUtil.GetHeadIcon(string.IsNullOrEmpty(icon) ? 0 : int.Parse(icon));
-        mNameText.text = name;
-        mChipsText.text = MoneyUtil.FormatMoney(chips);
-    }
-
-    private void OnCloseClick()
-    {
-        SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
-        MLPanelMgr.Close(MLPanelMgr.Game4Profile);
     }
 }

@@ -20,18 +20,23 @@ public partial class LobbyManager
 
     /// <summary>
     /// 老虎机大厅打开了一个游戏的页面: 已在这个游戏的房间里就 true (页面开始游戏). 否则大厅收起页面回到游戏列表;
-    /// 刚点开的游戏再进房 (进房应答重开页面), 从这个游戏出来 (当前功能还是它, 大厅重开了它) 就停在列表
+    /// 刚点开的游戏再进房 (进房应答重开页面), 从这个游戏出来 (当前功能还是它, 大厅重开了它) 就停在列表.
+    /// 给了 rootPage (五龙的两版同是服务器的游戏 17): 进房应答打开这一页, 从游戏出来也再进房 (五龙的刷新)
     /// </summary>
-    public bool EnterSlotGameRoom(string gameId, GameFunc gameFunc)
+    public bool EnterSlotGameRoom(string gameId, GameFunc gameFunc, string rootPage = null)
     {
         if (MainRoot.GetCurGameState() == "CStateGame" && mRoomEnterBody != null && mRoomEnterBody.gameid == gameId)
         {
             return true;
         }
-        bool backFromGame = GameManager.GetInstance().GetCurFunc() == gameFunc;
+        bool backFromGame = rootPage == null && GameManager.GetInstance().GetCurFunc() == gameFunc;
         if (UIRoomSlotMachine.GetInstance() != null)
         {
             UIRoomSlotMachine.GetInstance().ReturnToGameList();
+        }
+        if (rootPage != null)
+        {
+            AddGameRootPage(gameId, rootPage);
         }
         if (!backFromGame)
         {

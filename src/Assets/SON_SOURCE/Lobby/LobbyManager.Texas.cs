@@ -21,17 +21,26 @@ public partial class LobbyManager
     /// </summary>
     public int GetSelfChair()
     {
-        if (mRoomEnterBody != null)
+        ClientProto.RoomMember me = GetSelfMember();
+        return me != null ? me.chair : -1;
+    }
+
+    /// <summary>
+    /// 所在房间的成员里的自己, 不在其中时为 null
+    /// </summary>
+    public ClientProto.RoomMember GetSelfMember()
+    {
+        if (mRoomEnterBody != null && mRoomEnterBody.memberlist != null)
         {
             foreach (ClientProto.RoomMember member in mRoomEnterBody.memberlist)
             {
                 if (member.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
                 {
-                    return member.chair;
+                    return member;
                 }
             }
         }
-        return -1;
+        return null;
     }
 
     /// <summary>

@@ -1,31 +1,16 @@
 using System;
-using UnityEngine;
-using UnityEngine.UI;
 
 namespace Game7
 {
     /// <summary>
-    /// 桌上的确认框: 确定时回调, 取消时关闭
+    /// 桌上的确认框 (桌上的消息框): 确定时关闭并回调, 取消时关闭
     /// </summary>
-    public class UIGame7Box : MonoBehaviour
+    public class UIGame7Box : UIMessageBoxPage
     {
-        [SerializeField]
-        private Text mTitleText;
-        [SerializeField]
-        private Text mContentText;
-        [SerializeField]
-        private Button mOkButton;
-        [SerializeField]
-        private Button mCancelButton;
-
-        private Action mOnOk;
-
         public bool IsOpen { get; private set; }
 
         private void Awake()
         {
-            mOkButton.onClick.AddListener(HandleOkClick);
-            mCancelButton.onClick.AddListener(CloseBox);
             if (!IsOpen)
             {
                 gameObject.SetActive(false);
@@ -34,9 +19,14 @@ namespace Game7
 
         public void OpenBox(string title, string content, Action onOk)
         {
-            mTitleText.text = title;
-            mContentText.text = content;
-            mOnOk = onOk;
+            ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, title, content, result =>
+            {
+                CloseBox();
+                if (result == MessageBoxResult.enMessageBoxResult_OK && onOk != null)
+                {
+                    onOk();
+                }
+            });
             IsOpen = true;
             gameObject.SetActive(true);
         }
@@ -45,17 +35,6 @@ namespace Game7
         {
             IsOpen = false;
             gameObject.SetActive(false);
-        }
-
-        private void HandleOkClick()
-        {
-            Action onOk = mOnOk;
-            mOnOk = null;
-            CloseBox();
-            if (onOk != null)
-            {
-                onOk();
-            }
         }
     }
 }

@@ -4,9 +4,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 彩票的开奖详情: 向服务器要各期的开奖号码 (子命令 3), 一行一个奖项; 只建看得见的行, 随滑动增减
+/// 彩票的开奖详情: 向服务器要各期的开奖号码 (子命令 3), 一行一个奖项
 /// </summary>
-public class UILotteryDetailsPage : MonoBehaviour
+public class UILotteryDetailsPage : LotteryScrollPage
 {
     private const int SUBS_QUERY_LOTTERY_DETAIL = 3;
 
@@ -23,59 +23,27 @@ public class UILotteryDetailsPage : MonoBehaviour
     }
 
     [SerializeField]
-    private ScrollRect mScrollRect;
-
-    [SerializeField]
     private GameObject mItemPrefab;
-
-    [SerializeField]
-    private Button mCloseButton;
-
-    private LotteryItemPool mPool;
-    private List<LotteryScrollItem> mItems = new List<LotteryScrollItem>();
 
     private void Start()
     {
-        mPool = new LotteryItemPool(mScrollRect.content, mItemPrefab, mItemPrefab);
-        mScrollRect.onValueChanged.AddListener(OnScroll);
-        mCloseButton.onClick.AddListener(() => MLPanelMgr.Close(MLPanelMgr.LotteryDetails));
-        WsNetMgr.RegisterLogicTypeResponseListener(UIGame40Root.GameId, SUBS_QUERY_LOTTERY_DETAIL, OnLotteryDetail);
-        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, UIGame40Root.GameId, SUBS_QUERY_LOTTERY_DETAIL, "{}");
+        Open(SUBS_QUERY_LOTTERY_DETAIL, MLPanelMgr.LotteryDetails, mItemPrefab, mItemPrefab);
     }
 
-    private void OnDestroy()
+    protected override float AddItems(string privatedata, List<LotteryScrollItem> items)
     {
-        WsNetMgr.UnRegisterLogicTypeResponseListener(UIGame40Root.GameId, SUBS_QUERY_LOTTERY_DETAIL, OnLotteryDetail);
-    }
-
-    private void OnLotteryDetail(ShadowInfo info)
-    {
-        ClientProto.SC_CMD_GAME_MESSAGE msg = info.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-        LotteryProto.SC_SUBS_QUERY_LOTTERY_DETAIL res = JsonUtility.FromJson<LotteryProto.SC_SUBS_QUERY_LOTTERY_DETAIL>(msg.body.privatedata);
-        foreach (LotteryScrollItem item in mItems)
-        {
-            mPool.Recycle(item);
-        }
-        mItems.Clear();
+        LotteryProto.SC_SUBS_QUERY_LOTTERY_DETAIL res = JsonUtility.FromJson<LotteryProto.SC_SUBS_QUERY_LOTTERY_DETAIL>(privatedata);
         float height = 0f;
         foreach (LotteryDetailInfo detail in res.detailList ?? new LotteryDetailInfo[0])
         {
             LotteryScrollItem row = new LotteryScrollItem(height, detail);
-            mItems.Add(row);
+            items.Add(row);
             height = -row.GetDetailBottomY();
         }
-        RectTransform content = mScrollRect.content;
-        content.sizeDelta = new Vector2(content.sizeDelta.x, height);
-        OnScroll(mScrollRect.normalizedPosition);
+        return height;
     }
 
-    private void OnScroll(Vector2 pos)
-    {
-        float top = -mScrollRect.content.anchoredPosition.y;
-        mPool.ShowVisible(mItems, top, top - mScrollRect.viewport.rect.height, FillItem);
-    }
-
-    private void FillItem(LotteryScrollItem item)
+    protected override void FillItem(LotteryScrollItem item)
     {
         Transform row = item.go.transform;
         row.Find("TextIssue").GetComponent<Text>().text = item.lotteryDetailInfo.issue.ToString();

@@ -161,22 +161,15 @@ namespace Evrolia
         #region 进房
 
         /// <summary>
-        /// 按进房应答摆好桌子; 还没进这个游戏的房间 (老虎机大厅刚打开本页) 时先进房:
-        /// 大厅先收起本页回到游戏列表, 进房应答再打开本页
+        /// 按进房应答摆好桌子; 还没进这个游戏的房间 (老虎机大厅刚打开本页) 时先进房, 进房应答再打开本页
         /// </summary>
         private void izd()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
-            if (MainRoot.GetCurGameState() != "CStateGame" || enterBody == null || enterBody.gameid != iyl())
+            if (!LMMonoSingleton<LobbyManager>.GetInstance().EnterSlotGameRoom(iyl(), GameFunc.enFunc_FiveDragon, MLPanelMgr.Game17))
             {
-                if (UIRoomSlotMachine.GetInstance() != null)
-                {
-                    UIRoomSlotMachine.GetInstance().ReturnToGameList();
-                }
-                LobbyManager.AddGameRootPage(iyl(), MLPanelMgr.Game17);
-                LMMonoSingleton<LobbyManager>.GetInstance().SendRoomEnter(iyl(), string.Empty, 0L);
                 return;
             }
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             Dragons5Proto.TableInfo tableInfo = JsonUtility.FromJson<Dragons5Proto.TableInfo>(enterBody.roomInfo.fixRoomPrivate);
             SetLogicSeq(tableInfo.logicSeq);
             _iBetAray = tableInfo.betList;
@@ -185,25 +178,14 @@ namespace Evrolia
             {
                 _iLineCount = tableInfo.iLineCount;
             }
-            ClientProto.RoomMember me = null;
-            string myId = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
-            if (enterBody.memberlist != null)
-            {
-                foreach (ClientProto.RoomMember member in enterBody.memberlist)
-                {
-                    if (member.id == myId)
-                    {
-                        me = member;
-                    }
-                }
-            }
+            ClientProto.RoomMember me = LMMonoSingleton<LobbyManager>.GetInstance().GetSelfMember();
             _bIsMyPlayNow = me != null;
             if (me != null)
             {
                 m_PlayerInfoScp.SetPlayer(me.name, me.coin);
             }
             m_GameTextScp.SetGameRoomIdText(enterBody.roomid);
-            ShowBet();
+            ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, iyv());
             m_GameButtonScp.InitBetMenu(_iBetAray);
             jaz(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, true);
             atk = true;
@@ -211,14 +193,14 @@ namespace Evrolia
             jbt();
         }
 
-        // 押注显示: 每线押注, 总押注
-        private void ShowBet()
+        // 押注显示: 每线押注, 总押注 (新版五龙也用)
+        internal static void ShowBet(UIGame17Text gameText, UIGame17PlayerInfo playerInfo, float betCount, int lineCount, double unit)
         {
-            long totalBet = Convert.ToInt64(_iBetCount * _iLineCount * iyv());
-            m_GameTextScp.SetGameOneBetText(_iBetCount, totalBet);
-            m_GameTextScp.SetGameTotalBetText(totalBet);
-            m_GameTextScp.SetLineCountText(_iLineCount);
-            m_PlayerInfoScp.SetTotalBet(totalBet);
+            long totalBet = Convert.ToInt64(betCount * lineCount * unit);
+            gameText.SetGameOneBetText(betCount, totalBet);
+            gameText.SetGameTotalBetText(totalBet);
+            gameText.SetLineCountText(lineCount);
+            playerInfo.SetTotalBet(totalBet);
         }
 
         internal string iyl()
@@ -422,7 +404,7 @@ namespace Evrolia
         {
             _fLocalResendOrRecetStartTime = -1f;
             _iBetCount = changeBet.bet / 10f;
-            ShowBet();
+            ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, iyv());
             m_GameButtonScp.HideBetRoot();
         }
 
@@ -498,8 +480,8 @@ namespace Evrolia
 
         #region 转轴
 
-        // 服务器的 15 个图案 (按列) 排成 5 列
-        private int[][] jal(int[] lineBlock)
+        // 服务器的 15 个图案 (按列) 排成 5 列 (新版五龙也用)
+        internal static int[][] jal(int[] lineBlock)
         {
             int[][] lines = new int[5][];
             for (int x = 0; x < lines.Length; x++)

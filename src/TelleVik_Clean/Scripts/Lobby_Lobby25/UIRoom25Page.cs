@@ -1,12 +1,11 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Nostrum Gems (25) 的机台列表: 老虎机大厅打开它; 每行一台 (UIRoom25PageItem), 按服务器的列表 (子命令 100) 排出,
 /// 空的可以加入, 有人在玩的可以观看; 返回回到大厅的游戏列表
 /// </summary>
-public class UIRoom25Page : MonoBehaviour
+public class UIRoom25Page : UIMachineListPage
 {
     public const string GameId = "25";
 
@@ -44,46 +43,25 @@ public class UIRoom25Page : MonoBehaviour
     }
 
     [SerializeField]
-    private Transform mContent;
-
-    [SerializeField]
     private UIRoom25PageItem mItemPrefab;
 
-    [SerializeField]
-    private Button mBackButton;
-
-    private void OnEnable()
+    protected override string ListGameId()
     {
-        mBackButton.onClick.AddListener(OnBackClick);
-        WsNetMgr.RegisterLogicTypeResponseListener(GameId, LobbyManager.SUBS_QUERY_ROOMLIST, OnRoomList);
-        LobbyManager.GetInstance().QueryGameRoomList(GameId, (int)RoomType.enRoomType_Smallest);
+        return GameId;
     }
 
-    private void OnDisable()
+    protected override void ShowRooms(string privatedata)
     {
-        mBackButton.onClick.RemoveListener(OnBackClick);
-        WsNetMgr.UnRegisterLogicTypeResponseListener(GameId, LobbyManager.SUBS_QUERY_ROOMLIST, OnRoomList);
-    }
-
-    private void OnRoomList(ShadowInfo info)
-    {
-        ClientProto.SC_CMD_GAME_MESSAGE msg = info.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-        RoomList list = JsonUtility.FromJson<RoomList>(msg.body.privatedata);
-        foreach (Transform child in mContent)
-        {
-            Destroy(child.gameObject);
-        }
+        RoomList list = JsonUtility.FromJson<RoomList>(privatedata);
         foreach (Room room in list.roomList ?? new Room[0])
         {
-            UIRoom25PageItem row = Instantiate(mItemPrefab, mContent);
-            row.name = room.roomId.ToString();
-            row.gameObject.SetActive(true);
+            UIRoom25PageItem row = AddRow(mItemPrefab, room.roomId);
             row.Init();
             row.SetData(int.Parse(GameId), room);
         }
     }
 
-    private void OnBackClick()
+    protected override void OnBackClick()
     {
         if (UIRoomSlotMachine.GetInstance() != null)
         {

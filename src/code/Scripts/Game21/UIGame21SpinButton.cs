@@ -1,14 +1,11 @@
 using System;
-using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 namespace Game21
 {
     /// <summary>
     /// 鸟派对的 Spin 按钮: 点一下转一次, 长按切换连续转
     /// </summary>
-    class UIGame21SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+    class UIGame21SpinButton : SlotSpinButton
     {
         internal enum enSpinState
         {
@@ -24,23 +21,11 @@ namespace Game21
             LongStatus,
         }
 
-        // 长按多久算长按 (秒)
-        private const float LongPressTime = 1f;
-
         internal Action onSortClick;
         internal Action<enSpinLongState> onLongClick;
 
-        [SerializeField]
-        private Text m_TopDesText;
-        [SerializeField]
-        private Text m_BotDesText;
-        [SerializeField]
-        private Image m_ButtonMaskImage;
-
         private enSpinState _state = enSpinState.Defalut;
         private enSpinLongState _longState = enSpinLongState.SortStatus;
-        private float _pressStartTime = -1f;
-        private bool _longPressed;
 
         internal void Init()
         {
@@ -61,45 +46,25 @@ namespace Game21
         internal void ChangeState(enSpinState state)
         {
             _state = state;
-            LocManager loc = LMMonoSingleton<LocManager>.GetInstance();
             bool stop = state == enSpinState.StopScroll || state == enSpinState.StopSettlement;
-            m_TopDesText.text = loc.GetString(stop ? LocKey.KEY_EVROLIA_BUTTON_STOP : LocKey.KEY_EVROLIA_BUTTON_SPIN);
-            m_BotDesText.text = loc.GetString(_longState == enSpinLongState.LongStatus ? LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG : LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
-            m_ButtonMaskImage.enabled = state == enSpinState.CanNotClick;
+            ShowState(stop, _longState == enSpinLongState.LongStatus ? LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG : LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT, state == enSpinState.CanNotClick);
         }
 
-        public void OnPointerDown(PointerEventData eventData)
+        protected override void OnShortClick()
         {
-            _pressStartTime = Time.time;
-            _longPressed = false;
-        }
-
-        public void OnPointerUp(PointerEventData eventData)
-        {
-            _pressStartTime = -1f;
-            if (_longPressed)
-            {
-                _longPressed = false;
-                return;
-            }
             if (onSortClick != null)
             {
                 onSortClick();
             }
         }
 
-        private void Update()
+        protected override void OnLongPress()
         {
-            if (_pressStartTime != -1f && Time.time - _pressStartTime >= LongPressTime)
+            _longState = _longState == enSpinLongState.SortStatus ? enSpinLongState.LongStatus : enSpinLongState.SortStatus;
+            ChangeState(_state);
+            if (onLongClick != null)
             {
-                _pressStartTime = -1f;
-                _longPressed = true;
-                _longState = _longState == enSpinLongState.SortStatus ? enSpinLongState.LongStatus : enSpinLongState.SortStatus;
-                ChangeState(_state);
-                if (onLongClick != null)
-                {
-                    onLongClick(_longState);
-                }
+                onLongClick(_longState);
             }
         }
     }

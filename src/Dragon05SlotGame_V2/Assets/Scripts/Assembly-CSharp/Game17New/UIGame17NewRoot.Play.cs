@@ -221,23 +221,15 @@ namespace Game17New
         }
 
         /// <summary>
-        /// 按进房应答摆好桌子; 还没进游戏 17 的房间 (老虎机大厅刚打开本页) 时先进房:
-        /// 大厅先收起本页回到游戏列表, 进房应答再打开本页
+        /// 按进房应答摆好桌子; 还没进游戏 17 的房间 (老虎机大厅刚打开本页) 时先进房, 进房应答再打开本页
         /// </summary>
         private void jte()
         {
-            string gameId = jsp().ToString();
-            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
-            if (MainRoot.GetCurGameState() != "CStateGame" || enterBody == null || enterBody.gameid != gameId)
+            if (!LMMonoSingleton<LobbyManager>.GetInstance().EnterSlotGameRoom(jsp().ToString(), GameFunc.enFunc_FiveDragonNew, MLPanelMgr.Game17New))
             {
-                if (UIRoomSlotMachine.GetInstance() != null)
-                {
-                    UIRoomSlotMachine.GetInstance().ReturnToGameList();
-                }
-                LobbyManager.AddGameRootPage(gameId, MLPanelMgr.Game17New);
-                LMMonoSingleton<LobbyManager>.GetInstance().SendRoomEnter(gameId, string.Empty, 0L);
                 return;
             }
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             Dragons5Proto.TableInfo tableInfo = JsonUtility.FromJson<Dragons5Proto.TableInfo>(enterBody.roomInfo.fixRoomPrivate);
             jsm(tableInfo.logicSeq);
             _iBetAray = tableInfo.betList;
@@ -246,36 +238,19 @@ namespace Game17New
             {
                 _iLineCount = tableInfo.iLineCount;
             }
-            string myId = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
-            _bIsMyPlayNow = false;
-            if (enterBody.memberlist != null)
+            ClientProto.RoomMember me = LMMonoSingleton<LobbyManager>.GetInstance().GetSelfMember();
+            _bIsMyPlayNow = me != null;
+            if (me != null)
             {
-                foreach (ClientProto.RoomMember member in enterBody.memberlist)
-                {
-                    if (member.id == myId)
-                    {
-                        _bIsMyPlayNow = true;
-                        m_PlayerInfoScp.SetPlayer(member.name, member.coin);
-                    }
-                }
+                m_PlayerInfoScp.SetPlayer(me.name, me.coin);
             }
             m_GameTextScp.SetGameRoomIdText(enterBody.roomid);
-            jwm();
+            UIGame17Root.ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, jsx());
             m_GameButtonScp.InitBetMenuScores(_iBetAray);
             jva(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, true);
             _bTableReady = true;
             juk((PlayerStates)tableInfo.playerState, tableInfo.sceneJson);
             jwb(true);
-        }
-
-        // 押注显示: 每线押注, 总押注
-        private void jwm()
-        {
-            long totalBet = Convert.ToInt64(_iBetCount * _iLineCount * jsx());
-            m_GameTextScp.SetGameOneBetText(_iBetCount, totalBet);
-            m_GameTextScp.SetGameTotalBetText(totalBet);
-            m_GameTextScp.SetLineCountText(_iLineCount);
-            m_PlayerInfoScp.SetTotalBet(totalBet);
         }
 
         private void juj(GameStates state)
@@ -410,7 +385,7 @@ namespace Game17New
         {
             _fLocalResendOrRecetStartTime = -1f;
             _iBetCount = changeBet.bet / 10f;
-            jwm();
+            UIGame17Root.ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, jsx());
             m_GameButtonScp.CloseBetMenu();
         }
 
@@ -493,17 +468,7 @@ namespace Game17New
         // 服务器的 15 个图案 (按列) 排成 5 列
         private int[][] jum(int[] lineBlock)
         {
-            int[][] lines = new int[5][];
-            for (int x = 0; x < lines.Length; x++)
-            {
-                lines[x] = new int[3];
-                for (int y = 0; y < 3; y++)
-                {
-                    int index = x * 3 + y;
-                    lines[x][y] = lineBlock != null && index < lineBlock.Length ? lineBlock[index] : 0;
-                }
-            }
-            return lines;
+            return UIGame17Root.jal(lineBlock);
         }
 
         // 转完: 赢分

@@ -1,13 +1,9 @@
-using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-
 namespace Game19
 {
     /// <summary>
     /// 超级龙的 Spin 按钮: 点一下开始 (转动中停轴, 结算中跳过), 长按切换连续转
     /// </summary>
-    internal sealed class UIGame19SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+    internal sealed class UIGame19SpinButton : SlotSpinButton
     {
         internal enum ClickType
         {
@@ -23,21 +19,9 @@ namespace Game19
             CanNotClick,
         }
 
-        // 长按多久算长按 (秒)
-        private const float LongPressTime = 1f;
-
-        [SerializeField]
-        private Text m_TopDesText;
-        [SerializeField]
-        private Text m_BotDesText;
-        [SerializeField]
-        private Image m_ButtonMaskImage;
-
         private UIGame19Root _root;
         private SpinButtonStatus _status = SpinButtonStatus.Defalut;
         private ClickType _clickType = ClickType.SortStatus;
-        private float _pressStartTime = -1f;
-        private bool _longPressed;
 
         internal void Init(UIGame19Root root)
         {
@@ -74,56 +58,34 @@ namespace Game19
             RefreshView();
         }
 
-        public void OnPointerDown(PointerEventData eventData)
+        protected override bool CanPress()
         {
-            if (_status != SpinButtonStatus.CanNotClick)
-            {
-                _pressStartTime = Time.time;
-                _longPressed = false;
-            }
+            return _status != SpinButtonStatus.CanNotClick;
         }
 
-        public void OnPointerUp(PointerEventData eventData)
+        protected override void OnShortClick()
         {
-            _pressStartTime = -1f;
-            if (_longPressed)
-            {
-                _longPressed = false;
-                return;
-            }
             if (_root != null && (_clickType != ClickType.LongStatus || _status != SpinButtonStatus.Defalut))
             {
                 _root.ControlMainGame();
             }
         }
 
-        private void Update()
+        protected override void OnLongPress()
         {
-            if (_pressStartTime != -1f && Time.time - _pressStartTime >= LongPressTime)
+            if (_root != null)
             {
-                _pressStartTime = -1f;
-                _longPressed = true;
-                if (_root != null)
-                {
-                    _root.OnClickButton(_clickType == ClickType.SortStatus ? ClickType.LongStatus : ClickType.SortStatus);
-                }
+                _root.OnClickButton(_clickType == ClickType.SortStatus ? ClickType.LongStatus : ClickType.SortStatus);
             }
         }
 
         private void RefreshView()
         {
-            LocManager loc = LMMonoSingleton<LocManager>.GetInstance();
             bool stop = _status == SpinButtonStatus.StopScroll || _status == SpinButtonStatus.StopSettlement;
-            m_TopDesText.text = loc.GetString(stop ? LocKey.KEY_EVROLIA_BUTTON_STOP : LocKey.KEY_EVROLIA_BUTTON_SPIN);
-            if (_clickType == ClickType.LongStatus)
-            {
-                m_BotDesText.text = loc.GetString(stop ? LocKey.KEY_EVROLIA_BUTTON_STOP_LONG : LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
-            }
-            else
-            {
-                m_BotDesText.text = loc.GetString(stop ? LocKey.KEY_EVROLIA_BUTTON_STOP_SORT : LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
-            }
-            m_ButtonMaskImage.enabled = _status == SpinButtonStatus.CanNotClick;
+            LocKey bottomKey = _clickType == ClickType.LongStatus
+                ? (stop ? LocKey.KEY_EVROLIA_BUTTON_STOP_LONG : LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG)
+                : (stop ? LocKey.KEY_EVROLIA_BUTTON_STOP_SORT : LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
+            ShowState(stop, bottomKey, _status == SpinButtonStatus.CanNotClick);
         }
     }
 }

@@ -1,39 +1,20 @@
 using ClientProto;
-using UnityEngine;
-using UnityEngine.UI;
 
 namespace Game14
 {
     /// <summary>
     /// 牌桌上点头像看到的玩家资料: 头像, 名字, 桌上的筹码
     /// </summary>
-    public class Game14ProfilePage : MonoBehaviour
+    public class Game14ProfilePage : UIPlayerProfilePage
     {
-        [SerializeField]
-        private Image mHeadImage;
-        [SerializeField]
-        private Text mNameText;
-        [SerializeField]
-        private Text mCoinText;
-        [SerializeField]
-        private Button mCloseButton;
-
-        private void Start()
+        protected override string PageKey
         {
-            mCloseButton.onClick.AddListener(OnCloseClick);
+            get { return MLPanelMgr.Game14Profile; }
         }
 
         public void assembleData(RoomMember member, int type)
         {
-            mHeadImage.sprite = HeadIconUtil.GetHeadIcon(int.Parse(member.icon));
-            mNameText.text = member.name;
-            mCoinText.text = MoneyUtil.FormatMoney(member.jetton);
-        }
-
-        private void OnCloseClick()
-        {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.CloseClick);
-            MLPanelMgr.Close(MLPanelMgr.Game14Profile);
+            Show(member.icon, member.name, member.jetton);
         }
     }
 }

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Joker Poker (30) 的机台列表: 每行一台 (UIRoomFivePageItem), 按服务器的列表 (子命令 100) 排出
 /// </summary>
-public class UIRoomFivePage : MonoBehaviour
+public class UIRoomFivePage : UIMachineListPage
 {
     public const string GameId = "30";
 
@@ -29,13 +28,7 @@ public class UIRoomFivePage : MonoBehaviour
     }
 
     [SerializeField]
-    private Transform mContent;
-
-    [SerializeField]
     private UIRoomFivePageItem mItemPrefab;
-
-    [SerializeField]
-    private Button mBackButton;
 
     private static List<RoomItem> mRoomItems = new List<RoomItem>();
 
@@ -47,38 +40,22 @@ public class UIRoomFivePage : MonoBehaviour
         return mRoomItems.Find(item => item.RoomId == roomId);
     }
 
-    private void OnEnable()
+    protected override string ListGameId()
     {
-        mBackButton.onClick.AddListener(OnBackClick);
-        WsNetMgr.RegisterLogicTypeResponseListener(GameId, LobbyManager.SUBS_QUERY_ROOMLIST, OnRoomList);
-        LobbyManager.GetInstance().QueryGameRoomList(GameId, (int)RoomType.enRoomType_Smallest);
+        return GameId;
     }
 
-    private void OnDisable()
+    protected override void ShowRooms(string privatedata)
     {
-        mBackButton.onClick.RemoveListener(OnBackClick);
-        WsNetMgr.UnRegisterLogicTypeResponseListener(GameId, LobbyManager.SUBS_QUERY_ROOMLIST, OnRoomList);
-    }
-
-    private void OnRoomList(ShadowInfo info)
-    {
-        ClientProto.SC_CMD_GAME_MESSAGE msg = info.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-        JokerPokerProto.SC_SUBS_QUERY_ROOMLIST list = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
-        foreach (Transform child in mContent)
-        {
-            Destroy(child.gameObject);
-        }
+        JokerPokerProto.SC_SUBS_QUERY_ROOMLIST list = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOMLIST>(privatedata);
         mRoomItems = new List<RoomItem>(list.roomList ?? new RoomItem[0]);
         foreach (RoomItem item in mRoomItems)
         {
-            UIRoomFivePageItem row = Instantiate(mItemPrefab, mContent);
-            row.name = item.RoomId.ToString();
-            row.gameObject.SetActive(true);
-            row.InitItem(int.Parse(GameId), item);
+            AddRow(mItemPrefab, item.RoomId).InitItem(int.Parse(GameId), item);
         }
     }
 
-    private void OnBackClick()
+    protected override void OnBackClick()
     {
         SoundManager.GetInstance().PlaySound(SoundDefine.CloseClick);
         MLPanelMgr.Close(MLPanelMgr.RoomFive);
