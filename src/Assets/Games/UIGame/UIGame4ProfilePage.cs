@@ -18,10 +18,15 @@ public class UIGame4ProfilePage : UIPlayerProfilePage
     }
 
     /// <summary>
-    /// 座位上的别人
+    /// 座位上的别人 (空座位没有人: 不开)
     /// </summary>
     public void onClickPlayer(ClientProto.RoomMember member)
     {
+        if (member == null)
+        {
+            MLPanelMgr.Close(PageKey);
+            return;
+        }
         Show(member.icon, member.name, member.jetton);
     }
 }
