@@ -207,6 +207,27 @@ public class GapleTests
     }
 
     [Fact]
+    public void ARefusedTileGoesBackIntoTheRowAndTheNextLegalTileIsPlayed()
+    {
+        using (Harness h = Seated())
+        {
+            StandIn.Drag(Hand + "66", 0, 300);
+            Assert.True(h.RunUntil(() => h.Shows("m_CardTable/m_ContentH/56/child1")));
+            h.Run(0.5f);
+            // 12 and 34 fit neither end 5 nor 6: each goes back to the end of the row
+            StandIn.Drag(Hand + "12", -300, 300);
+            h.Run(1f);
+            StandIn.Drag(Hand + "34", 300, 300);
+            h.Run(1f);
+            Assert.True(h.Shows(Hand + "5  pos=(40, 0)"));
+            Assert.True(h.Shows(Hand + "12  pos=(320, 0)"));
+            Assert.True(h.Shows(Hand + "34  pos=(390, 0)"));
+            StandIn.Drag(Hand + "5", -300, 300);
+            Assert.NotNull(h.Got("side\\\":1,", "card\\\":5,"));
+        }
+    }
+
+    [Fact]
     public void TheResultListsEverySeatCarryOnStaysStandUpLeaves()
     {
         using (Harness h = Seated())

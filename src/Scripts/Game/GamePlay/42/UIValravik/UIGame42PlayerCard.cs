@@ -714,6 +714,7 @@ namespace Valravik
             {
                 m_CardDragAry[i].Hide();
             }
+            ResetCardAry();
         }
 
         /// <summary>
