@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J35 Big Two (game 14): sit down, select and play cards
+// J35 Big Two (game 14): sit down, select and play cards, a chat at its seat
 public class Game14Tests
 {
     // the lobby's Big Two opens its quick seat, whose search enters the table
@@ -154,6 +154,24 @@ public class Game14Tests
             Assert.True(h.Shows("groupBtnS/Text  text=\"UNGROUP\""));
             StandIn.Click("mPlayButton");
             Assert.NotNull(h.Got("\"subcmd\":3,", "{\\\"cards\\\":[3,36,21,54,7]}"));
+        }
+    }
+
+    [Fact]
+    public void AChatFromTheServerShowsAtTheSendersSeatAndNowhereForOneNotSeated()
+    {
+        using (Harness h = AtTheTable())
+        {
+            h.Server.SendToAll("{\"cmd\":110,\"body\":{\"playerId\":\"20002\",\"content\":{\"type\":1,\"tent\":\"Hi all\"}}}");
+            Assert.True(h.RunUntil(() => h.Shows("mPlayers/1/mTalk/mTalkText  text=\"Hi all\"")));
+            h.Server.SendToAll("{\"cmd\":110,\"body\":{\"playerId\":\"20003\",\"content\":{\"type\":3,\"tent\":\"emoj_wink\"}}}");
+            Assert.True(h.RunUntil(() => h.Shows("mPlayers/2/mTalk/mEmojImage")));
+            Assert.False(h.Shows("mPlayers/2/mTalk/mTalkText"));
+            // alice (me) is not seated yet
+            h.Server.SendToAll("{\"cmd\":110,\"body\":{\"playerId\":\"10001\",\"content\":{\"type\":1,\"tent\":\"Hello\"}}}");
+            h.Run(0.5f);
+            Assert.False(h.Shows("Hello"));
+            Assert.False(h.Shows("mPlayers/0/mTalk"));
         }
     }
 

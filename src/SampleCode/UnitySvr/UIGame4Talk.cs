@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 座位上的聊天气泡: 一句话或一个表情, 显示几秒 (Gaple 与多米诺两张牌桌的气泡也是它)
+/// 座位上的聊天气泡: 一句话或一个表情, 显示几秒 (Gaple, 多米诺两张牌桌与大老二的气泡也是它)
 /// </summary>
 public class UIGame4Talk : MonoBehaviour
 {

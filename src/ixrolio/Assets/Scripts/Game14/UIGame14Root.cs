@@ -9,7 +9,7 @@ using NQPlayerMode = PointGame.PlayerMode;
 
 /// <summary>
 /// 大老二 (游戏 14) 的牌桌: 四个座位 (按椅子号), 坐下, 手牌 (CardDataManager 排序, 组合, 提示, 判断能否压过上家),
-/// 滑动选牌 (SelectManager), 出牌, 结算
+/// 滑动选牌 (SelectManager), 出牌, 结算, 房间里的聊天
 /// </summary>
 public class UIGame14Root : GameRoot<UIGame14Root>
 {
@@ -69,6 +69,8 @@ public class UIGame14Root : GameRoot<UIGame14Root>
     private Button mPlayButton;
     [SerializeField]
     private Button mPassButton;
+    [SerializeField]
+    private Sprite[] mEmojAllSpriteLists;
 
     private CardDataManager mCardData;
     private bool mVertical;
@@ -114,6 +116,7 @@ public class UIGame14Root : GameRoot<UIGame14Root>
     {
         GlobalEventNotify.GetInstance().AddEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
         GlobalEventNotify.GetInstance().AddEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
+        GlobalEventNotify.GetInstance().AddEventListener(EventKey.CHAT, OnChat);
         WsNetMgr.RegisterResponseListener(ProtoIndexes.CS_CMD_ROOM_SITDOWN, RspSitDown);
 
         mSortButton.onClick.AddListener(OnSortClick);
@@ -157,6 +160,7 @@ public class UIGame14Root : GameRoot<UIGame14Root>
         {
             GlobalEventNotify.GetInstance().RemoveEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
             GlobalEventNotify.GetInstance().RemoveEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
+            GlobalEventNotify.GetInstance().RemoveEventListener(EventKey.CHAT, OnChat);
         }
         WsNetMgr.UnRegisterResponseListener(ProtoIndexes.CS_CMD_ROOM_SITDOWN, RspSitDown);
     }
@@ -251,6 +255,19 @@ public class UIGame14Root : GameRoot<UIGame14Root>
     private void OnRoomEnter(int eventId, object data)
     {
         InitTable(LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody());
+    }
+
+    // 房间里的聊天: 说话人座位上的气泡
+    private void OnChat(int eventId, object data)
+    {
+        SC_CMD_CHAT chat = (SC_CMD_CHAT)data;
+        foreach (UIGame14Player player in mPlayers)
+        {
+            if (player.isHavePop && player.GetID() == chat.body.playerId)
+            {
+                player.showTalk(chat.body.content.type == LobbyManager.CHAT_TYPE_EMOJ, chat.body.content.tent, mEmojAllSpriteLists);
+            }
+        }
     }
 
     public Transform GetPlayerPositionBySelfPosition(int selfPosition)
