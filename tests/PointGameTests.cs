@@ -14,13 +14,13 @@ public class PointGameTests
         return h;
     }
 
-    private static void SitDown(Harness h)
+    private static void SitDown(Harness h, int seat = 0, int chair = 0)
     {
-        StandIn.Click("m_PlayerInfoItems/0/m_ClickInUIRootGo");
-        Assert.NotNull(h.Got("{\"cmd\":87,", "\"sitNum\":0"));
+        StandIn.Click("m_PlayerInfoItems/" + seat + "/m_ClickInUIRootGo");
+        Assert.NotNull(h.Got("{\"cmd\":87,", "\"sitNum\":" + chair));
         h.Run(0.1f);
         StandIn.Click("UIGame42TakeCoinPage/mBuyBtn");
-        Assert.NotNull(h.Got("{\"cmd\":72,", "\"chair\":0,", "\"roomid\":\"101\""));
+        Assert.NotNull(h.Got("{\"cmd\":72,", "\"chair\":" + chair + ",", "\"roomid\":\"101\""));
         Assert.True(h.RunUntil(() => h.Shows("mUserBar/mCallButton")));
     }
 
@@ -69,6 +69,24 @@ public class PointGameTests
             Assert.True(h.Shows("m_CardItems/1/m_CardTexts/3  text=\"6|6\""));
             Assert.True(h.RunUntil(() => h.Shows("PlayerInfo_0 (0)/mUIGame4PlayerPokerGame/mResultText  text=\"+2,000\"")));
             Assert.Equal(82000, LoginManager.GetInstance().GetAccountBaseInfo().coin);
+        }
+    }
+
+    [Fact]
+    public void SittingAtAnotherChairPutsMeInTheFrontSeatOfThe3DTable()
+    {
+        using (Harness h = InVipRoom())
+        {
+            // the empty seat 4 is chair 3; once I sit there the table turns: I am in front, bob's chair 1 is seat 4
+            SitDown(h, 4, 3);
+            Assert.True(h.Shows("m_PlayerInfoItems/0/m_NameText  text=\"alice\""));
+            Assert.True(h.Shows("m_PlayerInfoItems/4/m_NameText  text=\"bob\""));
+            Assert.True(h.Shows("m_CardItems/0/m_CardTexts/2  text=\"5|6\""));
+            StandIn.Click("m_CardItems/0/m_CardClick");
+            StandIn.Click("m_CardItems/0/m_CardClick");
+            Assert.NotNull(h.Got("\"cmd\":6,\"subcmd\":16,"));
+            h.Server.SendToAll(Game5Tests.Game5Message(3, "{'logicSeq':3,'iCharId':1,'leftTime':2000,'totalTime':2000}"));
+            Assert.True(h.RunUntil(() => h.Shows("m_PlayerInfoItems/4/m_HeadMaskScp")));
         }
     }
 

@@ -250,7 +250,7 @@ public partial class RootForPointGame
         }
 
         m_3DController.Init(CurRoomPlayerCount);
-        m_3DController.InitPlayerInfo(firstChair);
+        m_3DController.InitPlayerInfo((CurRoomPlayerCount - firstChair) % CurRoomPlayerCount);
         for (int chair = 0; chair < CurRoomPlayerCount; chair++)
         {
             RoomMember member = GetMember(body, chair);
