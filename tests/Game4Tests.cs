@@ -99,6 +99,20 @@ public class Game4Tests
     }
 
     [Fact]
+    public void TheSeatWhoseTurnItIsCountsDownUntilItBets()
+    {
+        using (Harness h = AtTable())
+        {
+            const string Cid = "mGame4PlayerArray/4/mUIGame4PlayerPokerWatch/";
+            Push(h, 4, "{\"logicSeq\":1,\"chair\":3,\"bShowCheck\":true,\"leftTime\":20,\"totalTime\":20}");
+            Assert.True(h.RunUntil(() => h.Shows(Cid + "mTimeCutdown/mTimeText  text=\"20\"")));
+            Assert.True(h.RunUntil(() => h.Shows(Cid + "mTimeCutdown/mTimeText  text=\"19\""), 2f));
+            Push(h, 3, "{\"logicSeq\":2,\"chair\":3,\"nickName\":\"cid\",\"betType\":2,\"leftJetton\":12000}");
+            Assert.True(h.RunUntil(() => !h.Shows(Cid + "mTimeCutdown")));
+        }
+    }
+
+    [Fact]
     public void EscapeAsksAndLeavingReturnsToTheLobby()
     {
         using (Harness h = AtTable())

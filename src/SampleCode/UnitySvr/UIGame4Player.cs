@@ -1337,6 +1337,25 @@ public class UIGame4Player : MonoBehaviour
         }
     }
 
+    //手牌倒计时
+    public void CountdownHandCard(int leftTime, int totalTime)
+    {
+        if (mMode == Game4PlayerMode.enPlayerMode_Game)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.countdownHandCard(leftTime, totalTime);
+            }
+        }
+        else if (mMode == Game4PlayerMode.enPlayerMode_Watch)
+        {
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.countdownHandCard(leftTime, totalTime);
+            }
+        }
+    }
+
     public void StopCountDown()
     {
         if (mMode == Game4PlayerMode.enPlayerMode_Game)
