@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J22 domino (2D table): room list, a chat at its seat, sit down, dealt dominoes, peek, meld and pot results
+// J22 domino (2D table): room list, a chat at its seat, sit down, dealt dominoes, peek, bets, meld and pot results, leaving
 public class Game5Tests
 {
     /// <summary>A game-5 message as the server pushes it; ' stands for " in the privatedata.</summary>
@@ -78,6 +78,43 @@ public class Game5Tests
             Assert.True(h.Shows("PlayerInfo_0 (1)/mUIGame4PlayerPokerGame/mCardImages/3  sprite=domino_3_3"));
             Assert.Equal(80900, LoginManager.GetInstance().GetAccountBaseInfo().coin);
             Assert.Equal(2, UIGame5Root.GetInstance().LogicSeq);
+        }
+    }
+
+    [Fact]
+    public void OnMyTurnTheBarSendsTheBetEachBetShowsAtItsSeatAndTheBackPageLeavesForTheLobby()
+    {
+        using (Harness h = new Harness("domino.json"))
+        {
+            h.LogIn();
+            h.Run(0.3f);
+            EnterRoom(h, 0, "1");
+            Assert.True(h.RunUntil(() => h.Shows("PlayerInfo_0 (0)/mSitdownRootObj")));
+            StandIn.Click("PlayerInfo_0 (0)/mSitdownButton");
+            h.Run(0.1f);
+            StandIn.Click("UIGame42TakeCoinPage/mBuyBtn");
+            // after the deal it is my turn: my seat marked, the bar holds what the notice allows
+            string mine = "PlayerInfo_0 (0)/mUIGame4PlayerPokerGame/";
+            Assert.True(h.RunUntil(() => h.Shows("UIGame5Root/mUserBar/mRaiseButton")));
+            Assert.True(h.Shows(mine + "mTipText"));
+            Assert.False(h.Shows("mUserBar/mCheckButton"));
+            h.Server.SendToAll(Game5Message(4, "{'logicSeq':3,'iCharId':3,'betType':1,'betJetton':0,'leftJetton':35000}"));
+            Assert.True(h.RunUntil(() => h.Shows("PlayerInfo_0 (3)/mUIGame4PlayerPokerGame/mFoldObj")));
+
+            // raising sends sub 4 as the 3D table does; my bet and chips left show, the round's end closes the bar
+            StandIn.Click("mUserBar/mRaiseButton");
+            Assert.NotNull(h.Got("\"cmd\":6,\"subcmd\":4,", "betType\\\":8,", "betJetton\\\":2000"));
+            Assert.True(h.RunUntil(() => h.Shows(mine + "mCardTypeText  text=\"Twin Series\"")));
+            Assert.True(h.Shows(mine + "mBetText  text=\"2,000\""));
+            Assert.True(h.Shows(mine + "mCoinText  text=\"19,000\""));
+            Assert.False(h.Shows("mUserBar") || h.Shows(mine + "mTipText"));
+
+            StandIn.Click("UIGame5Root/mBackButton");
+            Assert.True(h.RunUntil(() => h.Shows("UIPointBackPage/mBackLobbyButton")));
+            StandIn.Click("UIPointBackPage/mBackLobbyButton");
+            Assert.NotNull(h.Got("{\"cmd\":32}"));
+            Assert.True(h.RunUntil(() => h.State == "CStateHome" && h.Shows("mLoopView/5/mNameText")));
+            Assert.False(MLPanelMgr.IsOpen(MLPanelMgr.Game5));
         }
     }
 

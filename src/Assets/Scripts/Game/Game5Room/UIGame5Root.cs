@@ -3,9 +3,10 @@ using ClientProto;
 using DominoProto;
 using Game5;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// 多米诺 (游戏 5) 的 2D 牌桌: 进房应答的座位, 发牌, 比牌结果, 房间里的聊天
+/// 多米诺 (游戏 5) 的 2D 牌桌: 进房应答的座位, 发牌, 下注, 比牌结果, 房间里的聊天, 返回页
 /// </summary>
 public class UIGame5Root : GameRoot<UIGame5Root>
 {
@@ -21,6 +22,11 @@ public class UIGame5Root : GameRoot<UIGame5Root>
     private GameObject[] mSevenPlayerPosition;
     [SerializeField]
     private Sprite[] mEmojAllSpriteLists;
+    // 轮到自己时的下注条: 按钮在它下面 (同 3D 牌桌)
+    [SerializeField]
+    private GameObject mUserBar;
+    [SerializeField]
+    private Button mBackButton;
 
     // 点了哪个座位 (UIGame5Player 按名字写入)
     public int mCurSitNum = -1;
@@ -28,6 +34,42 @@ public class UIGame5Root : GameRoot<UIGame5Root>
     private List<UIGame5Player> mGamePlayerList = new List<UIGame5Player>();
     private int mRoomCount;
     private long mMinGold;
+    private Button mFoldButton;
+    private Button mCheckButton;
+    private Button mCallButton;
+    private Button mRaiseButton;
+    private Button mAllinButton;
+    private SC_SUBS_NOTICE_BET mCurNotice;
+
+    protected override void Awake()
+    {
+        base.Awake();
+        mFoldButton = mUserBar.transform.Find("mFoldButton").GetComponent<Button>();
+        mCheckButton = mUserBar.transform.Find("mCheckButton").GetComponent<Button>();
+        mCallButton = mUserBar.transform.Find("mCallButton").GetComponent<Button>();
+        mRaiseButton = mUserBar.transform.Find("mRaiseButton").GetComponent<Button>();
+        mAllinButton = mUserBar.transform.Find("mAllinButton").GetComponent<Button>();
+    }
+
+    private void OnEnable()
+    {
+        mFoldButton.onClick.AddListener(OnFoldClick);
+        mCheckButton.onClick.AddListener(OnCheckClick);
+        mCallButton.onClick.AddListener(OnCallClick);
+        mRaiseButton.onClick.AddListener(OnRaiseClick);
+        mAllinButton.onClick.AddListener(OnAllinClick);
+        mBackButton.onClick.AddListener(OnBackClick);
+    }
+
+    private void OnDisable()
+    {
+        mFoldButton.onClick.RemoveListener(OnFoldClick);
+        mCheckButton.onClick.RemoveListener(OnCheckClick);
+        mCallButton.onClick.RemoveListener(OnCallClick);
+        mRaiseButton.onClick.RemoveListener(OnRaiseClick);
+        mAllinButton.onClick.RemoveListener(OnAllinClick);
+        mBackButton.onClick.RemoveListener(OnBackClick);
+    }
 
     private void Start()
     {
@@ -38,6 +80,7 @@ public class UIGame5Root : GameRoot<UIGame5Root>
         GlobalEventNotify.GetInstance().AddEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
         GlobalEventNotify.GetInstance().AddEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
         GlobalEventNotify.GetInstance().AddEventListener(EventKey.CHAT, OnChat);
+        mUserBar.SetActive(false);
         UpdateRoom();
     }
 
@@ -155,6 +198,14 @@ public class UIGame5Root : GameRoot<UIGame5Root>
         {
             OnSendHandCard((SC_SUBS_SEND_HAND_CARD)msg.data);
         }
+        else if (msg.data is SC_SUBS_NOTICE_BET)
+        {
+            OnNoticeBet((SC_SUBS_NOTICE_BET)msg.data);
+        }
+        else if (msg.data is SC_SUBS_SEND_BET)
+        {
+            OnSendBet((SC_SUBS_SEND_BET)msg.data);
+        }
         else if (msg.data is SC_SUBS_COMP_CARDS_RES)
         {
             OnCompCardsRes((SC_SUBS_COMP_CARDS_RES)msg.data);
@@ -162,7 +213,7 @@ public class UIGame5Root : GameRoot<UIGame5Root>
     }
 
     /// <summary>
-    /// 发牌: 自己的牌正面, 别人的牌背面
+    /// 发牌: 自己的牌正面, 别人的牌背面; 上一局的下注收起
     /// </summary>
     private void OnSendHandCard(SC_SUBS_SEND_HAND_CARD msg)
     {
@@ -174,17 +225,72 @@ public class UIGame5Root : GameRoot<UIGame5Root>
             if (player != null)
             {
                 player.SetPlayerPlay(true);
+                player.SetMyJettonState(default(UIGame5PlayerChip.JettonState));
+                player.SetStartTurnChip();
                 player.SetPokerData(chair == myChair ? msg.cards : UIGame5PlayerPoker.HiddenCards(msg.cards.Length), false);
             }
         }
     }
 
     /// <summary>
-    /// 比牌: 每个彩池的输赢, 每个座位的牌和牌型
+    /// 轮到某座位: 座位上的计时; 轮到自己时显示下注条, 只有通知允许的按钮
+    /// </summary>
+    private void OnNoticeBet(SC_SUBS_NOTICE_BET notice)
+    {
+        LogicSeq = notice.logicSeq;
+        mCurNotice = notice;
+        foreach (UIGame5Player player in mGamePlayerList)
+        {
+            if (player.gameObject.activeSelf && player.ChairID == notice.iCharId)
+            {
+                player.FireHoseReal();
+            }
+            else
+            {
+                player.StopHoseListener();
+            }
+        }
+        mUserBar.SetActive(notice.iCharId == LobbyManager.GetInstance().GetMyChairID());
+        mCheckButton.gameObject.SetActive(notice.bShowCheck);
+        mCallButton.gameObject.SetActive(notice.callValue > 0);
+        mRaiseButton.gameObject.SetActive(notice.bShowBet && notice.callValue > 0);
+        mAllinButton.gameObject.SetActive(notice.iAllInVal > 0);
+    }
+
+    /// <summary>
+    /// 某座位下注: 座位上的本轮下注和剩下的筹码, 弃牌
+    /// </summary>
+    private void OnSendBet(SC_SUBS_SEND_BET bet)
+    {
+        LogicSeq = bet.logicSeq;
+        UIGame5Player player = GetPlayer(bet.iCharId);
+        if (player != null)
+        {
+            player.StopHoseListener();
+            player.UpdateTurnChipData((TPBetState)bet.betType, bet.betJetton);
+            player.SetTurnChipData(bet.leftJetton + bet.betJetton, bet.betJetton, bet.leftJetton);
+            if (bet.betType == (int)TPBetState.enTPBetState_FOLD)
+            {
+                player.ShowFold();
+            }
+        }
+        if (bet.iCharId == LobbyManager.GetInstance().GetMyChairID())
+        {
+            mUserBar.SetActive(false);
+        }
+    }
+
+    /// <summary>
+    /// 比牌: 下注结束, 每个彩池的输赢, 每个座位的牌和牌型
     /// </summary>
     private void OnCompCardsRes(SC_SUBS_COMP_CARDS_RES res)
     {
         LogicSeq = res.logicSeq;
+        mUserBar.SetActive(false);
+        foreach (UIGame5Player player in mGamePlayerList)
+        {
+            player.StopHoseListener();
+        }
         foreach (PotCmpRes pot in res.GameResult)
         {
             foreach (CmpPlayer cmp in pot.CmpPlayerList)
@@ -209,5 +315,52 @@ public class UIGame5Root : GameRoot<UIGame5Root>
                 LoginManager.GetInstance().SetTwoCoin(cmp.allPacketJetton);
             }
         }
+    }
+
+    #region 下注 (同 3D 牌桌: 子命令 4)
+
+    private void SendBet(TPBetState betType, long betJetton)
+    {
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
+        CS_SUBS_SEND_BET bet = new CS_SUBS_SEND_BET();
+        bet.betType = (int)betType;
+        bet.betJetton = betJetton;
+        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, LobbyManager.GetInstance().GetRoomEnterBody().gameid, (int)enRobotCommand.SEND_BET, JsonUtility.ToJson(bet));
+        mUserBar.SetActive(false);
+    }
+
+    private void OnFoldClick()
+    {
+        SendBet(TPBetState.enTPBetState_FOLD, 0);
+    }
+
+    private void OnCheckClick()
+    {
+        SendBet(TPBetState.enTPBetState_CHECK, 0);
+    }
+
+    private void OnCallClick()
+    {
+        SendBet(TPBetState.enTPBetState_CALL, mCurNotice.callValue);
+    }
+
+    // 加注: 跟注的两倍 (通知里没有加注额)
+    private void OnRaiseClick()
+    {
+        SendBet(TPBetState.enTPBetState_RAISE, mCurNotice.callValue * 2);
+    }
+
+    private void OnAllinClick()
+    {
+        SendBet(TPBetState.enTPBetState_ALLIN, mCurNotice.iAllInVal);
+    }
+
+    #endregion
+
+    // 返回页 (同 3D 牌桌): 回大厅 (cmd 32) 或继续玩
+    private void OnBackClick()
+    {
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
+        MLPanelMgr.Show(MLPanelMgr.PointBack, false).GetComponent<PointGame.UIPointBackPage>().InitPage();
     }
 }
