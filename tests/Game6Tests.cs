@@ -170,7 +170,7 @@ public class Game6Tests
         }
     }
 
-    // J28: the full-house button opens the FUL page; confirming sends the choice and the reply shows it
+    // J28: the full-house button opens the FUL page with the card marked; confirming sends the choice and the reply shows it
     [Fact]
     public void FulPageSendsTheChosenCardAndTheReplyUpdatesThePayTable()
     {
@@ -180,11 +180,15 @@ public class Game6Tests
             StandIn.Click("mUserBar/mFullHouseBtn");
             Assert.True(MLPanelMgr.IsOpen(MLPanelMgr.Game6EditFul));
             h.Run(0.1f);
+            Assert.True(h.Shows("UIGame6EditFULPage/mSelectButton/1  sprite=mSelectSp"));
             StandIn.Click("UIGame6EditFULPage/mSelectButton/12");
             StandIn.Click("UIGame6EditFULPage/mConfirmButton");
             Assert.NotNull(h.Got("\"subcmd\":3,", "card\\\":12"));
             Assert.True(h.RunUntil(() => h.Shows("mGameChips/mTFFULText  text=\"FUL Q\"")));
             Assert.False(MLPanelMgr.IsOpen(MLPanelMgr.Game6EditFul));
+            StandIn.Click("mUserBar/mFullHouseBtn");
+            h.Run(0.1f);
+            Assert.True(h.Shows("UIGame6EditFULPage/mSelectButton/12  sprite=mSelectSp"));
         }
     }
 
