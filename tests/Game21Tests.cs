@@ -87,6 +87,29 @@ public class Game21Tests
         }
     }
 
+    // auto stopped in the pause between two auto spins leaves Spin clickable
+    [Fact]
+    public void AutoStoppedBetweenTwoSpinsLeavesSpinClickable()
+    {
+        using (Harness h = new Harness("birdsparty.json"))
+        {
+            EnterBirdsParty(h);
+            StandIn.Press(Root + "m_SpinButtonScp");
+            h.Run(1.2f);
+            StandIn.Release(Root + "m_SpinButtonScp");
+            Assert.True(h.RunUntil(() => Spins(h, 1) == 2, 20f));
+            // the spin takes about 1.9 s; the long press, 1 s after the press, falls in the pause that follows
+            h.Run(1.3f);
+            StandIn.Press(Root + "m_SpinButtonScp");
+            h.Run(1.2f);
+            StandIn.Release(Root + "m_SpinButtonScp");
+            h.Run(2f);
+            Assert.Equal(2, Spins(h, 1));
+            StandIn.Click(Root + "m_SpinButtonScp");
+            Assert.True(h.RunUntil(() => Spins(h, 1) == 3));
+        }
+    }
+
     [Fact]
     public void FreeGamePlaysItsSpinsShowsItsWinAndCannotBeLeft()
     {

@@ -1170,6 +1170,11 @@ namespace Game21
                 {
                     SendMsgGameStart();
                 }
+                else
+                {
+                    m_SpinButtonScp.ChangeState(UIGame21SpinButton.enSpinState.Defalut);
+                    m_SpinButtonScpV.ChangeState(UIGame21SpinButton.enSpinState.Defalut);
+                }
             }
         }
 
