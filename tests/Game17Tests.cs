@@ -113,6 +113,23 @@ public class Game17Tests
         }
     }
 
+    // J36: the player's win shows when the reels have stopped, as the game's total win does
+    [Fact]
+    public void PlayersWinShowsWhenTheReelsHaveStopped()
+    {
+        using (Harness h = new Harness("fivedragons.json"))
+        {
+            EnterFiveDragons(h);
+            StandIn.Click(Buttons + "m_SpinButton");
+            // the answer is in (the bet is off the balance) and the reels turn
+            Assert.True(h.RunUntil(() => h.Shows("UIGame17Root/m_PlayerInfoScp/m_CoinText  text=\"499,970\"")));
+            Assert.True(h.Shows("UIGame17Root/m_ScrollWhirlScp/m_SymbolTexts/0  text=\"\""));
+            Assert.True(h.Shows("UIGame17Root/m_PlayerInfoScp/m_TotalWinText  text=\"\""));
+            Assert.True(h.RunUntil(() => h.Shows("UIGame17Root/m_GameTextScp/m_GameTotalWinText  text=\"150\"")));
+            Assert.True(h.Shows("UIGame17Root/m_PlayerInfoScp/m_TotalWinText  text=\"150\""));
+        }
+    }
+
     [Fact]
     public void AutoAndHoldingSpinKeepSpinningUntilStopped()
     {
@@ -251,7 +268,11 @@ public class Game17Tests
             StandIn.Click(NewButtons + "m_TurboH");
             StandIn.Click(NewButtons + "m_SpinButtonH");
             Assert.NotNull(h.Got("\"subcmd\":3,"));
+            // J39: the player's win waits for the reels, as the game's total win does
+            Assert.True(h.RunUntil(() => h.Shows("UIGame17NewRoot/m_PlayerInfoScp/m_CoinText  text=\"499,970\"")));
+            Assert.True(h.Shows("UIGame17NewRoot/m_PlayerInfoScp/m_TotalWinText  text=\"\""));
             Assert.True(h.RunUntil(() => h.Shows("UIGame17NewRoot/m_PlayerInfoScp/m_TotalWinText  text=\"150\"")));
+            Assert.True(h.Shows("UIGame17NewRoot/m_GameTextScp/m_GameTotalWinText  text=\"150\""));
             Assert.True(h.RunUntil(() => h.Shows(NewButtons + "m_GambleButtonH")));
             StandIn.Click(NewButtons + "m_BetCutButtonH");
             Assert.NotNull(h.Got("\"subcmd\":10,", "{\\\"bet\\\":100}"));

@@ -300,7 +300,6 @@ namespace Evrolia
             }
             m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * iyv()));
             m_PlayerInfoScp.SetCoin(gameStart.curJetton - gameStart.iTotalWinScore);
-            m_PlayerInfoScp.SetTotalWin(gameStart.iTotalWinScore);
             if (!_bIsFreeGameWill && !_bIsJackpotWIll)
             {
                 m_PlayerInfoScp.AddPendingWin(gameStart.iTotalWinScore);

@@ -35,6 +35,7 @@ namespace Evrolia
 			long lCommonTotalWin = totalWin;
 			long lJackpotPool = jackpotScore;
 			m_GameTextScp.SetGameTotalWinText(Game17Const.ToLongValue(lCommonTotalWin / iyv()), 0f, false);
+			m_PlayerInfoScp.SetTotalWin(lCommonTotalWin);
 			iyq(false);
 			if (_curGameStatus == GameStates.enGameState_In_CommonGame)
 			{

@@ -348,7 +348,6 @@ namespace Game17New
             }
             m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * jsx()));
             m_PlayerInfoScp.SetCoin(gameStart.curJetton - gameStart.iTotalWinScore);
-            m_PlayerInfoScp.SetTotalWin(gameStart.iTotalWinScore);
             if (!_bIsFreeGameWill && !_bIsJackpotWIll)
             {
                 m_PlayerInfoScp.AddPendingWin(gameStart.iTotalWinScore);

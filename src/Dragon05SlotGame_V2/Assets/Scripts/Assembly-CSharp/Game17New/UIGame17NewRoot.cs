@@ -369,6 +369,7 @@ namespace Game17New
 			long lResultScore = resultScore;
 			long lActualScore = actualScore;
 			m_GameTextScp.SetGameTotalWinText(Evrolia.Game17Const.ToLongValue(lResultScore / jsx()));
+			m_PlayerInfoScp.SetTotalWin(lResultScore);
 			_bIsWhirlingNow = false;
 			if (_curGameStatus == GameStates.enGameState_In_CommonGame)
 			{
