@@ -34,40 +34,21 @@ public class UIGame5Root : GameRoot<UIGame5Root>
     private List<UIGame5Player> mGamePlayerList = new List<UIGame5Player>();
     private int mRoomCount;
     private long mMinGold;
-    private Button mFoldButton;
-    private Button mCheckButton;
-    private Button mCallButton;
-    private Button mRaiseButton;
-    private Button mAllinButton;
-    private SC_SUBS_NOTICE_BET mCurNotice;
+    private DominoUserBar mUserBarScp;
 
     protected override void Awake()
     {
         base.Awake();
-        mFoldButton = mUserBar.transform.Find("mFoldButton").GetComponent<Button>();
-        mCheckButton = mUserBar.transform.Find("mCheckButton").GetComponent<Button>();
-        mCallButton = mUserBar.transform.Find("mCallButton").GetComponent<Button>();
-        mRaiseButton = mUserBar.transform.Find("mRaiseButton").GetComponent<Button>();
-        mAllinButton = mUserBar.transform.Find("mAllinButton").GetComponent<Button>();
+        mUserBarScp = new DominoUserBar(mUserBar);
     }
 
     private void OnEnable()
     {
-        mFoldButton.onClick.AddListener(OnFoldClick);
-        mCheckButton.onClick.AddListener(OnCheckClick);
-        mCallButton.onClick.AddListener(OnCallClick);
-        mRaiseButton.onClick.AddListener(OnRaiseClick);
-        mAllinButton.onClick.AddListener(OnAllinClick);
         mBackButton.onClick.AddListener(OnBackClick);
     }
 
     private void OnDisable()
     {
-        mFoldButton.onClick.RemoveListener(OnFoldClick);
-        mCheckButton.onClick.RemoveListener(OnCheckClick);
-        mCallButton.onClick.RemoveListener(OnCallClick);
-        mRaiseButton.onClick.RemoveListener(OnRaiseClick);
-        mAllinButton.onClick.RemoveListener(OnAllinClick);
         mBackButton.onClick.RemoveListener(OnBackClick);
     }
 
@@ -238,7 +219,6 @@ public class UIGame5Root : GameRoot<UIGame5Root>
     private void OnNoticeBet(SC_SUBS_NOTICE_BET notice)
     {
         LogicSeq = notice.logicSeq;
-        mCurNotice = notice;
         foreach (UIGame5Player player in mGamePlayerList)
         {
             if (player.gameObject.activeSelf && player.ChairID == notice.iCharId)
@@ -250,11 +230,7 @@ public class UIGame5Root : GameRoot<UIGame5Root>
                 player.StopHoseListener();
             }
         }
-        mUserBar.SetActive(notice.iCharId == LobbyManager.GetInstance().GetMyChairID());
-        mCheckButton.gameObject.SetActive(notice.bShowCheck);
-        mCallButton.gameObject.SetActive(notice.callValue > 0);
-        mRaiseButton.gameObject.SetActive(notice.bShowBet && notice.callValue > 0);
-        mAllinButton.gameObject.SetActive(notice.iAllInVal > 0);
+        mUserBarScp.Show(notice, notice.iCharId == LobbyManager.GetInstance().GetMyChairID());
     }
 
     /// <summary>
@@ -316,46 +292,6 @@ public class UIGame5Root : GameRoot<UIGame5Root>
             }
         }
     }
-
-    #region 下注 (同 3D 牌桌: 子命令 4)
-
-    private void SendBet(TPBetState betType, long betJetton)
-    {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
-        CS_SUBS_SEND_BET bet = new CS_SUBS_SEND_BET();
-        bet.betType = (int)betType;
-        bet.betJetton = betJetton;
-        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, LobbyManager.GetInstance().GetRoomEnterBody().gameid, (int)enRobotCommand.SEND_BET, JsonUtility.ToJson(bet));
-        mUserBar.SetActive(false);
-    }
-
-    private void OnFoldClick()
-    {
-        SendBet(TPBetState.enTPBetState_FOLD, 0);
-    }
-
-    private void OnCheckClick()
-    {
-        SendBet(TPBetState.enTPBetState_CHECK, 0);
-    }
-
-    private void OnCallClick()
-    {
-        SendBet(TPBetState.enTPBetState_CALL, mCurNotice.callValue);
-    }
-
-    // 加注: 跟注的两倍 (通知里没有加注额)
-    private void OnRaiseClick()
-    {
-        SendBet(TPBetState.enTPBetState_RAISE, mCurNotice.callValue * 2);
-    }
-
-    private void OnAllinClick()
-    {
-        SendBet(TPBetState.enTPBetState_ALLIN, mCurNotice.iAllInVal);
-    }
-
-    #endregion
 
     // 返回页 (同 3D 牌桌): 回大厅 (cmd 32) 或继续玩
     private void OnBackClick()

@@ -90,11 +90,7 @@ public partial class RootForPointGame
     private UIPointPlayer[] mGame4PlayerArray = new UIPointPlayer[MaxSeat];
     private List<int> mPublicPokerList = new List<int>();
     private Text mBetNoticeText;
-    private Button mFoldButton;
-    private Button mCheckButton;
-    private Button mCallButton;
-    private Button mAllinButton;
-    private SC_SUBS_NOTICE_BET mCurNotice;
+    private DominoUserBar mUserBarScp;
     private hisMemberInfo[] mHistoryMembers;
 
     private int mZhuangJiaChair;
@@ -153,10 +149,7 @@ public partial class RootForPointGame
     {
         bqap();
         mBetNoticeText = mUserBar.transform.Find("mBetNoticeText").GetComponent<Text>();
-        mFoldButton = mUserBar.transform.Find("mFoldButton").GetComponent<Button>();
-        mCheckButton = mUserBar.transform.Find("mCheckButton").GetComponent<Button>();
-        mCallButton = mUserBar.transform.Find("mCallButton").GetComponent<Button>();
-        mAllinButton = mUserBar.transform.Find("mAllinButton").GetComponent<Button>();
+        mUserBarScp = new DominoUserBar(mUserBar);
         for (int i = 0; i < MaxSeat; i++)
         {
             mGame4PlayerArray[i] = mPlayerRoot.Find(string.Format(SeatName, i)).GetComponent<UIPointPlayer>();
@@ -178,10 +171,6 @@ public partial class RootForPointGame
 
     void OnEnable()
     {
-        mFoldButton.onClick.AddListener(OnFoldClick);
-        mCheckButton.onClick.AddListener(OnCheckClick);
-        mCallButton.onClick.AddListener(OnCallClick);
-        mAllinButton.onClick.AddListener(OnAllinClick);
         mHistoryButton.onClick.AddListener(bqdz);
         mBackButton.onClick.AddListener(bqdv);
         mAddChipsButton.onClick.AddListener(pky);
@@ -189,10 +178,6 @@ public partial class RootForPointGame
 
     void OnDisable()
     {
-        mFoldButton.onClick.RemoveListener(OnFoldClick);
-        mCheckButton.onClick.RemoveListener(OnCheckClick);
-        mCallButton.onClick.RemoveListener(OnCallClick);
-        mAllinButton.onClick.RemoveListener(OnAllinClick);
         mHistoryButton.onClick.RemoveListener(bqdz);
         mBackButton.onClick.RemoveListener(bqdv);
         mAddChipsButton.onClick.RemoveListener(pky);
@@ -380,19 +365,12 @@ public partial class RootForPointGame
     /// </summary>
     private void OnNoticeBet(SC_SUBS_NOTICE_BET notice)
     {
-        mCurNotice = notice;
         mTurnBar.SetActive(true);
         m_3DController.HideAllCropClock();
         m_3DController.SetPlayerClock(notice.iCharId, notice.leftTime, notice.totalTime);
         bool isMyTurn = notice.iCharId == LMMonoSingleton<LobbyManager>.GetInstance().GetMyChairID();
-        mUserBar.SetActive(isMyTurn);
+        mUserBarScp.Show(notice, isMyTurn);
         mBetNoticeText.text = isMyTurn ? bqcb(notice) : string.Empty;
-        if (isMyTurn)
-        {
-            mCheckButton.gameObject.SetActive(notice.bShowCheck);
-            mCallButton.gameObject.SetActive(notice.callValue > 0);
-            mAllinButton.gameObject.SetActive(notice.iAllInVal > 0);
-        }
     }
 
     /// <summary>
@@ -435,40 +413,6 @@ public partial class RootForPointGame
             MLPanelMgr.Show(MLPanelMgr.PointHistory, false).GetComponent<UIPointHistoryPage>().InitPage();
         }
     }
-
-    #region 下注
-
-    private void SendBet(TPBetState betType, long betJetton)
-    {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundDefine.DominoClick);
-        CS_SUBS_SEND_BET bet = new CS_SUBS_SEND_BET();
-        bet.betType = (int)betType;
-        bet.betJetton = betJetton;
-        WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, mGameID, (int)enRobotCommand.SEND_BET, JsonUtility.ToJson(bet));
-        mUserBar.SetActive(false);
-    }
-
-    private void OnFoldClick()
-    {
-        SendBet(TPBetState.enTPBetState_FOLD, 0);
-    }
-
-    private void OnCheckClick()
-    {
-        SendBet(TPBetState.enTPBetState_CHECK, 0);
-    }
-
-    private void OnCallClick()
-    {
-        SendBet(TPBetState.enTPBetState_CALL, mCurNotice.callValue);
-    }
-
-    private void OnAllinClick()
-    {
-        SendBet(TPBetState.enTPBetState_ALLIN, mCurNotice.iAllInVal);
-    }
-
-    #endregion
 
     #region 比牌结果 (UIPointResultControl 依次调用)
 
