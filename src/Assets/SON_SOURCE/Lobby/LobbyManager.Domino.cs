@@ -19,22 +19,29 @@ public partial class LobbyManager
     }
 
     /// <summary>
-    /// 自己在这个房间的座位 (进房应答的成员里), 没坐下为 -1
+    /// 自己在这个房间的座位, 没坐下为 -1: 即 GetSelfChair (多米诺的代码用这个名字)
     /// </summary>
     public int GetMyChairID()
     {
-        ClientProto.AccountBaseInfo account = LoginManager.GetInstance().GetAccountBaseInfo();
-        if (mRoomEnterBody != null && mRoomEnterBody.memberlist != null && account != null)
+        return GetSelfChair();
+    }
+
+    /// <summary>
+    /// 进房应答里坐在这个座位的成员, 空座为 null (多米诺两张牌桌的座位表)
+    /// </summary>
+    public static ClientProto.RoomMember GetMember(ClientProto.SC_CMD_ROOM_ENTER_body body, int chair)
+    {
+        if (body.memberlist != null)
         {
-            foreach (ClientProto.RoomMember member in mRoomEnterBody.memberlist)
+            foreach (ClientProto.RoomMember member in body.memberlist)
             {
-                if (member.id == account.id)
+                if (member.chair == chair)
                 {
-                    return member.chair;
+                    return member;
                 }
             }
         }
-        return -1;
+        return null;
     }
 
     /// <summary>

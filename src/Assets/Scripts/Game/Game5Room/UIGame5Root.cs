@@ -123,7 +123,7 @@ public class UIGame5Root : GameRoot<UIGame5Root>
             {
                 int chair = (Mathf.Max(myChair, 0) + i) % mRoomCount;
                 mGamePlayerList[i].SetPosition();
-                mGamePlayerList[i].SetRoomMember(GetMember(body, chair), chair, body.roomid);
+                mGamePlayerList[i].SetRoomMember(LobbyManager.GetMember(body, chair), chair, body.roomid);
             }
         }
     }
@@ -139,21 +139,6 @@ public class UIGame5Root : GameRoot<UIGame5Root>
                 player.TalkByParam(chat.body.content.type == LobbyManager.CHAT_TYPE_EMOJ, chat.body.content.tent, mEmojAllSpriteLists);
             }
         }
-    }
-
-    private RoomMember GetMember(SC_CMD_ROOM_ENTER_body body, int chair)
-    {
-        if (body.memberlist != null)
-        {
-            foreach (RoomMember member in body.memberlist)
-            {
-                if (member.chair == chair)
-                {
-                    return member;
-                }
-            }
-        }
-        return null;
     }
 
     private UIGame5Player GetPlayer(int chair)

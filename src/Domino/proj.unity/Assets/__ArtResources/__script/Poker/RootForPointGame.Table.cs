@@ -238,7 +238,7 @@ public partial class RootForPointGame
         m_3DController.InitPlayerInfo((CurRoomPlayerCount - firstChair) % CurRoomPlayerCount);
         for (int chair = 0; chair < CurRoomPlayerCount; chair++)
         {
-            RoomMember member = GetMember(body, chair);
+            RoomMember member = LobbyManager.GetMember(body, chair);
             mGamePlayerList[chair].SetCurRoomTurntable();
             mGamePlayerList[chair].SetPlayerMember(member, chair, mRoomID);
             m_3DController.CreatePlayerInfo(chair);
@@ -258,21 +258,6 @@ public partial class RootForPointGame
         mBuyJackpot.Init();
         mBuyJackpot.SetInfo(info.buyJackpot1, info.buyJackpot2, info.buyJackpot3);
         mBuyJackpot.SetBuyJackpotMoney(info.buyJackpotVal);
-    }
-
-    private RoomMember GetMember(SC_CMD_ROOM_ENTER_body body, int chair)
-    {
-        if (body.memberlist != null)
-        {
-            foreach (RoomMember member in body.memberlist)
-            {
-                if (member.chair == chair)
-                {
-                    return member;
-                }
-            }
-        }
-        return null;
     }
 
     private void OnGameMessage(int eventId, object data)
