@@ -547,7 +547,11 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 	//玩家空座等待的信息设置
 	public void ReSetNoSeatInfo()
 	{
+		GAPLEProto.ChairStatus oldData = _data;
 		_data = new GAPLEProto.ChairStatus ();
+		if (oldData != null) {
+			_data.charId = oldData.charId;
+		}
 		_headIcon = 0;
 		_isMySeat = false;
 		_isD = false;
