@@ -93,8 +93,13 @@ public class Game14Tests
             h.Run(0.5f);
             StandIn.Click("mPlayButton");
             Assert.True(h.Shows("These cards cannot be played now."));
-            StandIn.Click("cardNormalS/2");
+            // nor with an unrelated card beside it
             StandIn.Click("cardNormalS/1");
+            h.Run(0.5f);
+            StandIn.Click("mPlayButton");
+            h.Run(0.5f);
+            Assert.Equal(0, Plays(h));
+            StandIn.Click("cardNormalS/2");
             h.Run(0.5f);
             Assert.True(h.Shows("cardNormalS/1  sprite=card_3  pos=(0, 34)"));
             Assert.False(h.Shows("cardNormalS/2  sprite=card_36  pos="));
@@ -154,6 +159,15 @@ public class Game14Tests
             Assert.True(h.Shows("groupBtnS/Text  text=\"UNGROUP\""));
             StandIn.Click("mPlayButton");
             Assert.NotNull(h.Got("\"subcmd\":3,", "{\\\"cards\\\":[3,36,21,54,7]}"));
+            // next deal: a straight flush up to the ace beats the one up to the king
+            h.Server.SendToAll("{\"cmd\":6,\"subcmd\":1,\"body\":{\"gameid\":\"14\",\"privatedata\":\"{\\\"cards\\\":[10,11,12,13,1,35,36,21,54,39,24,57,50]}\"}}");
+            h.Server.SendToAll("{\"cmd\":6,\"subcmd\":2,\"body\":{\"gameid\":\"14\",\"privatedata\":\"{\\\"chair\\\":0,\\\"lastType\\\":8,\\\"lastCards\\\":[57,58,59,60,61]}\"}}");
+            Assert.True(h.RunUntil(() => h.Shows("cardNormalS/12  sprite=card_1")));
+            h.Run(0.5f);
+            StandIn.Swipe("cardNormalS/8", "cardNormalS/9", "cardNormalS/10", "cardNormalS/11", "cardNormalS/12");
+            h.Run(0.5f);
+            StandIn.Click("mPlayButton");
+            Assert.NotNull(h.Got("\"subcmd\":3,", "{\\\"cards\\\":[1,13,12,11,10]}"));
         }
     }
 

@@ -1089,7 +1089,7 @@ public class CardDataManager : MonoBehaviour
         }
         else if (_groupIndex != 0)
         {
-            hand = cardGroup[_groupIndex];
+            hand = new List<int>(cardGroup[_groupIndex]);
         }
 
         if (hand.Count == 0)
@@ -1130,9 +1130,13 @@ public class CardDataManager : MonoBehaviour
 
         if (handCType == np.zero)
         {
-            if (mustCard > 0)
+            if (mustCard > 0 && hand.Count == 1)
             {
                 handCType = np.single;
+            }
+            else
+            {
+                isOutOfLastCard = false;
             }
 
             return;
@@ -2811,7 +2815,7 @@ public class CardDataManager : MonoBehaviour
         }
 
 
-        if (boolean == true && type == np.straight || type == np.SFlush)
+        if (boolean == true && (type == np.straight || type == np.SFlush))
         {
             for (int i = 0; i < 5; i++)
             {
