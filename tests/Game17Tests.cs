@@ -298,6 +298,12 @@ public class Game17Tests
         using (Harness h = new Harness("fivedragons.json"))
         {
             EnterFiveDragonsNew(h);
+            // the room entry again (a reconnect) with one bet more: the bet menu gets its button and the jackpots update
+            h.Server.SendToAll("{\"cmd\":10,\"body\":{\"result\":true,\"gameid\":\"17\",\"roomid\":\"517\",\"roomInfo\":{\"roomid\":\"517\",\"gameid\":\"17\",\"fixRoomPrivate\":\""
+                + "{\\\"logicSeq\\\":1,\\\"iBet\\\":10,\\\"betList\\\":[10,20,50,100,200],\\\"iLineCount\\\":30,\\\"playerState\\\":2,\\\"GrandScore\\\":9999999}\"},"
+                + "\"memberlist\":[{\"id\":\"10001\",\"name\":\"alice\",\"coin\":500000,\"chair\":0}]}}");
+            Assert.True(h.RunUntil(() => h.Shows(NewButtons + "m_BetMenuRootH/20/Text  text=\"20\"")));
+            Assert.True(h.RunUntil(() => h.Shows("UIGame17NewRoot/m_GameTextScp/m_JackpotGrandImageText  text=\"9999999\"")));
             h.Server.SendToAll(Trigger(true));
             Assert.True(h.RunUntil(() => h.Shows("UIGame17NewSelectDragonPage/m_AllowTimesText  text=\"2\"")));
             h.Run(0.1f);

@@ -347,15 +347,16 @@ namespace Game17New {
             if (scoreArr == null || scoreArr.Length == 0) return;
             if (m_BetMenuButtonPrefabH == null || m_BetMenuRootH == null) return;
 
-            _BetMenuButtonsH = _BetMenuButtonsH ?? new Button[scoreArr.Length];
-            _BetMenuButtonsV = _BetMenuButtonsV ?? new Button[scoreArr.Length];
+            if (_BetMenuButtonsH == null || _BetMenuButtonsH.Length < scoreArr.Length) Array.Resize(ref _BetMenuButtonsH, scoreArr.Length);
+            if (_BetMenuButtonsV == null || _BetMenuButtonsV.Length < _BetMenuButtonsH.Length) Array.Resize(ref _BetMenuButtonsV, _BetMenuButtonsH.Length);
 
             for (var i = scoreArr.Length - 1; i >= 0; i--) {
                 var tmpStr = FormatBet(scoreArr[i] / 10f);
 
-                if (_BetMenuButtonsH[i] != null)
+                if (_BetMenuButtonsH[i] != null) {
                     _BetMenuButtonsH[i].GetComponentInChildren<Text>().text = tmpStr;
-                else
+                    _BetMenuButtonsH[i].gameObject.SetActive(true);
+                } else
                     _BetMenuButtonsH[i] = CreateBetMenuButton(m_BetMenuButtonPrefabH, m_BetMenuRootH,
                         scoreArr.Length - i, i, tmpStr);
             }
@@ -370,15 +371,16 @@ namespace Game17New {
             if (scoreArr == null || scoreArr.Length == 0) return;
             if (m_BetMenuButtonPrefabH == null || m_BetMenuRootH == null) return;
 
-            _BetMenuButtonsH = _BetMenuButtonsH ?? new Button[scoreArr.Length];
-            _BetMenuButtonsV = _BetMenuButtonsV ?? new Button[scoreArr.Length];
+            if (_BetMenuButtonsH == null || _BetMenuButtonsH.Length < scoreArr.Length) Array.Resize(ref _BetMenuButtonsH, scoreArr.Length);
+            if (_BetMenuButtonsV == null || _BetMenuButtonsV.Length < _BetMenuButtonsH.Length) Array.Resize(ref _BetMenuButtonsV, _BetMenuButtonsH.Length);
 
             for (var i = scoreArr.Length - 1; i >= 0; i--) {
                 var tmpStr = FormatBet(scoreArr[i] / 10f);
 
-                if (_BetMenuButtonsH[i] != null)
+                if (_BetMenuButtonsH[i] != null) {
                     _BetMenuButtonsH[i].GetComponentInChildren<Text>().text = tmpStr;
-                else
+                    _BetMenuButtonsH[i].gameObject.SetActive(true);
+                } else
                     _BetMenuButtonsH[i] = CreateBetMenuButton(m_BetMenuButtonPrefabH, m_BetMenuRootH,
                         scoreArr.Length - i, i, tmpStr);
             }
