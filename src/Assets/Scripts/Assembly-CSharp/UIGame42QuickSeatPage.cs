@@ -44,9 +44,14 @@ namespace Valravik
 
 		private float _nextShowSearchButtonTime = -1f;
 
+		private bool _listenersAdded;
+
 		private void Init(string gameId)
 		{
 			_gameId = gameId;
+			if (!this._listenersAdded)
+			{
+			this._listenersAdded = true;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(19, new GlobalEventNotify.GlobalDelegate(this.OnQuickSeatInfo));
 			for (int i = 0; i < this.m_TableLimitTapBarH.Length; i++)
 			{
@@ -72,6 +77,7 @@ namespace Valravik
 			this.m_CloseBtnH.onClick.AddListener(this.OnCloseClick);
 			this.m_SearchBtnV.onClick.AddListener(this.OnSearchClick);
 			this.m_CloseBtnV.onClick.AddListener(this.OnCloseClick);
+			}
 			this.RefreshTableLimitTabs();
 			this.RefreshSpeedLimitTabs();
 			if (LMMonoSingleton<LobbyManager>.GetInstance().GetQuickSeatInfo() == null || LMMonoSingleton<LobbyManager>.GetInstance().GetCurrentQuickSeatGameType().CompareTo(gameId) != 0)
