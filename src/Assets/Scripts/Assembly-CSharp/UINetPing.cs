@@ -86,6 +86,8 @@ public class UINetPing : MonoBehaviour
             {
                 this.mCurPing = this.mPing.time;
                 this.ShowPingView(this.mPing.time);
+                this.mPing.DestroyPing();
+                this.mPing = new Ping(this.mCurIp);
             }
         }
     }
