@@ -71,6 +71,9 @@ public class Game17Tests
             // game 19 is not among the login's games: its tile stays empty
             Assert.True(h.Shows("Content/19/m_NoGameAndHideRoot"));
             Assert.True(h.RunUntil(() => h.Shows(Tile + "/m_TopImgText  text=\"8888888\"")));
+            // a jackpot beyond a float's precision shows exactly
+            h.Server.SendToAll("{\"cmd\":170,\"body\":{\"soltList\":[{\"gameId\":\"17\",\"playerCnt\":12,\"privateData\":\"{\\\"grandJackpot\\\":123456789}\"}]}}");
+            Assert.True(h.RunUntil(() => h.Shows(Tile + "/m_TopImgText  text=\"123456789\"")));
             StandIn.Click("UIRoomSlotMachine/m_DragonScroll/m_LeftPageButton");
             h.Run(1f);
             StandIn.Click(Tile);

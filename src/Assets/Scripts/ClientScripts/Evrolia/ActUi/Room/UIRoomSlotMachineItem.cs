@@ -233,10 +233,11 @@ namespace Evrolia
             long num = 0;
             long.TryParse(target.text, out num);
 
-            tween = DOTween.To((v) => target.text = ((long)Mathf.Floor(v)).ToString(), num, endNum, UIConfig.NumberRunDuration).OnComplete(() =>
+            tween = DOTween.To(() => num, (v) => { num = v; target.text = v.ToString(); }, endNum, UIConfig.NumberRunDuration).OnComplete(() =>
             {
                 tween = null;
             });
+            if (target == m_TopImgText) _topTextTweener = tween; else _botTextTweener = tween;
         }
     }
 }
