@@ -74,6 +74,13 @@ public class Game17Tests
             // a jackpot beyond a float's precision shows exactly
             h.Server.SendToAll("{\"cmd\":170,\"body\":{\"soltList\":[{\"gameId\":\"17\",\"playerCnt\":12,\"privateData\":\"{\\\"grandJackpot\\\":123456789}\"}]}}");
             Assert.True(h.RunUntil(() => h.Shows(Tile + "/m_TopImgText  text=\"123456789\"")));
+            // from the fourth tile a drag back over one and a half tiles pages back two
+            StandIn.Click("UIRoomSlotMachine/m_DragonScroll/m_RightPageButton");
+            StandIn.Click("UIRoomSlotMachine/m_DragonScroll/m_RightPageButton");
+            h.Run(1.5f);
+            StandIn.Drag("UIRoomSlotMachine/m_DragonScroll", 150, 0);
+            h.Run(1.5f);
+            Assert.True(h.Shows("m_DragonScroll/Viewport/Content  pos=(-100, 400)"));
             StandIn.Click("UIRoomSlotMachine/m_DragonScroll/m_LeftPageButton");
             h.Run(1f);
             StandIn.Click(Tile);

@@ -54,7 +54,7 @@ namespace Evrolia
             float width = _scrollRect.horizontalNormalizedPosition - _startX;
             if (Mathf.Abs(width) > _normalizedForOneOffset)
             {
-                _curIndex += Mathf.FloorToInt(width / _normalizedForOneOffset);
+                _curIndex += (int)(width / _normalizedForOneOffset);
             }
             width %= _normalizedForOneOffset;
 
@@ -221,7 +221,7 @@ namespace Evrolia
             float width = _scrollRect.horizontalNormalizedPosition - _startX;
             if (Mathf.Abs(width) > _normalizedForOneOffset)
             {
-                _curIndex += Mathf.FloorToInt(width / _normalizedForOneOffset);
+                _curIndex += (int)(width / _normalizedForOneOffset);
             }
             width %= _normalizedForOneOffset;
 
@@ -332,12 +332,12 @@ namespace Evrolia
         private void Init()
         {
             _items = _scrollContent.GetComponentsInChildren<ViewForDragonsItem>(false);
-            if (_items == null)
+            if (_items == null || _items.Length == 0)
                 return;
             _totalCount = _items.Length;
             var itemWidth = _items[0].gameObject.GetComponent<RectTransform>().sizeDelta.x;
             _scrollContent.sizeDelta = new Vector2(_totalCount * itemWidth, m_ContenHeight);
-            _normalizedForOneOffset = 1f / (_totalCount - 1);
+            _normalizedForOneOffset = _totalCount > 1 ? 1f / (_totalCount - 1) : 1f;
             _normalizedForPage = new float[_items.Length];
 
             for (var i = 0; i < _items.Length; ++i)
