@@ -367,8 +367,7 @@ namespace Game5
                 float stepTime = PLAYER_MOVE_TIME / movePath.Count;
                 Sequence moveSequence = DOTween.Sequence();
                 moveSequence.SetId("Move" + mCurPosition);
-                moveSequence.Append(transform.DOMove(movePath[1].position, stepTime).SetEase(Ease.Linear));
-                for (int i = 2; i < movePath.Count; i++)
+                for (int i = 1; i < movePath.Count; i++)
                 {
                     bool isLast = i == movePath.Count - 1;
                     moveSequence.Append(transform.DOMove(movePath[i].position, stepTime).SetEase(Ease.Linear)).OnComplete(() =>
@@ -602,6 +601,7 @@ namespace Game5
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
                         mUIGame4PlayerPokerWatch.SetRoomMember(member);
+                        IsPlayerFold = false;
                     }
                 }
             }
