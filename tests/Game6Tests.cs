@@ -136,6 +136,11 @@ public class Game6Tests
             StandIn.Click("mUserBar/mFoldButton");
             Assert.NotNull(h.Got("\"subcmd\":4,", "betType\\\":1"));
             Assert.True(h.RunUntil(() => !h.Shows("mCardPoker/mCardImages/0")));
+            // a new round with no player on the machine shows the no-player note
+            h.Run(0.5f);
+            seq = UIGame6Root.GetInstance().LogicSeq;
+            h.Server.SendToAll("{\"cmd\":6,\"subcmd\":9,\"body\":{\"gameid\":\"6\",\"privatedata\":\"{\\\"logicSeq\\\":" + seq + ",\\\"gameStatus\\\":0,\\\"nowPlayer\\\":{},\\\"murniWinGet\\\":[]}\"}}");
+            Assert.True(h.RunUntil(() => h.Shows("UIGame6Root/mTishiText")));
         }
     }
 

@@ -463,8 +463,12 @@ public partial class UIGame6Root : MonoBehaviour
         mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_INFO_ROOM) + " " + RoomId;
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
         mUniqueIdText.text = UIGame6Config.GetPeriodeStr(GameUniqueId);
-        if (CurPlayerInfo.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0) {
+        if (CurPlayerInfo.playerid != null && CurPlayerInfo.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0) {
             mCurGameState = enGameState.Player;
+            mViewModeText.gameObject.SetActive(false);
+        } else if (CurPlayerInfo.playerid == null) {
+            mCurGameState = enGameState.NoPlayer;
+            mTishiText.gameObject.SetActive(true);
             mViewModeText.gameObject.SetActive(false);
         } else {
             mCurGameState = enGameState.Watcher;
