@@ -15,6 +15,7 @@ namespace Game7
         private GameObject mLoadingGo;
 
         private UMPlayer mPlayer;
+        private bool mStopped;
 
         public void MyStart()
         {
@@ -33,12 +34,13 @@ namespace Game7
         public void Show(string address, bool isShow)
         {
             gameObject.SetActive(isShow);
-            if (mPlayer == null || string.IsNullOrEmpty(address) || address == mPlayer.DataSource)
+            if (mPlayer == null || string.IsNullOrEmpty(address) || (address == mPlayer.DataSource && !mStopped))
             {
                 return;
             }
             mPlayer.Stop();
             mPlayer.DataSource = address;
+            mStopped = false;
             mPlayer.Play();
         }
 
@@ -55,6 +57,7 @@ namespace Game7
 
         private void HandleStopped()
         {
+            mStopped = true;
             mLoadingGo.SetActive(false);
             mVideoImage.gameObject.SetActive(false);
         }
