@@ -13,7 +13,8 @@ public class NetRulesTests
             string plain = null;
             string game = null;
             string otherGame = null;
-            WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_SERVERLIST, info => plain = info.mString);
+            WsNetMgr.OnGetServerResponseData onServerList = info => plain = info.mString;
+            WsNetMgr.RegisterResponseListener(ProtoIndexes.CMD_SERVERLIST, onServerList);
             WsNetMgr.RegisterLogicTypeResponseListener("4", 5, info => game = info.Parse<ClientProto.SC_CMD_GAME_MESSAGE>().body.privatedata);
             WsNetMgr.RegisterLogicTypeResponseListener("5", 5, info => otherGame = info.mString);
             h.Server.SendToAll("{\"cmd\":5,\"body\":{\"serverlist\":[\"a\"]}}");
@@ -23,8 +24,12 @@ public class NetRulesTests
             Assert.Equal("{}", game);
             h.Run(0.5f);
             Assert.Null(otherGame);
-            // an unregistered listener gets nothing more
+            // another listener's unregister leaves it; its own ends it
             WsNetMgr.UnRegisterResponseListener(ProtoIndexes.CMD_SERVERLIST, info => { });
+            plain = null;
+            h.Server.SendToAll("{\"cmd\":5,\"body\":{}}");
+            Assert.True(h.RunUntil(() => plain != null));
+            WsNetMgr.UnRegisterResponseListener(ProtoIndexes.CMD_SERVERLIST, onServerList);
             plain = null;
             h.Server.SendToAll("{\"cmd\":5,\"body\":{}}");
             h.Run(0.5f);

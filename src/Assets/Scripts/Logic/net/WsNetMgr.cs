@@ -51,9 +51,9 @@ public static partial class WsNetMgr
 
     static void _OnSocketConnCallback(string _reason)
     {
-        if (mOnSocketConnList != null)
+        bool bSuccess = _reason == null || _reason.Length == 0;
+        if (mOnSocketConnList != null || bSuccess)
         {
-            bool bSuccess = _reason == null || _reason.Length == 0;
             if (bSuccess)
             {
                 Debug.LogError("bSuccess:" + WsNetMgr.lastGetHeartBeatTime);
@@ -79,7 +79,10 @@ public static partial class WsNetMgr
             {
                 mCurNetStatus = NetConnectStatus.enConnectStatus_DisConnected;
             }
-            mOnSocketConnList(bSuccess);
+            if (mOnSocketConnList != null)
+            {
+                mOnSocketConnList(bSuccess);
+            }
         }
         else if (MainRoot.GetCurGameState() == "CStateLogin")
         {
@@ -109,9 +112,9 @@ public static partial class WsNetMgr
                 }
             }
         }
+        mCurNetStatus = NetConnectStatus.enConnectStatus_DisConnected;
         if (mOnSocketDisconnList != null)
         {
-            mCurNetStatus = NetConnectStatus.enConnectStatus_DisConnected;
             mOnSocketDisconnList(reason);
         }		
     }
@@ -143,7 +146,7 @@ public static partial class WsNetMgr
 
     public static void UnRegisterResponseListener(ProtoIndexes mProto, WsNetMgr.OnGetServerResponseData callback)
     {
-        if (mDicApiMsgCallbackList != null && callback != null)
+        if (mDicApiMsgCallbackList != null && callback != null && mDicApiMsgCallbackList.ContainsKey(mProto) && mDicApiMsgCallbackList[mProto] == callback)
         {
             mDicApiMsgCallbackList[mProto] = null;
         }
@@ -165,7 +168,7 @@ public static partial class WsNetMgr
     {
         if (mDicLogicTypeMsgCallbackList != null && callback != null)
         {
-            if (mDicLogicTypeMsgCallbackList.ContainsKey(logicType))
+            if (mDicLogicTypeMsgCallbackList.ContainsKey(logicType) && mDicLogicTypeMsgCallbackList[logicType].ContainsKey(logicSeq) && mDicLogicTypeMsgCallbackList[logicType][logicSeq] == callback)
             {
                 mDicLogicTypeMsgCallbackList[logicType][logicSeq] = null;
             }
