@@ -894,6 +894,7 @@ namespace PointGame
                 m_FakeCardInMid[i].SetActive(true);
             }
 
+            _curFakeCardInMidShowCount = _curFakeCardInMidMaxCount;
             ChangeCardForm(false);
         }
 
@@ -936,6 +937,7 @@ namespace PointGame
                 if (outHeapMoney[i] <= 0)
                 {
                     outHeapMoney[i] = _CHIPS_HEAP_CLIP_[i];
+                    heapCount = i + 1;
                 }
                 else
                 {
@@ -964,7 +966,7 @@ namespace PointGame
                 heapMoney = outHeapMoney[i];
                 for (int j = 0; j < _CHIPS_FIXED_VALUE_.Length; ++j)
                 {
-                    if (_CHIPS_HEAP_CLIP_[i] > _CHIPS_FIXED_VALUE_[j] && heapMoney > _CHIPS_FIXED_VALUE_[j])
+                    if (_CHIPS_HEAP_CLIP_[i] > _CHIPS_FIXED_VALUE_[j] && heapMoney >= _CHIPS_FIXED_VALUE_[j])
                     {
                         ++chipKindCount;
                     }
@@ -985,7 +987,7 @@ namespace PointGame
                 }
 
                 heapMeshes.Clear();
-                int chipIndex = chipKindCount - 1;
+                int chipIndex = chipKindCount;
                 while (chipIndex >= 0)
                 {
                     if (heapMoney >= _CHIPS_FIXED_VALUE_[chipIndex])
