@@ -68,6 +68,7 @@ public class LotteryScrollItem
         this.reward = reward;
         this.bet = bet;
         this.type = type;
+        this.tag = itemType;
         this.y = heightY * -1;
         this.length = 100f;
     }
