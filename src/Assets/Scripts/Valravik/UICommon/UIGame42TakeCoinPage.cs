@@ -114,6 +114,11 @@ namespace Valravik
             UpdateTakeMoneyText();
             CheckBuyBtnIsNow();
 
+            if (mStepMinMoney < 1)
+            {
+                mStepMinMoney = 1;
+            }
+
             if(p_sendNetRequest)
             {
                 ClientProto.CS_OPEN_INPUT_MONEY sendData = new ClientProto.CS_OPEN_INPUT_MONEY();
@@ -701,6 +706,11 @@ namespace Valravik
             UpdateTakeMoney();
             UpdateTakeMoneyText();
             CheckBuyBtnIsNow();
+
+            if (mStepMinMoney < 1)
+            {
+                mStepMinMoney = 1;
+            }
 
             if (p_sendNetRequest)
             {
