@@ -232,9 +232,9 @@ namespace Game17New {
 
         private void RefreshBankButton() {
             m_BankButtonH.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().IsShowCashier());
-            m_BankButtonH.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsNoCashierLogin());
+            m_BankButtonH.gameObject.SetActive(m_BankButtonH.gameObject.activeSelf && !LMMonoSingleton<LoginManager>.GetInstance().IsNoCashierLogin());
             m_BankButtonV.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().IsShowCashier());
-            m_BankButtonV.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsNoCashierLogin());
+            m_BankButtonV.gameObject.SetActive(m_BankButtonV.gameObject.activeSelf && !LMMonoSingleton<LoginManager>.GetInstance().IsNoCashierLogin());
         }
 
         /// <summary>

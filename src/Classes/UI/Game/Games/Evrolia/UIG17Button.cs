@@ -147,7 +147,7 @@ namespace Evrolia
             if (this.m_BankButton != null)
             {
                 this.m_BankButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().IsShowCashier());
-                this.m_BankButton.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsNoCashierLogin());
+                this.m_BankButton.gameObject.SetActive(this.m_BankButton.gameObject.activeSelf && !LMMonoSingleton<LoginManager>.GetInstance().IsNoCashierLogin());
                 this.m_BankButton.onClick.AddListener(new UnityAction(this.OnBankClick));
             }
             if (this.m_RefreshButton != null)
