@@ -809,7 +809,10 @@ namespace Game17New
 			m_GameButtonScp.onTurboClick = biul;
 			m_GameButtonScp.onAutoSelectClick = jww;
 			m_ScrollWhirlScp.MyStart();
-			m_ScrollWhirlScpV.MyStart();
+			if (m_ScrollWhirlScpV != null)
+			{
+				m_ScrollWhirlScpV.MyStart();
+			}
 			m_JackpotScp.MyStart();
 			if (m_ScrollWhirlScp != null)
 			{
