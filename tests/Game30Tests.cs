@@ -140,6 +140,10 @@ public class Game30Tests
             Assert.True(h.RunUntil(() => h.Shows("mGamble/myCardS/0  sprite=bigCard39")));
             Assert.True(h.Shows("mGamble/txtCumulativeS  text=\"200\""));
             Assert.True(h.Shows("mGamble/txtGambleAmountS  text=\"200\""));
+            // after the win the whole amount is at stake again
+            StandIn.Click("mGamble/btnBigS");
+            Assert.NotNull(h.Got("\"subcmd\":13,", "{\\\"IsBig\\\":true,\\\"gambleBetType\\\":0}"));
+            h.Run(0.5f);
             StandIn.Click("mGamble/btnBackS");
             Assert.NotNull(h.Got("\"subcmd\":15,", "{\\\"iBet\\\":200}"));
             Assert.True(h.RunUntil(() => !h.Shows("UIGame30Root/mGamble")));
@@ -160,6 +164,16 @@ public class Game30Tests
             Assert.NotNull(h.Got("\"subcmd\":15,", "{\\\"iBet\\\":0}"));
             Assert.True(h.RunUntil(() => !h.Shows("UIGame30Root/mGamble")));
             Assert.True(h.Shows("textMoneyS  text=\"99,990\""));
+            // a win that allows only a half bet: the half button lets Big be picked
+            h.Run(1f);
+            StandIn.Click("UIGame30Root/dealOrDrwS");
+            Assert.True(h.RunUntil(() => h.Shows("fiveCardS/1  sprite=bigCard15")));
+            Push(h, 2, "{\"cardList\":[1,17,33,66,13],\"cardType\":8,\"winCoin\":100,\"allJetton\":100090,\"gambleButton\":[]}");
+            StandIn.Click("UIGame30Root/btnGmableS");
+            Assert.True(h.RunUntil(() => h.Shows("mGamble/txtGambleAmountS  text=\"100\"")));
+            StandIn.Click("mGamble/btnHalfBetS");
+            StandIn.Click("mGamble/btnBigS");
+            Assert.NotNull(h.Got("\"subcmd\":13,", "{\\\"IsBig\\\":true,\\\"gambleBetType\\\":1}"));
         }
     }
 

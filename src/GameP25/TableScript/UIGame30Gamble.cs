@@ -171,6 +171,13 @@ public class UIGame30Gamble : MonoBehaviour
             SetHalfState(true);
             SetHalfStateS(true);
             halfState = true;
+            if (isHalfBtn)
+            {
+                (btnSmall.GetComponent<Button>()).enabled = true;
+                (btnSmallS.GetComponent<Button>()).enabled = true;
+                (btnBig.GetComponent<Button>()).enabled = true;
+                (btnBigS.GetComponent<Button>()).enabled = true;
+            }
             SetGambleAmount(myWinCoin / 2);
             txtGambleAmountS.text = NumData.NumToTenThousand(myWinCoin / 2);
             txtCoin.text = NumData.NumToTenThousand(myMoney + (myWinCoin - myWinCoin / 2));
@@ -570,6 +577,9 @@ public class UIGame30Gamble : MonoBehaviour
         UIGame30Root.GetInstance().SetTotal(gambleSelect.allPacketJetton);
         if (gambleSelect.curWin > 0)
         {
+            betType = GambleBetType.enGambleBetType_Normal;
+            halfState = false;
+            doubleState = false;
             SetDoubleState(false);
             SetHalfState(false);
             SetDoubleStateS(false);
