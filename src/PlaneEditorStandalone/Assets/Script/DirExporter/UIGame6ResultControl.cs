@@ -136,7 +136,7 @@ public class UIGame6ResultControl : MonoBehaviour {
     {
         mResultData = resultData;
         mGameRoot = root;
-        IsNotWait = false;
+        IsNotWait = isNotWait;
         isDirectWin = true;
         AllWin = resultData.nowPlayer.winJetton + resultData.nowPlayer.fullWin + resultData.nowPlayer.jpWin
             + resultData.nowPlayer.murniWin + resultData.nowPlayer.shadowWin;
