@@ -136,6 +136,10 @@ public class LobbyTests
             Assert.NotNull(h.Got("\"cmd\":15,", "\"gameid\":\"5\""));
             Assert.True(h.RunUntil(() => h.Shows("mContent/0/name  text=\"dora\"")));
             Assert.True(h.Shows("mContent/0/prize  text=\"Six God\""));
+            // shown again: the Texas winners, with Texas's win types
+            StandIn.Click("mJackpotButton");
+            Assert.True(h.RunUntil(() => h.Shows("mContent/0/name  text=\"bob\"")));
+            Assert.True(h.Shows("mContent/0/prize  text=\"Royal Flush\""));
         }
     }
 

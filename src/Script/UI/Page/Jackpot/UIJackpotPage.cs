@@ -225,6 +225,8 @@ public class UIJackpotPage : MonoBehaviour
 	public void HandleBackButtonClickTmp()
 	{
 		initUI();
+		mENCurGame = EN_CUR_GAME.TEXAS;
+		ChargeItemButtonMarkUI(mTexasItemButton.gameObject);
 		LMMonoSingleton<LobbyManager>.GetInstance().GetJackpotWinList("4");
 	}
 
