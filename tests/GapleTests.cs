@@ -375,6 +375,17 @@ public class GapleTests
             StandIn.Click(Chat + "mTapBarChat");
             StandIn.Click(Chat + "mEmotionRootObj/mEmotionPrefabObj(Clone)[2]/mItemButton");
             Assert.NotNull(h.Got("{\"cmd\":110,", "\"type\":3,\"tent\":\"emoj_cool\""));
+
+            // a long table: with 190 moves the oldest gives way and the page still opens
+            Assert.True(h.RunUntil(() => !MLPanelMgr.IsOpen(MLPanelMgr.Game42Chat)));
+            for (int i = 0; i < 185; i++)
+            {
+                h.Server.SendToAll("{\"cmd\":6,\"subcmd\":4204,\"body\":{\"gameid\":\"42\",\"privatedata\":\"{\\\"chair\\\":2,\\\"notHaveDice\\\":[]}\"}}");
+            }
+            h.Run(1f);
+            StandIn.Click("m_ForUI/m_ChatBtnH");
+            Assert.True(h.RunUntil(() => h.Shows(Chat + "mEmotionRootObj/mEmotionPrefabObj(Clone)[2]/mItemButton")));
+            Assert.True(h.Shows(Chat + "mGameMoveText  text=\"\\nGame 7 starts.\\n\\n"));
         }
     }
 }

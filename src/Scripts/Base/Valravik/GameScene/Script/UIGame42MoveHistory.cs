@@ -145,9 +145,9 @@ namespace Valravik
 
 		internal static void grm(string entry )
 		{
-		    if ( _Move_History.Count >= UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT + 1 ) {
+		    if ( _Move_History.Count >= UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT ) {
 		        _Move_History[_index] = entry;
-		        _index = (++_index > UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT) ? 1 : _index ;
+		        _index = (++_index >= UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT) ? 1 : _index ;
 		        if ( _Move_History.Count == UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT )
 					_Move_History.Add( _index.ToString() );
 		        else {
@@ -163,9 +163,9 @@ namespace Valravik
 
 		internal static void bebw(string entry)
 		{
-		    if ( _Move_History.Count >= UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT + 1 ) {
+		    if ( _Move_History.Count >= UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT ) {
 		        _Move_History[_index] = entry;
-		        _index = (++_index > UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT) ? 1 : _index ;
+		        _index = (++_index >= UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT) ? 1 : _index ;
 		        if ( _Move_History.Count == UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT )
 					_Move_History.Add( _index.ToString() );
 		        else {
