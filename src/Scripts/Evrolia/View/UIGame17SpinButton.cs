@@ -97,6 +97,11 @@ namespace Evrolia
         public void OnPointerUp(UnityEngine.EventSystems.PointerEventData eventData)
         {
             this._clickStartTime = -1f;
+            if (this._enButtonStatus == UIGame17SpinButton.EnButtonStatus.CanNotClick)
+            {
+                this._clickDuringTime = -1f;
+                return;
+            }
             if (this._clickDuringTime >= Game17Const.LongPressTime)
             {
                 this._clickDuringTime = -1f;
