@@ -566,6 +566,14 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         mCashierBtnV.onClick.RemoveAllListeners();
         mTransformBtn.onClick.RemoveAllListeners();
         mTransformBtnV.onClick.RemoveAllListeners();
+        mTable1Btn.onClick.RemoveListener(OnClick_Table1);
+        mTable1BtnV.onClick.RemoveListener(OnClick_Table1_V);
+        mTable2Btn.onClick.RemoveListener(OnClick_Table2);
+        mTable2BtnV.onClick.RemoveListener(OnClick_Table2_V);
+        mTable3Btn.onClick.RemoveListener(OnClick_Table3);
+        mTable3BtnV.onClick.RemoveListener(OnClick_Table3_V);
+        mTable4Btn.onClick.RemoveListener(OnClick_Table4);
+        mTable4BtnV.onClick.RemoveListener(OnClick_Table4_V);
 
         if (RoomItemDataDic != null)
         {
