@@ -6,14 +6,14 @@ public class GapleTests
 {
     private const string Hand = "m_Players/0/m_CardScpH/m_CardDragAry/";
 
-    // logged in, the lobby's Gaple item clicked: the table list with the smallest tables
+    // logged in, the lobby's Gaple item clicked: the table list with the smallest tables, by number
     private static Harness TableList(string account = "alice")
     {
         Harness h = new Harness("gaple.json");
         h.LogIn(account);
         h.Run(0.5f);
         StandIn.Click("mLoopView/42");
-        Assert.True(h.RunUntil(() => h.Shows("UIRoomGaplePage/m_DataItems/0/m_RoomIDTxt  text=\"103\"")));
+        Assert.True(h.RunUntil(() => h.Shows("UIRoomGaplePage/m_DataItems/0/m_RoomIDTxt  text=\"101\"")));
         h.Run(0.1f);
         return h;
     }
@@ -22,7 +22,7 @@ public class GapleTests
     private static Harness Table(string account = "alice")
     {
         Harness h = TableList(account);
-        StandIn.Click("UIRoomGaplePage/m_DataItems/0/m_PlayButton");
+        StandIn.Click("UIRoomGaplePage/m_DataItems/2/m_PlayButton");
         Assert.NotNull(h.Got("{\"cmd\":10,", "\"roomid\":\"103\"", "\"takeInJetton\":-1"));
         Assert.True(h.RunUntil(() => h.Shows("m_Players/1/m_UIScpH/m_NicknameTxt  text=\"budi\"")));
         h.Run(0.1f);
@@ -54,12 +54,12 @@ public class GapleTests
         {
             Assert.True(h.Shows("UIMessageBoxPage/mContentText  text=\"Gaple: play a table or take a quick seat.\""));
             Assert.True(h.Shows("UIRoomGaplePage/m_PlayerChipsText  text=\"500,000\""));
-            Assert.True(h.Shows("m_DataItems/0/m_MinBetTxt  text=\"1,000\""));
-            Assert.True(h.Shows("m_DataItems/0/m_SeatNameAry/1  text=\"sari\""));
-            Assert.True(h.Shows("m_DataItems/0/m_SeatHeadAry/1  sprite=head_5"));
-            Assert.True(h.Shows("m_DataItems/1/m_FastGo"));
-            Assert.True(h.Shows("m_DataItems/2/m_FullGo"));
-            Assert.False(h.Shows("m_DataItems/2/m_PlayGo"));
+            Assert.True(h.Shows("m_DataItems/2/m_MinBetTxt  text=\"1,000\""));
+            Assert.True(h.Shows("m_DataItems/2/m_SeatNameAry/1  text=\"sari\""));
+            Assert.True(h.Shows("m_DataItems/2/m_SeatHeadAry/1  sprite=head_5"));
+            Assert.True(h.Shows("m_DataItems/0/m_FastGo"));
+            Assert.True(h.Shows("m_DataItems/3/m_FullGo"));
+            Assert.False(h.Shows("m_DataItems/3/m_PlayGo"));
 
             // sort by table number (down, then up), search by its start
             StandIn.Click("UIRoomGaplePage/m_SortTableButton");
@@ -301,7 +301,7 @@ public class GapleTests
             StandIn.Click("UIMessageBoxPage/mOkButton");
             Assert.NotNull(h.Got("{\"cmd\":32}"));
             Assert.True(h.RunUntil(() => h.State == "CStateHome" && MLPanelMgr.IsOpen(MLPanelMgr.GapleRoomList)));
-            Assert.True(h.RunUntil(() => h.Shows("UIRoomGaplePage/m_DataItems/0/m_RoomIDTxt  text=\"103\"")));
+            Assert.True(h.RunUntil(() => h.Shows("UIRoomGaplePage/m_DataItems/0/m_RoomIDTxt  text=\"101\"")));
         }
     }
 

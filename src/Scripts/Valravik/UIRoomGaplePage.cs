@@ -110,8 +110,8 @@ namespace Valravik
             if (_curSortStatus != _willSortStatus)
             {
                 _curSortStatus = _willSortStatus;
-                DoSortByStatusNoCpy(_curSortStatus);
             }
+            DoSortByStatusNoCpy(_curSortStatus);
         }
 
 
@@ -302,7 +302,8 @@ namespace Valravik
             if (m_TableIdSearchInputField != null) m_TableIdSearchInputField.onValueChanged.AddListener(OnTableIdSearch);
             if (m_TableIdSearchInputFieldV != null) m_TableIdSearchInputFieldV.onValueChanged.AddListener(OnTableIdSearch);
 
-
+            _roomTypeButtons = m_RoomTypeButtonAry;
+            _roomTypeButtonsV = m_RoomTypeButtonAryV;
             for (int i = 0; i < m_RoomTypeButtonAry.Length; i++)
             {
                 int miroomIndex = i;
@@ -521,7 +522,7 @@ namespace Valravik
             int dataCount = _roomInfoShowLst.Count;
             _iTotalIndex = dataCount / 2 + (dataCount % 2);
             m_ScrollRect.content.GetComponent<RectTransform>().sizeDelta = new Vector2(_roomInfoItemLst[0].ItemWidth * _iTotalIndex, 460f);
-            if (m_ScrollRectV != null)
+            if (m_ScrollRectV != null && _roomInfoItemLstV.Count > 0)
                 m_ScrollRectV.content.GetComponent<RectTransform>().sizeDelta = new Vector2(633f, _roomInfoItemLstV[0].ItemHeight * _iTotalIndex);
 
             _iCurIndex = -1;
@@ -532,7 +533,8 @@ namespace Valravik
                 _roomInfoItemLstV[i].name = (_roomInfoItemLstV[i].index = -1).ToString();
             WillSortByStatus();
             OnScrollBoundaryRefesh(m_ScrollRect.normalizedPosition);
-            OnScrollBoundaryRefeshV(m_ScrollRectV.normalizedPosition);
+            if (m_ScrollRectV != null && _roomInfoItemLstV.Count > 0)
+                OnScrollBoundaryRefeshV(m_ScrollRectV.normalizedPosition);
         }
         protected virtual void DispatchWhirlStatus(UIWhirlScp.Type mStatus) 
         { 
