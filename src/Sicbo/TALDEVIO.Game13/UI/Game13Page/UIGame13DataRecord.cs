@@ -220,6 +220,7 @@ namespace Game13
 
         private void AppendSizeValues(int threshold, int[] values)
         {
+            var vHistory = CurDataQuanQuanLst.Select(c => new List<StLst>(c)).ToList();
             for (var i = 0; i < values.Length; i++)
             {
                 var type = values[i] >= threshold ? ErType.Big : ErType.Small;
@@ -242,7 +243,7 @@ namespace Game13
                     type = type,
                     turned = false
                 };
-                ls = PlaceInGrid(CurDataQuanQuanLst, ls, mQuanQuanV);
+                ls = PlaceInGrid(vHistory, ls, mQuanQuanV);
                 ShowCell(mQuanQuanV, ls);
             }
         }
@@ -320,6 +321,7 @@ namespace Game13
 
         private void AddParityValues(params int[] vals)
         {
+            var vHistory = CurDataKuangKuangLst.Select(c => new List<StLst>(c)).ToList();
             for (var i = 0; i < vals.Length; i++)
             {
                 var type = vals[i] % 2 == 0 ? ErType.Odd : ErType.Even;
@@ -342,13 +344,14 @@ namespace Game13
                     type = type,
                     turned = false
                 };
-                ls = PlaceInGrid(CurDataKuangKuangLst, ls, mKuangKuangV);
+                ls = PlaceInGrid(vHistory, ls, mKuangKuangV);
                 ShowCell(mKuangKuangV, ls);
             }
         }
 
         private void AddSizeValues(int threshold, params int[] vals)
         {
+            var vHistory = CurDataQuanQuanLst.Select(c => new List<StLst>(c)).ToList();
             for (var i = 0; i < vals.Length; i++)
             {
                 var type = vals[i] >= threshold ? ErType.Big : ErType.Small;
@@ -371,7 +374,7 @@ namespace Game13
                     type = type,
                     turned = false
                 };
-                ls = PlaceInGrid(CurDataQuanQuanLst, ls, mQuanQuanV);
+                ls = PlaceInGrid(vHistory, ls, mQuanQuanV);
                 ShowCell(mQuanQuanV, ls);
             }
         }
@@ -642,6 +645,7 @@ namespace Game13
 
         private void AppendParityValues(int[] values)
         {
+            var vHistory = CurDataKuangKuangLst.Select(c => new List<StLst>(c)).ToList();
             for (var i = 0; i < values.Length; i++)
             {
                 var type = values[i] % 2 == 0 ? ErType.Odd : ErType.Even;
@@ -664,7 +668,7 @@ namespace Game13
                     type = type,
                     turned = false
                 };
-                ls = PlaceInGrid(CurDataKuangKuangLst, ls, mKuangKuangV);
+                ls = PlaceInGrid(vHistory, ls, mKuangKuangV);
                 ShowCell(mKuangKuangV, ls);
             }
         }
