@@ -34,10 +34,10 @@ namespace Valravik
 
         internal static void AddMoveHistory(string str)
         {
-            if (_moveHistory.Count >= MAX_HISTOYR_STR_COUNT + 1)
+            if (_moveHistory.Count >= MAX_HISTOYR_STR_COUNT)
             {
                 _moveHistory[_historyIndex] = str;
-                _historyIndex = (++_historyIndex) > MAX_HISTOYR_STR_COUNT ? 1 : _historyIndex;
+                _historyIndex = (++_historyIndex) >= MAX_HISTOYR_STR_COUNT ? 1 : _historyIndex;
                 if (_moveHistory.Count == MAX_HISTOYR_STR_COUNT)
                 {
                     _moveHistory.Add(_historyIndex.ToString());
@@ -50,6 +50,10 @@ namespace Valravik
             }
             else
             {
+                if (_moveHistory.Count == 0)
+                {
+                    _moveHistory.Add(OperateFlag.UnDone.ToString());
+                }
                 _moveHistory.Add(str);
                 _moveHistory[0] = OperateFlag.UnDone.ToString();
             }
