@@ -294,9 +294,7 @@ namespace Valravik
                     m_PointCntChangeTextAry[i].rectTransform.anchoredPosition = _changeChangeTopTextPst;
 
                     m_PointDisBtnAry[i] = highPointRootTrsf.GetComponent<Button>();
-                    m_PointDisBtnAry[i].onClick.AddListener(delegate {
-                        deckTrackerBtnClick(index);
-                    });
+                    m_PointDisBtnAry[i].onClick.RemoveAllListeners();
 
                     _curDisplayCnt[i] = 0;
                 }
@@ -314,10 +312,10 @@ namespace Valravik
             if (m_FullScreenMaskBtn != null)
             {
                 m_FullScreenMaskBtn.gameObject.SetActive(false);
-                m_FullScreenMaskBtn.onClick.AddListener(fullScreenMaskClick);
+                m_FullScreenMaskBtn.onClick.RemoveListener(fullScreenMaskClick);
             }
             
-            _initSuccess = true;
+            _initSuccess = false;
         }
 
         internal void SetDeckTrackerBtnActive(bool active)
