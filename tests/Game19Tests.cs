@@ -89,7 +89,12 @@ public class Game19Tests
         {
             EnterSuperDragon(h);
             StandIn.Click(Root + "m_SpinButton");
+            // a press while the spin waits for its answer is refused: let go while the reels turn, it holds none
+            StandIn.Press(Root + "m_SpinButton");
             Assert.True(h.RunUntil(() => h.Shows(Root + "m_SpinButton/m_TopDesText  text=\"STOP\"")));
+            StandIn.Release(Root + "m_SpinButton");
+            h.Run(0.2f);
+            Assert.Empty(h.Server.Received.FindAll(m => m.Contains("\"subcmd\":20,")));
             StandIn.Click(Buttons + "m_ReelButtons/1");
             Assert.NotNull(h.Got("\"subcmd\":20,", "{\\\"reel\\\":1}"));
             Assert.True(h.RunUntil(() => h.Shows(Buttons + "m_FrozenMarks/1")));

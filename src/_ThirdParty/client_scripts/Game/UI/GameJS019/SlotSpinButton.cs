@@ -31,13 +31,17 @@ internal abstract class SlotSpinButton : MonoBehaviour, IPointerDownHandler, IPo
 
     public void OnPointerUp(PointerEventData eventData)
     {
+        bool pressed = _pressStartTime != -1f;
         _pressStartTime = -1f;
         if (_longPressed)
         {
             _longPressed = false;
             return;
         }
-        OnShortClick();
+        if (pressed)
+        {
+            OnShortClick();
+        }
     }
 
     private void Update()
