@@ -44,6 +44,8 @@ public class Game21Tests
             Assert.NotNull(h.Got("\"subcmd\":1,", "{\\\"LineCount\\\":0,\\\"iBet\\\":10,\\\"bIsAuto\\\":false}"));
             Assert.True(h.RunUntil(() => h.Shows("m_MidSpriteScp/m_Symbols/3  sprite=Symbol3")));
             Assert.True(h.Shows("m_MidSpriteScp/m_Symbols/0  sprite=Symbol2"));
+            // the player's win waits for the birds to explode, as the balance does
+            Assert.True(h.Shows("UIGame21Root/m_PlayerInfoScp/m_WinTotalText  text=\"\""));
             Assert.True(h.RunUntil(() => h.Shows("m_MidSpriteScp/m_Symbols/0  sprite=Explode")));
             Assert.True(h.Shows(UI + "m_WinText  text=\"60\""));
             Assert.True(h.Shows(UI + "m_LevelCountText  text=\"9/15\""));
@@ -53,6 +55,7 @@ public class Game21Tests
             Assert.True(h.RunUntil(() => h.Shows("m_MidSpriteScp/m_Symbols/0  sprite=Symbol1")));
             Assert.True(h.Shows("m_MidSpriteScp/m_Symbols/3  sprite=Symbol1"));
             Assert.True(h.RunUntil(() => h.Shows(Coin + "\"500,050\"")));
+            Assert.True(h.Shows("UIGame21Root/m_PlayerInfoScp/m_WinTotalText  text=\"60\""));
             Assert.Equal(0, Spins(h, 10));
         }
     }

@@ -248,7 +248,7 @@ namespace Game21
             m_UIScp.OnFreeGameOverrideChange(tBody.freeGameOverride);
 
             m_PlayerInfoScp.OnUpdateCoin(tBody.curJetton);
-            m_PlayerInfoScp.OnUpdateWinTotal(_curBetCount * SceneScale);
+            m_PlayerInfoScp.OnUpdateBetTotal(_curBetCount * SceneScale);
 
             m_MidSpriteScp.SetAllSymbol(AllTransfer(tBody.allSymbol));
             CompareTheDatas(tBody.delInfo);
@@ -547,6 +547,7 @@ namespace Game21
                 || _curGameStatus == enGameState.enGameState_In_CommonGame)
             {
                 m_PlayerInfoScp.StopUpdateCoin(true);
+                m_PlayerInfoScp.OnUpdateWinTotal(_curTotalWin * SceneScale);
                 if (_curTotalWin > 0)
                 {
                     LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(enSoundKey.BIRDSPARTY_BET_ADD));
