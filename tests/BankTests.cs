@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// J12 rule and bank account, J13 deposit, J14 withdraw (normal and Gartaro), J15 history, bonus and record details
+// rule and bank account, deposit, withdraw (normal and Gartaro), history, bonus and record details
 public class BankTests
 {
     // logs in, opens the bank from the lobby's cashier entry, reads the rule and says Yes: the deposit page and the insert form show

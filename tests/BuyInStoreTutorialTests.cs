@@ -3,7 +3,7 @@ using UnityEngine.Purchasing;
 using Valravik;
 using Xunit;
 
-// J11 buy in, J16 store, J17 tutorial
+// buy in, store, tutorial
 public class BuyInStoreTutorialTests
 {
     private static void Keypad(string digits)

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J02: keeping the connection
+// keeping the connection
 public class ConnectionTests
 {
     private static int Heartbeats(Harness h, string body)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J33 Game 12: the bet table (numbergames.json)
+// Game 12: the bet table (numbergames.json)
 public class Game12Tests
 {
     // game 12 is the lobby's centre game: the click asks for its rooms and the server answers with the room

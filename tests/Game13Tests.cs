@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J34 Sicbo (game 13): the road map (numbergames.json)
+// Sicbo (game 13): the road map (numbergames.json)
 public class Game13Tests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J35 Big Two (game 14): sit down, select and play cards, a chat at its seat
+// Big Two (game 14): sit down, select and play cards, a chat at its seat
 public class Game14Tests
 {
     // the lobby's Big Two opens its quick seat, whose search enters the table

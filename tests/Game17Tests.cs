@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J19 slot hall and download, J36 Five Dragons spin/bet/auto/leave, J37 choose a dragon and the jackpot pick, J38 gamble, J39 Five Dragons New
+// slot hall and download, Five Dragons spin/bet/auto/leave, choose a dragon and the jackpot pick, gamble, Five Dragons New
 public class Game17Tests
 {
     private const string Tile = "UIRoomSlotMachine/m_DragonScroll/Viewport/Content/17";
@@ -123,7 +123,7 @@ public class Game17Tests
         }
     }
 
-    // J36: the player's win shows when the reels have stopped, as the game's total win does
+    // the player's win shows when the reels have stopped, as the game's total win does
     [Fact]
     public void PlayersWinShowsWhenTheReelsHaveStopped()
     {
@@ -278,7 +278,7 @@ public class Game17Tests
             StandIn.Click(NewButtons + "m_TurboH");
             StandIn.Click(NewButtons + "m_SpinButtonH");
             Assert.NotNull(h.Got("\"subcmd\":3,"));
-            // J39: the player's win waits for the reels, as the game's total win does
+            // the player's win waits for the reels, as the game's total win does
             Assert.True(h.RunUntil(() => h.Shows("UIGame17NewRoot/m_PlayerInfoScp/m_CoinText  text=\"499,970\"")));
             Assert.True(h.Shows("UIGame17NewRoot/m_PlayerInfoScp/m_TotalWinText  text=\"\""));
             Assert.True(h.RunUntil(() => h.Shows("UIGame17NewRoot/m_PlayerInfoScp/m_TotalWinText  text=\"150\"")));

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J40 Super Dragon from the slot hall: the machine, a spin, holding reels, bet and auto, leaving
+// Super Dragon from the slot hall: the machine, a spin, holding reels, bet and auto, leaving
 public class Game19Tests
 {
     private const string Tile = "UIRoomSlotMachine/m_DragonScroll/Viewport/Content/19";

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J41 Birds Party from the slot hall: a spin's drops and explosions, long-press auto, bet, free game, leaving
+// Birds Party from the slot hall: a spin's drops and explosions, long-press auto, bet, free game, leaving
 public class Game21Tests
 {
     private const string Tile = "UIRoomSlotMachine/m_DragonScroll/Viewport/Content/21";

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J52 Nostrum Gems from the slot hall: the machine list, join or view a machine
+// Nostrum Gems from the slot hall: the machine list, join or view a machine
 public class Game25Tests
 {
     private const string Tile = "UIRoomSlotMachine/m_DragonScroll/Viewport/Content/25";

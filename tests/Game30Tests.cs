@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J42 Joker Poker machine list and jackpot history, J43 deal, hold, draw, J44 gamble the win
+// Joker Poker machine list and jackpot history, deal, hold, draw, gamble the win
 public class Game30Tests
 {
     // Joker Poker is the lobby's centre game: one click opens its machine list

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J50 Lottery (game 40) bets, J51 bet history and draw details (numbergames.json)
+// Lottery (game 40) bets, bet history and draw details (numbergames.json)
 public class Game40Tests
 {
     private static Harness AtLottery()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J20 Texas Hold'em: sit down, play a hand, leave; J21 chat and move history (script texas.json)
+// Texas Hold'em: sit down, play a hand, leave; chat and move history (script texas.json)
 public class Game4Tests
 {
     private const string Seat0 = "UIGame4Root/mGame4PlayerArray/0/mUIGame4PlayerPokerGame/";

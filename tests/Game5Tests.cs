@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J22 domino (2D table): room list, a chat at its seat, sit down, dealt dominoes, peek, bets, meld and pot results, leaving
+// domino (2D table): room list, a chat at its seat, sit down, dealt dominoes, peek, bets, meld and pot results, leaving
 public class Game5Tests
 {
     /// <summary>A game-5 message as the server pushes it; ' stands for " in the privatedata.</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J25 Seven Poker machine list, J26 play a round, J27 coins and credits, J28 FUL, J29 machine history
+// Seven Poker machine list, play a round, coins and credits, FUL, machine history
 public class Game6Tests
 {
     // logs in and opens Seven Poker from the lobby; the lobby word of the list comes in a message box
@@ -79,7 +79,7 @@ public class Game6Tests
         }
     }
 
-    // J26: bet, cards, the winning cards lit, the Full House win, save, the credit, stop-win; a bet without credit is refused
+    // bet, cards, the winning cards lit, the Full House win, save, the credit, stop-win; a bet without credit is refused
     [Fact]
     public void BetShowsTheCardsAndTheWinThenSaveAndStopWinSendTheirs()
     {
@@ -159,7 +159,7 @@ public class Game6Tests
         }
     }
 
-    // J27: coin-in and coin-out convert, refresh asks for the balance
+    // coin-in and coin-out convert, refresh asks for the balance
     [Fact]
     public void CoinInAndOutConvertAndRefreshAsksForTheBalance()
     {
@@ -175,7 +175,7 @@ public class Game6Tests
         }
     }
 
-    // J28: the full-house button opens the FUL page with the card marked; confirming sends the choice and the reply shows it
+    // the full-house button opens the FUL page with the card marked; confirming sends the choice and the reply shows it
     [Fact]
     public void FulPageSendsTheChosenCardAndTheReplyUpdatesThePayTable()
     {
@@ -197,7 +197,7 @@ public class Game6Tests
         }
     }
 
-    // J29: the machine's history with the hands of the reply; closing returns to the machine
+    // the machine's history with the hands of the reply; closing returns to the machine
     [Fact]
     public void HistoryShowsTheHandsOfTheReplyAndClosesBackToTheMachine()
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J30 roulette tables, J31 bets and result, J32 bet history
+// roulette tables, bets and result, bet history
 public class Game7Tests
 {
     // logs in and opens the roulette tables from the lobby (the game in the centre opens on one click)

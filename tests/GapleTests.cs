@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Gaple (42): J45 table list, J10/J11 quick seat and buy-in, J46 a round, J47 result, J48 menu and rules, J49 chat and profile
+// Gaple (42): table list, quick seat and buy-in, a round, result, menu and rules, chat and profile
 public class GapleTests
 {
     private const string Hand = "m_Players/0/m_CardScpH/m_CardDragAry/";

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J09 the lobby, J08 profile, J10 quick seat, J18 jackpot winners, broadcasts
+// the lobby, profile, quick seat, jackpot winners, broadcasts
 public class LobbyTests
 {
     private static Harness LoggedIn()

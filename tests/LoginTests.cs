@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J03 log in, J04 register, J05 adverts/announcements/push, J06 language, J07 first-login name and avatar
+// log in, register, adverts/announcements/push, language, first-login name and avatar
 public class LoginTests
 {
     [Fact]

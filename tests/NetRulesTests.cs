@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// the rules J01/J02 rest on: the dispatcher and the state changes
+// the rules the start and the connection rest on: the dispatcher and the state changes
 public class NetRulesTests
 {
     [Fact]

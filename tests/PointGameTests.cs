@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J23 the 3D domino table (PointGame) and its chat, J24 buying the table jackpot
+// the 3D domino table (PointGame) and its chat, buying the table jackpot
 public class PointGameTests
 {
     private static Harness InVipRoom(string account = "alice")

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J01: the start, up to the login scene
+// the start, up to the login scene
 public class StartTests
 {
     [Fact]
