@@ -161,7 +161,7 @@ namespace Evrolia
         {
             Sprite sprite;
             int num = 0;
-            for (int j = 0; j < (int)this._carValue.Length; j++)
+            for (int j = 0; j < this._carValue.Length; j++)
             {
                 if (this._carValue[j] == cardValue)
                 {
@@ -172,7 +172,7 @@ namespace Evrolia
             int num1 = num / 13;
             int num2 = num % 13;
             int num3 = num2 * 4 + num1;
-            num3 = Mathf.Clamp(num3, 0, (int)this.m_CardSpt.Length - 1);
+            num3 = Mathf.Clamp(num3, 0, this.m_CardSpt.Length - 1);
             sprite = this.m_CardSpt[num3];
             return sprite;
         }
@@ -316,7 +316,7 @@ namespace Evrolia
                 return;
             }
             this._curShowIndex = 4;
-            for (int i = 0; i < (int)carNumbers.Length && this._curShowIndex >= 0 && this._curShowIndex < (int)this.m_CardImg.Length; i++)
+            for (int i = 0; i < carNumbers.Length && this._curShowIndex >= 0 && this._curShowIndex < this.m_CardImg.Length; i++)
             {
                 this.m_CardImg[this._curShowIndex].sprite = this.GetCardSprite(carNumbers[i]);
                 if (this.m_CardImgV != null)
@@ -445,7 +445,7 @@ namespace Evrolia
             if (this.m_CardAni != null)
             {
                 Animator[] mCardAni = this.m_CardAni;
-                for (k = 0; k < (int)mCardAni.Length; k++)
+                for (k = 0; k < mCardAni.Length; k++)
                 {
                     mCardAni[k].SetBool("BackDefalut", true);
                 }
@@ -453,7 +453,7 @@ namespace Evrolia
             if (this.m_CardAniV != null)
             {
                 Animator[] mCardAniV = this.m_CardAniV;
-                for (j = 0; j < (int)mCardAniV.Length; j++)
+                for (j = 0; j < mCardAniV.Length; j++)
                 {
                     mCardAniV[j].SetBool("BackDefalut", true);
                 }
@@ -575,13 +575,13 @@ namespace Evrolia
             }
             if (history == null)
             {
-                for (int k = 0; k < (int)this.m_HistoryImg.Length; k++)
+                for (int k = 0; k < this.m_HistoryImg.Length; k++)
                 {
                     this.m_HistoryImg[k].gameObject.SetActive(false);
                 }
                 if (this.m_HistoryImgV != null)
                 {
-                    for (int l = 0; l < (int)this.m_HistoryImgV.Length; l++)
+                    for (int l = 0; l < this.m_HistoryImgV.Length; l++)
                     {
                         this.m_HistoryImgV[l].gameObject.SetActive(false);
                     }
@@ -589,9 +589,9 @@ namespace Evrolia
                 return;
             }
             int[] numArray = history.Clone() as int[];
-            for (int m = 0; m < (int)numArray.Length; m++)
+            for (int m = 0; m < numArray.Length; m++)
             {
-                int length = (int)numArray.Length - 1 - m;
+                int length = numArray.Length - 1 - m;
                 if (length <= m)
                 {
                     break;
@@ -600,25 +600,25 @@ namespace Evrolia
                 numArray[m] = numArray[length];
                 numArray[length] = num;
             }
-            int num1 = Mathf.Min((int)numArray.Length, (int)this.m_HistoryImg.Length);
+            int num1 = Mathf.Min(numArray.Length, this.m_HistoryImg.Length);
             for (i = 0; i < num1; i++)
             {
                 this.m_HistoryImg[i].sprite = this.m_HistorySpt[numArray[i]];
                 this.m_HistoryImg[i].gameObject.SetActive(true);
             }
-            for (int n = num1; n < (int)this.m_HistoryImg.Length; n++)
+            for (int n = num1; n < this.m_HistoryImg.Length; n++)
             {
                 this.m_HistoryImg[n].gameObject.SetActive(false);
             }
             if (this.m_HistoryImgV != null)
             {
-                num1 = Mathf.Min((int)numArray.Length, (int)this.m_HistoryImgV.Length);
+                num1 = Mathf.Min(numArray.Length, this.m_HistoryImgV.Length);
                 for (j = 0; j < num1; j++)
                 {
                     this.m_HistoryImgV[j].sprite = this.m_HistorySpt[numArray[j]];
                     this.m_HistoryImgV[j].gameObject.SetActive(true);
                 }
-                for (int o = num1; o < (int)this.m_HistoryImgV.Length; o++)
+                for (int o = num1; o < this.m_HistoryImgV.Length; o++)
                 {
                     this.m_HistoryImgV[o].gameObject.SetActive(false);
                 }
@@ -668,7 +668,7 @@ namespace Evrolia
 
         internal void bhmx(CardSelect beid, int num)
         {
-            if (this._curShowIndex < 0 || this._curShowIndex >= (int)this.m_CardImg.Length)
+            if (this._curShowIndex < 0 || this._curShowIndex >= this.m_CardImg.Length)
             {
                 return;
             }
@@ -775,7 +775,7 @@ namespace Evrolia
                 return;
             }
             this._curShowIndex = 4;
-            for (int i = 0; i < (int)carNumbers.Length && this._curShowIndex >= 0 && this._curShowIndex < (int)this.m_CardImg.Length; i++)
+            for (int i = 0; i < carNumbers.Length && this._curShowIndex >= 0 && this._curShowIndex < this.m_CardImg.Length; i++)
             {
                 this.m_CardImg[this._curShowIndex].sprite = this.GetCardSprite(carNumbers[i]);
                 if (this.m_CardImgV != null)
@@ -894,7 +894,7 @@ namespace Evrolia
 
         internal void ivj(CardSelect beid, int num)
         {
-            if (this._curShowIndex < 0 || this._curShowIndex >= (int)this.m_CardImg.Length)
+            if (this._curShowIndex < 0 || this._curShowIndex >= this.m_CardImg.Length)
             {
                 return;
             }
@@ -926,13 +926,13 @@ namespace Evrolia
             }
             if (history == null)
             {
-                for (int k = 0; k < (int)this.m_HistoryImg.Length; k++)
+                for (int k = 0; k < this.m_HistoryImg.Length; k++)
                 {
                     this.m_HistoryImg[k].gameObject.SetActive(false);
                 }
                 if (this.m_HistoryImgV != null)
                 {
-                    for (int l = 0; l < (int)this.m_HistoryImgV.Length; l++)
+                    for (int l = 0; l < this.m_HistoryImgV.Length; l++)
                     {
                         this.m_HistoryImgV[l].gameObject.SetActive(false);
                     }
@@ -940,9 +940,9 @@ namespace Evrolia
                 return;
             }
             int[] numArray = history.Clone() as int[];
-            for (int m = 0; m < (int)numArray.Length; m++)
+            for (int m = 0; m < numArray.Length; m++)
             {
-                int length = (int)numArray.Length - 1 - m;
+                int length = numArray.Length - 1 - m;
                 if (length <= m)
                 {
                     break;
@@ -951,25 +951,25 @@ namespace Evrolia
                 numArray[m] = numArray[length];
                 numArray[length] = num;
             }
-            int num1 = Mathf.Min((int)numArray.Length, (int)this.m_HistoryImg.Length);
+            int num1 = Mathf.Min(numArray.Length, this.m_HistoryImg.Length);
             for (i = 0; i < num1; i++)
             {
                 this.m_HistoryImg[i].sprite = this.m_HistorySpt[numArray[i]];
                 this.m_HistoryImg[i].gameObject.SetActive(true);
             }
-            for (int n = num1; n < (int)this.m_HistoryImg.Length; n++)
+            for (int n = num1; n < this.m_HistoryImg.Length; n++)
             {
                 this.m_HistoryImg[n].gameObject.SetActive(false);
             }
             if (this.m_HistoryImgV != null)
             {
-                num1 = Mathf.Min((int)numArray.Length, (int)this.m_HistoryImgV.Length);
+                num1 = Mathf.Min(numArray.Length, this.m_HistoryImgV.Length);
                 for (j = 0; j < num1; j++)
                 {
                     this.m_HistoryImgV[j].sprite = this.m_HistorySpt[numArray[j]];
                     this.m_HistoryImgV[j].gameObject.SetActive(true);
                 }
-                for (int o = num1; o < (int)this.m_HistoryImgV.Length; o++)
+                for (int o = num1; o < this.m_HistoryImgV.Length; o++)
                 {
                     this.m_HistoryImgV[o].gameObject.SetActive(false);
                 }
