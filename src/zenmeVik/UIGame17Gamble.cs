@@ -109,7 +109,7 @@ namespace Evrolia
             this.SelectCard(CardSelect.enCardSelect_FANGKUAI);
         }
 
-        internal void ivs(long amount)
+        internal void SetColorToWin(long amount)
         {
             if (this.m_GambleColorToWinText != null)
             {
@@ -183,7 +183,7 @@ namespace Evrolia
             UIGame17Root.GetInstance().jbl(select);
         }
 
-        internal void ivl()
+        internal void ShowWin()
         {
             if (this.m_GambleWinRoot != null)
             {
@@ -309,7 +309,7 @@ namespace Evrolia
             }
         }
 
-        internal void ivk(int[] carNumbers)
+        internal void SetShownCards(int[] carNumbers)
         {
             if (carNumbers == null)
             {
@@ -426,7 +426,7 @@ namespace Evrolia
             this.SelectCard(CardSelect.enCardSelect_FANGKUAI);
         }
 
-        internal void ivn(bool show)
+        internal void ShowPlayerOnlyRoot(bool show)
         {
             if (this.m_OnlyPlayerHaveRoot != null)
             {
@@ -516,7 +516,7 @@ namespace Evrolia
             {
                 this.m_GambleLeaveButtonV.onClick.AddListener(new UnityAction(this.OnLeaveClick));
             }
-            this.ivm();
+            this.HideWin();
         }
 
         private void OnBlackClickV()
@@ -640,7 +640,7 @@ namespace Evrolia
             this.SelectCard(CardSelect.enCardSelect_MEIHUA);
         }
 
-        internal void ivh()
+        internal void KillTweens()
         {
             int i;
             for (i = 0; i < this._tweenerLst.Count; i++)
@@ -695,7 +695,7 @@ namespace Evrolia
             this.SelectCard(CardSelect.enCardSelect_HEITAO);
         }
 
-        internal void ivq(long amount)
+        internal void SetSuitToWin(long amount)
         {
             if (this.m_GambleSuitToWinText != null)
             {
@@ -892,7 +892,7 @@ namespace Evrolia
             }
         }
 
-        internal void ivj(CardSelect beid, int num)
+        internal void TurnOverCard(CardSelect beid, int num)
         {
             if (this._curShowIndex < 0 || this._curShowIndex >= this.m_CardImg.Length)
             {
@@ -916,7 +916,7 @@ namespace Evrolia
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_GAMBLE_TURN));
         }
 
-        internal void ivi(int[] history)
+        internal void SetHistory(int[] history)
         {
             int i;
             int j;
@@ -976,7 +976,7 @@ namespace Evrolia
             }
         }
 
-        internal void ivu(long amount)
+        internal void SetLeaveWin(long amount)
         {
             if (this.m_GambleLeaveWinText != null)
             {
@@ -988,7 +988,7 @@ namespace Evrolia
             }
         }
 
-        internal void ivv(double score)
+        internal void TweenLeaveWin(double score)
         {
             long winScore = Game17Const.ToLongValue(score);
             if (this.m_GambleLeaveWinText != null)
@@ -1048,7 +1048,7 @@ namespace Evrolia
             }
         }
 
-        internal void ivm()
+        internal void HideWin()
         {
             if (this.m_GambleWinRoot != null)
             {
@@ -1072,7 +1072,7 @@ namespace Evrolia
             }
         }
 
-        internal void ivo(long amount)
+        internal void SetGambleAmount(long amount)
         {
             if (this.m_GambleAmountText != null)
             {

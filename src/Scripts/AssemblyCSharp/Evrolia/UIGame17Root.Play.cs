@@ -426,20 +426,20 @@ namespace Evrolia
             {
                 return;
             }
-            m_GambleScp.ivj((CardSelect)gambleSelect.selectNextCardSuit, gambleSelect.cardNumber);
-            m_GambleScp.ivi(gambleSelect.cardColorHistory);
+            m_GambleScp.TurnOverCard((CardSelect)gambleSelect.selectNextCardSuit, gambleSelect.cardNumber);
+            m_GambleScp.SetHistory(gambleSelect.cardColorHistory);
             long gambleAmount = Game17Const.ToLongValue(gambleSelect.GambleAmount / iyv());
-            m_GambleScp.ivo(gambleAmount);
-            m_GambleScp.ivq(gambleAmount * 4L);
-            m_GambleScp.ivs(gambleAmount * 2L);
+            m_GambleScp.SetGambleAmount(gambleAmount);
+            m_GambleScp.SetSuitToWin(gambleAmount * 4L);
+            m_GambleScp.SetColorToWin(gambleAmount * 2L);
             if (gambleSelect.bWin)
             {
-                m_GambleScp.ivl();
-                m_GambleScp.ivv(gambleAmount);
+                m_GambleScp.ShowWin();
+                m_GambleScp.TweenLeaveWin(gambleAmount);
             }
             else
             {
-                m_GambleScp.ivu(0L);
+                m_GambleScp.SetLeaveWin(0L);
             }
         }
 

@@ -30,7 +30,7 @@ namespace Evrolia
 			m_GameTextScp.KillAllTweenerJackpotText();
 			if (m_GambleScp != null)
 			{
-				m_GambleScp.ivh();
+				m_GambleScp.KillTweens();
 			}
 			long lCommonTotalWin = totalWin;
 			long lJackpotPool = jackpotScore;
@@ -165,8 +165,8 @@ namespace Evrolia
 			if (m_GambleRoot != null)
 			{
 				m_GambleScp = m_GambleRoot.GetComponent<UIGame17Gamble>();
-				m_GambleScp.ivm();
-				m_GambleScp.ivn(_bIsMyPlayNow);
+				m_GambleScp.HideWin();
+				m_GambleScp.ShowPlayerOnlyRoot(_bIsMyPlayNow);
 			}
 		}
 		private Vector3 bhsj(float horizontal, float vertical, float step)
@@ -287,12 +287,12 @@ namespace Evrolia
 			Dragons5Proto.Gamble_Scene gambleScene = JsonUtility.FromJson<Dragons5Proto.Gamble_Scene>(sceneJson);
 			if (m_GambleScp != null)
 			{
-				m_GambleScp.ivi(gambleScene.cardColorHistory);
-				m_GambleScp.ivk(gambleScene.haveShowCard);
+				m_GambleScp.SetHistory(gambleScene.cardColorHistory);
+				m_GambleScp.SetShownCards(gambleScene.haveShowCard);
 				long gambleAmount = Game17Const.ToLongValue(gambleScene.GambleAmount / iyv());
-				m_GambleScp.ivo(gambleAmount);
-				m_GambleScp.ivq(gambleAmount * 4L);
-				m_GambleScp.ivs(gambleAmount * 2L);
+				m_GambleScp.SetGambleAmount(gambleAmount);
+				m_GambleScp.SetSuitToWin(gambleAmount * 4L);
+				m_GambleScp.SetColorToWin(gambleAmount * 2L);
 			}
 			m_PlayerInfoScp.SetTotalWin(gambleScene.GambleAmount);
 			_lGambleAmount = gambleScene.GambleAmount;
@@ -893,12 +893,12 @@ namespace Evrolia
 			Dragons5Proto.Gamble_Scene gambleScene = JsonUtility.FromJson<Dragons5Proto.Gamble_Scene>(sceneJson);
 			if (m_GambleScp != null)
 			{
-				m_GambleScp.ivi(gambleScene.cardColorHistory);
-				m_GambleScp.ivk(gambleScene.haveShowCard);
+				m_GambleScp.SetHistory(gambleScene.cardColorHistory);
+				m_GambleScp.SetShownCards(gambleScene.haveShowCard);
 				long gambleAmount = Game17Const.ToLongValue(gambleScene.GambleAmount / iyv());
-				m_GambleScp.ivo(gambleAmount);
-				m_GambleScp.ivq(gambleAmount * 4L);
-				m_GambleScp.ivs(gambleAmount * 2L);
+				m_GambleScp.SetGambleAmount(gambleAmount);
+				m_GambleScp.SetSuitToWin(gambleAmount * 4L);
+				m_GambleScp.SetColorToWin(gambleAmount * 2L);
 			}
 			m_PlayerInfoScp.SetTotalWin(gambleScene.GambleAmount);
 			_lGambleAmount = gambleScene.GambleAmount;

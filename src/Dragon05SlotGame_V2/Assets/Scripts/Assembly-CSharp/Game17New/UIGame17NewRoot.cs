@@ -364,7 +364,7 @@ namespace Game17New
 			m_GameTextScp.KillAllTweenerJackpotText();
 			if (m_GambleScp != null)
 			{
-				m_GambleScp.ivh();
+				m_GambleScp.KillTweens();
 			}
 			long lResultScore = resultScore;
 			long lActualScore = actualScore;
