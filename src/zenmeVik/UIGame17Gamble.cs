@@ -758,7 +758,7 @@ namespace Evrolia
         private void OnLeaveClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-            if (UIGame17Root.GetInstance().iyh())
+            if (UIGame17Root.GetInstance().IsMyPlayNow())
             {
                 UIGame17Root.GetInstance().jbm();
             }

@@ -56,9 +56,9 @@ namespace Evrolia
         private GameObject _gTuichuBox;
 
         // 服务器的游戏号, 选中的龙, 桌子已按进房应答摆好
-        private string ati = string.Empty;
-        private string atj = string.Empty;
-        private bool atk;
+        private string _gameId = string.Empty;
+        private string _selectedDragon = string.Empty;
+        private bool _bTableReady;
 
         private int _logicSeq;
         private bool _bIsMyPlayNow;
@@ -91,7 +91,7 @@ namespace Evrolia
         /// <summary>心跳带的逻辑序号</summary>
         internal int LogicSeq
         {
-            get { return iyj(); }
+            get { return GetLogicSeq(); }
         }
 
         private void Awake()
@@ -126,7 +126,7 @@ namespace Evrolia
 
         internal void MyStart()
         {
-            bhro(UIRoomSlotMachine.GameDragonId);
+            SetGameId(UIRoomSlotMachine.GameDragonId);
             LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_FiveDragon);
             LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_BG_DRAGON), true);
             _bKnickFromServerForGetoutAfterScroll = false;
@@ -150,7 +150,7 @@ namespace Evrolia
                 m_JackpotScpV.MyStart();
                 m_JackpotScpV.onTurnOverDragon = bhup;
             }
-            m_BroadcastScp.mCurGameId = iyl();
+            m_BroadcastScp.mCurGameId = GetGameId();
             LMMonoSingleton<LobbyManager>.GetInstance().GetBroadcastMsgs().Clear();
             LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.ROOM_ENTER, bhss);
@@ -165,7 +165,7 @@ namespace Evrolia
         /// </summary>
         private void izd()
         {
-            if (!LMMonoSingleton<LobbyManager>.GetInstance().EnterSlotGameRoom(iyl(), GameFunc.enFunc_FiveDragon, MLPanelMgr.Game17))
+            if (!LMMonoSingleton<LobbyManager>.GetInstance().EnterSlotGameRoom(GetGameId(), GameFunc.enFunc_FiveDragon, MLPanelMgr.Game17))
             {
                 return;
             }
@@ -185,10 +185,10 @@ namespace Evrolia
                 m_PlayerInfoScp.SetPlayer(me.name, me.coin);
             }
             m_GameTextScp.SetGameRoomIdText(enterBody.roomid);
-            ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, iyv());
+            ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, GetMoneyUnit());
             m_GameButtonScp.InitBetMenu(_iBetAray);
             jaz(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, true);
-            atk = true;
+            _bTableReady = true;
             bhts((PlayerStates)tableInfo.playerState, tableInfo.sceneJson);
             jbt();
         }
@@ -203,12 +203,12 @@ namespace Evrolia
             playerInfo.SetTotalBet(totalBet);
         }
 
-        internal string iyl()
+        internal string GetGameId()
         {
-            return ati;
+            return _gameId;
         }
 
-        internal int iyj()
+        internal int GetLogicSeq()
         {
             return _logicSeq;
         }
@@ -219,15 +219,15 @@ namespace Evrolia
         }
 
         // 金额单位
-        internal double iyv()
+        internal double GetMoneyUnit()
         {
             return _roomType;
         }
 
         // 每线押注
-        internal double iyw()
+        internal double GetLineBet()
         {
-            return _iBetCount * iyv();
+            return _iBetCount * GetMoneyUnit();
         }
 
         internal GameStates GetPlayState()
@@ -240,9 +240,9 @@ namespace Evrolia
         /// </summary>
         private bool izi(int seq)
         {
-            if (iyj() != seq && iyj() != seq - 1 && iyj() != seq - 2)
+            if (GetLogicSeq() != seq && GetLogicSeq() != seq - 1 && GetLogicSeq() != seq - 2)
             {
-                Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + iyj());
+                Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + GetLogicSeq());
                 SetLogicSeq(-1);
                 WsNetMgr.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
                 WsNetMgr.SendSceneRevert();
@@ -259,7 +259,7 @@ namespace Evrolia
         private void OnGameMessage(int eventId, object eventData)
         {
             Dragons5Message command = eventData as Dragons5Message;
-            if (command == null || !atk)
+            if (command == null || !_bTableReady)
             {
                 return;
             }
@@ -298,13 +298,13 @@ namespace Evrolia
             {
                 bhtv(_iAutoTimes - 1);
             }
-            m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * iyv()));
+            m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * GetMoneyUnit()));
             m_PlayerInfoScp.SetCoin(gameStart.curJetton - gameStart.iTotalWinScore);
             if (!_bIsFreeGameWill && !_bIsJackpotWIll)
             {
                 m_PlayerInfoScp.AddPendingWin(gameStart.iTotalWinScore);
             }
-            jai(GameStates.enGameState_In_CommonGame);
+            SetGameState(GameStates.enGameState_In_CommonGame);
             bool hasRedEnvelope = gameStart.RedEnvelopeTimes > 1;
             if (hasRedEnvelope)
             {
@@ -343,7 +343,7 @@ namespace Evrolia
         private void izp(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectDragon)
         {
             _fLocalResendOrRecetStartTime = -1f;
-            atj = selectDragon.SelectWildName;
+            _selectedDragon = selectDragon.SelectWildName;
             _iFreeGameAllowTimes = selectDragon.rmaindSelectDragonTimes;
             _iFreeTimes = selectDragon.curTotalFreeTimes - selectDragon.curFreeTimes;
             _bOpenGamble = selectDragon.bOpenGamble;
@@ -364,7 +364,7 @@ namespace Evrolia
                     return;
                 }
                 CloseSelectDragonPage();
-                jai(GameStates.enGameState_In_SmallGame);
+                SetGameState(GameStates.enGameState_In_SmallGame);
                 jan(true);
             });
         }
@@ -389,7 +389,7 @@ namespace Evrolia
                 LMMonoSingleton<LoginManager>.GetInstance().SetTwoCoin(leave.jetton);
             }
             _sKnickReason = leave.reason;
-            if (iyr() && !leave.bMustOut)
+            if (IsWhirling() && !leave.bMustOut)
             {
                 _bKnickFromServerForGetoutAfterScroll = true;
             }
@@ -403,7 +403,7 @@ namespace Evrolia
         {
             _fLocalResendOrRecetStartTime = -1f;
             _iBetCount = changeBet.bet / 10f;
-            ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, iyv());
+            ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, GetMoneyUnit());
             m_GameButtonScp.HideBetRoot();
         }
 
@@ -411,7 +411,7 @@ namespace Evrolia
         private void izs(Dragons5Proto.Gamble_Scene gambleStart)
         {
             _fLocalResendOrRecetStartTime = -1f;
-            jai(GameStates.enGameState_In_GAMBLE);
+            SetGameState(GameStates.enGameState_In_GAMBLE);
             bhvu();
             izz(JsonUtility.ToJson(gambleStart));
         }
@@ -428,7 +428,7 @@ namespace Evrolia
             }
             m_GambleScp.TurnOverCard((CardSelect)gambleSelect.selectNextCardSuit, gambleSelect.cardNumber);
             m_GambleScp.SetHistory(gambleSelect.cardColorHistory);
-            long gambleAmount = Game17Const.ToLongValue(gambleSelect.GambleAmount / iyv());
+            long gambleAmount = Game17Const.ToLongValue(gambleSelect.GambleAmount / GetMoneyUnit());
             m_GambleScp.SetGambleAmount(gambleAmount);
             m_GambleScp.SetSuitToWin(gambleAmount * 4L);
             m_GambleScp.SetColorToWin(gambleAmount * 2L);
@@ -497,7 +497,7 @@ namespace Evrolia
 
         private void OnScrollStatusChange(UIGame17NewScrollWhirlScp.ScrollStatus status)
         {
-            iyq(status != UIGame17NewScrollWhirlScp.ScrollStatus.Null);
+            SetWhirling(status != UIGame17NewScrollWhirlScp.ScrollStatus.Null);
         }
 
         // 转完: 赢分
@@ -506,12 +506,12 @@ namespace Evrolia
             jbz(totalWin, _lJackpotScore);
         }
 
-        internal bool iyr()
+        internal bool IsWhirling()
         {
             return _bIsWhirlingNow;
         }
 
-        private void iyq(bool whirling)
+        private void SetWhirling(bool whirling)
         {
             _bIsWhirlingNow = whirling;
             m_GameButtonScp.SetSpinState(_bIsAuto, _iAutoTimes, whirling && _bIsAuto);
@@ -558,7 +558,7 @@ namespace Evrolia
 
         #region 状态
 
-        private void jai(GameStates state)
+        private void SetGameState(GameStates state)
         {
             _curGameStatus = state;
             bool common = state == GameStates.enGameState_Init || state == GameStates.enGameState_In_CommonGame;
@@ -628,7 +628,7 @@ namespace Evrolia
             }
             else
             {
-                jai(GameStates.enGameState_In_SmallGame);
+                SetGameState(GameStates.enGameState_In_SmallGame);
                 jan(true);
             }
         }
@@ -638,7 +638,7 @@ namespace Evrolia
         {
             _bIsJackpotWIll = false;
             _curPlayerStatus = PlayerStates.enPlayerState_TurnOver_Dragon;
-            jai(GameStates.enGameState_In_TURNOVER_DRAGON);
+            SetGameState(GameStates.enGameState_In_TURNOVER_DRAGON);
             m_GameTextScp.SetJackpotWinValueText(_lJackpotScore);
         }
 
@@ -715,7 +715,7 @@ namespace Evrolia
         /// </summary>
         internal bool jbd()
         {
-            if (!_bIsMyPlayNow || iyr())
+            if (!_bIsMyPlayNow || IsWhirling())
             {
                 return false;
             }
@@ -730,7 +730,7 @@ namespace Evrolia
         // 免费游戏的一局
         private void jbe()
         {
-            if (!_bIsMyPlayNow || iyr())
+            if (!_bIsMyPlayNow || IsWhirling())
             {
                 return;
             }
@@ -742,9 +742,9 @@ namespace Evrolia
         {
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string json = JsonUtility.ToJson(request);
-            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
             jbc();
-            iyq(true);
+            SetWhirling(true);
         }
 
         // 定时查询奖池
@@ -823,9 +823,9 @@ namespace Evrolia
         }
 
         // 现在能改押注
-        internal bool jcg()
+        internal bool CanChangeBet()
         {
-            return _bIsMyPlayNow && _iBetAray != null && !iyr()
+            return _bIsMyPlayNow && _iBetAray != null && !IsWhirling()
                 && (_curGameStatus == GameStates.enGameState_Init || _curGameStatus == GameStates.enGameState_In_CommonGame);
         }
 
@@ -834,7 +834,7 @@ namespace Evrolia
         /// </summary>
         internal void jbj(int step)
         {
-            if (!jcg())
+            if (!CanChangeBet())
             {
                 return;
             }
@@ -863,7 +863,7 @@ namespace Evrolia
         /// </summary>
         internal void jbk(int index)
         {
-            if (!jcg() || index < 0 || index >= _iBetAray.Length)
+            if (!CanChangeBet() || index < 0 || index >= _iBetAray.Length)
             {
                 return;
             }
@@ -871,24 +871,24 @@ namespace Evrolia
             {
                 bet = _iBetAray[index]
             };
-            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), 10, JsonUtility.ToJson(request));
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), 10, JsonUtility.ToJson(request));
             jbc();
         }
 
         // 比倍键: 请求开始比倍
         internal void jbo()
         {
-            if (!_bIsMyPlayNow || !iyt())
+            if (!_bIsMyPlayNow || !CanGamble())
             {
                 return;
             }
             Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
-            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), 12, JsonUtility.ToJson(request));
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), 12, JsonUtility.ToJson(request));
             jbc();
         }
 
         // 这局能比倍
-        internal bool iyt()
+        internal bool CanGamble()
         {
             return _bOpenGamble;
         }
@@ -912,7 +912,7 @@ namespace Evrolia
             {
                 SelectWildName = dragonType
             };
-            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), 6, JsonUtility.ToJson(request));
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), 6, JsonUtility.ToJson(request));
             jbc();
         }
 

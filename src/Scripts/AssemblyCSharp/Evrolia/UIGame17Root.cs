@@ -22,7 +22,7 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 15;
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
 			jbc();
 		}
 		internal void jbz(long totalWin, long jackpotScore)
@@ -34,9 +34,9 @@ namespace Evrolia
 			}
 			long lCommonTotalWin = totalWin;
 			long lJackpotPool = jackpotScore;
-			m_GameTextScp.SetGameTotalWinText(Game17Const.ToLongValue(lCommonTotalWin / iyv()), 0f, false);
+			m_GameTextScp.SetGameTotalWinText(Game17Const.ToLongValue(lCommonTotalWin / GetMoneyUnit()), 0f, false);
 			m_PlayerInfoScp.SetTotalWin(lCommonTotalWin);
-			iyq(false);
+			SetWhirling(false);
 			if (_curGameStatus == GameStates.enGameState_In_CommonGame)
 			{
 				if (_bIsFreeGameWill)
@@ -141,7 +141,7 @@ namespace Evrolia
 			Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 19;
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
 		}
 		internal void bhur()
 		{
@@ -190,13 +190,13 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 5;
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
 			jbc();
 			return true;
 		}
-		internal bool bhrv()
+		internal bool IsTableReady()
 		{
-			return atk;
+			return _bTableReady;
 		}
 		internal void jby(string message)
 		{
@@ -240,12 +240,12 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 15;
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
 			jbc();
 		}
-		internal string bhrr()
+		internal string GetSelectedDragon()
 		{
-			return atj;
+			return _selectedDragon;
 		}
 		private void jan(bool immediately)
 		{
@@ -289,7 +289,7 @@ namespace Evrolia
 			{
 				m_GambleScp.SetHistory(gambleScene.cardColorHistory);
 				m_GambleScp.SetShownCards(gambleScene.haveShowCard);
-				long gambleAmount = Game17Const.ToLongValue(gambleScene.GambleAmount / iyv());
+				long gambleAmount = Game17Const.ToLongValue(gambleScene.GambleAmount / GetMoneyUnit());
 				m_GambleScp.SetGambleAmount(gambleAmount);
 				m_GambleScp.SetSuitToWin(gambleAmount * 4L);
 				m_GambleScp.SetColorToWin(gambleAmount * 2L);
@@ -308,7 +308,7 @@ namespace Evrolia
 			{
 				ClientProto.FixRoomInfo roomInfo = enterBody.roomInfo;
 				Dragons5Proto.TableInfo tableInfo = JsonUtility.FromJson<Dragons5Proto.TableInfo>(roomInfo.fixRoomPrivate);
-				if (tableInfo.logicSeq != 0 && tableInfo.logicSeq == iyj())
+				if (tableInfo.logicSeq != 0 && tableInfo.logicSeq == GetLogicSeq())
 				{
 					return;
 				}
@@ -355,10 +355,10 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 13;
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
 			jbc();
 		}
-		internal bool iyh()
+		internal bool IsMyPlayNow()
 		{
 			return _bIsMyPlayNow;
 		}
@@ -374,30 +374,30 @@ namespace Evrolia
 			case default(PlayerStates):
 			case PlayerStates.enPlayerState_Init:
 				m_PlayerInfoScp.ClearPlayer();
-				jai(GameStates.enGameState_In_CommonGame);
+				SetGameState(GameStates.enGameState_In_CommonGame);
 				break;
 			case PlayerStates.enPlayerState_Sit:
 				m_PlayerInfoScp.ShowPlayer(false);
-				jai(GameStates.enGameState_In_CommonGame);
+				SetGameState(GameStates.enGameState_In_CommonGame);
 				break;
 			case PlayerStates.enPlayerState_Playing_CommonGame_Show:
 				m_PlayerInfoScp.ShowPlayer(false);
-				jai(GameStates.enGameState_In_CommonGame);
+				SetGameState(GameStates.enGameState_In_CommonGame);
 				izy(sceneJson);
 				break;
 			case PlayerStates.enPlayerState_Playing_Small_Game_Show:
 				m_PlayerInfoScp.ShowPlayer(false);
-				jai(GameStates.enGameState_In_SmallGame);
+				SetGameState(GameStates.enGameState_In_SmallGame);
 				jaa(sceneJson);
 				break;
 			case PlayerStates.enPlayerState_TurnOver_Dragon:
 				m_PlayerInfoScp.ShowPlayer(false);
-				jai(GameStates.enGameState_In_TURNOVER_DRAGON);
+				SetGameState(GameStates.enGameState_In_TURNOVER_DRAGON);
 				jab(sceneJson);
 				break;
 			case PlayerStates.enPlayerState_Gamble:
 				m_PlayerInfoScp.ShowPlayer(false);
-				jai(GameStates.enGameState_In_GAMBLE);
+				SetGameState(GameStates.enGameState_In_GAMBLE);
 				izz(sceneJson);
 				break;
 			case PlayerStates.enPlayerState_OffLine:
@@ -414,7 +414,7 @@ namespace Evrolia
 				return;
 			}
 			ClientProto.SC_CMD_GAME_MESSAGE gameMessage = JsonUtility.FromJson<ClientProto.SC_CMD_GAME_MESSAGE>(json);
-			if (gameMessage.body.gameid.CompareTo(iyl()) != 0)
+			if (gameMessage.body.gameid.CompareTo(GetGameId()) != 0)
 			{
 				return;
 			}
@@ -431,19 +431,19 @@ namespace Evrolia
 					{
 						command.gameStart.winPayLineInfo = null;
 					}
-					m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * iyv()));
+					m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * GetMoneyUnit()));
 					m_PlayerInfoScp.SetTotalWin(command.gameStart.iTotalWinScore);
 					m_PlayerInfoScp.SetCoin(command.gameStart.curJetton);
 					break;
 				case Dragons5SubCmd.SUBS_GAME_SMALLGAME_START:
 					command.smallGameStart = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(gameMessage.body.privatedata);
 					command.smallGameStart.winPayLineInfo = null;
-					m_GameTextScp.SetFreeGameTotalWinText(Game17Const.ToLongValue(command.smallGameStart.iTotalWinScore / iyv()));
+					m_GameTextScp.SetFreeGameTotalWinText(Game17Const.ToLongValue(command.smallGameStart.iTotalWinScore / GetMoneyUnit()));
 					if (command.smallGameStart.curUseFreeTimes - command.smallGameStart.curTotalFreeTimes == 0 && command.smallGameStart.rmaindSelectDragonTimes < 1)
 					{
 						command.smallGameStart = null;
 						shouldDispatch = false;
-						jai(GameStates.enGameState_In_CommonGame);
+						SetGameState(GameStates.enGameState_In_CommonGame);
 					}
 					else
 					{
@@ -594,7 +594,7 @@ namespace Evrolia
 			Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 14;
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, iyl(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
 		}
 		internal void bhvh(string message)
 		{
@@ -662,7 +662,7 @@ namespace Evrolia
 		}
 		private void bhsk()
 		{
-			if (this._fAutoNextTime != -1f && this._fAutoNextTime < Time.realtimeSinceStartup && !iyr() &&
+			if (this._fAutoNextTime != -1f && this._fAutoNextTime < Time.realtimeSinceStartup && !IsWhirling() &&
 				this._fLocalResendOrRecetStartTime == -1f)
 			{
 				if (this._curGameStatus == GameStates.enGameState_In_CommonGame || this._curGameStatus == GameStates.enGameState_Init)
@@ -717,7 +717,7 @@ namespace Evrolia
 			}
 			_iFreeTimes = smallGame.curTotalFreeTimes - smallGame.curUseFreeTimes;
 			_lCurTotalWin = smallGame.iTotalWinScore;
-			jai(GameStates.enGameState_In_SmallGame);
+			SetGameState(GameStates.enGameState_In_SmallGame);
 			jaz(smallGame.GrandScore, smallGame.MajorScore, smallGame.MinorScore, smallGame.MiniScore, true);
 			m_GameTextScp.SetGameTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
 			m_GameTextScp.SetLineCountText(smallGame.PayLineNum);
@@ -761,22 +761,22 @@ namespace Evrolia
 					report += "Periode : - \n";
 					report += "Line : " + lineInfo.iLineNum + "\n";
 					report += "combination : " + lineInfo.WinSymbol + "\n";
-					report += "Bet amount : " + iyw().ToString() + "\n";
+					report += "Bet amount : " + GetLineBet().ToString() + "\n";
 					report += "Odds : " + (lineInfo.winScore * lineInfo.SelectMultiplier).ToString() + "\n";
-					report += "Win total : " + (lineInfo.winScore * lineInfo.SelectMultiplier * iyw()).ToString() + "\n";
+					report += "Win total : " + (lineInfo.winScore * lineInfo.SelectMultiplier * GetLineBet()).ToString() + "\n";
 					report += "......................................\n";
 				}
 				m_GameTextScp.SetSpecialTextForShow(report);
 			}
 		}
-		private void bhro(string value)
+		private void SetGameId(string value)
 		{
-			ati = value;
+			_gameId = value;
 		}
 		internal void jbw()
 		{
 			jax();
-			jai(GameStates.enGameState_In_CommonGame);
+			SetGameState(GameStates.enGameState_In_CommonGame);
 		}
 		private void bhsp(Dragons5Message command, bool isRestored)
 		{
@@ -880,7 +880,7 @@ namespace Evrolia
 				{
 					ClientProto.FixRoomInfo roomInfo = enterBody.roomInfo;
 					Dragons5Proto.TableInfo tableInfo = JsonUtility.FromJson<Dragons5Proto.TableInfo>(roomInfo.fixRoomPrivate);
-					if (tableInfo.logicSeq != 0 && tableInfo.logicSeq == iyj())
+					if (tableInfo.logicSeq != 0 && tableInfo.logicSeq == GetLogicSeq())
 					{
 						return;
 					}
@@ -895,7 +895,7 @@ namespace Evrolia
 			{
 				m_GambleScp.SetHistory(gambleScene.cardColorHistory);
 				m_GambleScp.SetShownCards(gambleScene.haveShowCard);
-				long gambleAmount = Game17Const.ToLongValue(gambleScene.GambleAmount / iyv());
+				long gambleAmount = Game17Const.ToLongValue(gambleScene.GambleAmount / GetMoneyUnit());
 				m_GambleScp.SetGambleAmount(gambleAmount);
 				m_GambleScp.SetSuitToWin(gambleAmount * 4L);
 				m_GambleScp.SetColorToWin(gambleAmount * 2L);

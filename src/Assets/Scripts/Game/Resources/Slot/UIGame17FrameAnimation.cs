@@ -163,37 +163,37 @@ namespace Evrolia
                         aimg = null;
                         break;
                     case Sticker.Dragon:
-                        if (string.IsNullOrEmpty(UIGame17Root.GetInstance().bhrr()))
+                        if (string.IsNullOrEmpty(UIGame17Root.GetInstance().GetSelectedDragon()))
                         {
                             spts = m_DragonIconYellowSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.yellow]) == 0)
+                        else if (UIGame17Root.GetInstance().GetSelectedDragon().CompareTo(Game17Const.DragonType[(int)Dragon.yellow]) == 0)
                         {
                             spts = m_DragonIconWhiteSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.blue]) == 0)
+                        else if (UIGame17Root.GetInstance().GetSelectedDragon().CompareTo(Game17Const.DragonType[(int)Dragon.blue]) == 0)
                         {
                             spts = m_DragonIconRedSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.green]) == 0)
+                        else if (UIGame17Root.GetInstance().GetSelectedDragon().CompareTo(Game17Const.DragonType[(int)Dragon.green]) == 0)
                         {
                             spts = m_DragonIconBlackSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.teal]) == 0)
+                        else if (UIGame17Root.GetInstance().GetSelectedDragon().CompareTo(Game17Const.DragonType[(int)Dragon.teal]) == 0)
                         {
                             spts = m_DragonIconBlueSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.purple]) == 0)
+                        else if (UIGame17Root.GetInstance().GetSelectedDragon().CompareTo(Game17Const.DragonType[(int)Dragon.purple]) == 0)
                         {
                             spts = m_DragonIconYellowSpt;
                             aimg = m_SlotBgicSpt[0];
@@ -662,37 +662,37 @@ namespace Evrolia
                         aimg = null;
                         break;
                     case Sticker.Dragon:
-                        if (string.IsNullOrEmpty(UIGame17Root.GetInstance().bhrr()))
+                        if (string.IsNullOrEmpty(UIGame17Root.GetInstance().GetSelectedDragon()))
                         {
                             spts = m_DragonIconYellowSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.yellow]) == 0)
+                        else if (UIGame17Root.GetInstance().GetSelectedDragon().CompareTo(Game17Const.DragonType[(int)Dragon.yellow]) == 0)
                         {
                             spts = m_DragonIconWhiteSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.blue]) == 0)
+                        else if (UIGame17Root.GetInstance().GetSelectedDragon().CompareTo(Game17Const.DragonType[(int)Dragon.blue]) == 0)
                         {
                             spts = m_DragonIconRedSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.green]) == 0)
+                        else if (UIGame17Root.GetInstance().GetSelectedDragon().CompareTo(Game17Const.DragonType[(int)Dragon.green]) == 0)
                         {
                             spts = m_DragonIconBlackSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.teal]) == 0)
+                        else if (UIGame17Root.GetInstance().GetSelectedDragon().CompareTo(Game17Const.DragonType[(int)Dragon.teal]) == 0)
                         {
                             spts = m_DragonIconBlueSpt;
                             aimg = m_SlotBgicSpt[0];
                             pos.anchoredPosition = (Vector2)_dragonAnchorPostion;
                         }
-                        else if (UIGame17Root.GetInstance().bhrr().CompareTo(Game17Const.DragonType[(int)Dragon.purple]) == 0)
+                        else if (UIGame17Root.GetInstance().GetSelectedDragon().CompareTo(Game17Const.DragonType[(int)Dragon.purple]) == 0)
                         {
                             spts = m_DragonIconYellowSpt;
                             aimg = m_SlotBgicSpt[0];

@@ -222,7 +222,7 @@ namespace Evrolia
 
         internal void ShowGambleButton(bool show)
         {
-            if ((UIGame17Root.GetInstance() != null) && !UIGame17Root.GetInstance().iyt())
+            if ((UIGame17Root.GetInstance() != null) && !UIGame17Root.GetInstance().CanGamble())
             {
                 show = false;
             }
@@ -404,7 +404,7 @@ namespace Evrolia
 
         private void OnGambleClick()
         {
-            if (UIGame17Root.GetInstance().iyh())
+            if (UIGame17Root.GetInstance().IsMyPlayNow())
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
                 UIGame17Root.GetInstance().jbo();
@@ -438,7 +438,7 @@ namespace Evrolia
 
         private void OnFreeGameClick()
         {
-            if (UIGame17Root.GetInstance().iyh())
+            if (UIGame17Root.GetInstance().IsMyPlayNow())
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
                 UIGame17Root.GetInstance().jcf();
@@ -467,7 +467,7 @@ namespace Evrolia
         {
             if (this.m_BetRootGo != null)
             {
-                if (!UIGame17Root.GetInstance().jcg())
+                if (!UIGame17Root.GetInstance().CanChangeBet())
                 {
                     this.m_BetRootGo.SetActive(false);
                     return;
@@ -490,7 +490,7 @@ namespace Evrolia
 
         private void OnSkipAnimationClick()
         {
-            if (UIGame17Root.GetInstance().iyh())
+            if (UIGame17Root.GetInstance().IsMyPlayNow())
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
                 UIGame17Root.GetInstance().jcd();
@@ -514,7 +514,7 @@ namespace Evrolia
                 this.m_SpinButton.transform.Find("text_auto").gameObject.SetActive(autoCount > 0);
                 this.m_SpinButton.transform.Find("icon_auto").gameObject.SetActive(autoCount > 0);
                 this.m_SpinButton.transform.Find("text_auto").GetComponent<Text>().text = autoCount.ToString();
-                if (spinning || UIGame17Root.GetInstance().iyr())
+                if (spinning || UIGame17Root.GetInstance().IsWhirling())
                 {
                     this.GraySpinButton();
                 }
