@@ -118,7 +118,7 @@ namespace Evrolia
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
                 LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.ROOM_ENTER, bhss);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
             }
             MLPanelMgr.Close(MLPanelMgr.Game17Gamble);
             MLPanelMgr.Close(MLPanelMgr.Game17ChoiceDragon);
@@ -153,7 +153,7 @@ namespace Evrolia
             m_BroadcastScp.mCurGameId = GetGameId();
             LMMonoSingleton<LobbyManager>.GetInstance().GetBroadcastMsgs().Clear();
             LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.ROOM_ENTER, bhss);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
             m_GameTextScp.SetSpecialTextForShow(string.Empty);
             izd();
         }
@@ -238,7 +238,7 @@ namespace Evrolia
         /// <summary>
         /// 逻辑序号接不上 (漏了消息) 时请服务器恢复场景
         /// </summary>
-        private bool izi(int seq)
+        private bool CheckNeedRevert(int seq)
         {
             if (GetLogicSeq() != seq && GetLogicSeq() != seq - 1 && GetLogicSeq() != seq - 2)
             {
@@ -263,20 +263,20 @@ namespace Evrolia
             {
                 return;
             }
-            izg(command, false);
+            HandleMessage(command, false);
         }
 
-        private void izg(Dragons5Message command, bool isRestored)
+        private void HandleMessage(Dragons5Message command, bool isRestored)
         {
-            if (!isRestored && bhsq(command))
+            if (!isRestored && CheckMessageNeedsRevert(command))
             {
                 return;
             }
-            bhsp(command, isRestored);
+            DispatchMessage(command, isRestored);
         }
 
         // 普通一局的结果
-        private void izk(Dragons5Proto.SC_SUBS_GAME_START gameStart, bool isRestored)
+        private void OnGameStart(Dragons5Proto.SC_SUBS_GAME_START gameStart, bool isRestored)
         {
             jax();
             m_JackpotScp.Show(false);
@@ -322,25 +322,25 @@ namespace Evrolia
         }
 
         // 免费游戏的一局
-        private void izl(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START smallGameStart, bool isRestored)
+        private void OnSmallGameStart(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START smallGameStart, bool isRestored)
         {
             bhsu(smallGameStart, isRestored);
         }
 
-        private void izm(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL jackpotPool)
+        private void OnJackpotPool(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL jackpotPool)
         {
             jaz(jackpotPool.GrandScore, jackpotPool.MajorScore, jackpotPool.MinorScore, jackpotPool.MiniScore, false);
         }
 
         // 进入彩金翻龙
-        private void izn(Dragons5Proto.SC_SUBS_GAME_START_JACKPOT startJackpot)
+        private void OnJackpotStart(Dragons5Proto.SC_SUBS_GAME_START_JACKPOT startJackpot)
         {
             _lJackpotScore = startJackpot.jackPotScore;
             _bIsJackpotWIll = true;
         }
 
         // 选了龙: 播龙的动画, 还能选就更新次数, 选完开始免费游戏
-        private void izp(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectDragon)
+        private void OnSelectDragon(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectDragon)
         {
             _fLocalResendOrRecetStartTime = -1f;
             _selectedDragon = selectDragon.SelectWildName;
@@ -370,7 +370,7 @@ namespace Evrolia
         }
 
         // 有人离开: 自己离开时回大厅
-        private void izq(Dragons5Proto.SC_SUBS_LEAVE leave)
+        private void OnLeave(Dragons5Proto.SC_SUBS_LEAVE leave)
         {
             if (leave.levelPlayerId != LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
             {
@@ -399,7 +399,7 @@ namespace Evrolia
             }
         }
 
-        private void izr(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET changeBet)
+        private void OnChangeBet(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET changeBet)
         {
             _fLocalResendOrRecetStartTime = -1f;
             _iBetCount = changeBet.bet / 10f;
@@ -408,7 +408,7 @@ namespace Evrolia
         }
 
         // 比倍开始: 打开比倍页
-        private void izs(Dragons5Proto.Gamble_Scene gambleStart)
+        private void OnGambleStart(Dragons5Proto.Gamble_Scene gambleStart)
         {
             _fLocalResendOrRecetStartTime = -1f;
             SetGameState(GameStates.enGameState_In_GAMBLE);
@@ -417,7 +417,7 @@ namespace Evrolia
         }
 
         // 比倍猜了一次: 翻牌, 历史, 新的比倍分
-        private void izt(Dragons5Proto.SC_SUBS_GAMBLE_SELECT gambleSelect)
+        private void OnGambleSelect(Dragons5Proto.SC_SUBS_GAMBLE_SELECT gambleSelect)
         {
             _fLocalResendOrRecetStartTime = -1f;
             _lGambleAmount = gambleSelect.GambleAmount;
@@ -443,7 +443,7 @@ namespace Evrolia
             }
         }
 
-        private void izu(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES autoTimes)
+        private void OnAutoTimes(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES autoTimes)
         {
             _fLocalResendOrRecetStartTime = -1f;
             bhtv(autoTimes.autoTimes);
@@ -459,18 +459,18 @@ namespace Evrolia
         }
 
         // 收分, 比倍结束
-        private void izv()
+        private void OnGambleClose()
         {
             _fLocalResendOrRecetStartTime = -1f;
             jbz(_lGambleAmount, _lGambleAmount);
         }
 
-        private void izw(Dragons5Proto.SC_SUBS_REFRESH_BALANCE refreshBalance)
+        private void OnRefreshBalance(Dragons5Proto.SC_SUBS_REFRESH_BALANCE refreshBalance)
         {
             bhtf(refreshBalance);
         }
 
-        private void izx()
+        private void OnQueryJackpotPool()
         {
             _fLocalResendOrRecetStartTime = -1f;
         }

@@ -315,7 +315,7 @@ namespace Evrolia
 			}
 			izd();
 		}
-		private void izo(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON turnOver)
+		private void OnTurnOverDragon(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON turnOver)
 		{
 			m_JackpotScp.TurnOverDragon(turnOver.posX, turnOver.dragonSeqIndex, turnOver.dragon);
 			if (m_JackpotScpV != null)
@@ -494,7 +494,7 @@ namespace Evrolia
 				}
 				if (shouldDispatch)
 				{
-					izg(command, true);
+					HandleMessage(command, true);
 				}
 			}
 			catch (Exception exception)
@@ -778,90 +778,90 @@ namespace Evrolia
 			jax();
 			SetGameState(GameStates.enGameState_In_CommonGame);
 		}
-		private void bhsp(Dragons5Message command, bool isRestored)
+		private void DispatchMessage(Dragons5Message command, bool isRestored)
 		{
 			switch (command.subcmd)
 			{
 			case 1:
-				izk(command.gameStart, isRestored);
+				OnGameStart(command.gameStart, isRestored);
 				break;
 			case 2:
-				izl(command.smallGameStart, isRestored);
+				OnSmallGameStart(command.smallGameStart, isRestored);
 				break;
 			case 3:
-				izm(command.jackpotPool);
+				OnJackpotPool(command.jackpotPool);
 				break;
 			case 4:
-				izn(command.startJackpot);
+				OnJackpotStart(command.startJackpot);
 				break;
 			case 5:
-				izo(command.turnOverDragon);
+				OnTurnOverDragon(command.turnOverDragon);
 				break;
 			case 6:
-				izp(command.selectDragon);
+				OnSelectDragon(command.selectDragon);
 				break;
 			case 8:
-				izq(command.leave);
+				OnLeave(command.leave);
 				break;
 			case 10:
-				izr(command.changeBet);
+				OnChangeBet(command.changeBet);
 				break;
 			case 12:
-				izs(command.gambleStart);
+				OnGambleStart(command.gambleStart);
 				break;
 			case 13:
-				izt(command.gambleSelect);
+				OnGambleSelect(command.gambleSelect);
 				break;
 			case 14:
-				izv();
+				OnGambleClose();
 				break;
 			case 15:
-				izu(command.autoTimes);
+				OnAutoTimes(command.autoTimes);
 				break;
 			case 18:
-				izw(command.refreshBalance);
+				OnRefreshBalance(command.refreshBalance);
 				break;
 			case 19:
-				izx();
+				OnQueryJackpotPool();
 				break;
 			default:
 				break;
 			}
 		}
-		private bool bhsq(Dragons5Message command)
+		private bool CheckMessageNeedsRevert(Dragons5Message command)
 		{
 			bool result = false;
 			switch (command.subcmd)
 			{
 			case 1:
-				result = izi(command.gameStart.logicSeq);
+				result = CheckNeedRevert(command.gameStart.logicSeq);
 				break;
 			case 2:
-				result = izi(command.smallGameStart.logicSeq);
+				result = CheckNeedRevert(command.smallGameStart.logicSeq);
 				break;
 			case 4:
-				result = izi(command.startJackpot.logicSeq);
+				result = CheckNeedRevert(command.startJackpot.logicSeq);
 				break;
 			case 5:
-				result = izi(command.turnOverDragon.logicSeq);
+				result = CheckNeedRevert(command.turnOverDragon.logicSeq);
 				break;
 			case 6:
-				result = izi(command.selectDragon.logicSeq);
+				result = CheckNeedRevert(command.selectDragon.logicSeq);
 				break;
 			case 10:
-				result = izi(command.changeBet.logicSeq);
+				result = CheckNeedRevert(command.changeBet.logicSeq);
 				break;
 			case 15:
-				result = izi(command.autoTimes.logicSeq);
+				result = CheckNeedRevert(command.autoTimes.logicSeq);
 				break;
 			case 12:
-				result = izi(command.gambleStart.logicSeq);
+				result = CheckNeedRevert(command.gambleStart.logicSeq);
 				break;
 			case 13:
-				result = izi(command.gambleSelect.logicSeq);
+				result = CheckNeedRevert(command.gambleSelect.logicSeq);
 				break;
 			case 3:
-				result = izi(command.jackpotPool.logicSeq);
+				result = CheckNeedRevert(command.jackpotPool.logicSeq);
 				break;
 			case 18:
 				break;
@@ -871,7 +871,7 @@ namespace Evrolia
 		private void bhsl()
 		{
 		}
-		private void bhss(int eventId, object eventData)
+		private void OnRoomEnter(int eventId, object eventData)
 		{
 			ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (enterBody != null)
