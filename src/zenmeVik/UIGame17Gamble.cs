@@ -180,7 +180,7 @@ namespace Evrolia
         private void SelectCard(CardSelect select)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-            UIGame17Root.GetInstance().jbl(select);
+            UIGame17Root.GetInstance().SendGambleSelect(select);
         }
 
         internal void ShowWin()
@@ -760,11 +760,11 @@ namespace Evrolia
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             if (UIGame17Root.GetInstance().IsMyPlayNow())
             {
-                UIGame17Root.GetInstance().jbm();
+                UIGame17Root.GetInstance().CollectGambleWin();
             }
             else
             {
-                UIGame17Root.GetInstance().jbx();
+                UIGame17Root.GetInstance().AskToLeave();
             }
         }
 
@@ -1043,7 +1043,7 @@ namespace Evrolia
         {
             if (this._fLastPlayerDoTime != -1f && this._fLastPlayerDoTime < Time.realtimeSinceStartup)
             {
-                UIGame17Root.GetInstance().jbm();
+                UIGame17Root.GetInstance().CollectGambleWin();
                 this._fLastPlayerDoTime = Time.realtimeSinceStartup + 20f;
             }
         }

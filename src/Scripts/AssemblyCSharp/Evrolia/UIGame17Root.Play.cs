@@ -106,7 +106,7 @@ namespace Evrolia
 
         private void Update()
         {
-            bhsk();
+            Tick();
         }
 
         private void OnDestroy()
@@ -144,18 +144,18 @@ namespace Evrolia
                 m_ScrollWhirlScpV.MyStart();
             }
             m_JackpotScp.MyStart();
-            m_JackpotScp.onTurnOverDragon = bhup;
+            m_JackpotScp.onTurnOverDragon = SendTurnOverDragon;
             if (m_JackpotScpV != null)
             {
                 m_JackpotScpV.MyStart();
-                m_JackpotScpV.onTurnOverDragon = bhup;
+                m_JackpotScpV.onTurnOverDragon = SendTurnOverDragon;
             }
             m_BroadcastScp.mCurGameId = GetGameId();
             LMMonoSingleton<LobbyManager>.GetInstance().GetBroadcastMsgs().Clear();
             LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
             m_GameTextScp.SetSpecialTextForShow(string.Empty);
-            izd();
+            SetUpTable();
         }
 
         #region 进房
@@ -163,7 +163,7 @@ namespace Evrolia
         /// <summary>
         /// 按进房应答摆好桌子; 还没进这个游戏的房间 (老虎机大厅刚打开本页) 时先进房, 进房应答再打开本页
         /// </summary>
-        private void izd()
+        private void SetUpTable()
         {
             if (!LMMonoSingleton<LobbyManager>.GetInstance().EnterSlotGameRoom(GetGameId(), GameFunc.enFunc_FiveDragon, MLPanelMgr.Game17))
             {
@@ -187,10 +187,10 @@ namespace Evrolia
             m_GameTextScp.SetGameRoomIdText(enterBody.roomid);
             ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, GetMoneyUnit());
             m_GameButtonScp.InitBetMenu(_iBetAray);
-            jaz(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, true);
+            UpdateJackpotPool(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, true);
             _bTableReady = true;
-            bhts((PlayerStates)tableInfo.playerState, tableInfo.sceneJson);
-            jbt();
+            ApplyPlayerState((PlayerStates)tableInfo.playerState, tableInfo.sceneJson);
+            StartAuto();
         }
 
         // 押注显示: 每线押注, 总押注 (新版五龙也用)
@@ -278,7 +278,7 @@ namespace Evrolia
         // 普通一局的结果
         private void OnGameStart(Dragons5Proto.SC_SUBS_GAME_START gameStart, bool isRestored)
         {
-            jax();
+            HideLastRoundEffects();
             m_JackpotScp.Show(false);
             if (m_JackpotScpV != null)
             {
@@ -296,7 +296,7 @@ namespace Evrolia
             _iFreeGameAllowTimes = gameStart.rmaindSelectDragonTimes;
             if (_bIsAuto)
             {
-                bhtv(_iAutoTimes - 1);
+                SetAutoTimes(_iAutoTimes - 1);
             }
             m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * GetMoneyUnit()));
             m_PlayerInfoScp.SetCoin(gameStart.curJetton - gameStart.iTotalWinScore);
@@ -308,13 +308,13 @@ namespace Evrolia
             bool hasRedEnvelope = gameStart.RedEnvelopeTimes > 1;
             if (hasRedEnvelope)
             {
-                jcb(gameStart.RedEnvelopeTimes, '+');
+                SetLianhuaValue(gameStart.RedEnvelopeTimes, '+');
             }
-            m_ScrollWhirlScp.SetLines(jal(gameStart.iLineBolck), hasRedEnvelope);
+            m_ScrollWhirlScp.SetLines(ToReelColumns(gameStart.iLineBolck), hasRedEnvelope);
             m_ScrollWhirlScp.SetWinLines(gameStart.winPayLineInfo, _lCurTotalWin);
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.SetLines(jal(gameStart.iLineBolck), hasRedEnvelope);
+                m_ScrollWhirlScpV.SetLines(ToReelColumns(gameStart.iLineBolck), hasRedEnvelope);
                 m_ScrollWhirlScpV.SetWinLines(gameStart.winPayLineInfo, _lCurTotalWin);
                 m_ScrollWhirlScpV.StartScroll(gameStart.timestamp);
             }
@@ -324,12 +324,12 @@ namespace Evrolia
         // 免费游戏的一局
         private void OnSmallGameStart(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START smallGameStart, bool isRestored)
         {
-            bhsu(smallGameStart, isRestored);
+            ShowSmallGameResult(smallGameStart, isRestored);
         }
 
         private void OnJackpotPool(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL jackpotPool)
         {
-            jaz(jackpotPool.GrandScore, jackpotPool.MajorScore, jackpotPool.MinorScore, jackpotPool.MiniScore, false);
+            UpdateJackpotPool(jackpotPool.GrandScore, jackpotPool.MajorScore, jackpotPool.MinorScore, jackpotPool.MiniScore, false);
         }
 
         // 进入彩金翻龙
@@ -350,7 +350,7 @@ namespace Evrolia
             m_GameTextScp.SetFreeGameAllowTimeText(_iFreeGameAllowTimes);
             m_GameTextScp.SetFreeGameCurrAndTotalTimesText(selectDragon.curFreeTimes, selectDragon.curTotalFreeTimes);
             m_GameTextScp.SetLineCountText(selectDragon.PayLineNum);
-            jaz(selectDragon.GrandScore, selectDragon.MajorScore, selectDragon.MinorScore, selectDragon.MiniScore, false);
+            UpdateJackpotPool(selectDragon.GrandScore, selectDragon.MajorScore, selectDragon.MinorScore, selectDragon.MiniScore, false);
             if (m_SelectDragonPage == null)
             {
                 return;
@@ -365,7 +365,7 @@ namespace Evrolia
                 }
                 CloseSelectDragonPage();
                 SetGameState(GameStates.enGameState_In_SmallGame);
-                jan(true);
+                ScheduleNextAuto(true);
             });
         }
 
@@ -395,7 +395,7 @@ namespace Evrolia
             }
             else
             {
-                ize();
+                BackToLobby();
             }
         }
 
@@ -412,8 +412,8 @@ namespace Evrolia
         {
             _fLocalResendOrRecetStartTime = -1f;
             SetGameState(GameStates.enGameState_In_GAMBLE);
-            bhvu();
-            izz(JsonUtility.ToJson(gambleStart));
+            OpenGamblePage();
+            ShowGambleScene(JsonUtility.ToJson(gambleStart));
         }
 
         // 比倍猜了一次: 翻牌, 历史, 新的比倍分
@@ -446,10 +446,10 @@ namespace Evrolia
         private void OnAutoTimes(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES autoTimes)
         {
             _fLocalResendOrRecetStartTime = -1f;
-            bhtv(autoTimes.autoTimes);
+            SetAutoTimes(autoTimes.autoTimes);
             if (_bIsAuto)
             {
-                jap(false);
+                ResumeAuto(false);
             }
             m_GameButtonScp.SetSpinState(_bIsAuto, _iAutoTimes, _bIsAuto);
             if (m_GameButtonScpV != null)
@@ -462,12 +462,12 @@ namespace Evrolia
         private void OnGambleClose()
         {
             _fLocalResendOrRecetStartTime = -1f;
-            jbz(_lGambleAmount, _lGambleAmount);
+            SettleWin(_lGambleAmount, _lGambleAmount);
         }
 
         private void OnRefreshBalance(Dragons5Proto.SC_SUBS_REFRESH_BALANCE refreshBalance)
         {
-            bhtf(refreshBalance);
+            ShowBalance(refreshBalance);
         }
 
         private void OnQueryJackpotPool()
@@ -480,7 +480,7 @@ namespace Evrolia
         #region 转轴
 
         // 服务器的 15 个图案 (按列) 排成 5 列 (新版五龙也用)
-        internal static int[][] jal(int[] lineBlock)
+        internal static int[][] ToReelColumns(int[] lineBlock)
         {
             int[][] lines = new int[5][];
             for (int x = 0; x < lines.Length; x++)
@@ -503,7 +503,7 @@ namespace Evrolia
         // 转完: 赢分
         private void OnScrollWin(long totalWin, long winDelta)
         {
-            jbz(totalWin, _lJackpotScore);
+            SettleWin(totalWin, _lJackpotScore);
         }
 
         internal bool IsWhirling()
@@ -532,7 +532,7 @@ namespace Evrolia
         }
 
         // 收起上一局的效果
-        private void jax()
+        private void HideLastRoundEffects()
         {
             if (m_FrameAniScp != null)
             {
@@ -549,9 +549,9 @@ namespace Evrolia
             }
         }
 
-        private void jaz(long grandScore, long majorScore, long minorScore, long miniScore, bool immediate)
+        private void UpdateJackpotPool(long grandScore, long majorScore, long minorScore, long miniScore, bool immediate)
         {
-            bhui(grandScore, majorScore, minorScore, miniScore, immediate);
+            ShowJackpotPool(grandScore, majorScore, minorScore, miniScore, immediate);
         }
 
         #endregion
@@ -577,9 +577,9 @@ namespace Evrolia
             }
         }
 
-        private void jam(int autoTimes)
+        private void ApplyAutoTimes(int autoTimes)
         {
-            bhtv(autoTimes);
+            SetAutoTimes(autoTimes);
             m_GameButtonScp.SetSpinState(_bIsAuto, _iAutoTimes, false);
             if (m_GameButtonScpV != null)
             {
@@ -588,14 +588,14 @@ namespace Evrolia
         }
 
         // 暂停自动
-        private void jao()
+        private void PauseAuto()
         {
             _bIsAutoPasume = true;
             _fAutoNextTime = -1f;
         }
 
         // 断线回来: 免费游戏中
-        private void jaa(string sceneJson)
+        private void RestoreSmallGame(string sceneJson)
         {
             Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START smallGame = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(sceneJson);
             if (smallGame == null)
@@ -605,11 +605,11 @@ namespace Evrolia
             _iFreeTimes = smallGame.curTotalFreeTimes - smallGame.curUseFreeTimes;
             _iFreeGameAllowTimes = smallGame.rmaindSelectDragonTimes;
             m_GameTextScp.SetFreeGameCurrAndTotalTimesText(smallGame.curUseFreeTimes, smallGame.curTotalFreeTimes);
-            jan(false);
+            ScheduleNextAuto(false);
         }
 
         // 断线回来: 彩金翻龙中
-        private void jab(string sceneJson)
+        private void RestoreJackpot(string sceneJson)
         {
             Dragons5Proto.SC_SUBS_GAME_START_JACKPOT jackpot = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(sceneJson);
             if (jackpot != null)
@@ -619,22 +619,22 @@ namespace Evrolia
         }
 
         // 转出免费游戏: 选龙
-        private void jag(bool hasWin)
+        private void OnFreeGameWon(bool hasWin)
         {
             _bIsFreeGameWill = false;
             if (_iFreeGameAllowTimes > 0)
             {
-                jcj();
+                OpenSelectDragonPage();
             }
             else
             {
                 SetGameState(GameStates.enGameState_In_SmallGame);
-                jan(true);
+                ScheduleNextAuto(true);
             }
         }
 
         // 转出彩金: 翻龙
-        private void jad(bool hasWin)
+        private void OnJackpotWon(bool hasWin)
         {
             _bIsJackpotWIll = false;
             _curPlayerStatus = PlayerStates.enPlayerState_TurnOver_Dragon;
@@ -643,39 +643,39 @@ namespace Evrolia
         }
 
         // 免费游戏打完
-        private void jaf()
+        private void EndFreeGame()
         {
             CloseSelectDragonPage();
             m_GameTextScp.SetFreeGameTotalWinText(_lFreeGameTotalWin);
             m_PlayerInfoScp.ShowCoin(true);
             _lFreeGameTotalWin = 0L;
-            jbw();
+            BackToCommonGame();
             m_GameButtonScp.ShowGambleButton(_lCurTotalWin > 0L);
-            jan(false);
+            ScheduleNextAuto(false);
         }
 
         // 翻龙结束
-        private void jac(long totalWin, long jackpotScore)
+        private void EndJackpot(long totalWin, long jackpotScore)
         {
             _curPlayerStatus = PlayerStates.enPlayerState_Sit;
             m_PlayerInfoScp.SetTotalWin(totalWin);
             m_PlayerInfoScp.ShowCoin(true);
             _lJackpotScore = 0L;
-            jbw();
-            jan(false);
+            BackToCommonGame();
+            ScheduleNextAuto(false);
         }
 
         // 比倍结束
-        private void jah()
+        private void EndGamble()
         {
-            jcm();
-            jan(false);
+            CloseGamblePage();
+            ScheduleNextAuto(false);
         }
 
-        private void iyz()
+        private void ClearGamble()
         {
             _lGambleAmount = 0L;
-            jbw();
+            BackToCommonGame();
         }
 
         // 关掉选龙页
@@ -690,7 +690,7 @@ namespace Evrolia
         }
 
         // 被请出或离开: 回到大厅
-        private void ize()
+        private void BackToLobby()
         {
             _bKnickFromServerForGetoutAfterScroll = false;
             if (MainRoot.GetCurGameState() == "CStateGame")
@@ -705,7 +705,7 @@ namespace Evrolia
         #region 请求
 
         // 请求发出后等应答
-        private void jbc()
+        private void WaitForReply()
         {
             _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + 5f;
         }
@@ -713,7 +713,7 @@ namespace Evrolia
         /// <summary>
         /// 开始一局 (Spin); 转动中或等应答时不发
         /// </summary>
-        internal bool jbd()
+        internal bool StartSpin()
         {
             if (!_bIsMyPlayNow || IsWhirling())
             {
@@ -728,7 +728,7 @@ namespace Evrolia
         }
 
         // 免费游戏的一局
-        private void jbe()
+        private void StartFreeSpin()
         {
             if (!_bIsMyPlayNow || IsWhirling())
             {
@@ -743,34 +743,34 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string json = JsonUtility.ToJson(request);
             WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
-            jbc();
+            WaitForReply();
             SetWhirling(true);
         }
 
         // 定时查询奖池
-        private void jbp()
+        private void QueryJackpotPool()
         {
             if (_bIsMyPlayNow)
             {
-                jbr();
+                SendQueryJackpotPool();
             }
         }
 
         /// <summary>
         /// Spin 键短按: 停着就开始一局, 转动中就停下或跳过
         /// </summary>
-        internal void jcd()
+        internal void SpinOrSkip()
         {
             UIGame17NewScrollWhirlScp.ScrollStatus status = m_ScrollWhirlScp.GetStatus();
             if (status == UIGame17NewScrollWhirlScp.ScrollStatus.Null)
             {
                 if (_curGameStatus == GameStates.enGameState_In_SmallGame)
                 {
-                    jbe();
+                    StartFreeSpin();
                 }
                 else
                 {
-                    jbd();
+                    StartSpin();
                 }
                 return;
             }
@@ -795,11 +795,11 @@ namespace Evrolia
         /// <summary>
         /// Spin 键长按: 按住自动转, 再长按取消
         /// </summary>
-        internal void jce(UIGame17SpinButton.EnClickStatus status)
+        internal void OnSpinLongPress(UIGame17SpinButton.EnClickStatus status)
         {
             if (status == UIGame17SpinButton.EnClickStatus.LongStatus)
             {
-                jan(true);
+                ScheduleNextAuto(true);
             }
             else
             {
@@ -808,17 +808,17 @@ namespace Evrolia
         }
 
         // 自动停止键
-        internal void jbu()
+        internal void StopAuto()
         {
-            jbn(0);
+            SendAutoTimes(0);
         }
 
         // 免费游戏键
-        internal void jcf()
+        internal void TryStartFreeSpin()
         {
             if (_curGameStatus == GameStates.enGameState_In_SmallGame && _iFreeTimes > 0)
             {
-                jbe();
+                StartFreeSpin();
             }
         }
 
@@ -832,7 +832,7 @@ namespace Evrolia
         /// <summary>
         /// 押注加减一档 (到头从另一头开始)
         /// </summary>
-        internal void jbj(int step)
+        internal void ChangeBetStep(int step)
         {
             if (!CanChangeBet())
             {
@@ -855,13 +855,13 @@ namespace Evrolia
             {
                 index = 0;
             }
-            jbk(index);
+            SendChangeBet(index);
         }
 
         /// <summary>
         /// 押注菜单选一档
         /// </summary>
-        internal void jbk(int index)
+        internal void SendChangeBet(int index)
         {
             if (!CanChangeBet() || index < 0 || index >= _iBetAray.Length)
             {
@@ -872,11 +872,11 @@ namespace Evrolia
                 bet = _iBetAray[index]
             };
             WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), 10, JsonUtility.ToJson(request));
-            jbc();
+            WaitForReply();
         }
 
         // 比倍键: 请求开始比倍
-        internal void jbo()
+        internal void SendGambleStart()
         {
             if (!_bIsMyPlayNow || !CanGamble())
             {
@@ -884,7 +884,7 @@ namespace Evrolia
             }
             Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
             WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), 12, JsonUtility.ToJson(request));
-            jbc();
+            WaitForReply();
         }
 
         // 这局能比倍
@@ -894,9 +894,9 @@ namespace Evrolia
         }
 
         // 比倍页的收分
-        internal void jbm()
+        internal void CollectGambleWin()
         {
-            bhuv();
+            SendGambleClose();
         }
 
         /// <summary>
@@ -913,23 +913,23 @@ namespace Evrolia
                 SelectWildName = dragonType
             };
             WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), 6, JsonUtility.ToJson(request));
-            jbc();
+            WaitForReply();
         }
 
         // 刷新: 出房再进 (回来时大厅重开五龙)
-        internal void jbq()
+        internal void Refresh()
         {
-            bhur();
+            LeaveAndReenter();
         }
 
         // 规则
-        internal void jch()
+        internal void ShowRules()
         {
             MLPanelMgr.ShowGamePage(GameType.FiveDragon, MLPanelMgr.PageKind.RulePage, 0);
         }
 
         // 广播里给五龙的那段 (彩金得主)
-        internal void jcn(string message)
+        internal void ShowJackpotWinner(string message)
         {
             m_GameTextScp.SetJackpotUniqueIdText(message);
         }
@@ -937,11 +937,11 @@ namespace Evrolia
         /// <summary>
         /// 离开: 免费游戏中不能走; 先确认, 确认后出房回到老虎机大厅
         /// </summary>
-        internal void jbx()
+        internal void AskToLeave()
         {
             if (_bIsMyPlayNow && _curGameStatus == GameStates.enGameState_In_SmallGame)
             {
-                jby(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             if (_gTuichuBox != null)

@@ -4,7 +4,7 @@ namespace Evrolia
 {
 	internal sealed partial class UIGame17Root : MonoBehaviour
 	{
-		private void bhui(long grandScore, long majorScore, long minorScore, long miniScore, bool immediate = false)
+		private void ShowJackpotPool(long grandScore, long majorScore, long minorScore, long miniScore, bool immediate = false)
 		{
 			_fUpdateJackpotPoolTime = Time.time + Game17Const.JackpotPoolDelay;
 			m_GameTextScp.SetJackpotImageText(grandScore, majorScore, minorScore, miniScore, false);
@@ -23,9 +23,9 @@ namespace Evrolia
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 15;
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
-			jbc();
+			WaitForReply();
 		}
-		internal void jbz(long totalWin, long jackpotScore)
+		internal void SettleWin(long totalWin, long jackpotScore)
 		{
 			m_GameTextScp.KillAllTweenerJackpotText();
 			if (m_GambleScp != null)
@@ -45,7 +45,7 @@ namespace Evrolia
 					{
 						m_PlayerInfoScp.AddPendingWin(lCommonTotalWin);
 					}
-					jag(true);
+					OnFreeGameWon(true);
 				}
 				else if (_bIsJackpotWIll)
 				{
@@ -53,11 +53,11 @@ namespace Evrolia
 					{
 						m_PlayerInfoScp.AddPendingWin(lCommonTotalWin);
 					}
-					jad(totalWin > 0L);
+					OnJackpotWon(totalWin > 0L);
 				}
 				else
 				{
-					jan(false);
+					ScheduleNextAuto(false);
 					m_GameButtonScp.ShowGambleButton(lCommonTotalWin > 0f);
 					m_GameButtonScp.SetSpinState(_bIsAuto, _iAutoTimes, false);
 					if (m_GameButtonScpV != null)
@@ -72,7 +72,7 @@ namespace Evrolia
 				}
 				if (_bKnickFromServerForGetoutAfterScroll)
 				{
-					ize();
+					BackToLobby();
 				}
 			}
 			else
@@ -82,14 +82,14 @@ namespace Evrolia
 					m_GameTextScp.SetFreeGameAllowTimeText(_iFreeGameAllowTimes);
 					if (_iFreeTimes == 0)
 					{
-						jaf();
+						EndFreeGame();
 					}
 					else
 					{
-						jan(false);
+						ScheduleNextAuto(false);
 						if (_bKnickFromServerForGetoutAfterScroll)
 						{
-							ize();
+							BackToLobby();
 						}
 					}
 					return;
@@ -97,7 +97,7 @@ namespace Evrolia
 				if (_curGameStatus == GameStates.enGameState_In_TURNOVER_DRAGON)
 				{
 					_fUpdateJackpotPoolTime = Time.time;
-					jac(lCommonTotalWin, lJackpotPool);
+					EndJackpot(lCommonTotalWin, lJackpotPool);
 					return;
 				}
 				if (_curGameStatus == GameStates.enGameState_In_GAMBLE)
@@ -106,12 +106,12 @@ namespace Evrolia
 					{
 						m_PlayerInfoScp.SetTotalBet(lJackpotPool);
 					}
-					jah();
+					EndGamble();
 					return;
 				}
 				if (_bKnickFromServerForGetoutAfterScroll)
 				{
-					ize();
+					BackToLobby();
 				}
 			}
 		}
@@ -119,7 +119,7 @@ namespace Evrolia
 		{
 			if (!_bIsAutoPasume && this._iAutoTimes != 0)
 			{
-				jao();
+				PauseAuto();
 				m_GameButtonScp.SetSpinState(false, _iAutoTimes, false);
 				if (!(m_GameButtonScpV == null))
 				{
@@ -136,14 +136,14 @@ namespace Evrolia
 				}
 			}
 		}
-		internal void jbr()
+		internal void SendQueryJackpotPool()
 		{
 			Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 19;
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
 		}
-		internal void bhur()
+		internal void LeaveAndReenter()
 		{
 			LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_FiveDragon);
 			MLPanelMgr.Show(MLPanelMgr.Loading, false);
@@ -154,7 +154,7 @@ namespace Evrolia
 			string json = JsonUtility.ToJson(request);
 			WsNetMgr.Send(json, false);
 		}
-		internal void bhvu()
+		internal void OpenGamblePage()
 		{
 			if (m_GambleRoot != null)
 			{
@@ -176,7 +176,7 @@ namespace Evrolia
 			result.y = -(float)Mathf.CeilToInt(vertical / step * (1f - step));
 			return result;
 		}
-		internal bool bhup(int dragonSeqIndex, int posX)
+		internal bool SendTurnOverDragon(int dragonSeqIndex, int posX)
 		{
 			if (!_bIsMyPlayNow)
 			{
@@ -191,14 +191,14 @@ namespace Evrolia
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 5;
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
-			jbc();
+			WaitForReply();
 			return true;
 		}
 		internal bool IsTableReady()
 		{
 			return _bTableReady;
 		}
-		internal void jby(string message)
+		internal void ShowTips(string message)
 		{
 			GameObject gameObject = MLPanelMgr.Show(MLPanelMgr.GetTipsKey(), false);
 			if (gameObject != null)
@@ -210,7 +210,7 @@ namespace Evrolia
 				}
 			}
 		}
-		internal void jbt()
+		internal void StartAuto()
 		{
 			this.m_GameButtonScp.ToggleAutoRoot(true);
 			m_GameButtonScp.SetSpinState(_bIsAuto, _iAutoTimes, false);
@@ -221,14 +221,14 @@ namespace Evrolia
 			}
 			if (_iAutoTimes > 0)
 			{
-				jap(false);
+				ResumeAuto(false);
 			}
 			if (m_SpinButton && m_SpinButton.ClickStatus == UIGame17SpinButton.EnClickStatus.LongStatus)
 			{
-				jan(false);
+				ScheduleNextAuto(false);
 			}
 		}
-		internal void jbn(int autoTimes)
+		internal void SendAutoTimes(int autoTimes)
 		{
 			if (!_bIsMyPlayNow)
 			{
@@ -241,13 +241,13 @@ namespace Evrolia
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 15;
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
-			jbc();
+			WaitForReply();
 		}
 		internal string GetSelectedDragon()
 		{
 			return _selectedDragon;
 		}
-		private void jan(bool immediately)
+		private void ScheduleNextAuto(bool immediately)
 		{
 			bool scheduleNext = false;
 			if (_curGameStatus == GameStates.enGameState_In_SmallGame)
@@ -282,7 +282,7 @@ namespace Evrolia
 				this._fAutoNextTime = -1f;
 			}
 		}
-		private void izz(string sceneJson)
+		private void ShowGambleScene(string sceneJson)
 		{
 			Dragons5Proto.Gamble_Scene gambleScene = JsonUtility.FromJson<Dragons5Proto.Gamble_Scene>(sceneJson);
 			if (m_GambleScp != null)
@@ -313,7 +313,7 @@ namespace Evrolia
 					return;
 				}
 			}
-			izd();
+			SetUpTable();
 		}
 		private void OnTurnOverDragon(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON turnOver)
 		{
@@ -330,7 +330,7 @@ namespace Evrolia
 				{
 					m_JackpotScpV.ShowAward(turnOver.JackPotDragon);
 				}
-				jbz(turnOver.totalWin, turnOver.jackPotScore);
+				SettleWin(turnOver.totalWin, turnOver.jackPotScore);
 			}
 			else
 			{
@@ -338,7 +338,7 @@ namespace Evrolia
 			}
 			_bOpenGamble = turnOver.bOpenGamble;
 		}
-		internal void jbl(CardSelect cardSuit)
+		internal void SendGambleSelect(CardSelect cardSuit)
 		{
 			if (!_bIsMyPlayNow)
 			{
@@ -346,7 +346,7 @@ namespace Evrolia
 			}
 			if (_lGambleAmount <= 0L)
 			{
-				jby(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+				ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
 				return;
 			}
 			Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT
@@ -356,13 +356,13 @@ namespace Evrolia
 			string json = JsonUtility.ToJson(request);
 			int subCommand = 13;
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
-			jbc();
+			WaitForReply();
 		}
 		internal bool IsMyPlayNow()
 		{
 			return _bIsMyPlayNow;
 		}
-		private void bhts(PlayerStates playerState, string sceneJson)
+		private void ApplyPlayerState(PlayerStates playerState, string sceneJson)
 		{
 			if (!m_PlayerInfoScp)
 			{
@@ -383,22 +383,22 @@ namespace Evrolia
 			case PlayerStates.enPlayerState_Playing_CommonGame_Show:
 				m_PlayerInfoScp.ShowPlayer(false);
 				SetGameState(GameStates.enGameState_In_CommonGame);
-				izy(sceneJson);
+				RestoreCommonGame(sceneJson);
 				break;
 			case PlayerStates.enPlayerState_Playing_Small_Game_Show:
 				m_PlayerInfoScp.ShowPlayer(false);
 				SetGameState(GameStates.enGameState_In_SmallGame);
-				jaa(sceneJson);
+				RestoreSmallGame(sceneJson);
 				break;
 			case PlayerStates.enPlayerState_TurnOver_Dragon:
 				m_PlayerInfoScp.ShowPlayer(false);
 				SetGameState(GameStates.enGameState_In_TURNOVER_DRAGON);
-				jab(sceneJson);
+				RestoreJackpot(sceneJson);
 				break;
 			case PlayerStates.enPlayerState_Gamble:
 				m_PlayerInfoScp.ShowPlayer(false);
 				SetGameState(GameStates.enGameState_In_GAMBLE);
-				izz(sceneJson);
+				ShowGambleScene(sceneJson);
 				break;
 			case PlayerStates.enPlayerState_OffLine:
 				m_PlayerInfoScp.ClearPlayer();
@@ -407,7 +407,7 @@ namespace Evrolia
 				break;
 			}
 		}
-		private void bhtt(string json)
+		private void ReplayGameMessage(string json)
 		{
 			if (string.IsNullOrEmpty(json))
 			{
@@ -502,7 +502,7 @@ namespace Evrolia
 				Debug.LogError("reverce last command error! " + exception.Message + " " + gameMessage.subcmd);
 			}
 		}
-		internal void jcm()
+		internal void CloseGamblePage()
 		{
 			if (m_GambleRoot != null)
 			{
@@ -510,14 +510,14 @@ namespace Evrolia
 				m_GambleRoot = null;
 				m_GambleScp = null;
 			}
-			iyz();
+			ClearGamble();
 		}
-		private void bhtf(Dragons5Proto.SC_SUBS_REFRESH_BALANCE balance)
+		private void ShowBalance(Dragons5Proto.SC_SUBS_REFRESH_BALANCE balance)
 		{
 			m_PlayerInfoScp.SetCoin(balance.allPacketJetton);
 			m_PlayerInfoScp.ShowCoin(false);
 		}
-		private void bhtv(int autoTimes)
+		private void SetAutoTimes(int autoTimes)
 		{
 			if (autoTimes <= 0)
 			{
@@ -531,11 +531,11 @@ namespace Evrolia
 				Debug.Log("change auto bool to true" + _iAutoTimes.ToString());
 			}
 		}
-		internal void jbv()
+		internal void PauseAutoOrToggleMenu()
 		{
 			if (!_bIsAutoPasume && this._iAutoTimes != 0)
 			{
-				jao();
+				PauseAuto();
 				m_GameButtonScp.SetSpinState(false, _iAutoTimes, false);
 				if (!(m_GameButtonScpV == null))
 				{
@@ -552,12 +552,12 @@ namespace Evrolia
 				}
 			}
 		}
-		private void jap(bool immediately)
+		private void ResumeAuto(bool immediately)
 		{
 			this._bIsAutoPasume = false;
-			this.jan(immediately);
+			this.ScheduleNextAuto(immediately);
 		}
-		internal bool jcj()
+		internal bool OpenSelectDragonPage()
 		{
 			if (m_SelectDragonRoot != null)
 			{
@@ -576,7 +576,7 @@ namespace Evrolia
 			}
 			return false;
 		}
-		internal bool jcq(int index, UIGame17FrameAnimation.Sticker animationType)
+		internal bool PlayStickerAnimation(int index, UIGame17FrameAnimation.Sticker animationType)
 		{
 			bool result = false;
 			if (m_FrameAniScpV != null)
@@ -585,7 +585,7 @@ namespace Evrolia
 			}
 			return result;
 		}
-		internal void bhuv()
+		internal void SendGambleClose()
 		{
 			if (!_bIsMyPlayNow)
 			{
@@ -608,11 +608,11 @@ namespace Evrolia
 				}
 			}
 		}
-		private void izy(string sceneJson)
+		private void RestoreCommonGame(string sceneJson)
 		{
 			Dragons5Proto.CommonGame_Show_Scene commonGameScene = JsonUtility.FromJson<Dragons5Proto.CommonGame_Show_Scene>(sceneJson);
-			jam(commonGameScene.remaindAutoTimes);
-			jap(false);
+			ApplyAutoTimes(commonGameScene.remaindAutoTimes);
+			ResumeAuto(false);
 			m_GameButtonScp.SetSpinState(_bIsAuto, commonGameScene.remaindAutoTimes, false);
 			if (m_GameButtonScpV != null)
 			{
@@ -623,7 +623,7 @@ namespace Evrolia
 		{
 			return _instance;
 		}
-		internal void jcb(int value, char sign)
+		internal void SetLianhuaValue(int value, char sign)
 		{
 			Sprite sprite = null;
 			if (sign == '+')
@@ -660,7 +660,7 @@ namespace Evrolia
 			}
 			m_GameTextScp.SetCommonGameFreeGameEnvelopeTimes(value);
 		}
-		private void bhsk()
+		private void Tick()
 		{
 			if (this._fAutoNextTime != -1f && this._fAutoNextTime < Time.realtimeSinceStartup && !IsWhirling() &&
 				this._fLocalResendOrRecetStartTime == -1f)
@@ -670,24 +670,24 @@ namespace Evrolia
 					if (this._bIsAuto)
 					{
 						this._fAutoNextTime = -1f;
-						this.jam(this._iAutoTimes);
-						jbd();
+						this.ApplyAutoTimes(this._iAutoTimes);
+						StartSpin();
 					}
 					else if (m_SpinButton && m_SpinButton.ClickStatus == UIGame17SpinButton.EnClickStatus.LongStatus)
 					{
 						this._fAutoNextTime = -1f;
-						jbd();
+						StartSpin();
 					}
 				}
 				else if (this._curGameStatus == GameStates.enGameState_In_SmallGame && this._iFreeTimes > 0)
 				{
 					this._fAutoNextTime = -1f;
-					jbe();
+					StartFreeSpin();
 				}
 			}
 			if (this._fUpdateJackpotPoolTime < Time.time)
 			{
-				jbp();
+				QueryJackpotPool();
 				this._fUpdateJackpotPoolTime = Time.time + Game17Const.JackpotPoolInterval;
 			}
 			if (this._fLocalResendOrRecetStartTime != -1f && this._fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
@@ -703,13 +703,13 @@ namespace Evrolia
 			}
 			if (Input.GetKeyDown(KeyCode.Escape))
 			{
-				jbx();
+				AskToLeave();
 			}
 		}
-		private void bhsu(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START smallGame, bool isRestored)
+		private void ShowSmallGameResult(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START smallGame, bool isRestored)
 		{
 			m_PlayerInfoScp.SetCoin(smallGame.curJetton);
-			jax();
+			HideLastRoundEffects();
 			_fLocalResendOrRecetStartTime = -1f;
 			if (!isRestored)
 			{
@@ -718,14 +718,14 @@ namespace Evrolia
 			_iFreeTimes = smallGame.curTotalFreeTimes - smallGame.curUseFreeTimes;
 			_lCurTotalWin = smallGame.iTotalWinScore;
 			SetGameState(GameStates.enGameState_In_SmallGame);
-			jaz(smallGame.GrandScore, smallGame.MajorScore, smallGame.MinorScore, smallGame.MiniScore, true);
+			UpdateJackpotPool(smallGame.GrandScore, smallGame.MajorScore, smallGame.MinorScore, smallGame.MiniScore, true);
 			m_GameTextScp.SetGameTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
 			m_GameTextScp.SetLineCountText(smallGame.PayLineNum);
 			m_GameTextScp.SetFreeGameCurrAndTotalTimesText(smallGame.curUseFreeTimes, smallGame.curTotalFreeTimes);
 			_iFreeGameAllowTimes = smallGame.rmaindSelectDragonTimes;
 			if (smallGame.RedEnvelopeTimes > 1)
 			{
-				jcb(smallGame.RedEnvelopeTimes, '+');
+				SetLianhuaValue(smallGame.RedEnvelopeTimes, '+');
 			}
 			if (m_FreeLianhuaRoot != null)
 			{
@@ -736,12 +736,12 @@ namespace Evrolia
 				m_FreeLianhuaRootV.SetActive(false);
 			}
 			bool hasRedEnvelope = smallGame.RedEnvelopeTimes > 1;
-			m_ScrollWhirlScp.SetLines(jal(smallGame.iLineBolck), hasRedEnvelope);
+			m_ScrollWhirlScp.SetLines(ToReelColumns(smallGame.iLineBolck), hasRedEnvelope);
 			m_ScrollWhirlScp.SetWinLines(smallGame.winPayLineInfo, _lCurTotalWin);
 			m_ScrollWhirlScp.StartScroll(smallGame.timestamp);
 			if (m_ScrollWhirlScpV != null)
 			{
-				m_ScrollWhirlScpV.SetLines(jal(smallGame.iLineBolck), hasRedEnvelope);
+				m_ScrollWhirlScpV.SetLines(ToReelColumns(smallGame.iLineBolck), hasRedEnvelope);
 				m_ScrollWhirlScpV.SetWinLines(smallGame.winPayLineInfo, _lCurTotalWin);
 				m_ScrollWhirlScpV.StartScroll(smallGame.timestamp);
 			}
@@ -773,9 +773,9 @@ namespace Evrolia
 		{
 			_gameId = value;
 		}
-		internal void jbw()
+		internal void BackToCommonGame()
 		{
-			jax();
+			HideLastRoundEffects();
 			SetGameState(GameStates.enGameState_In_CommonGame);
 		}
 		private void DispatchMessage(Dragons5Message command, bool isRestored)
@@ -885,7 +885,7 @@ namespace Evrolia
 						return;
 					}
 				}
-				izd();
+				SetUpTable();
 			}
 		}
 		private void bhti(string sceneJson)

@@ -172,7 +172,7 @@ namespace Evrolia
             }
             if (this._game17Root != null)
             {
-                this._game17Root.jce(this._enClickStatus);
+                this._game17Root.OnSpinLongPress(this._enClickStatus);
             }
         }
         internal void SetClickStatus(UIGame17SpinButton.EnClickStatus status)
@@ -219,7 +219,7 @@ namespace Evrolia
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK_SPIN));
                 if (this._game17Root != null)
                 {
-                    this._game17Root.jcd();
+                    this._game17Root.SpinOrSkip();
                 }
             }
         }

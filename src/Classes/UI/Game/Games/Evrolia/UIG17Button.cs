@@ -373,7 +373,7 @@ namespace Evrolia
         private void OnLeaveClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-            UIGame17Root.GetInstance().jbx();
+            UIGame17Root.GetInstance().AskToLeave();
         }
 
         private void OnMusicClick()
@@ -399,7 +399,7 @@ namespace Evrolia
         private void OnRefreshClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-            UIGame17Root.GetInstance().jbq();
+            UIGame17Root.GetInstance().Refresh();
         }
 
         private void OnGambleClick()
@@ -407,30 +407,30 @@ namespace Evrolia
             if (UIGame17Root.GetInstance().IsMyPlayNow())
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-                UIGame17Root.GetInstance().jbo();
+                UIGame17Root.GetInstance().SendGambleStart();
             }
         }
 
         private void ChangeBet(int step)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-            UIGame17Root.GetInstance().jbj(step);
+            UIGame17Root.GetInstance().ChangeBetStep(step);
         }
 
         private void SelectBet(int index)
         {
-            UIGame17Root.GetInstance().jbk(index);
+            UIGame17Root.GetInstance().SendChangeBet(index);
         }
 
         private void SetAutoCount(int count)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-            UIGame17Root.GetInstance().jbn(count);
+            UIGame17Root.GetInstance().SendAutoTimes(count);
         }
 
         private void OnSpinClick()
         {
-            if (UIGame17Root.GetInstance().jbd())
+            if (UIGame17Root.GetInstance().StartSpin())
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK_SPIN));
             }
@@ -441,26 +441,26 @@ namespace Evrolia
             if (UIGame17Root.GetInstance().IsMyPlayNow())
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-                UIGame17Root.GetInstance().jcf();
+                UIGame17Root.GetInstance().TryStartFreeSpin();
             }
         }
 
         private void OnAutoStopClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-            UIGame17Root.GetInstance().jbu();
+            UIGame17Root.GetInstance().StopAuto();
         }
 
         private void OnAutoStartClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-            UIGame17Root.GetInstance().jbt();
+            UIGame17Root.GetInstance().StartAuto();
         }
 
         private void OnAutoClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-            UIGame17Root.GetInstance().jbv();
+            UIGame17Root.GetInstance().PauseAutoOrToggleMenu();
         }
 
         private void OnBetMenuClick()
@@ -485,7 +485,7 @@ namespace Evrolia
         private void OnRuleOpenClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-            UIGame17Root.GetInstance().jch();
+            UIGame17Root.GetInstance().ShowRules();
         }
 
         private void OnSkipAnimationClick()
@@ -493,7 +493,7 @@ namespace Evrolia
             if (UIGame17Root.GetInstance().IsMyPlayNow())
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-                UIGame17Root.GetInstance().jcd();
+                UIGame17Root.GetInstance().SpinOrSkip();
             }
         }
 

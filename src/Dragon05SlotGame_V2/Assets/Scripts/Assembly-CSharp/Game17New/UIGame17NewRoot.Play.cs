@@ -467,7 +467,7 @@ namespace Game17New
         // 服务器的 15 个图案 (按列) 排成 5 列
         private int[][] jum(int[] lineBlock)
         {
-            return UIGame17Root.jal(lineBlock);
+            return UIGame17Root.ToReelColumns(lineBlock);
         }
 
         // 转完: 赢分

@@ -99,7 +99,7 @@ public class UIBroadcastForVertical : MonoBehaviour {
             {
                 if (Evrolia.UIGame17Root.GetInstance() != null)
                 {
-                    Evrolia.UIGame17Root.GetInstance().jcn(msgarr[0]);
+                    Evrolia.UIGame17Root.GetInstance().ShowJackpotWinner(msgarr[0]);
                 }
                 msg = msgarr[1];
             }
