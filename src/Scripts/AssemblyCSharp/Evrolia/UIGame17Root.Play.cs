@@ -871,7 +871,7 @@ namespace Evrolia
             {
                 bet = _iBetAray[index]
             };
-            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), 10, JsonUtility.ToJson(request));
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), (int)Dragons5SubCmd.SUBS_BROAD_CHANGE_BET, JsonUtility.ToJson(request));
             WaitForReply();
         }
 
@@ -883,7 +883,7 @@ namespace Evrolia
                 return;
             }
             Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
-            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), 12, JsonUtility.ToJson(request));
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), (int)Dragons5SubCmd.SUBS_GAMBLE_SELECT_START, JsonUtility.ToJson(request));
             WaitForReply();
         }
 
@@ -912,7 +912,7 @@ namespace Evrolia
             {
                 SelectWildName = dragonType
             };
-            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), 6, JsonUtility.ToJson(request));
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), (int)Dragons5SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON, JsonUtility.ToJson(request));
             WaitForReply();
         }
 

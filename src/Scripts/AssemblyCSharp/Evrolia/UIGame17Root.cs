@@ -21,8 +21,7 @@ namespace Evrolia
 				autoTimes = autoTimes
 			};
 			string json = JsonUtility.ToJson(request);
-			int subCommand = 15;
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), (int)Dragons5SubCmd.SUBS_SET_AUTO_TIMES, json);
 			WaitForReply();
 		}
 		internal void SettleWin(long totalWin, long jackpotScore)
@@ -140,8 +139,7 @@ namespace Evrolia
 		{
 			Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
 			string json = JsonUtility.ToJson(request);
-			int subCommand = 19;
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), (int)Dragons5SubCmd.SUBS_QUERY_JACKPOT_POOL, json);
 		}
 		internal void LeaveAndReenter()
 		{
@@ -189,8 +187,7 @@ namespace Evrolia
 				posY = 0
 			};
 			string json = JsonUtility.ToJson(request);
-			int subCommand = 5;
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), (int)Dragons5SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON, json);
 			WaitForReply();
 			return true;
 		}
@@ -239,8 +236,7 @@ namespace Evrolia
 				autoTimes = autoTimes
 			};
 			string json = JsonUtility.ToJson(request);
-			int subCommand = 15;
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), (int)Dragons5SubCmd.SUBS_SET_AUTO_TIMES, json);
 			WaitForReply();
 		}
 		internal string GetSelectedDragon()
@@ -354,8 +350,7 @@ namespace Evrolia
 				selectNextCardSuit = (int)cardSuit
 			};
 			string json = JsonUtility.ToJson(request);
-			int subCommand = 13;
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), (int)Dragons5SubCmd.SUBS_GAMBLE_SELECT, json);
 			WaitForReply();
 		}
 		internal bool IsMyPlayNow()
@@ -593,8 +588,7 @@ namespace Evrolia
 			}
 			Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
 			string json = JsonUtility.ToJson(request);
-			int subCommand = 14;
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), subCommand, json);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetGameId(), (int)Dragons5SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW, json);
 		}
 		internal void bhvh(string message)
 		{
