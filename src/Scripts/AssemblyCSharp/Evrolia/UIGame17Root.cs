@@ -147,7 +147,7 @@ namespace Evrolia
 			MLPanelMgr.Show(MLPanelMgr.Loading, false);
 			ClientProto.CS_CMD_ROOM_BACKLOBBY request = new ClientProto.CS_CMD_ROOM_BACKLOBBY
 			{
-				cmd = 32
+				cmd = (int)ProtoIndexes.CMD_ROOM_BACKLOBBY
 			};
 			string json = JsonUtility.ToJson(request);
 			WsNetMgr.Send(json, false);
