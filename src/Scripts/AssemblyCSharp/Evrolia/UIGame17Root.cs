@@ -31,40 +31,38 @@ namespace Evrolia
 			{
 				m_GambleScp.KillTweens();
 			}
-			long lCommonTotalWin = totalWin;
-			long lJackpotPool = jackpotScore;
-			m_GameTextScp.SetGameTotalWinText(Game17Const.ToLongValue(lCommonTotalWin / GetMoneyUnit()), 0f, false);
-			m_PlayerInfoScp.SetTotalWin(lCommonTotalWin);
+			m_GameTextScp.SetGameTotalWinText(Game17Const.ToLongValue(totalWin / GetMoneyUnit()), 0f, false);
+			m_PlayerInfoScp.SetTotalWin(totalWin);
 			SetWhirling(false);
 			if (_curGameStatus == GameStates.enGameState_In_CommonGame)
 			{
 				if (_bIsFreeGameWill)
 				{
-					if (m_PlayerInfoScp != null && lCommonTotalWin > 0L)
+					if (m_PlayerInfoScp != null && totalWin > 0L)
 					{
-						m_PlayerInfoScp.AddPendingWin(lCommonTotalWin);
+						m_PlayerInfoScp.AddPendingWin(totalWin);
 					}
 					OnFreeGameWon(true);
 				}
 				else if (_bIsJackpotWIll)
 				{
-					if (m_PlayerInfoScp != null && lCommonTotalWin > 0L)
+					if (m_PlayerInfoScp != null && totalWin > 0L)
 					{
-						m_PlayerInfoScp.AddPendingWin(lCommonTotalWin);
+						m_PlayerInfoScp.AddPendingWin(totalWin);
 					}
 					OnJackpotWon(totalWin > 0L);
 				}
 				else
 				{
 					ScheduleNextAuto(false);
-					m_GameButtonScp.ShowGambleButton(lCommonTotalWin > 0f);
+					m_GameButtonScp.ShowGambleButton(totalWin > 0f);
 					m_GameButtonScp.SetSpinState(_bIsAuto, _iAutoTimes, false);
 					if (m_GameButtonScpV != null)
 					{
-						m_GameButtonScpV.ShowGambleButton(lCommonTotalWin > 0f);
+						m_GameButtonScpV.ShowGambleButton(totalWin > 0f);
 						m_GameButtonScpV.SetSpinState(_bIsAuto, _iAutoTimes, false);
 					}
-					if (m_PlayerInfoScp != null && lCommonTotalWin > 0L)
+					if (m_PlayerInfoScp != null && totalWin > 0L)
 					{
 						m_PlayerInfoScp.ShowCoin(true);
 					}
@@ -96,14 +94,14 @@ namespace Evrolia
 				if (_curGameStatus == GameStates.enGameState_In_TURNOVER_DRAGON)
 				{
 					_fUpdateJackpotPoolTime = Time.time;
-					EndJackpot(lCommonTotalWin, lJackpotPool);
+					EndJackpot(totalWin, jackpotScore);
 					return;
 				}
 				if (_curGameStatus == GameStates.enGameState_In_GAMBLE)
 				{
-					if (m_PlayerInfoScp != null && lJackpotPool > 0L)
+					if (m_PlayerInfoScp != null && jackpotScore > 0L)
 					{
-						m_PlayerInfoScp.SetTotalBet(lJackpotPool);
+						m_PlayerInfoScp.SetTotalBet(jackpotScore);
 					}
 					EndGamble();
 					return;
