@@ -324,13 +324,13 @@ namespace Game17New {
         }
 
         internal void SetGambleButtonActive(bool isEnable) {
-            if (UIGame17NewRoot.GetInstance() != null && !UIGame17NewRoot.GetInstance().biqg()) isEnable = false;
+            if (UIGame17NewRoot.GetInstance() != null && !UIGame17NewRoot.GetInstance().CanGamble()) isEnable = false;
             m_GambleButtonH.gameObject.SetActive(isEnable);
             m_GambleButtonV.gameObject.SetActive(isEnable);
         }
 
         internal void ShowGambleButton(bool isEnable) {
-            if (UIGame17NewRoot.GetInstance() != null && !UIGame17NewRoot.GetInstance().biqg()) isEnable = false;
+            if (UIGame17NewRoot.GetInstance() != null && !UIGame17NewRoot.GetInstance().CanGamble()) isEnable = false;
             m_GambleButtonH.gameObject.SetActive(isEnable);
             m_GambleButtonV.gameObject.SetActive(isEnable);
         }
@@ -529,7 +529,7 @@ namespace Game17New {
         }
 
         private void OnAutoButtonClicked() {
-            if (!UIGame17NewRoot.GetInstance().jwf()) return;
+            if (!UIGame17NewRoot.GetInstance().CanUseAuto()) return;
 
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             if (onAutoClickCheck != null) {
@@ -545,7 +545,7 @@ namespace Game17New {
         }
 
         private void OnTurboClicked() {
-            if (!UIGame17NewRoot.GetInstance().jwg()) return;
+            if (!UIGame17NewRoot.GetInstance().CanUseTurbo()) return;
 
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             if (onTurboClick != null) onTurboClick();
@@ -585,7 +585,7 @@ namespace Game17New {
         }
 
         private void OnGambleButtonClicked() {
-            if (UIGame17NewRoot.GetInstance().jsl()) {
+            if (UIGame17NewRoot.GetInstance().IsMyPlayNow()) {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
                 UIGame17NewRoot.GetInstance().jvo();
             }
@@ -605,7 +605,7 @@ namespace Game17New {
         }
 
         private void OnFreeGameButtonClicked() {
-            if (UIGame17NewRoot.GetInstance().jsl()) {
+            if (UIGame17NewRoot.GetInstance().IsMyPlayNow()) {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
                 UIGame17NewRoot.GetInstance().jwd();
             }
@@ -623,7 +623,7 @@ namespace Game17New {
         }
 
         private void OnSpecialForSkipAniButtonClicked() {
-            if (UIGame17NewRoot.GetInstance().jsl()) {
+            if (UIGame17NewRoot.GetInstance().IsMyPlayNow()) {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
                 UIGame17NewRoot.GetInstance().jwc();
             }
@@ -633,11 +633,11 @@ namespace Game17New {
             if (m_BetMenuRootH.activeSelf || forceClose) {
                 m_BetMenuRootH.SetActive(false);
             } else {
-                if (!UIGame17NewRoot.GetInstance().jwe()) return;
+                if (!UIGame17NewRoot.GetInstance().CanChangeBet()) return;
                 m_BetMenuRootH.SetActive(true);
 
                 // show current bet in buttons menu
-                var tmpStr = FormatBet(UIGame17NewRoot.GetInstance().jsz());
+                var tmpStr = FormatBet(UIGame17NewRoot.GetInstance().GetCurrentBet());
                 for (var i = 0; i < _BetMenuButtonsH.Length; i++)
                     _BetMenuButtonsH[i].transform.Find("img_on").gameObject.SetActive(
                         _BetMenuButtonsH[i].gameObject.name == tmpStr

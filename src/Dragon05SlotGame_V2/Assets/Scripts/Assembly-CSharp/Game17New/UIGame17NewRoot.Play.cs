@@ -58,7 +58,7 @@ namespace Game17New
 
         // 服务器的游戏号, 逻辑序号, 选中的龙
         private int _serverGameId;
-        private int atq;
+        private int _logicSeq;
         private string _sSelectWildName = string.Empty;
         private bool _bTableReady;
 
@@ -112,7 +112,7 @@ namespace Game17New
             {
                 _instance = null;
             }
-            WsNetMgr.RemoveActiveSeqGetter(jsn);
+            WsNetMgr.RemoveActiveSeqGetter(GetLogicSeq);
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
                 LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.GAME_MESSAGE, jtg);
@@ -153,46 +153,46 @@ namespace Game17New
 
         #region 进房
 
-        private void jso(string gameId)
+        private void SetServerGameId(string gameId)
         {
             int.TryParse(gameId, out _serverGameId);
         }
 
-        internal int jsp()
+        internal int GetServerGameId()
         {
             return _serverGameId;
         }
 
         // 轮到自己玩
-        internal bool jsl()
+        internal bool IsMyPlayNow()
         {
             return _bIsMyPlayNow;
         }
 
-        internal GameStates jss()
+        internal GameStates GetGameState()
         {
             return _curGameStatus;
         }
 
-        private void jsq(string wildName)
+        private void SetSelectedDragon(string wildName)
         {
             _sSelectWildName = wildName;
         }
 
         // 金额单位
-        internal double jsx()
+        internal double GetMoneyUnit()
         {
             return _roomType;
         }
 
         // 每线押注
-        internal double jsy()
+        internal double GetLineBet()
         {
-            return _iBetCount * jsx();
+            return _iBetCount * GetMoneyUnit();
         }
 
         // 当前押注 (押注菜单标出它)
-        internal float jsz()
+        internal float GetCurrentBet()
         {
             return _iBetCount;
         }
@@ -225,13 +225,13 @@ namespace Game17New
         /// </summary>
         private void jte()
         {
-            if (!LMMonoSingleton<LobbyManager>.GetInstance().EnterSlotGameRoom(jsp().ToString(), GameFunc.enFunc_FiveDragonNew, MLPanelMgr.Game17New))
+            if (!LMMonoSingleton<LobbyManager>.GetInstance().EnterSlotGameRoom(GetServerGameId().ToString(), GameFunc.enFunc_FiveDragonNew, MLPanelMgr.Game17New))
             {
                 return;
             }
             ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             Dragons5Proto.TableInfo tableInfo = JsonUtility.FromJson<Dragons5Proto.TableInfo>(enterBody.roomInfo.fixRoomPrivate);
-            jsm(tableInfo.logicSeq);
+            SetLogicSeq(tableInfo.logicSeq);
             _iBetAray = tableInfo.betList;
             _iBetCount = tableInfo.iBet / 10f;
             if (tableInfo.iLineCount > 0)
@@ -245,7 +245,7 @@ namespace Game17New
                 m_PlayerInfoScp.SetPlayer(me.name, me.coin);
             }
             m_GameTextScp.SetGameRoomIdText(enterBody.roomid);
-            UIGame17Root.ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, jsx());
+            UIGame17Root.ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, GetMoneyUnit());
             m_GameButtonScp.InitBetMenuScores(_iBetAray);
             jva(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, true);
             _bTableReady = true;
@@ -253,7 +253,7 @@ namespace Game17New
             jwb(true);
         }
 
-        private void juj(GameStates state)
+        private void SetGameState(GameStates state)
         {
             _curGameStatus = state;
             bool common = state == GameStates.enGameState_Init || state == GameStates.enGameState_In_CommonGame;
@@ -346,13 +346,13 @@ namespace Game17New
             {
                 _iAutoTimes--;
             }
-            m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * jsx()));
+            m_PlayerInfoScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount * GetMoneyUnit()));
             m_PlayerInfoScp.SetCoin(gameStart.curJetton - gameStart.iTotalWinScore);
             if (!_bIsFreeGameWill && !_bIsJackpotWIll)
             {
                 m_PlayerInfoScp.AddPendingWin(gameStart.iTotalWinScore);
             }
-            juj(GameStates.enGameState_In_CommonGame);
+            SetGameState(GameStates.enGameState_In_CommonGame);
             bool hasRedEnvelope = gameStart.RedEnvelopeTimes > 1;
             if (hasRedEnvelope)
             {
@@ -384,7 +384,7 @@ namespace Game17New
         {
             _fLocalResendOrRecetStartTime = -1f;
             _iBetCount = changeBet.bet / 10f;
-            UIGame17Root.ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, jsx());
+            UIGame17Root.ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, GetMoneyUnit());
             m_GameButtonScp.CloseBetMenu();
         }
 
@@ -392,7 +392,7 @@ namespace Game17New
         {
             _fLocalResendOrRecetStartTime = -1f;
             _lGambleAmount = gambleStart.GambleAmount;
-            juj(GameStates.enGameState_In_GAMBLE);
+            SetGameState(GameStates.enGameState_In_GAMBLE);
         }
 
         private void jtu(Dragons5Proto.SC_SUBS_GAMBLE_SELECT gambleSelect)
@@ -572,10 +572,10 @@ namespace Game17New
             _bIsFreeGameWill = false;
             if (_iFreeGameAllowTimes <= 0)
             {
-                juj(GameStates.enGameState_In_SmallGame);
+                SetGameState(GameStates.enGameState_In_SmallGame);
                 return;
             }
-            juj(GameStates.enGameState_In_Select_Dragons);
+            SetGameState(GameStates.enGameState_In_Select_Dragons);
             if (m_SelectDragonRoot == null)
             {
                 m_SelectDragonRoot = MLPanelMgr.ShowGamePage(GameType.FiveDragonNew, MLPanelMgr.PageKind.ExtraPage, 0);
@@ -593,7 +593,7 @@ namespace Game17New
                 return;
             }
             biua();
-            juj(GameStates.enGameState_In_SmallGame);
+            SetGameState(GameStates.enGameState_In_SmallGame);
             bitp(false);
         }
 
@@ -602,7 +602,7 @@ namespace Game17New
             yield return new WaitForSeconds(Game17Const.DragonAniTime);
             _bIsJackpotWIll = false;
             _curPlayerStatus = PlayerStates.enPlayerState_TurnOver_Dragon;
-            juj(GameStates.enGameState_In_TURNOVER_DRAGON);
+            SetGameState(GameStates.enGameState_In_TURNOVER_DRAGON);
             m_GameTextScp.SetJackpotWinValueText(_lJackpotScore);
             _jackpotTriggerCor = null;
         }
@@ -614,7 +614,7 @@ namespace Game17New
             m_PlayerInfoScp.ShowCoin(true);
             _lFreeGameTotalWin = 0L;
             jwi();
-            juj(GameStates.enGameState_In_CommonGame);
+            SetGameState(GameStates.enGameState_In_CommonGame);
             m_GameButtonScp.ShowGambleButton(_lCurTotalWin > 0L);
             juo(false);
         }
@@ -626,7 +626,7 @@ namespace Game17New
             m_PlayerInfoScp.SetTotalWin(resultScore);
             m_PlayerInfoScp.ShowCoin(true);
             _lJackpotScore = 0L;
-            juj(GameStates.enGameState_In_CommonGame);
+            SetGameState(GameStates.enGameState_In_CommonGame);
             juo(false);
         }
 
@@ -634,7 +634,7 @@ namespace Game17New
         private void jui()
         {
             _lGambleAmount = 0L;
-            juj(GameStates.enGameState_In_CommonGame);
+            SetGameState(GameStates.enGameState_In_CommonGame);
             jwb(true);
             juo(false);
         }
@@ -660,7 +660,7 @@ namespace Game17New
             {
                 // 免费游戏的一局
                 Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
-                WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, jsp().ToString(), 2, JsonUtility.ToJson(request));
+                WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 2, JsonUtility.ToJson(request));
                 jvd();
             }
             else if (_curGameStatus == GameStates.enGameState_Init || _curGameStatus == GameStates.enGameState_In_CommonGame)
@@ -683,13 +683,13 @@ namespace Game17New
                 return;
             }
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
-            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, jsp().ToString(), 19, JsonUtility.ToJson(request));
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 19, JsonUtility.ToJson(request));
         }
 
         // Spin 键
         internal void jwc()
         {
-            if (!jsl())
+            if (!IsMyPlayNow())
             {
                 return;
             }
@@ -712,7 +712,7 @@ namespace Game17New
         }
 
         // 自动键: 正在自动就停下, 否则打开次数选择
-        private bool jwu()
+        private bool IsAuto()
         {
             return _bIsAuto;
         }
@@ -736,22 +736,22 @@ namespace Game17New
             {
                 autoTimes = autoTimes
             };
-            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, jsp().ToString(), 15, JsonUtility.ToJson(request));
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 15, JsonUtility.ToJson(request));
             jvd();
         }
 
-        internal bool jwf()
+        internal bool CanUseAuto()
         {
             return _bIsMyPlayNow;
         }
 
-        internal bool jwg()
+        internal bool CanUseTurbo()
         {
             return _bIsMyPlayNow;
         }
 
         // 现在能改押注
-        internal bool jwe()
+        internal bool CanChangeBet()
         {
             return _bIsMyPlayNow && _iBetAray != null && !_bIsWhirlingNow
                 && (_curGameStatus == GameStates.enGameState_Init || _curGameStatus == GameStates.enGameState_In_CommonGame);
@@ -760,7 +760,7 @@ namespace Game17New
         // 比倍键
         internal void jvo()
         {
-            if (biqg())
+            if (CanGamble())
             {
                 bitd();
             }

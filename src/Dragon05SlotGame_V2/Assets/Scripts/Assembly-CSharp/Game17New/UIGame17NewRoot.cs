@@ -18,7 +18,7 @@ namespace Game17New
 		_iFreeTimes = startMsg.curTotalFreeTimes - startMsg.curUseFreeTimes;
 		long lWinDelta = startMsg.iTotalWinScore - _lCurTotalWin;
 		_lCurTotalWin = startMsg.iTotalWinScore;
-		juj(GameStates.enGameState_In_SmallGame);
+		SetGameState(GameStates.enGameState_In_SmallGame);
 		jva(startMsg.GrandScore, startMsg.MajorScore, startMsg.MinorScore, startMsg.MiniScore, true);
 		m_GameTextScp.SetGameTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
 		m_GameTextScp.SetLineCountText(startMsg.PayLineNum);
@@ -61,9 +61,9 @@ namespace Game17New
 				string text2 = text;
 				text = text2 + "Line : " + startMsg.winPayLineInfo[i].iLineNum + "\n";
 				text = text + "combination : " + startMsg.winPayLineInfo[i].WinSymbol + "\n";
-				text = text + "Bet amount : " + jsy() + "\n";
+				text = text + "Bet amount : " + GetLineBet() + "\n";
 				text = text + "Odds : " + startMsg.winPayLineInfo[i].winScore * startMsg.winPayLineInfo[i].SelectMultiplier + "\n";
-				text = text + "Win total : " + startMsg.winPayLineInfo[i].winScore * startMsg.winPayLineInfo[i].SelectMultiplier * jsy() + "\n";
+				text = text + "Win total : " + startMsg.winPayLineInfo[i].winScore * startMsg.winPayLineInfo[i].SelectMultiplier * GetLineBet() + "\n";
 				text += "......................................\n";
 			}
 			m_GameTextScp.SetSpecialTextForShow(text);
@@ -81,13 +81,13 @@ namespace Game17New
 		}
 		private void biro()
 		{
-			if (jsl())
+			if (IsMyPlayNow())
 			{
 				return;
 			}
 			jwc();
 		}
-		internal bool biqg()
+		internal bool CanGamble()
 		{
 			return _bOpenGamble;
 		}
@@ -102,7 +102,7 @@ namespace Game17New
 			{
 				ClientProto.FixRoomInfo roomInfo = sC_CMD_ROOM_ENTER_body.roomInfo;
 				Dragons5Proto.TableInfo tableInfo = JsonUtility.FromJson<Dragons5Proto.TableInfo>(roomInfo.fixRoomPrivate);
-				if (tableInfo.logicSeq != 0 && tableInfo.logicSeq == jsn())
+				if (tableInfo.logicSeq != 0 && tableInfo.logicSeq == GetLogicSeq())
 				{
 					return;
 				}
@@ -139,7 +139,7 @@ namespace Game17New
 				posY = 0
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON);
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, jsp().ToString(), 5, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 5, msg);
 			jvd();
 			return true;
 		}
@@ -154,7 +154,7 @@ namespace Game17New
 				SelectWildName = wildName
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_GAME_SMALLGAME_SELECT_DRAGON);
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, jsp().ToString(), 6, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 6, msg);
 			jvd();
 		}
 		private void jtr(Dragons5Proto.SC_SUBS_LEAVE leaveMsg)
@@ -177,7 +177,7 @@ namespace Game17New
 					LMMonoSingleton<LoginManager>.GetInstance().SetTwoCoin(leaveMsg.jetton);
 				}
 				_sKnickReason = leaveMsg.reason;
-				if (m_ScrollWhirlScp.GetStatus() != UIGame17NewScrollWhirlScp.ScrollStatus.Null && (jss() == GameStates.enGameState_In_CommonGame || jss() == GameStates.enGameState_In_SmallGame))
+				if (m_ScrollWhirlScp.GetStatus() != UIGame17NewScrollWhirlScp.ScrollStatus.Null && (GetGameState() == GameStates.enGameState_In_CommonGame || GetGameState() == GameStates.enGameState_In_SmallGame))
 				{
 					_bKnickFromServerForGetoutAfterScroll = true;
 				}
@@ -211,7 +211,7 @@ namespace Game17New
 		{
 			Dragons5Proto.CS_SUBS_SET_AUTO_TIMES cS_SUBS_SET_AUTO_TIMES = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
 			string msg = JsonUtility.ToJson(cS_SUBS_SET_AUTO_TIMES);
-			int serverGameLogicId = jsp();
+			int serverGameLogicId = GetServerGameId();
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), 3, msg);
 			jvd();
 		}
@@ -274,7 +274,7 @@ namespace Game17New
 				m_GameButtonScp.CloseBetMenu();
 				return;
 			}
-			if (!jwe())
+			if (!CanChangeBet())
 			{
 				m_GameButtonScp.CloseBetMenu();
 				return;
@@ -284,7 +284,7 @@ namespace Game17New
 				bet = _iBetAray[betIndex]
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_BROAD_CHANGE_BET);
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, jsp().ToString(), 10, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 10, msg);
 			jvd();
 		}
 		internal void bitd()
@@ -293,14 +293,14 @@ namespace Game17New
 			{
 				Dragons5Proto.CS_SUBS_GAMBLE_SELECT cS_SUBS_GAMBLE_SELECT = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
 				string msg = JsonUtility.ToJson(cS_SUBS_GAMBLE_SELECT);
-				int serverGameLogicId = jsp();
+				int serverGameLogicId = GetServerGameId();
 				WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), 14, msg);
 			}
 		}
 		private void birg(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectMsg)
 		{
 			juy();
-			juj(GameStates.enGameState_In_Select_Dragons);
+			SetGameState(GameStates.enGameState_In_Select_Dragons);
 			if (m_SelectDragonPage != null)
 			{
 				m_SelectDragonPage.PlayDragonAni(selectMsg.SelectWildName, juf);
@@ -310,8 +310,8 @@ namespace Game17New
 			m_GameTextScp.SetGameOneBetText((float)selectMsg.iBet / 10f, _iLineCount);
 			jva(selectMsg.GrandScore, selectMsg.MajorScore, selectMsg.MinorScore, selectMsg.MiniScore, false);
 			m_GameTextScp.SetFreeGameCurrAndTotalTimesText(selectMsg.curFreeTimes, selectMsg.curTotalFreeTimes);
-			m_GameTextScp.SetFreeGameTotalWinText(Evrolia.Game17Const.ToLongValue(_lFreeGameTotalWin / jsx()));
-			jsq(selectMsg.SelectWildName);
+			m_GameTextScp.SetFreeGameTotalWinText(Evrolia.Game17Const.ToLongValue(_lFreeGameTotalWin / GetMoneyUnit()));
+			SetSelectedDragon(selectMsg.SelectWildName);
 			_iFreeGameAllowTimes = selectMsg.rmaindSelectDragonTimes;
 			_bOpenGamble = selectMsg.bOpenGamble;
 		}
@@ -336,7 +336,7 @@ namespace Game17New
 		}
 		internal void bitm()
 		{
-			if (jsl() && jss() == GameStates.enGameState_In_SmallGame)
+			if (IsMyPlayNow() && GetGameState() == GameStates.enGameState_In_SmallGame)
 			{
 				jvx(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
 			}
@@ -355,9 +355,9 @@ namespace Game17New
 				}
 			}
 		}
-		internal int jsn()
+		internal int GetLogicSeq()
 		{
-			return atq;
+			return _logicSeq;
 		}
 		internal void bito(long resultScore, long actualScore)
 		{
@@ -368,7 +368,7 @@ namespace Game17New
 			}
 			long lResultScore = resultScore;
 			long lActualScore = actualScore;
-			m_GameTextScp.SetGameTotalWinText(Evrolia.Game17Const.ToLongValue(lResultScore / jsx()));
+			m_GameTextScp.SetGameTotalWinText(Evrolia.Game17Const.ToLongValue(lResultScore / GetMoneyUnit()));
 			m_PlayerInfoScp.SetTotalWin(lResultScore);
 			_bIsWhirlingNow = false;
 			if (_curGameStatus == GameStates.enGameState_In_CommonGame)
@@ -460,30 +460,30 @@ namespace Game17New
 				case PlayerStates.enPlayerState_Null:
 				case PlayerStates.enPlayerState_Init:
 					m_PlayerInfoScp.ClearPlayer();
-					juj(GameStates.enGameState_In_CommonGame);
+					SetGameState(GameStates.enGameState_In_CommonGame);
 					break;
 				case PlayerStates.enPlayerState_Sit:
 					m_PlayerInfoScp.ShowPlayer(false);
-					juj(GameStates.enGameState_In_CommonGame);
+					SetGameState(GameStates.enGameState_In_CommonGame);
 					break;
 				case PlayerStates.enPlayerState_Playing_CommonGame_Show:
 					m_PlayerInfoScp.ShowPlayer(false);
-					juj(GameStates.enGameState_In_CommonGame);
+					SetGameState(GameStates.enGameState_In_CommonGame);
 					jtz(sceneJson);
 					break;
 				case PlayerStates.enPlayerState_Playing_Small_Game_Show:
 					m_PlayerInfoScp.ShowPlayer(false);
-					juj(GameStates.enGameState_In_SmallGame);
+					SetGameState(GameStates.enGameState_In_SmallGame);
 					jub(sceneJson);
 					break;
 				case PlayerStates.enPlayerState_TurnOver_Dragon:
 					m_PlayerInfoScp.ShowPlayer(false);
-					juj(GameStates.enGameState_In_TURNOVER_DRAGON);
+					SetGameState(GameStates.enGameState_In_TURNOVER_DRAGON);
 					juc(sceneJson);
 					break;
 				case PlayerStates.enPlayerState_Gamble:
 					m_PlayerInfoScp.ShowPlayer(false);
-					juj(GameStates.enGameState_In_GAMBLE);
+					SetGameState(GameStates.enGameState_In_GAMBLE);
 					jua(sceneJson);
 					break;
 				case PlayerStates.enPlayerState_OffLine:
@@ -566,7 +566,7 @@ namespace Game17New
 		}
 		internal void jvw()
 		{
-			if (jsl() && jss() == GameStates.enGameState_In_SmallGame)
+			if (IsMyPlayNow() && GetGameState() == GameStates.enGameState_In_SmallGame)
 			{
 				jvx(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
 			}
@@ -591,21 +591,21 @@ namespace Game17New
 		}
 		private bool biqz(int seq)
 		{
-			Debug.LogError("ISEQ:" + seq + ":" + jsn());
-			if (jsn() != seq && jsn() != seq - 1 && jsn() != seq - 2)
+			Debug.LogError("ISEQ:" + seq + ":" + GetLogicSeq());
+			if (GetLogicSeq() != seq && GetLogicSeq() != seq - 1 && GetLogicSeq() != seq - 2)
 			{
-				Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + jsn());
-				jsm(-1);
+				Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + GetLogicSeq());
+				SetLogicSeq(-1);
 				WsNetMgr.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
 				WsNetMgr.SendSceneRevert();
 				return true;
 			}
-			jsm(seq);
+			SetLogicSeq(seq);
 			return false;
 		}
 		internal void bits()
 		{
-			if (m_ScrollWhirlScp.GetStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.Null && jss() == GameStates.enGameState_In_CommonGame)
+			if (m_ScrollWhirlScp.GetStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.Null && GetGameState() == GameStates.enGameState_In_CommonGame)
 			{
 				if (jve())
 				{
@@ -623,7 +623,7 @@ namespace Game17New
 				{
 					m_ScrollWhirlScpV.StopScroll();
 				}
-				if (jsl())
+				if (IsMyPlayNow())
 				{
 					jvr();
 				}
@@ -664,7 +664,7 @@ namespace Game17New
 		internal bool bitu()
 		{
 			bool result = false;
-			if (!jsl())
+			if (!IsMyPlayNow())
 			{
 				return false;
 			}
@@ -672,7 +672,7 @@ namespace Game17New
 			{
 				return false;
 			}
-			if ((jss() == GameStates.enGameState_Init || jss() == GameStates.enGameState_In_CommonGame) && m_ScrollWhirlScp.GetStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.Null)
+			if ((GetGameState() == GameStates.enGameState_Init || GetGameState() == GameStates.enGameState_In_CommonGame) && m_ScrollWhirlScp.GetStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.Null)
 			{
 				result = true;
 			}
@@ -680,7 +680,7 @@ namespace Game17New
 		}
 		private void jty()
 		{
-			if (jsl())
+			if (IsMyPlayNow())
 			{
 				return;
 			}
@@ -714,7 +714,7 @@ namespace Game17New
 				m_GameButtonScp.CloseBetMenu();
 				return;
 			}
-			if (!jwe())
+			if (!CanChangeBet())
 			{
 				return;
 			}
@@ -740,13 +740,13 @@ namespace Game17New
 				bet = _iBetAray[num]
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_BROAD_CHANGE_BET);
-			int serverGameLogicId = jsp();
+			int serverGameLogicId = GetServerGameId();
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), 10, msg);
 			jvd();
 		}
-		private void jsm(int value)
+		private void SetLogicSeq(int value)
 		{
-			atq = value;
+			_logicSeq = value;
 		}
 		internal void bitp(bool immediately)
 		{
@@ -796,16 +796,16 @@ namespace Game17New
 		}
 		internal void MyStart()
 		{
-			jso(17.ToString());
+			SetServerGameId(17.ToString());
 			LMMonoSingleton<LocManager>.GetInstance().Init<LocKey>();
-			WsNetMgr.AddActiveSeqGetter(jsn);
+			WsNetMgr.AddActiveSeqGetter(GetLogicSeq);
 			LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_FiveDragonNew);
 			LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(1017.ToString());
 			LMMonoSingleton<SoundManager>.GetInstance().AddGameSounds(GameType.FiveDragonNew, typeof(AudioKey));
 			LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_BG_DRAGON), true);
 			_bKnickFromServerForGetoutAfterScroll = false;
 			m_GameButtonScp.MyStart();
-			m_GameButtonScp.onAutoClickCheck = jwu;
+			m_GameButtonScp.onAutoClickCheck = IsAuto;
 			m_GameButtonScp.onTurboClick = biul;
 			m_GameButtonScp.onAutoSelectClick = jww;
 			m_ScrollWhirlScp.MyStart();
