@@ -115,8 +115,8 @@ namespace Game17New
             WsNetMgr.RemoveActiveSeqGetter(GetLogicSeq);
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.GAME_MESSAGE, jtg);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.ROOM_ENTER, bira);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
             }
             biua();
             MLPanelMgr.CloseGamePage(GameType.FiveDragonNew, MLPanelMgr.PageKind.RulePage, 0);
@@ -283,23 +283,23 @@ namespace Game17New
 
         #region 游戏消息
 
-        private void jtg(int eventId, object eventData)
+        private void OnGameMessage(int eventId, object eventData)
         {
             Dragons5Message message = eventData as Dragons5Message;
             if (message == null || !_bTableReady)
             {
                 return;
             }
-            int seq = jwl(message);
-            if (seq >= 0 && biqz(seq))
+            int seq = GetMessageSeq(message);
+            if (seq >= 0 && CheckNeedRevert(seq))
             {
                 return;
             }
-            biqx(message, false);
+            DispatchMessage(message, false);
         }
 
         // 消息带的逻辑序号 (不带的为 -1)
-        private int jwl(Dragons5Message message)
+        private int GetMessageSeq(Dragons5Message message)
         {
             switch (message.subcmd)
             {
@@ -328,7 +328,7 @@ namespace Game17New
         }
 
         // 普通一局的结果
-        private void jtl(Dragons5Proto.SC_SUBS_GAME_START gameStart, bool isReplay)
+        private void OnGameStart(Dragons5Proto.SC_SUBS_GAME_START gameStart, bool isReplay)
         {
             juy();
             _fLocalResendOrRecetStartTime = -1f;
@@ -369,18 +369,18 @@ namespace Game17New
             m_ScrollWhirlScp.StartScroll(gameStart.timestamp, _bIsTurbo);
         }
 
-        private void jtn(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL jackpotPool)
+        private void OnJackpotPool(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL jackpotPool)
         {
             jva(jackpotPool.GrandScore, jackpotPool.MajorScore, jackpotPool.MinorScore, jackpotPool.MiniScore, false);
         }
 
-        private void jto(Dragons5Proto.SC_SUBS_GAME_START_JACKPOT startJackpot)
+        private void OnJackpotStart(Dragons5Proto.SC_SUBS_GAME_START_JACKPOT startJackpot)
         {
             _lJackpotScore = startJackpot.jackPotScore;
             _bIsJackpotWIll = true;
         }
 
-        private void jts(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET changeBet)
+        private void OnChangeBet(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET changeBet)
         {
             _fLocalResendOrRecetStartTime = -1f;
             _iBetCount = changeBet.bet / 10f;
@@ -388,14 +388,14 @@ namespace Game17New
             m_GameButtonScp.CloseBetMenu();
         }
 
-        private void jtt(Dragons5Proto.Gamble_Scene gambleStart)
+        private void OnGambleStart(Dragons5Proto.Gamble_Scene gambleStart)
         {
             _fLocalResendOrRecetStartTime = -1f;
             _lGambleAmount = gambleStart.GambleAmount;
             SetGameState(GameStates.enGameState_In_GAMBLE);
         }
 
-        private void jtu(Dragons5Proto.SC_SUBS_GAMBLE_SELECT gambleSelect)
+        private void OnGambleSelect(Dragons5Proto.SC_SUBS_GAMBLE_SELECT gambleSelect)
         {
             _fLocalResendOrRecetStartTime = -1f;
             _lGambleAmount = gambleSelect.GambleAmount;
@@ -403,7 +403,7 @@ namespace Game17New
         }
 
         // 自动的次数 (服务器确认)
-        private void jtv(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES autoTimes)
+        private void OnAutoTimes(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES autoTimes)
         {
             _fLocalResendOrRecetStartTime = -1f;
             if (autoTimes.autoTimes <= 0)
@@ -420,7 +420,7 @@ namespace Game17New
             jwb(true);
         }
 
-        private void jtx(Dragons5Proto.SC_SUBS_REFRESH_BALANCE refreshBalance)
+        private void OnRefreshBalance(Dragons5Proto.SC_SUBS_REFRESH_BALANCE refreshBalance)
         {
             m_PlayerInfoScp.SetCoin(refreshBalance.allPacketJetton);
             m_PlayerInfoScp.ShowCoin(false);
@@ -471,7 +471,7 @@ namespace Game17New
         }
 
         // 转完: 赢分
-        private void jvy(long resultScore, long actualScore)
+        private void OnWin(long resultScore, long actualScore)
         {
             bito(resultScore, actualScore);
         }
@@ -480,12 +480,12 @@ namespace Game17New
         private void juy()
         {
             m_JackpotScp.Show(false);
-            jux();
+            StopFrameAnimations();
             m_GameButtonScp.ShowGambleButton(false);
             m_GameButtonScp.CloseBetMenu();
         }
 
-        private void jux()
+        private void StopFrameAnimations()
         {
             if (m_FrameAniScp != null)
             {
@@ -521,7 +521,7 @@ namespace Game17New
             m_GameTextScp.SetCommonGameFreeGameEnvelopeTimes(value);
         }
 
-        private void jvz()
+        private void OnPlayLianhua()
         {
             bitp(false);
         }
@@ -533,7 +533,7 @@ namespace Game17New
             _freeGameShowLianhuaCor = null;
         }
 
-        private void jws(int x, int y)
+        private void OnPlayRecharged(int x, int y)
         {
             if (m_FrameAniScp != null)
             {
@@ -541,7 +541,7 @@ namespace Game17New
             }
         }
 
-        private void jwp(int lineNum, int symbol)
+        private void OnPlayScrollAni(int lineNum, int symbol)
         {
             if (m_FrameAniScp != null)
             {
@@ -549,7 +549,7 @@ namespace Game17New
             }
         }
 
-        private void jwq(int lineNum, int symbol)
+        private void OnPlayScrollAniV(int lineNum, int symbol)
         {
             if (m_FrameAniScpV != null)
             {
@@ -557,7 +557,7 @@ namespace Game17New
             }
         }
 
-        private void jwt(string soundPath)
+        private void OnPlaySound(string soundPath)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(soundPath);
         }

@@ -5,7 +5,7 @@ namespace Game17New
 {
 	internal sealed partial class UIGame17NewRoot : MonoBehaviour
 {
-	private void birc(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START startMsg, bool isRestore)
+	private void OnSmallGameStart(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START startMsg, bool isRestore)
 	{
 		m_GameButtonScp.CloseBetMenu();
 		m_PlayerInfoScp.SetCoin(startMsg.curJetton);
@@ -91,7 +91,7 @@ namespace Game17New
 		{
 			return _bOpenGamble;
 		}
-		private void bira(int eventId, object eventData)
+		private void OnRoomEnter(int eventId, object eventData)
 		{
 			ClientProto.SC_CMD_ROOM_ENTER_body sC_CMD_ROOM_ENTER_body = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
 			if (sC_CMD_ROOM_ENTER_body == null)
@@ -117,9 +117,9 @@ namespace Game17New
 			}
 			_jackpotTriggerCor = StartCoroutine(jut(hasWin));
 		}
-		private void jtw()
+		private void OnGambleClose()
 		{
-			jvy(_lGambleAmount, _lGambleAmount);
+			OnWin(_lGambleAmount, _lGambleAmount);
 		}
 		private void bisg(bool immediately)
 		{
@@ -157,7 +157,7 @@ namespace Game17New
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 6, msg);
 			jvd();
 		}
-		private void jtr(Dragons5Proto.SC_SUBS_LEAVE leaveMsg)
+		private void OnLeave(Dragons5Proto.SC_SUBS_LEAVE leaveMsg)
 		{
 			if (leaveMsg.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
 			{
@@ -195,7 +195,7 @@ namespace Game17New
 				GameManager.ShowMessage(leaveMsg.reason, GameManager.en.enType_Tip, string.Empty);
 			}
 		}
-		internal void biuh(int[][] positions)
+		internal void OnRedEnvelopeFly(int[][] positions)
 		{
 			if (m_FrameAniScp != null)
 			{
@@ -226,7 +226,7 @@ namespace Game17New
 				m_RuleRoot = MLPanelMgr.ShowGamePage(GameType.FiveDragonNew, MLPanelMgr.PageKind.RulePage, 0);
 			}
 		}
-		private void juz(UIGame17NewScrollWhirlScp.ScrollStatus status)
+		private void OnScrollStatusChange(UIGame17NewScrollWhirlScp.ScrollStatus status)
 		{
 			if (status == UIGame17NewScrollWhirlScp.ScrollStatus.Null)
 			{
@@ -297,7 +297,7 @@ namespace Game17New
 				WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), 14, msg);
 			}
 		}
-		private void birg(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectMsg)
+		private void OnSelectDragon(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectMsg)
 		{
 			juy();
 			SetGameState(GameStates.enGameState_In_Select_Dragons);
@@ -351,7 +351,7 @@ namespace Game17New
 				UIMessageBoxPage component = _gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BACKPAGE_BACK_MAKESURE), jwx);
+					component.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnLeaveBoxClosed);
 				}
 			}
 		}
@@ -491,55 +491,55 @@ namespace Game17New
 					break;
 			}
 		}
-		private void biqx(Evrolia.Dragons5Message message, bool isReplay)
+		private void DispatchMessage(Evrolia.Dragons5Message message, bool isReplay)
 		{
 			switch (message.subcmd)
 			{
 				case 1:
-					jtl(message.gameStart, isReplay);
+					OnGameStart(message.gameStart, isReplay);
 					break;
 				case 2:
-					birc(message.smallGameStart, isReplay);
+					OnSmallGameStart(message.smallGameStart, isReplay);
 					break;
 				case 3:
-					jtn(message.jackpotPool);
+					OnJackpotPool(message.jackpotPool);
 					break;
 				case 4:
-					jto(message.startJackpot);
+					OnJackpotStart(message.startJackpot);
 					break;
 				case 5:
-					birf(message.turnOverDragon);
+					OnTurnOverDragon(message.turnOverDragon);
 					break;
 				case 6:
-					birg(message.selectDragon);
+					OnSelectDragon(message.selectDragon);
 					break;
 				case 8:
-					jtr(message.leave);
+					OnLeave(message.leave);
 					break;
 				case 10:
-					jts(message.changeBet);
+					OnChangeBet(message.changeBet);
 					break;
 				case 12:
-					jtt(message.gambleStart);
+					OnGambleStart(message.gambleStart);
 					break;
 				case 13:
-					jtu(message.gambleSelect);
+					OnGambleSelect(message.gambleSelect);
 					break;
 				case 14:
-					jtw();
+					OnGambleClose();
 					break;
 				case 15:
-					jtv(message.autoTimes);
+					OnAutoTimes(message.autoTimes);
 					break;
 				case 18:
-					jtx(message.refreshBalance);
+					OnRefreshBalance(message.refreshBalance);
 					break;
 				case 19:
-					jty();
+					OnQueryJackpotPool();
 					break;
 			}
 		}
-		private void jwx(MessageBoxResult result)
+		private void OnLeaveBoxClosed(MessageBoxResult result)
 		{
 			if (result == MessageBoxResult.enMessageBoxResult_OK)
 			{
@@ -549,14 +549,14 @@ namespace Game17New
 			MLPanelMgr.Close(MLPanelMgr.MessageBox);
 			_gTuichuBox = null;
 		}
-		private void birf(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON turnoverMsg)
+		private void OnTurnOverDragon(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON turnoverMsg)
 		{
 			m_JackpotScp.TurnOverDragon(turnoverMsg.posX, turnoverMsg.dragonSeqIndex, turnoverMsg.dragon);
 			m_PlayerInfoScp.SetCoin(turnoverMsg.curJetton);
 			if (turnoverMsg.bAward)
 			{
 				m_JackpotScp.ShowAward(turnoverMsg.JackPotDragon);
-				jvy(turnoverMsg.totalWin, turnoverMsg.jackPotScore);
+				OnWin(turnoverMsg.totalWin, turnoverMsg.jackPotScore);
 			}
 			else
 			{
@@ -581,7 +581,7 @@ namespace Game17New
 				UIMessageBoxPage component = _gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BACKPAGE_BACK_MAKESURE), jwx);
+					component.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnLeaveBoxClosed);
 				}
 			}
 		}
@@ -589,7 +589,7 @@ namespace Game17New
 		{
 			return _roomType;
 		}
-		private bool biqz(int seq)
+		private bool CheckNeedRevert(int seq)
 		{
 			Debug.LogError("ISEQ:" + seq + ":" + GetLogicSeq());
 			if (GetLogicSeq() != seq && GetLogicSeq() != seq - 1 && GetLogicSeq() != seq - 2)
@@ -678,7 +678,7 @@ namespace Game17New
 			}
 			return result;
 		}
-		private void jty()
+		private void OnQueryJackpotPool()
 		{
 			if (IsMyPlayNow())
 			{
@@ -816,23 +816,23 @@ namespace Game17New
 			m_JackpotScp.MyStart();
 			if (m_ScrollWhirlScp != null)
 			{
-				m_ScrollWhirlScp.onScrollStatusChangeEvent += juz;
-				m_ScrollWhirlScp.onScrollWinEvent += jvy;
-				m_ScrollWhirlScp.onRedBagFlyEvent += biuh;
-				m_ScrollWhirlScp.onPlayRechargedEvent += jws;
-				m_ScrollWhirlScp.onPlayScrollAniEvent += jwp;
-				m_ScrollWhirlScp.onPlaySound += jwt;
-				m_ScrollWhirlScp.onPlayLianhuaEvent += jvz;
+				m_ScrollWhirlScp.onScrollStatusChangeEvent += OnScrollStatusChange;
+				m_ScrollWhirlScp.onScrollWinEvent += OnWin;
+				m_ScrollWhirlScp.onRedBagFlyEvent += OnRedEnvelopeFly;
+				m_ScrollWhirlScp.onPlayRechargedEvent += OnPlayRecharged;
+				m_ScrollWhirlScp.onPlayScrollAniEvent += OnPlayScrollAni;
+				m_ScrollWhirlScp.onPlaySound += OnPlaySound;
+				m_ScrollWhirlScp.onPlayLianhuaEvent += OnPlayLianhua;
 				m_ScrollWhirlScp.onSetLianhuaValueEvent += jwa;
-				m_ScrollWhirlScp.onStopFrameAniEvent += jux;
+				m_ScrollWhirlScp.onStopFrameAniEvent += StopFrameAnimations;
 			}
 			if (m_ScrollWhirlScpV != null)
 			{
-				m_ScrollWhirlScpV.onPlayScrollAniEvent += jwq;
+				m_ScrollWhirlScpV.onPlayScrollAniEvent += OnPlayScrollAniV;
 			}
 			LMMonoSingleton<LobbyManager>.GetInstance().GetBroadcastMsgs().Clear();
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, jtg);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, bira);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, OnRoomEnter);
 			jwi();
 			jte();
 			m_GameTextScp.SetSpecialTextForShow(string.Empty);
