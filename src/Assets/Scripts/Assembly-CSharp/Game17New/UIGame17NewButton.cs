@@ -538,7 +538,7 @@ namespace Game17New {
                     return;
                 }
 
-                UIGame17NewRoot.GetInstance().jvt();
+                UIGame17NewRoot.GetInstance().StopAuto();
 
                 SetAutoButtonState(false, -1);
             }
@@ -559,7 +559,7 @@ namespace Game17New {
         private void OnLeaveButtonClicked() {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             ShowMenu(false);
-            UIGame17NewRoot.GetInstance().jvw();
+            UIGame17NewRoot.GetInstance().AskToLeave();
         }
 
         private void OnMusicButtonClicked() {
@@ -581,33 +581,33 @@ namespace Game17New {
 
         private void OnRefreshButtonClicked() {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-            UIGame17NewRoot.GetInstance().jvq();
+            UIGame17NewRoot.GetInstance().Refresh();
         }
 
         private void OnGambleButtonClicked() {
             if (UIGame17NewRoot.GetInstance().IsMyPlayNow()) {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-                UIGame17NewRoot.GetInstance().jvo();
+                UIGame17NewRoot.GetInstance().TryGamble();
             }
         }
 
         private void ChangeBet(int scoreOffset) {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-            UIGame17NewRoot.GetInstance().jvk(scoreOffset);
+            UIGame17NewRoot.GetInstance().ChangeBetStep(scoreOffset);
         }
 
         private void OnBetMenuItemClicked(int index) {
-            UIGame17NewRoot.GetInstance().bitb(index);
+            UIGame17NewRoot.GetInstance().SendChangeBet(index);
         }
 
         private void OnSpinButtonClicked() {
-            UIGame17NewRoot.GetInstance().jwc();
+            UIGame17NewRoot.GetInstance().OnSpinClick();
         }
 
         private void OnFreeGameButtonClicked() {
             if (UIGame17NewRoot.GetInstance().IsMyPlayNow()) {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-                UIGame17NewRoot.GetInstance().jwd();
+                UIGame17NewRoot.GetInstance().TryStartFreeSpin();
             }
         }
 
@@ -619,13 +619,13 @@ namespace Game17New {
         private void OnRuleButtonClicked() {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
             ShowMenu(false);
-            UIGame17NewRoot.GetInstance().bitx();
+            UIGame17NewRoot.GetInstance().ShowRules();
         }
 
         private void OnSpecialForSkipAniButtonClicked() {
             if (UIGame17NewRoot.GetInstance().IsMyPlayNow()) {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_CLICK));
-                UIGame17NewRoot.GetInstance().jwc();
+                UIGame17NewRoot.GetInstance().OnSpinClick();
             }
         }
 

@@ -118,7 +118,7 @@ namespace Game17New
                 LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
                 LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
             }
-            biua();
+            CloseSelectDragonPage();
             MLPanelMgr.CloseGamePage(GameType.FiveDragonNew, MLPanelMgr.PageKind.RulePage, 0);
         }
 
@@ -132,22 +132,22 @@ namespace Game17New
                 if ((_curGameStatus == GameStates.enGameState_In_CommonGame || _curGameStatus == GameStates.enGameState_Init) && _bIsAuto)
                 {
                     _fAutoNextTime = -1f;
-                    jve();
+                    StartSpin();
                 }
                 else if (_curGameStatus == GameStates.enGameState_In_SmallGame && _iFreeTimes > 0)
                 {
                     _fAutoNextTime = -1f;
-                    jve();
+                    StartSpin();
                 }
             }
             if (_bTableReady && _fUpdateJackpotPoolTime < Time.time)
             {
-                jwj();
+                QueryJackpotPool();
                 _fUpdateJackpotPoolTime = Time.time + Game17Const.JackpotPoolInterval;
             }
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                jvw();
+                AskToLeave();
             }
         }
 
@@ -198,9 +198,9 @@ namespace Game17New
         }
 
         // 翻龙请求接到本页; 收起翻龙和莲花
-        private void jwi()
+        private void ResetJackpotAndLianhua()
         {
-            m_JackpotScp.onTurnOverDragon = bisx;
+            m_JackpotScp.onTurnOverDragon = SendTurnOverDragon;
             m_JackpotScp.Show(false);
             if (m_FreeLianhuaRoot != null)
             {
@@ -223,7 +223,7 @@ namespace Game17New
         /// <summary>
         /// 按进房应答摆好桌子; 还没进游戏 17 的房间 (老虎机大厅刚打开本页) 时先进房, 进房应答再打开本页
         /// </summary>
-        private void jte()
+        private void SetUpTable()
         {
             if (!LMMonoSingleton<LobbyManager>.GetInstance().EnterSlotGameRoom(GetServerGameId().ToString(), GameFunc.enFunc_FiveDragonNew, MLPanelMgr.Game17New))
             {
@@ -247,10 +247,10 @@ namespace Game17New
             m_GameTextScp.SetGameRoomIdText(enterBody.roomid);
             UIGame17Root.ShowBet(m_GameTextScp, m_PlayerInfoScp, _iBetCount, _iLineCount, GetMoneyUnit());
             m_GameButtonScp.InitBetMenuScores(_iBetAray);
-            jva(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, true);
+            UpdateJackpotPool(tableInfo.GrandScore, tableInfo.MajorScore, tableInfo.MinorScore, tableInfo.MiniScore, true);
             _bTableReady = true;
-            juk((PlayerStates)tableInfo.playerState, tableInfo.sceneJson);
-            jwb(true);
+            ApplyPlayerState((PlayerStates)tableInfo.playerState, tableInfo.sceneJson);
+            RefreshButtons(true);
         }
 
         private void SetGameState(GameStates state)
@@ -265,7 +265,7 @@ namespace Game17New
         }
 
         // 刷新按钮
-        private void jwb(bool immediately)
+        private void RefreshButtons(bool immediately)
         {
             m_GameButtonScp.RefreshSpinState(_bIsMyPlayNow && !_bIsWhirlingNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             m_GameButtonScp.ShowGambleButton(false);
@@ -330,7 +330,7 @@ namespace Game17New
         // 普通一局的结果
         private void OnGameStart(Dragons5Proto.SC_SUBS_GAME_START gameStart, bool isReplay)
         {
-            juy();
+            HideLastRoundEffects();
             _fLocalResendOrRecetStartTime = -1f;
             if (!isReplay)
             {
@@ -356,13 +356,13 @@ namespace Game17New
             bool hasRedEnvelope = gameStart.RedEnvelopeTimes > 1;
             if (hasRedEnvelope)
             {
-                jwa(gameStart.RedEnvelopeTimes, '+');
+                SetLianhuaValue(gameStart.RedEnvelopeTimes, '+');
             }
-            m_ScrollWhirlScp.SetLines(jum(gameStart.iLineBolck), hasRedEnvelope);
+            m_ScrollWhirlScp.SetLines(ToReelColumns(gameStart.iLineBolck), hasRedEnvelope);
             m_ScrollWhirlScp.SetWinLines(gameStart.winPayLineInfo, _lCurTotalWin, winDelta);
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.SetLines(jum(gameStart.iLineBolck), hasRedEnvelope);
+                m_ScrollWhirlScpV.SetLines(ToReelColumns(gameStart.iLineBolck), hasRedEnvelope);
                 m_ScrollWhirlScpV.SetWinLines(gameStart.winPayLineInfo, _lCurTotalWin, winDelta);
                 m_ScrollWhirlScpV.StartScroll(gameStart.timestamp, _bIsTurbo);
             }
@@ -371,7 +371,7 @@ namespace Game17New
 
         private void OnJackpotPool(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL jackpotPool)
         {
-            jva(jackpotPool.GrandScore, jackpotPool.MajorScore, jackpotPool.MinorScore, jackpotPool.MiniScore, false);
+            UpdateJackpotPool(jackpotPool.GrandScore, jackpotPool.MajorScore, jackpotPool.MinorScore, jackpotPool.MiniScore, false);
         }
 
         private void OnJackpotStart(Dragons5Proto.SC_SUBS_GAME_START_JACKPOT startJackpot)
@@ -415,9 +415,9 @@ namespace Game17New
             {
                 _bIsAuto = true;
                 _iAutoTimes = autoTimes.autoTimes;
-                bisg(true);
+                ResumeAuto(true);
             }
-            jwb(true);
+            RefreshButtons(true);
         }
 
         private void OnRefreshBalance(Dragons5Proto.SC_SUBS_REFRESH_BALANCE refreshBalance)
@@ -427,7 +427,7 @@ namespace Game17New
         }
 
         // 断线回来: 免费游戏中
-        private void jub(string sceneJson)
+        private void RestoreSmallGame(string sceneJson)
         {
             Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START smallGame = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(sceneJson);
             if (smallGame == null)
@@ -437,11 +437,11 @@ namespace Game17New
             _iFreeTimes = smallGame.curTotalFreeTimes - smallGame.curUseFreeTimes;
             _iFreeGameAllowTimes = smallGame.rmaindSelectDragonTimes;
             m_GameTextScp.SetFreeGameCurrAndTotalTimesText(smallGame.curUseFreeTimes, smallGame.curTotalFreeTimes);
-            bisg(false);
+            ResumeAuto(false);
         }
 
         // 断线回来: 彩金翻龙中
-        private void juc(string sceneJson)
+        private void RestoreJackpot(string sceneJson)
         {
             Dragons5Proto.SC_SUBS_GAME_START_JACKPOT jackpot = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(sceneJson);
             if (jackpot != null)
@@ -451,7 +451,7 @@ namespace Game17New
         }
 
         // 断线回来: 比倍中
-        private void jua(string sceneJson)
+        private void RestoreGamble(string sceneJson)
         {
             Dragons5Proto.Gamble_Scene gambleScene = JsonUtility.FromJson<Dragons5Proto.Gamble_Scene>(sceneJson);
             if (gambleScene != null)
@@ -465,7 +465,7 @@ namespace Game17New
         #region 转轴与效果
 
         // 服务器的 15 个图案 (按列) 排成 5 列
-        private int[][] jum(int[] lineBlock)
+        private int[][] ToReelColumns(int[] lineBlock)
         {
             return UIGame17Root.ToReelColumns(lineBlock);
         }
@@ -473,11 +473,11 @@ namespace Game17New
         // 转完: 赢分
         private void OnWin(long resultScore, long actualScore)
         {
-            bito(resultScore, actualScore);
+            SettleWin(resultScore, actualScore);
         }
 
         // 新的一局前收起上一局的效果
-        private void juy()
+        private void HideLastRoundEffects()
         {
             m_JackpotScp.Show(false);
             StopFrameAnimations();
@@ -497,7 +497,7 @@ namespace Game17New
             }
         }
 
-        private void jva(long grandScore, long majorScore, long minorScore, long miniScore, bool immediate)
+        private void UpdateJackpotPool(long grandScore, long majorScore, long minorScore, long miniScore, bool immediate)
         {
             _fUpdateJackpotPoolTime = Time.time + Game17Const.JackpotPoolDelay;
             m_GameTextScp.SetJackpotImageText(grandScore, majorScore, minorScore, miniScore, false);
@@ -505,7 +505,7 @@ namespace Game17New
         }
 
         // 莲花上的数: 加几或乘几
-        private void jwa(int value, char sign)
+        private void SetLianhuaValue(int value, char sign)
         {
             Sprite sprite = sign == '+' ? m_PlusSpt : (sign == 'x' || sign == 'X') ? m_MultSpt : null;
             if (m_LianhuaChar != null)
@@ -523,13 +523,13 @@ namespace Game17New
 
         private void OnPlayLianhua()
         {
-            bitp(false);
+            ShowLianhua(false);
         }
 
-        private IEnumerator juw()
+        private IEnumerator ShowLianhuaAfterCoinFly()
         {
             yield return new WaitForSeconds(Game17Const.CoinFlyDuration);
-            bitp(true);
+            ShowLianhua(true);
             _freeGameShowLianhuaCor = null;
         }
 
@@ -567,7 +567,7 @@ namespace Game17New
         #region 免费游戏, 彩金, 比倍
 
         // 转出免费游戏: 打开选龙页
-        private void juh(bool hasWin)
+        private void OnFreeGameWon(bool hasWin)
         {
             _bIsFreeGameWill = false;
             if (_iFreeGameAllowTimes <= 0)
@@ -585,19 +585,19 @@ namespace Game17New
         }
 
         // 选龙的动画放完: 还能选就接着选, 选完进免费游戏 (免费游戏键开始)
-        private void juf()
+        private void OnSelectDragonAniDone()
         {
             if (_iFreeGameAllowTimes > 0)
             {
                 m_SelectDragonPage.SetAllowSelectTime(_iFreeGameAllowTimes);
                 return;
             }
-            biua();
+            CloseSelectDragonPage();
             SetGameState(GameStates.enGameState_In_SmallGame);
-            bitp(false);
+            ShowLianhua(false);
         }
 
-        private IEnumerator jut(bool hasWin)
+        private IEnumerator EnterJackpotAfterDelay(bool hasWin)
         {
             yield return new WaitForSeconds(Game17Const.DragonAniTime);
             _bIsJackpotWIll = false;
@@ -608,35 +608,35 @@ namespace Game17New
         }
 
         // 免费游戏打完
-        private void jug()
+        private void EndFreeGame()
         {
             m_GameTextScp.SetFreeGameTotalWinText(_lFreeGameTotalWin);
             m_PlayerInfoScp.ShowCoin(true);
             _lFreeGameTotalWin = 0L;
-            jwi();
+            ResetJackpotAndLianhua();
             SetGameState(GameStates.enGameState_In_CommonGame);
             m_GameButtonScp.ShowGambleButton(_lCurTotalWin > 0L);
-            juo(false);
+            ScheduleNextAuto(false);
         }
 
         // 翻龙结束
-        private void jud(long resultScore, long actualScore)
+        private void EndJackpot(long resultScore, long actualScore)
         {
             _curPlayerStatus = PlayerStates.enPlayerState_Sit;
             m_PlayerInfoScp.SetTotalWin(resultScore);
             m_PlayerInfoScp.ShowCoin(true);
             _lJackpotScore = 0L;
             SetGameState(GameStates.enGameState_In_CommonGame);
-            juo(false);
+            ScheduleNextAuto(false);
         }
 
         // 比倍结束
-        private void jui()
+        private void EndGamble()
         {
             _lGambleAmount = 0L;
             SetGameState(GameStates.enGameState_In_CommonGame);
-            jwb(true);
-            juo(false);
+            RefreshButtons(true);
+            ScheduleNextAuto(false);
         }
 
         #endregion
@@ -644,13 +644,13 @@ namespace Game17New
         #region 请求
 
         // 请求发出后等应答
-        private void jvd()
+        private void WaitForReply()
         {
             _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + 5f;
         }
 
         // 开始一局: 普通一局 (子命令 3), 免费游戏的一局 (子命令 2)
-        private bool jve()
+        private bool StartSpin()
         {
             if (!_bIsMyPlayNow || _bIsWhirlingNow)
             {
@@ -661,11 +661,11 @@ namespace Game17New
                 // 免费游戏的一局
                 Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
                 WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 2, JsonUtility.ToJson(request));
-                jvd();
+                WaitForReply();
             }
             else if (_curGameStatus == GameStates.enGameState_Init || _curGameStatus == GameStates.enGameState_In_CommonGame)
             {
-                bitf();
+                SendSpin();
             }
             else
             {
@@ -676,7 +676,7 @@ namespace Game17New
         }
 
         // 定时查询奖池
-        private void jwj()
+        private void QueryJackpotPool()
         {
             if (!_bIsMyPlayNow)
             {
@@ -687,28 +687,28 @@ namespace Game17New
         }
 
         // Spin 键
-        internal void jwc()
+        internal void OnSpinClick()
         {
             if (!IsMyPlayNow())
             {
                 return;
             }
-            bits();
+            SpinOrSkip();
         }
 
         // 免费游戏键: 开始免费游戏的一局
-        internal void jwd()
+        internal void TryStartFreeSpin()
         {
             if (_curGameStatus == GameStates.enGameState_In_SmallGame)
             {
-                jve();
+                StartSpin();
             }
         }
 
         // 转动中按停时, 自动转接着排下一局
-        private void jvr()
+        private void ScheduleAutoAfterStop()
         {
-            juo(false);
+            ScheduleNextAuto(false);
         }
 
         // 自动键: 正在自动就停下, 否则打开次数选择
@@ -717,16 +717,16 @@ namespace Game17New
             return _bIsAuto;
         }
 
-        internal void jvt()
+        internal void StopAuto()
         {
             _bIsAuto = false;
             _iAutoTimes = 0;
-            jup();
+            PauseAuto();
             m_GameButtonScp.RefreshSpinState(_bIsMyPlayNow && !_bIsWhirlingNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
 
         // 选了自动次数
-        private void jww(int autoTimes)
+        private void SendAutoTimes(int autoTimes)
         {
             if (!_bIsMyPlayNow)
             {
@@ -737,7 +737,7 @@ namespace Game17New
                 autoTimes = autoTimes
             };
             WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 15, JsonUtility.ToJson(request));
-            jvd();
+            WaitForReply();
         }
 
         internal bool CanUseAuto()
@@ -758,38 +758,38 @@ namespace Game17New
         }
 
         // 比倍键
-        internal void jvo()
+        internal void TryGamble()
         {
             if (CanGamble())
             {
-                bitd();
+                SendGambleClose();
             }
         }
 
         // 刷新: 出房再进 (回来时大厅按游戏号重开新版五龙)
-        internal void jvq()
+        internal void Refresh()
         {
-            bisz();
+            SendBackLobby();
         }
 
         // 离开确认了: 回到老虎机大厅
-        private void jvj()
+        private void LeaveToSlotHall()
         {
             MLPanelMgr.Close(MLPanelMgr.MessageBox);
             _gTuichuBox = null;
             LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_SlotMachine);
             LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(string.Empty);
-            bisz();
+            SendBackLobby();
         }
 
         // 离开或被请出: 回到大厅
-        private void jtf()
+        private void BackToLobby()
         {
             _bKnickFromServerForGetoutAfterScroll = false;
-            biqv();
+            ReturnHome();
         }
 
-        private void jvx(string message)
+        private void ShowTips(string message)
         {
             GameObject tips = MLPanelMgr.Show(MLPanelMgr.GetTipsKey(), false);
             if (tips != null)

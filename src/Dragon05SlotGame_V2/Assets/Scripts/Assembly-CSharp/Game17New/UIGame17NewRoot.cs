@@ -9,7 +9,7 @@ namespace Game17New
 	{
 		m_GameButtonScp.CloseBetMenu();
 		m_PlayerInfoScp.SetCoin(startMsg.curJetton);
-		juy();
+		HideLastRoundEffects();
 		_fLocalResendOrRecetStartTime = -1f;
 		if (!isRestore)
 		{
@@ -19,14 +19,14 @@ namespace Game17New
 		long lWinDelta = startMsg.iTotalWinScore - _lCurTotalWin;
 		_lCurTotalWin = startMsg.iTotalWinScore;
 		SetGameState(GameStates.enGameState_In_SmallGame);
-		jva(startMsg.GrandScore, startMsg.MajorScore, startMsg.MinorScore, startMsg.MiniScore, true);
+		UpdateJackpotPool(startMsg.GrandScore, startMsg.MajorScore, startMsg.MinorScore, startMsg.MiniScore, true);
 		m_GameTextScp.SetGameTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
 		m_GameTextScp.SetLineCountText(startMsg.PayLineNum);
 		m_GameTextScp.SetFreeGameCurrAndTotalTimesText(startMsg.curUseFreeTimes, startMsg.curTotalFreeTimes);
 		_iFreeGameAllowTimes = startMsg.rmaindSelectDragonTimes;
 		if (startMsg.RedEnvelopeTimes > 1)
 		{
-			jwa(startMsg.RedEnvelopeTimes, '+');
+			SetLianhuaValue(startMsg.RedEnvelopeTimes, '+');
 		}
 		if (m_FreeLianhuaRoot != null)
 		{
@@ -36,12 +36,12 @@ namespace Game17New
 		{
 			m_FreeLianhuaRootV.SetActive(false);
 		}
-		m_ScrollWhirlScp.SetLines(jum(startMsg.iLineBolck), startMsg.RedEnvelopeTimes > 1);
+		m_ScrollWhirlScp.SetLines(ToReelColumns(startMsg.iLineBolck), startMsg.RedEnvelopeTimes > 1);
 		m_ScrollWhirlScp.SetWinLines(startMsg.winPayLineInfo, _lCurTotalWin, lWinDelta);
 		m_ScrollWhirlScp.StartScroll(startMsg.timestamp, _bIsTurbo);
 		if (m_ScrollWhirlScpV != null)
 		{
-			m_ScrollWhirlScpV.SetLines(jum(startMsg.iLineBolck), startMsg.RedEnvelopeTimes > 1);
+			m_ScrollWhirlScpV.SetLines(ToReelColumns(startMsg.iLineBolck), startMsg.RedEnvelopeTimes > 1);
 			m_ScrollWhirlScpV.SetWinLines(startMsg.winPayLineInfo, _lCurTotalWin, lWinDelta);
 			m_ScrollWhirlScpV.StartScroll(startMsg.timestamp, _bIsTurbo);
 		}
@@ -70,7 +70,7 @@ namespace Game17New
 		}
 	}
    
-		internal void bisz()
+		internal void SendBackLobby()
 		{
 			MLPanelMgr.Show(MLPanelMgr.Loading, false);
 			string msg = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
@@ -85,7 +85,7 @@ namespace Game17New
 			{
 				return;
 			}
-			jwc();
+			OnSpinClick();
 		}
 		internal bool CanGamble()
 		{
@@ -107,26 +107,26 @@ namespace Game17New
 					return;
 				}
 			}
-			jte();
+			SetUpTable();
 		}
-		private void jue(bool hasWin)
+		private void OnJackpotWon(bool hasWin)
 		{
 			if (_jackpotTriggerCor != null)
 			{
 				StopCoroutine(_jackpotTriggerCor);
 			}
-			_jackpotTriggerCor = StartCoroutine(jut(hasWin));
+			_jackpotTriggerCor = StartCoroutine(EnterJackpotAfterDelay(hasWin));
 		}
 		private void OnGambleClose()
 		{
 			OnWin(_lGambleAmount, _lGambleAmount);
 		}
-		private void bisg(bool immediately)
+		private void ResumeAuto(bool immediately)
 		{
 			_bIsAutoPasume = false;
-			juo(immediately);
+			ScheduleNextAuto(immediately);
 		}
-		internal bool bisx(int dragonIndex, int posX)
+		internal bool SendTurnOverDragon(int dragonIndex, int posX)
 		{
 			if (!_bIsMyPlayNow)
 			{
@@ -140,10 +140,10 @@ namespace Game17New
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON);
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 5, msg);
-			jvd();
+			WaitForReply();
 			return true;
 		}
-		internal void bisy(string wildName)
+		internal void SendSelectDragon(string wildName)
 		{
 			if (!_bIsMyPlayNow)
 			{
@@ -155,16 +155,16 @@ namespace Game17New
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_GAME_SMALLGAME_SELECT_DRAGON);
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 6, msg);
-			jvd();
+			WaitForReply();
 		}
 		private void OnLeave(Dragons5Proto.SC_SUBS_LEAVE leaveMsg)
 		{
 			if (leaveMsg.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
 			{
-				juk(PlayerStates.enPlayerState_Init, string.Empty);
+				ApplyPlayerState(PlayerStates.enPlayerState_Init, string.Empty);
 				m_GameTextScp.SetFreeGameTotalWinText(0L);
 				m_GameTextScp.SetGameTotalBetText(0L);
-				jwb(true);
+				RefreshButtons(true);
 				return;
 			}
 			MLPanelMgr.Close(MLPanelMgr.MessageBox);
@@ -183,7 +183,7 @@ namespace Game17New
 				}
 				else if (leaveMsg.bMustOut)
 				{
-					jtf();
+					BackToLobby();
 				}
 				else
 				{
@@ -207,15 +207,15 @@ namespace Game17New
 			}
 			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(AudioKey.FIVEDRAGON_WIN_REDBAG_FREEGAME));
 		}
-		internal void bitf()
+		internal void SendSpin()
 		{
 			Dragons5Proto.CS_SUBS_SET_AUTO_TIMES cS_SUBS_SET_AUTO_TIMES = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
 			string msg = JsonUtility.ToJson(cS_SUBS_SET_AUTO_TIMES);
 			int serverGameLogicId = GetServerGameId();
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), 3, msg);
-			jvd();
+			WaitForReply();
 		}
-		internal void bitx()
+		internal void ShowRules()
 		{
 			if (m_RuleRoot != null)
 			{
@@ -254,12 +254,12 @@ namespace Game17New
 			}
 			m_GameButtonScp.RefreshSpinState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 		}
-		private void jtz(string json)
+		private void RestoreCommonGame(string json)
 		{
 			Dragons5Proto.CommonGame_Show_Scene commonGame_Show_Scene = JsonUtility.FromJson<Dragons5Proto.CommonGame_Show_Scene>(json);
-			bisg(false);
+			ResumeAuto(false);
 		}
-		internal void bitb(int betIndex)
+		internal void SendChangeBet(int betIndex)
 		{
 			if (!_bIsMyPlayNow)
 			{
@@ -285,9 +285,9 @@ namespace Game17New
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_BROAD_CHANGE_BET);
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 10, msg);
-			jvd();
+			WaitForReply();
 		}
-		internal void bitd()
+		internal void SendGambleClose()
 		{
 			if (_bIsMyPlayNow)
 			{
@@ -299,28 +299,28 @@ namespace Game17New
 		}
 		private void OnSelectDragon(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectMsg)
 		{
-			juy();
+			HideLastRoundEffects();
 			SetGameState(GameStates.enGameState_In_Select_Dragons);
 			if (m_SelectDragonPage != null)
 			{
-				m_SelectDragonPage.PlayDragonAni(selectMsg.SelectWildName, juf);
+				m_SelectDragonPage.PlayDragonAni(selectMsg.SelectWildName, OnSelectDragonAniDone);
 			}
 			m_GameTextScp.SetLineCountText(selectMsg.PayLineNum);
 			m_GameTextScp.SetFreeGameAllowTimeText(selectMsg.rmaindSelectDragonTimes);
 			m_GameTextScp.SetGameOneBetText((float)selectMsg.iBet / 10f, _iLineCount);
-			jva(selectMsg.GrandScore, selectMsg.MajorScore, selectMsg.MinorScore, selectMsg.MiniScore, false);
+			UpdateJackpotPool(selectMsg.GrandScore, selectMsg.MajorScore, selectMsg.MinorScore, selectMsg.MiniScore, false);
 			m_GameTextScp.SetFreeGameCurrAndTotalTimesText(selectMsg.curFreeTimes, selectMsg.curTotalFreeTimes);
 			m_GameTextScp.SetFreeGameTotalWinText(Evrolia.Game17Const.ToLongValue(_lFreeGameTotalWin / GetMoneyUnit()));
 			SetSelectedDragon(selectMsg.SelectWildName);
 			_iFreeGameAllowTimes = selectMsg.rmaindSelectDragonTimes;
 			_bOpenGamble = selectMsg.bOpenGamble;
 		}
-		private void jup()
+		private void PauseAuto()
 		{
 			_bIsAutoPasume = true;
 			_fAutoNextTime = -1f;
 		}
-		private void biul()
+		private void ToggleTurbo()
 		{
 			_bIsTurbo = !_bIsTurbo;
 			m_GameButtonScp.RefreshSpinState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
@@ -331,14 +331,14 @@ namespace Game17New
 			m_GameButtonScp.RefreshSpinState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 			if (_iAutoTimes > 0)
 			{
-				bisg(false);
+				ResumeAuto(false);
 			}
 		}
 		internal void bitm()
 		{
 			if (IsMyPlayNow() && GetGameState() == GameStates.enGameState_In_SmallGame)
 			{
-				jvx(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+				ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
 			}
 			else if (_gTuichuBox != null)
 			{
@@ -359,7 +359,7 @@ namespace Game17New
 		{
 			return _logicSeq;
 		}
-		internal void bito(long resultScore, long actualScore)
+		internal void SettleWin(long resultScore, long actualScore)
 		{
 			m_GameTextScp.KillAllTweenerJackpotText();
 			if (m_GambleScp != null)
@@ -379,7 +379,7 @@ namespace Game17New
 					{
 						m_PlayerInfoScp.AddPendingWin(lResultScore);
 					}
-					juh(true);
+					OnFreeGameWon(true);
 				}
 				else if (_bIsJackpotWIll)
 				{
@@ -387,17 +387,17 @@ namespace Game17New
 					{
 						m_PlayerInfoScp.AddPendingWin(lResultScore);
 					}
-					jue(resultScore > 0);
+					OnJackpotWon(resultScore > 0);
 				}
 				else
 				{
 					if (_iAutoTimes <= 0)
 					{
-						jvt();
+						StopAuto();
 					}
 					else
 					{
-						juo(false);
+						ScheduleNextAuto(false);
 					}
 					m_GameButtonScp.ShowGambleButton(lResultScore > 0f);
 					if (m_PlayerInfoScp != null && lResultScore > 0)
@@ -407,7 +407,7 @@ namespace Game17New
 				}
 				if (_bKnickFromServerForGetoutAfterScroll)
 				{
-					jtf();
+					BackToLobby();
 				}
 				_lCurTotalWin = 0L;
 			}
@@ -416,21 +416,21 @@ namespace Game17New
 				m_GameTextScp.SetFreeGameAllowTimeText(_iFreeGameAllowTimes);
 				if (_iFreeTimes == 0)
 				{
-					jug();
+					EndFreeGame();
 				}
 				else
 				{
-					juo(false);
+					ScheduleNextAuto(false);
 					if (_bKnickFromServerForGetoutAfterScroll)
 					{
-						jtf();
+						BackToLobby();
 					}
 				}
 			}
 			else if (_curGameStatus == GameStates.enGameState_In_TURNOVER_DRAGON)
 			{
 				_fUpdateJackpotPoolTime = Time.time;
-				jud(lResultScore, lActualScore);
+				EndJackpot(lResultScore, lActualScore);
 			}
 			else if (_curGameStatus == GameStates.enGameState_In_GAMBLE)
 			{
@@ -438,17 +438,17 @@ namespace Game17New
 				{
 					m_PlayerInfoScp.SetTotalBet(lActualScore);
 				}
-				jui();
+				EndGamble();
 			}
 			else if (_bKnickFromServerForGetoutAfterScroll)
 			{
-				jtf();
+				BackToLobby();
 			}
 		}
-		private void biqo(UIWhirlScp.Type status)
+		private void OnWhirlChange(UIWhirlScp.Type status)
 		{
 		}
-		private void juk(PlayerStates state, string sceneJson)
+		private void ApplyPlayerState(PlayerStates state, string sceneJson)
 		{
 			if (!m_PlayerInfoScp)
 			{
@@ -469,22 +469,22 @@ namespace Game17New
 				case PlayerStates.enPlayerState_Playing_CommonGame_Show:
 					m_PlayerInfoScp.ShowPlayer(false);
 					SetGameState(GameStates.enGameState_In_CommonGame);
-					jtz(sceneJson);
+					RestoreCommonGame(sceneJson);
 					break;
 				case PlayerStates.enPlayerState_Playing_Small_Game_Show:
 					m_PlayerInfoScp.ShowPlayer(false);
 					SetGameState(GameStates.enGameState_In_SmallGame);
-					jub(sceneJson);
+					RestoreSmallGame(sceneJson);
 					break;
 				case PlayerStates.enPlayerState_TurnOver_Dragon:
 					m_PlayerInfoScp.ShowPlayer(false);
 					SetGameState(GameStates.enGameState_In_TURNOVER_DRAGON);
-					juc(sceneJson);
+					RestoreJackpot(sceneJson);
 					break;
 				case PlayerStates.enPlayerState_Gamble:
 					m_PlayerInfoScp.ShowPlayer(false);
 					SetGameState(GameStates.enGameState_In_GAMBLE);
-					jua(sceneJson);
+					RestoreGamble(sceneJson);
 					break;
 				case PlayerStates.enPlayerState_OffLine:
 					m_PlayerInfoScp.ClearPlayer();
@@ -543,7 +543,7 @@ namespace Game17New
 		{
 			if (result == MessageBoxResult.enMessageBoxResult_OK)
 			{
-				jvj();
+				LeaveToSlotHall();
 				return;
 			}
 			MLPanelMgr.Close(MLPanelMgr.MessageBox);
@@ -564,11 +564,11 @@ namespace Game17New
 			}
 			_bOpenGamble = turnoverMsg.bOpenGamble;
 		}
-		internal void jvw()
+		internal void AskToLeave()
 		{
 			if (IsMyPlayNow() && GetGameState() == GameStates.enGameState_In_SmallGame)
 			{
-				jvx(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+				ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
 			}
 			else if (_gTuichuBox != null)
 			{
@@ -603,11 +603,11 @@ namespace Game17New
 			SetLogicSeq(seq);
 			return false;
 		}
-		internal void bits()
+		internal void SpinOrSkip()
 		{
 			if (m_ScrollWhirlScp.GetStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.Null && GetGameState() == GameStates.enGameState_In_CommonGame)
 			{
-				if (jve())
+				if (StartSpin())
 				{
 					m_GameButtonScp.RefreshSpinState(false, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 				}
@@ -625,7 +625,7 @@ namespace Game17New
 				}
 				if (IsMyPlayNow())
 				{
-					jvr();
+					ScheduleAutoAfterStop();
 				}
 				return;
 			}
@@ -661,7 +661,7 @@ namespace Game17New
 				}
 			}
 		}
-		internal bool bitu()
+		internal bool CanStartSpin()
 		{
 			bool result = false;
 			if (!IsMyPlayNow())
@@ -684,9 +684,9 @@ namespace Game17New
 			{
 				return;
 			}
-			jwc();
+			OnSpinClick();
 		}
-		internal void biua()
+		internal void CloseSelectDragonPage()
 		{
 			if (m_SelectDragonRoot != null)
 			{
@@ -695,7 +695,7 @@ namespace Game17New
 				m_SelectDragonPage = null;
 			}
 		}
-		private void biqv()
+		private void ReturnHome()
 		{
 			if (MainRoot.GetCurGameState() == "CStateGame")
 			{
@@ -703,7 +703,7 @@ namespace Game17New
 				LMMonoSingleton<LobbyManager>.GetInstance().ShowLeaveRoomReason(GameManager.GetLocalizeMessage(_sKnickReason));
 			}
 		}
-		internal void jvk(int step)
+		internal void ChangeBetStep(int step)
 		{
 			if (!_bIsMyPlayNow)
 			{
@@ -742,13 +742,13 @@ namespace Game17New
 			string msg = JsonUtility.ToJson(cS_SUBS_BROAD_CHANGE_BET);
 			int serverGameLogicId = GetServerGameId();
 			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), 10, msg);
-			jvd();
+			WaitForReply();
 		}
 		private void SetLogicSeq(int value)
 		{
 			_logicSeq = value;
 		}
-		internal void bitp(bool immediately)
+		internal void ShowLianhua(bool immediately)
 		{
 			Debug.Log("---------------SHow lian hua --------------------");
 			if (m_FreeLianhuaRoot == null && m_FreeLianhuaRootV == null)
@@ -792,7 +792,7 @@ namespace Game17New
 			{
 				StopCoroutine(_freeGameShowLianhuaCor);
 			}
-			_freeGameShowLianhuaCor = StartCoroutine(juw());
+			_freeGameShowLianhuaCor = StartCoroutine(ShowLianhuaAfterCoinFly());
 		}
 		internal void MyStart()
 		{
@@ -806,8 +806,8 @@ namespace Game17New
 			_bKnickFromServerForGetoutAfterScroll = false;
 			m_GameButtonScp.MyStart();
 			m_GameButtonScp.onAutoClickCheck = IsAuto;
-			m_GameButtonScp.onTurboClick = biul;
-			m_GameButtonScp.onAutoSelectClick = jww;
+			m_GameButtonScp.onTurboClick = ToggleTurbo;
+			m_GameButtonScp.onAutoSelectClick = SendAutoTimes;
 			m_ScrollWhirlScp.MyStart();
 			if (m_ScrollWhirlScpV != null)
 			{
@@ -823,7 +823,7 @@ namespace Game17New
 				m_ScrollWhirlScp.onPlayScrollAniEvent += OnPlayScrollAni;
 				m_ScrollWhirlScp.onPlaySound += OnPlaySound;
 				m_ScrollWhirlScp.onPlayLianhuaEvent += OnPlayLianhua;
-				m_ScrollWhirlScp.onSetLianhuaValueEvent += jwa;
+				m_ScrollWhirlScp.onSetLianhuaValueEvent += SetLianhuaValue;
 				m_ScrollWhirlScp.onStopFrameAniEvent += StopFrameAnimations;
 			}
 			if (m_ScrollWhirlScpV != null)
@@ -833,12 +833,12 @@ namespace Game17New
 			LMMonoSingleton<LobbyManager>.GetInstance().GetBroadcastMsgs().Clear();
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, OnRoomEnter);
-			jwi();
-			jte();
+			ResetJackpotAndLianhua();
+			SetUpTable();
 			m_GameTextScp.SetSpecialTextForShow(string.Empty);
 			if (m_WhrilScp != null)
 			{
-				m_WhrilScp.AddHandFunction(biqo);
+				m_WhrilScp.AddHandFunction(OnWhirlChange);
 			}
 		}
 		internal void jwk()
@@ -856,10 +856,10 @@ namespace Game17New
 			m_GameButtonScp.RefreshSpinState(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 			if (_iAutoTimes > 0)
 			{
-				bisg(false);
+				ResumeAuto(false);
 			}
 		}
-		private void juo(bool immediately)
+		private void ScheduleNextAuto(bool immediately)
 		{
 			bool flag = false;
 			if (_curGameStatus == GameStates.enGameState_In_SmallGame)

@@ -33,7 +33,7 @@ namespace Game17New
             {
                 return;
             }
-            UIGame17NewRoot.GetInstance().bisy(Game17Const.DragonType[index]);
+            UIGame17NewRoot.GetInstance().SendSelectDragon(Game17Const.DragonType[index]);
         }
 
         internal void SetAllowSelectTime(int count)
