@@ -683,7 +683,7 @@ namespace Game17New
                 return;
             }
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
-            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 19, JsonUtility.ToJson(request));
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), (int)Dragons5SubCmd.SUBS_QUERY_JACKPOT_POOL, JsonUtility.ToJson(request));
         }
 
         // Spin 键
@@ -736,7 +736,7 @@ namespace Game17New
             {
                 autoTimes = autoTimes
             };
-            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 15, JsonUtility.ToJson(request));
+            WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), (int)Dragons5SubCmd.SUBS_SET_AUTO_TIMES, JsonUtility.ToJson(request));
             WaitForReply();
         }
 

@@ -75,7 +75,7 @@ namespace Game17New
 			MLPanelMgr.Show(MLPanelMgr.Loading, false);
 			string msg = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
 			{
-				cmd = 32
+				cmd = (int)ProtoIndexes.CMD_ROOM_BACKLOBBY
 			});
 			WsNetMgr.Send(msg, false);
 		}
@@ -139,7 +139,7 @@ namespace Game17New
 				posY = 0
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON);
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 5, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), (int)Evrolia.Dragons5SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON, msg);
 			WaitForReply();
 			return true;
 		}
@@ -154,7 +154,7 @@ namespace Game17New
 				SelectWildName = wildName
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_GAME_SMALLGAME_SELECT_DRAGON);
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 6, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), (int)Evrolia.Dragons5SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON, msg);
 			WaitForReply();
 		}
 		private void OnLeave(Dragons5Proto.SC_SUBS_LEAVE leaveMsg)
@@ -284,7 +284,7 @@ namespace Game17New
 				bet = _iBetAray[betIndex]
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_BROAD_CHANGE_BET);
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 10, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), (int)Evrolia.Dragons5SubCmd.SUBS_BROAD_CHANGE_BET, msg);
 			WaitForReply();
 		}
 		internal void SendGambleClose()
@@ -294,7 +294,7 @@ namespace Game17New
 				Dragons5Proto.CS_SUBS_GAMBLE_SELECT cS_SUBS_GAMBLE_SELECT = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
 				string msg = JsonUtility.ToJson(cS_SUBS_GAMBLE_SELECT);
 				int serverGameLogicId = GetServerGameId();
-				WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), 14, msg);
+				WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), (int)Evrolia.Dragons5SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW, msg);
 			}
 		}
 		private void OnSelectDragon(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectMsg)
@@ -741,7 +741,7 @@ namespace Game17New
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_BROAD_CHANGE_BET);
 			int serverGameLogicId = GetServerGameId();
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), 10, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), (int)Evrolia.Dragons5SubCmd.SUBS_BROAD_CHANGE_BET, msg);
 			WaitForReply();
 		}
 		private void SetLogicSeq(int value)
@@ -831,8 +831,8 @@ namespace Game17New
 				m_ScrollWhirlScpV.onPlayScrollAniEvent += OnPlayScrollAniV;
 			}
 			LMMonoSingleton<LobbyManager>.GetInstance().GetBroadcastMsgs().Clear();
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, OnRoomEnter);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.GAME_MESSAGE, OnGameMessage);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventKey.ROOM_ENTER, OnRoomEnter);
 			ResetJackpotAndLianhua();
 			SetUpTable();
 			m_GameTextScp.SetSpecialTextForShow(string.Empty);
