@@ -58,8 +58,7 @@ namespace Game17New
 			for (int i = 0; i < startMsg.winPayLineInfo.Length; i++)
 			{
 				text += "Periode : - \n";
-				string text2 = text;
-				text = text2 + "Line : " + startMsg.winPayLineInfo[i].iLineNum + "\n";
+				text = text + "Line : " + startMsg.winPayLineInfo[i].iLineNum + "\n";
 				text = text + "combination : " + startMsg.winPayLineInfo[i].WinSymbol + "\n";
 				text = text + "Bet amount : " + GetLineBet() + "\n";
 				text = text + "Odds : " + startMsg.winPayLineInfo[i].winScore * startMsg.winPayLineInfo[i].SelectMultiplier + "\n";
@@ -211,8 +210,7 @@ namespace Game17New
 		{
 			Dragons5Proto.CS_SUBS_SET_AUTO_TIMES cS_SUBS_SET_AUTO_TIMES = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
 			string msg = JsonUtility.ToJson(cS_SUBS_SET_AUTO_TIMES);
-			int serverGameLogicId = GetServerGameId();
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), 3, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), 3, msg);
 			WaitForReply();
 		}
 		internal void ShowRules()
@@ -293,8 +291,7 @@ namespace Game17New
 			{
 				Dragons5Proto.CS_SUBS_GAMBLE_SELECT cS_SUBS_GAMBLE_SELECT = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
 				string msg = JsonUtility.ToJson(cS_SUBS_GAMBLE_SELECT);
-				int serverGameLogicId = GetServerGameId();
-				WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), (int)Evrolia.Dragons5SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW, msg);
+				WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), (int)Evrolia.Dragons5SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW, msg);
 			}
 		}
 		private void OnSelectDragon(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectMsg)
@@ -366,26 +363,24 @@ namespace Game17New
 			{
 				m_GambleScp.KillTweens();
 			}
-			long lResultScore = resultScore;
-			long lActualScore = actualScore;
-			m_GameTextScp.SetGameTotalWinText(Evrolia.Game17Const.ToLongValue(lResultScore / GetMoneyUnit()));
-			m_PlayerInfoScp.SetTotalWin(lResultScore);
+			m_GameTextScp.SetGameTotalWinText(Evrolia.Game17Const.ToLongValue(resultScore / GetMoneyUnit()));
+			m_PlayerInfoScp.SetTotalWin(resultScore);
 			_bIsWhirlingNow = false;
 			if (_curGameStatus == GameStates.enGameState_In_CommonGame)
 			{
 				if (_bIsFreeGameWill)
 				{
-					if (m_PlayerInfoScp != null && lResultScore > 0)
+					if (m_PlayerInfoScp != null && resultScore > 0)
 					{
-						m_PlayerInfoScp.AddPendingWin(lResultScore);
+						m_PlayerInfoScp.AddPendingWin(resultScore);
 					}
 					OnFreeGameWon(true);
 				}
 				else if (_bIsJackpotWIll)
 				{
-					if (m_PlayerInfoScp != null && lResultScore > 0)
+					if (m_PlayerInfoScp != null && resultScore > 0)
 					{
-						m_PlayerInfoScp.AddPendingWin(lResultScore);
+						m_PlayerInfoScp.AddPendingWin(resultScore);
 					}
 					OnJackpotWon(resultScore > 0);
 				}
@@ -399,8 +394,8 @@ namespace Game17New
 					{
 						ScheduleNextAuto(false);
 					}
-					m_GameButtonScp.ShowGambleButton(lResultScore > 0f);
-					if (m_PlayerInfoScp != null && lResultScore > 0)
+					m_GameButtonScp.ShowGambleButton(resultScore > 0f);
+					if (m_PlayerInfoScp != null && resultScore > 0)
 					{
 						m_PlayerInfoScp.ShowCoin(true);
 					}
@@ -430,13 +425,13 @@ namespace Game17New
 			else if (_curGameStatus == GameStates.enGameState_In_TURNOVER_DRAGON)
 			{
 				_fUpdateJackpotPoolTime = Time.time;
-				EndJackpot(lResultScore, lActualScore);
+				EndJackpot(resultScore, actualScore);
 			}
 			else if (_curGameStatus == GameStates.enGameState_In_GAMBLE)
 			{
-				if (m_PlayerInfoScp != null && lActualScore > 0)
+				if (m_PlayerInfoScp != null && actualScore > 0)
 				{
-					m_PlayerInfoScp.SetTotalBet(lActualScore);
+					m_PlayerInfoScp.SetTotalBet(actualScore);
 				}
 				EndGamble();
 			}
@@ -740,8 +735,7 @@ namespace Game17New
 				bet = _iBetAray[num]
 			};
 			string msg = JsonUtility.ToJson(cS_SUBS_BROAD_CHANGE_BET);
-			int serverGameLogicId = GetServerGameId();
-			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, serverGameLogicId.ToString(), (int)Evrolia.Dragons5SubCmd.SUBS_BROAD_CHANGE_BET, msg);
+			WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GetServerGameId().ToString(), (int)Evrolia.Dragons5SubCmd.SUBS_BROAD_CHANGE_BET, msg);
 			WaitForReply();
 		}
 		private void SetLogicSeq(int value)
