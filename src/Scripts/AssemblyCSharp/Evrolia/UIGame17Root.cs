@@ -774,46 +774,46 @@ namespace Evrolia
 		{
 			switch (command.subcmd)
 			{
-			case 1:
+			case (int)Dragons5SubCmd.SUBS_GAME_START:
 				OnGameStart(command.gameStart, isRestored);
 				break;
-			case 2:
+			case (int)Dragons5SubCmd.SUBS_GAME_SMALLGAME_START:
 				OnSmallGameStart(command.smallGameStart, isRestored);
 				break;
-			case 3:
+			case (int)Dragons5SubCmd.SUBS_UPDATE_JACKPOT_POOL:
 				OnJackpotPool(command.jackpotPool);
 				break;
-			case 4:
+			case (int)Dragons5SubCmd.SUBS_GAME_START_JACKPOT:
 				OnJackpotStart(command.startJackpot);
 				break;
-			case 5:
+			case (int)Dragons5SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
 				OnTurnOverDragon(command.turnOverDragon);
 				break;
-			case 6:
+			case (int)Dragons5SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
 				OnSelectDragon(command.selectDragon);
 				break;
-			case 8:
+			case (int)Dragons5SubCmd.SUBS_LEAVE:
 				OnLeave(command.leave);
 				break;
-			case 10:
+			case (int)Dragons5SubCmd.SUBS_BROAD_CHANGE_BET:
 				OnChangeBet(command.changeBet);
 				break;
-			case 12:
+			case (int)Dragons5SubCmd.SUBS_GAMBLE_SELECT_START:
 				OnGambleStart(command.gambleStart);
 				break;
-			case 13:
+			case (int)Dragons5SubCmd.SUBS_GAMBLE_SELECT:
 				OnGambleSelect(command.gambleSelect);
 				break;
-			case 14:
+			case (int)Dragons5SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
 				OnGambleClose();
 				break;
-			case 15:
+			case (int)Dragons5SubCmd.SUBS_SET_AUTO_TIMES:
 				OnAutoTimes(command.autoTimes);
 				break;
-			case 18:
+			case (int)Dragons5SubCmd.SUBS_REFRESH_BALANCE:
 				OnRefreshBalance(command.refreshBalance);
 				break;
-			case 19:
+			case (int)Dragons5SubCmd.SUBS_QUERY_JACKPOT_POOL:
 				OnQueryJackpotPool();
 				break;
 			default:
@@ -825,37 +825,37 @@ namespace Evrolia
 			bool result = false;
 			switch (command.subcmd)
 			{
-			case 1:
+			case (int)Dragons5SubCmd.SUBS_GAME_START:
 				result = CheckNeedRevert(command.gameStart.logicSeq);
 				break;
-			case 2:
+			case (int)Dragons5SubCmd.SUBS_GAME_SMALLGAME_START:
 				result = CheckNeedRevert(command.smallGameStart.logicSeq);
 				break;
-			case 4:
+			case (int)Dragons5SubCmd.SUBS_GAME_START_JACKPOT:
 				result = CheckNeedRevert(command.startJackpot.logicSeq);
 				break;
-			case 5:
+			case (int)Dragons5SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
 				result = CheckNeedRevert(command.turnOverDragon.logicSeq);
 				break;
-			case 6:
+			case (int)Dragons5SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
 				result = CheckNeedRevert(command.selectDragon.logicSeq);
 				break;
-			case 10:
+			case (int)Dragons5SubCmd.SUBS_BROAD_CHANGE_BET:
 				result = CheckNeedRevert(command.changeBet.logicSeq);
 				break;
-			case 15:
+			case (int)Dragons5SubCmd.SUBS_SET_AUTO_TIMES:
 				result = CheckNeedRevert(command.autoTimes.logicSeq);
 				break;
-			case 12:
+			case (int)Dragons5SubCmd.SUBS_GAMBLE_SELECT_START:
 				result = CheckNeedRevert(command.gambleStart.logicSeq);
 				break;
-			case 13:
+			case (int)Dragons5SubCmd.SUBS_GAMBLE_SELECT:
 				result = CheckNeedRevert(command.gambleSelect.logicSeq);
 				break;
-			case 3:
+			case (int)Dragons5SubCmd.SUBS_UPDATE_JACKPOT_POOL:
 				result = CheckNeedRevert(command.jackpotPool.logicSeq);
 				break;
-			case 18:
+			case (int)Dragons5SubCmd.SUBS_REFRESH_BALANCE:
 				break;
 			}
 			return result;

@@ -303,25 +303,25 @@ namespace Game17New
         {
             switch (message.subcmd)
             {
-                case 1:
+                case (int)Dragons5SubCmd.SUBS_GAME_START:
                     return message.gameStart.logicSeq;
-                case 2:
+                case (int)Dragons5SubCmd.SUBS_GAME_SMALLGAME_START:
                     return message.smallGameStart.logicSeq;
-                case 3:
+                case (int)Dragons5SubCmd.SUBS_UPDATE_JACKPOT_POOL:
                     return message.jackpotPool.logicSeq;
-                case 4:
+                case (int)Dragons5SubCmd.SUBS_GAME_START_JACKPOT:
                     return message.startJackpot.logicSeq;
-                case 5:
+                case (int)Dragons5SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
                     return message.turnOverDragon.logicSeq;
-                case 6:
+                case (int)Dragons5SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                     return message.selectDragon.logicSeq;
-                case 10:
+                case (int)Dragons5SubCmd.SUBS_BROAD_CHANGE_BET:
                     return message.changeBet.logicSeq;
-                case 12:
+                case (int)Dragons5SubCmd.SUBS_GAMBLE_SELECT_START:
                     return message.gambleStart.logicSeq;
-                case 13:
+                case (int)Dragons5SubCmd.SUBS_GAMBLE_SELECT:
                     return message.gambleSelect.logicSeq;
-                case 15:
+                case (int)Dragons5SubCmd.SUBS_SET_AUTO_TIMES:
                     return message.autoTimes.logicSeq;
             }
             return -1;

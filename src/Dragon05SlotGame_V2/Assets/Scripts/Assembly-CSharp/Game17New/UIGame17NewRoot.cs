@@ -490,46 +490,46 @@ namespace Game17New
 		{
 			switch (message.subcmd)
 			{
-				case 1:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_GAME_START:
 					OnGameStart(message.gameStart, isReplay);
 					break;
-				case 2:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_GAME_SMALLGAME_START:
 					OnSmallGameStart(message.smallGameStart, isReplay);
 					break;
-				case 3:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_UPDATE_JACKPOT_POOL:
 					OnJackpotPool(message.jackpotPool);
 					break;
-				case 4:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_GAME_START_JACKPOT:
 					OnJackpotStart(message.startJackpot);
 					break;
-				case 5:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
 					OnTurnOverDragon(message.turnOverDragon);
 					break;
-				case 6:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
 					OnSelectDragon(message.selectDragon);
 					break;
-				case 8:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_LEAVE:
 					OnLeave(message.leave);
 					break;
-				case 10:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_BROAD_CHANGE_BET:
 					OnChangeBet(message.changeBet);
 					break;
-				case 12:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_GAMBLE_SELECT_START:
 					OnGambleStart(message.gambleStart);
 					break;
-				case 13:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_GAMBLE_SELECT:
 					OnGambleSelect(message.gambleSelect);
 					break;
-				case 14:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
 					OnGambleClose();
 					break;
-				case 15:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_SET_AUTO_TIMES:
 					OnAutoTimes(message.autoTimes);
 					break;
-				case 18:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_REFRESH_BALANCE:
 					OnRefreshBalance(message.refreshBalance);
 					break;
-				case 19:
+				case (int)Evrolia.Dragons5SubCmd.SUBS_QUERY_JACKPOT_POOL:
 					OnQueryJackpotPool();
 					break;
 			}
