@@ -304,7 +304,7 @@ namespace Valravik
                 }
             }
             m_CardTable.ClearTable();
-            UIGame42MoveHistory.grg();
+            UIGame42MoveHistory.Reset();
         }
 
         private void OnGameMessage(int eventId, object data)
@@ -355,7 +355,7 @@ namespace Valravik
             _table = new UIGame42CardTable.TableData();
             m_CardTable.ClearTable();
             m_CardTable.SetTableData(true, null, new cardPutInTable[0], new cardPutInTable[0]);
-            UIGame42MoveHistory.grj(start.gameNum);
+            UIGame42MoveHistory.AddGameStart(start.gameNum);
             m_ForUI.DisplayPeriodeNum(start.gameNum);
             bool mePlaying = false;
             foreach (ChairStatus chair in start.chairs)
@@ -414,7 +414,7 @@ namespace Valravik
                 player.UpdatePlayerOtherHoleCardCount(put.cardCount);
             }
             StartCoroutine(m_CardTable.ReplaceTableCard(_table, put.side == (int)UIGame42CardTable.PutSide.Left, put.put.card, flyCards));
-            UIGame42MoveHistory.grl(player.NickName, TPBetState.enTPBetState_PLAY, put.put.card, string.Empty, 0, 0);
+            UIGame42MoveHistory.AddMove(player.NickName, TPBetState.enTPBetState_PLAY, put.put.card, string.Empty, 0, 0);
         }
 
         private void OnPass(SC_SUBS_PASS pass)
@@ -423,7 +423,7 @@ namespace Valravik
             player.ShowCountDown(0, 0);
             player.PlayerConsoling(true);
             player.PlayerGetLackDice(pass.notHaveDice);
-            UIGame42MoveHistory.grl(player.NickName, TPBetState.enTPBetState_PASS, -1, string.Empty, 0, 0);
+            UIGame42MoveHistory.AddMove(player.NickName, TPBetState.enTPBetState_PASS, -1, string.Empty, 0, 0);
         }
 
         // 比牌结果: 各座位亮牌, 输赢的筹码, 结果页
@@ -446,7 +446,7 @@ namespace Valravik
                 {
                     player.PlayerWinScoreRoll();
                 }
-                UIGame42MoveHistory.grk(cmp.nickName, 0, winLose, 0);
+                UIGame42MoveHistory.AddResult(cmp.nickName, 0, winLose, 0);
             }
             m_CardTable.SetMePlaying(false);
             UIGame42ResultPage.ToggleResultPageGo(res, icons);
@@ -467,7 +467,7 @@ namespace Valravik
             sit.member.chair = sit.chair.charId;
             m_Players[sit.chair.charId].SitDown(sit.chair, sit.member, isMe);
             SetRoomMember(sit.member.id, sit.member);
-            UIGame42MoveHistory.grh(sit.member.name);
+            UIGame42MoveHistory.AddSitDown(sit.member.name);
         }
 
         private void OnStandUp(SC_SUBS_STANDUP stand)
@@ -478,7 +478,7 @@ namespace Valravik
                 player.PlayerWillStandUp(true);
                 return;
             }
-            UIGame42MoveHistory.gri(player.NickName);
+            UIGame42MoveHistory.AddStandUp(player.NickName);
             LeaveSeat(stand.chair);
         }
 

@@ -19,7 +19,7 @@ namespace Valravik
 
 		// game start
 
-		internal static void grg()
+		internal static void Reset()
 		{
 		    _index = 1;
 		    _Move_History = new List<string>() { "Done" };
@@ -33,45 +33,45 @@ namespace Valravik
 		}
 
 		// sit down
-		internal static void grh(string name )
+		internal static void AddSitDown(string name )
 		{
 		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_SITDOWN);
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
-		    grm( tmpStr );
+		    AddEntry( tmpStr );
 		}
 
 		// game start
-		internal static void grj(int gameNum )
+		internal static void AddGameStart(int gameNum )
 		{
-		    grm(string.Empty);
+		    AddEntry(string.Empty);
 		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_GAME_START);
 		    tmpStr = tmpStr.Replace(KEY_GAME_NUM, gameNum.ToString());
 		    tmpStr += "\n";
-		    grm( tmpStr );
+		    AddEntry( tmpStr );
 		}
 		// game start
 		internal static void bebt(int gameNum)
 		{
-		    grm(string.Empty);
+		    AddEntry(string.Empty);
 		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_GAME_START);
 		    tmpStr = tmpStr.Replace(KEY_GAME_NUM, gameNum.ToString());
 		    tmpStr += "\n";
-		    grm( tmpStr );
+		    AddEntry( tmpStr );
 		}
 		// sit down
 		internal static void bebr(string name)
 		{
 		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_SITDOWN);
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
-		    grm( tmpStr );
+		    AddEntry( tmpStr );
 		}
 
 		// stand up
-		internal static void gri(string name )
+		internal static void AddStandUp(string name )
 		{
 		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_STANDUP);
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
-		    grm( tmpStr );
+		    AddEntry( tmpStr );
 		}
 
 		// ex.stand up
@@ -79,11 +79,11 @@ namespace Valravik
 		{
 		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_STANDUP);
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
-		    grm( tmpStr );
+		    AddEntry( tmpStr );
 		}
 
 		// play
-		internal static void grl(string name, TPBetState state, int card, string extra, long money, long fee)
+		internal static void AddMove(string name, TPBetState state, int card, string extra, long money, long fee)
 		{
 		    string tmpStr = string.Empty;
 		    switch (state)
@@ -102,7 +102,7 @@ namespace Valravik
 		         break;
 			}
 			tmpStr = tmpStr.Replace(KEY_NAME, name);
-			grm( tmpStr );
+			AddEntry( tmpStr );
 		}
 		// ex.play
 		internal static void bebv(string name, TPBetState state, int card, string extra, long money, long fee)
@@ -124,15 +124,15 @@ namespace Valravik
 		             break;
 		    }
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
-		    grm( tmpStr );
+		    AddEntry( tmpStr );
 		}
 		// win & lose
-		internal static void grk(string name, int type, long money, long fee)
+		internal static void AddResult(string name, int type, long money, long fee)
 		{
 		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_WIN);
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
 		    tmpStr = tmpStr.Replace(KEY_MONEY, MoneyUtil.FormatMoney( money));
-		    grm( tmpStr );
+		    AddEntry( tmpStr );
 		}
 		// ex.win lose
 		internal static void bebu(string name, int type, long money, long fee)
@@ -140,10 +140,10 @@ namespace Valravik
 		    string tmpStr = LMMonoSingleton<Game42LocManager>.GetInstance().GetStringByID(DNConstValues.LangKey.KEY_VALRAVIK_MOVEHISTORY_WIN);
 		    tmpStr = tmpStr.Replace(KEY_NAME, name);
 		    tmpStr = tmpStr.Replace(KEY_MONEY, MoneyUtil.FormatMoney( money));
-		    grm( tmpStr );
+		    AddEntry( tmpStr );
 		    }
 
-		internal static void grm(string entry )
+		internal static void AddEntry(string entry )
 		{
 		    if ( _Move_History.Count >= UIGame42ActionHelper.MAX_HISTOYR_STR_COUNT ) {
 		        _Move_History[_index] = entry;
