@@ -334,7 +334,7 @@ namespace Valravik
                 int _txt = (int) remain + 1;
                 if (m_CountdownTxt != null)
                 {
-                    m_CountdownTxt.grd(_txt);
+                    m_CountdownTxt.SetValue(_txt);
                 }
             }
         }

@@ -112,7 +112,7 @@ namespace Valravik
 		 }
 
 		//  マッチ開始演出
-		 internal IEnumerator grb()
+		 internal IEnumerator PlayMatchStart()
 		 {
 		     return bebi();
 		 }
@@ -139,7 +139,7 @@ namespace Valravik
 		 }
 
 		//  演出の停止
-		 internal void gqz()
+		 internal void StopAnimation()
 		 {
 		     bebg();
 		 }
@@ -181,7 +181,7 @@ namespace Valravik
 		     return lastCards;
 		 }
 
-		 internal Transform[] gra()
+		 internal Transform[] HideLastCards()
 		 {
 		     return bebh();
 		 }

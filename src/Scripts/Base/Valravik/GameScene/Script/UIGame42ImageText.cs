@@ -28,7 +28,7 @@ namespace Valravik
 		    LayoutDigits(dispCount);
 		}
 
-		internal void grd(int value )
+		internal void SetValue(int value )
 		{
 		    string num = value.ToString();
 		    int dispCount = Mathf.Min(num.Length, m_ImgTextAry.Length);

@@ -42,7 +42,7 @@ internal class UIGame42ForUI : MonoBehaviour
     {
         var cardsTransforms = new Transform[2];
         if (m_CardStartAni != null) {
-            cardsTransforms = m_CardStartAni.gra();
+            cardsTransforms = m_CardStartAni.HideLastCards();
         }
 
         if (cardsTransforms[0] == null) {
@@ -65,7 +65,7 @@ internal class UIGame42ForUI : MonoBehaviour
     {
         var cardsTransforms = new Transform[2];
         if (m_CardStartAni != null) {
-            cardsTransforms = m_CardStartAni.gra();
+            cardsTransforms = m_CardStartAni.HideLastCards();
         }
 
         if (cardsTransforms[0] == null) {
@@ -272,7 +272,7 @@ internal class UIGame42ForUI : MonoBehaviour
     {
         //Добавляем предыдущие карточки, которых не хватило для доигрывания.
         if (m_CardStartAni != null) {
-            yield return m_CardStartAni.grb();
+            yield return m_CardStartAni.PlayMatchStart();
         }
     }
 
@@ -341,7 +341,7 @@ internal class UIGame42ForUI : MonoBehaviour
     internal IEnumerator ReadyForPlay()
     {
         if (m_CardStartAni != null) {
-            yield return m_CardStartAni.grb();
+            yield return m_CardStartAni.PlayMatchStart();
         }
     }
 
@@ -351,7 +351,7 @@ internal class UIGame42ForUI : MonoBehaviour
     internal void CalsCardFinalPosition()
     {
         if (m_CardStartAni != null) {
-            m_CardStartAni.gqz();
+            m_CardStartAni.StopAnimation();
         }
     }
 
@@ -361,7 +361,7 @@ internal class UIGame42ForUI : MonoBehaviour
     internal void ResetCardFinalPosition()
     {
         if (m_CardStartAni != null) {
-            m_CardStartAni.gqz();
+            m_CardStartAni.StopAnimation();
         }
     }
 
@@ -383,7 +383,7 @@ internal class UIGame42ForUI : MonoBehaviour
 
         //Вычисляет положение для полетов карточек.
         if (m_CardStartAni != null) {
-            m_CardStartAni.gqz();
+            m_CardStartAni.StopAnimation();
         }
 
     }
@@ -405,7 +405,7 @@ internal class UIGame42ForUI : MonoBehaviour
 
         //Вычисляет положение для полетов карточек.
         if (m_CardStartAni != null) {
-            m_CardStartAni.gqz();
+            m_CardStartAni.StopAnimation();
         }
     }
 
