@@ -612,8 +612,8 @@ internal class UIGame42Player:UnityEngine.MonoBehaviour {
 		float leftTime = UITools.MsToSeconds (time);
 		bool isRing = false;
 
-		_countdownTw = DOTween.To (() => leftTime, stw => {
-			leftTime = stw;
+		_countdownTw = DOTween.To (() => leftTime, value => {
+			leftTime = value;
 
 			if (m_UIScpH != null) {
 				m_UIScpH.SetCountdown(leftTime, totalTime);
