@@ -270,7 +270,7 @@ public partial class RootForPointGame
         if (msg.data is SC_SUBS_SEND_HAND_CARD)
         {
             SC_SUBS_SEND_HAND_CARD deal = (SC_SUBS_SEND_HAND_CARD)msg.data;
-            if (!pix(deal.logicSeq))
+            if (!CheckNeedRevert(deal.logicSeq))
             {
                 OnSendHandCard(deal);
             }
@@ -278,7 +278,7 @@ public partial class RootForPointGame
         else if (msg.data is SC_SUBS_NOTICE_BET)
         {
             SC_SUBS_NOTICE_BET notice = (SC_SUBS_NOTICE_BET)msg.data;
-            if (!pix(notice.logicSeq))
+            if (!CheckNeedRevert(notice.logicSeq))
             {
                 OnNoticeBet(notice);
             }
@@ -286,7 +286,7 @@ public partial class RootForPointGame
         else if (msg.data is SC_SUBS_SEND_BET)
         {
             SC_SUBS_SEND_BET bet = (SC_SUBS_SEND_BET)msg.data;
-            if (!pix(bet.logicSeq))
+            if (!CheckNeedRevert(bet.logicSeq))
             {
                 OnSendBet(bet);
             }
@@ -294,7 +294,7 @@ public partial class RootForPointGame
         else if (msg.data is SC_SUBS_COMP_CARDS_RES)
         {
             SC_SUBS_COMP_CARDS_RES res = (SC_SUBS_COMP_CARDS_RES)msg.data;
-            if (!pix(res.logicSeq))
+            if (!CheckNeedRevert(res.logicSeq))
             {
                 pjf(res);
             }
@@ -302,7 +302,7 @@ public partial class RootForPointGame
         else if (msg.data is SC_SUBS_ADD_CHIPS)
         {
             SC_SUBS_ADD_CHIPS addChips = (SC_SUBS_ADD_CHIPS)msg.data;
-            if (!pix(addChips.logicSeq))
+            if (!CheckNeedRevert(addChips.logicSeq))
             {
                 piy(addChips);
             }
@@ -310,7 +310,7 @@ public partial class RootForPointGame
         else if (msg.data is SC_SUBS_SHOW_LAST_CARD)
         {
             SC_SUBS_SHOW_LAST_CARD lastCard = (SC_SUBS_SHOW_LAST_CARD)msg.data;
-            if (!pix(lastCard.logicSeq))
+            if (!CheckNeedRevert(lastCard.logicSeq))
             {
                 OnShowLastCard(lastCard);
             }

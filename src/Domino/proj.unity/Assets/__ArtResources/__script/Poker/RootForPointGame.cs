@@ -274,7 +274,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         button.interactable = interactable;
     }
-    internal Texture bqah(string headIndex)
+    internal Texture GetHeadTexture(string headIndex)
     {
         int index = 0;
         if (!string.IsNullOrEmpty(headIndex))
@@ -338,12 +338,12 @@ public partial class RootForPointGame : MonoBehaviour
     private static void bqej()
     {
     }
-    public GameObject phu(int index)
+    public GameObject GetSevenSeatPoint(int index)
     {
         index = index >= 0 && index <= 6 ? index : 0;
         return mPlayerSevenPtn[index];
     }
-    private bool pix(int seq)
+    private bool CheckNeedRevert(int seq)
     {
         Debug.LogError("ISEQ:" + seq + ":" + this.mLogicSeq);
         if (this.mLogicSeq != seq && this.mLogicSeq != seq - 1 && this.mLogicSeq != seq - 2)
@@ -663,7 +663,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
         }
     }
-    public GameObject bqam(int index)
+    public GameObject GetFiveSeatPoint(int index)
     {
         index = index >= 0 && index <= 4 ? index : 0;
         return mPlayerFivePtn[index];

@@ -335,7 +335,7 @@ namespace PointGame
                     }
                     else
                     {
-                        transform.position = postionId == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().bqam(postionId).transform.position;
+                        transform.position = postionId == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().GetFiveSeatPoint(postionId).transform.position;
                     }
                     break;
                 case 7:
@@ -345,7 +345,7 @@ namespace PointGame
                     }
                     else
                     {
-                        transform.position = postionId == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().phu(postionId).transform.position;
+                        transform.position = postionId == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().GetSevenSeatPoint(postionId).transform.position;
                     }
                     break;
                 default:
@@ -1376,7 +1376,7 @@ namespace PointGame
                     }
                     else
                     {
-                        transform.position = postionId == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().bqam(postionId).transform.position;
+                        transform.position = postionId == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().GetFiveSeatPoint(postionId).transform.position;
                     }
                     break;
                 case 7:
@@ -1386,7 +1386,7 @@ namespace PointGame
                     }
                     else
                     {
-                        transform.position = postionId == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().phu(postionId).transform.position;
+                        transform.position = postionId == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().GetSevenSeatPoint(postionId).transform.position;
                     }
                     break;
                 default:

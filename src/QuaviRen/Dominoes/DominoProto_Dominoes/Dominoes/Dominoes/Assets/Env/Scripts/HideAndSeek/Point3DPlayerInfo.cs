@@ -420,7 +420,7 @@ namespace PointGame
 
         private Texture GetUserIconTexture(string icon)
         {
-            return RootForPointGame.GetInstance().bqah(icon);
+            return RootForPointGame.GetInstance().GetHeadTexture(icon);
         }
 
         internal void SetSitDown(int cid)
@@ -915,7 +915,7 @@ namespace PointGame
 
         private Texture GetHeadTexture(string icon)
         {
-            return RootForPointGame.GetInstance().bqah(icon);
+            return RootForPointGame.GetInstance().GetHeadTexture(icon);
         }
 
 
