@@ -170,10 +170,10 @@ namespace Game13
 
         private void OnEnable()
         {
-            fer(null);
+            ShowRecord(null);
         }
 
-        internal bool fes(bool onlyIfHidden)
+        internal bool Open(bool onlyIfHidden)
         {
             if (onlyIfHidden && gameObject.activeSelf)
             {
@@ -379,7 +379,7 @@ namespace Game13
             }
         }
 
-        internal void fet()
+        internal void Close()
         {
             m_close.onClick.RemoveAllListeners();
             gameObject.SetActive(false);
@@ -881,7 +881,7 @@ namespace Game13
 
 
 
-        public void fer(object data)
+        public void ShowRecord(object data)
         {
             ClearKuangKuang();
             ClearQuanQuan();
@@ -937,7 +937,7 @@ namespace Game13
 
         private void Refresh()
         {
-            fer(null);
+            ShowRecord(null);
         }
         internal bool bbsj(bool onlyIfHidden)
         {

@@ -32,7 +32,7 @@ namespace Game13
         private void Start()
         {
             mDataRecord.Init();
-            mDataRecord.fet();
+            mDataRecord.Close();
             mRecordButton.onClick.AddListener(OnRecordClick);
             mBackButton.onClick.AddListener(OnBackClick);
             WsNetMgr.RegisterLogicTypeResponseListener(GameId, SUBS_QUERY_RECORD, OnRecord);
@@ -52,13 +52,13 @@ namespace Game13
             switch (type)
             {
                 case enDataPageType.Record:
-                    if (mDataRecord.fes(true))
+                    if (mDataRecord.Open(true))
                     {
                         WsNetMgr.SendGameMessage(ProtoIndexes.CMD_GAME_MESSAGE, GameId, SUBS_QUERY_RECORD, "{}");
                     }
                     break;
                 default:
-                    mDataRecord.fet();
+                    mDataRecord.Close();
                     break;
             }
         }
@@ -73,7 +73,7 @@ namespace Game13
             ClientProto.SC_CMD_GAME_MESSAGE msg = info.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RecordData data = JsonUtility.FromJson<RecordData>(msg.body.privatedata);
             LogicSeq = data.logicSeq;
-            mDataRecord.fer(data);
+            mDataRecord.ShowRecord(data);
         }
 
         private void OnBackClick()
