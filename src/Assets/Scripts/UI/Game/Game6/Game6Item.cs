@@ -29,7 +29,7 @@ public class Game6Item : MonoBehaviour
     private int multiple = 0;
     LotteryProto.roomDisc discT = new LotteryProto.roomDisc();
 
-    public int bggu()
+    public int GetBetAmount()
     {
         if (curBet == string.Empty) return 0;
         return int.Parse(curBet) * multiple;
@@ -65,14 +65,14 @@ public class Game6Item : MonoBehaviour
         }
     }
 
-    public void iao(int itemId)
+    public void SetItemId(int itemId)
     {
         curItemId = itemId;
         numsBtn.text = itemId.ToString();
         numsTit.text = (curItemId + 1) + ".";
     }
 
-    public void iam(int digit)
+    public void InputKey(int digit)
     {
         if (digit == -1)
         {
@@ -109,7 +109,7 @@ public class Game6Item : MonoBehaviour
         StartCoroutine("LoopFlash");
     }
 
-    public void iap(int odds)
+    public void SetOdds(int odds)
     {
         WriteAllCoinData.ShowCoinText(txtOdds, odds);
         txtOdds.GetComponent<Text>().enabled = true;
@@ -123,7 +123,7 @@ public class Game6Item : MonoBehaviour
         txtOdds.transform.Find("Texth").gameObject.SetActive(false);
     }
 
-    public void iat(int value)
+    public void SetMultiplier(int value)
     {
         multiple = value;
     }
@@ -138,7 +138,7 @@ public class Game6Item : MonoBehaviour
         payBet.onClick.AddListener(OnPayBetClicked);
     }
 
-    public LotteryProto.oneBet bggy()
+    public LotteryProto.oneBet BuildBet()
     {
         LotteryProto.oneBet betT = new LotteryProto.oneBet();
         betT.countryType = UIGame40Root.GetInstance().curCountryId;
@@ -162,7 +162,7 @@ public class Game6Item : MonoBehaviour
 
     }
 
-    public void ian()
+    public void DeselectButton()
     {
         StopCoroutine("LoopFlash");
 
@@ -206,14 +206,14 @@ public class Game6Item : MonoBehaviour
         }
     }
 
-    public void iaz()
+    public void ClearItem()
     {
         payBet.transform.Find("ImageBg").gameObject.SetActive(false);
         payBet.transform.Find("TextS").gameObject.SetActive(false);
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
         payBet.transform.Find("Texth").gameObject.SetActive(true);
 
-        ias();
+        HideTotals();
 
         curBet = string.Empty;
         curLuckNum = 0;
@@ -229,7 +229,7 @@ public class Game6Item : MonoBehaviour
         transform.Find("TextSubtotal/Texth").GetComponent<Text>().enabled = true;
     }
 
-    public void ias()
+    public void HideTotals()
     {
         transform.Find("TextDis").GetComponent<Text>().enabled = false;
         transform.Find("TextSubtotal").GetComponent<Text>().enabled = false;
@@ -247,7 +247,7 @@ public class Game6Item : MonoBehaviour
         multiple = value;
     }
 
-    public void bggq(LotteryProto.roomDisc disc)
+    public void SetDiscount(LotteryProto.roomDisc disc)
     {
         curDisNum = disc.disc_normal;
     }
@@ -342,7 +342,7 @@ public class Game6Item : MonoBehaviour
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
         payBet.transform.Find("Texth").gameObject.SetActive(true);
 
-        ias();
+        HideTotals();
 
         curBet = string.Empty;
         curLuckNum = 0;

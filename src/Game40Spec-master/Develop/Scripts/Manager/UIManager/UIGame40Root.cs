@@ -161,10 +161,10 @@ public class UIGame40Root : GameRoot<UIGame40Root>
         LotteryProto.roomOdds numberOdds = GetCurLimitData(BET_TYPE_NUMBER, room.roomType);
         for (int i = 0; i < mGame6Items.Length; i++)
         {
-            mGame6Items[i].iao(i);
-            mGame6Items[i].iat(room.multiple);
-            mGame6Items[i].bggq(room.disc);
-            mGame6Items[i].iap(numberOdds.odds);
+            mGame6Items[i].SetItemId(i);
+            mGame6Items[i].SetMultiplier(room.multiple);
+            mGame6Items[i].SetDiscount(room.disc);
+            mGame6Items[i].SetOdds(numberOdds.odds);
         }
     }
 
@@ -249,7 +249,7 @@ public class UIGame40Root : GameRoot<UIGame40Root>
         }
         foreach (Game6Item item in mGame6Items)
         {
-            item.ian();
+            item.DeselectButton();
         }
     }
 
@@ -294,7 +294,7 @@ public class UIGame40Root : GameRoot<UIGame40Root>
                 mGame11Items[mCurItemId].InputKey(digit);
                 break;
             case 2:
-                mGame6Items[mCurItemId].iam(digit);
+                mGame6Items[mCurItemId].InputKey(digit);
                 break;
         }
     }
@@ -387,7 +387,7 @@ public class UIGame40Root : GameRoot<UIGame40Root>
         }
         foreach (Game6Item item in mGame6Items)
         {
-            item.iaz();
+            item.ClearItem();
         }
         foreach (Game4Item item in m2DItems)
         {
@@ -419,9 +419,9 @@ public class UIGame40Root : GameRoot<UIGame40Root>
         }
         foreach (Game6Item item in mGame6Items)
         {
-            if (item.bggu() > 0)
+            if (item.GetBetAmount() > 0)
             {
-                bets.Add(item.bggy());
+                bets.Add(item.BuildBet());
             }
         }
         bets.AddRange(m2DBets);
