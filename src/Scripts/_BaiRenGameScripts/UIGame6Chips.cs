@@ -312,10 +312,10 @@ namespace Game6
             OnlyWinTextJump( tempFulValue, mBonusCountText, true, false, null, 1);
         }
 
-        public void PlayFulWinAni(long kpb)
+        public void PlayFulWinAni(long a_value)
         {
             long tempOldValue = long.Parse(mBonusCountText.text.Replace(",", string.Empty));
-            tempOldValue = tempOldValue - kpb < 0 ? 0 : tempOldValue - kpb;
+            tempOldValue = tempOldValue - a_value < 0 ? 0 : tempOldValue - a_value;
             OnlyWinTextJump( tempOldValue, mBonusCountText, true, false, null, 1);
         }
 
@@ -332,9 +332,9 @@ namespace Game6
             ControlTextFlashing(mBonusCountText);
         }
 
-        public void ShowFullWin(long kpk)
+        public void ShowFullWin(long a_value)
         {
-            SetTextFormat(kpk, mBonusCountText, true, false, null);
+            SetTextFormat(a_value, mBonusCountText, true, false, null);
             ControlTextFlashing(mTFFULText);
             ControlTextFlashing(mBonusCountText);
         }
@@ -398,21 +398,21 @@ namespace Game6
             SetTFCrditValue(a_value, a_isJump, a_isShow, a_isAdd, a_delayTime, a_tweenT, a_isOnlyWin);
         }
 
-        public float PlayJappyWin(long kpc, int kpd)
+        public float PlayJappyWin(long a_value, int a_index)
         {
-            long tempOldValue = long.Parse(mJappyValueTexts[kpd].text.Replace(",", string.Empty));
-            tempOldValue = tempOldValue - kpc < 0 ? 0 : tempOldValue - kpc;
+            long tempOldValue = long.Parse(mJappyValueTexts[a_index].text.Replace(",", string.Empty));
+            tempOldValue = tempOldValue - a_value < 0 ? 0 : tempOldValue - a_value;
             mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_TEXT_CRDIT);
-            mJappyValueTexts[kpd].color = Color.red;
-            return OnlyWinTextJump( tempOldValue, mJappyValueTexts[kpd], true, false, null, 0);
+            mJappyValueTexts[a_index].color = Color.red;
+            return OnlyWinTextJump( tempOldValue, mJappyValueTexts[a_index], true, false, null, 0);
         }
 
-        public float PlayChipsPrizeWin(long koz, int kpa)
+        public float PlayChipsPrizeWin(long a_value, int a_index)
         {
-            long tempOldValue = long.Parse(mChipsCountTexts[kpa].text.Replace(",", string.Empty));
-            tempOldValue = tempOldValue - koz < 0 ? 0 : tempOldValue - koz;
+            long tempOldValue = long.Parse(mChipsCountTexts[a_index].text.Replace(",", string.Empty));
+            tempOldValue = tempOldValue - a_value < 0 ? 0 : tempOldValue - a_value;
             mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocalKeyStringGame6.KEY_GAME6_TEXT_CRDIT);
-            return OnlyWinTextJump( tempOldValue, mChipsCountTexts[kpa], true, false, null, 0);
+            return OnlyWinTextJump( tempOldValue, mChipsCountTexts[a_index], true, false, null, 0);
         }
 
         /// <summary>
@@ -528,10 +528,10 @@ namespace Game6
             SetTFFulValue(tempStr);
         }
 
-        public void RestartJappyBonusAnimation(enJoppyType kqt, enJoppyType kqu, long kqv, System.Action kqw)
+        public void RestartJappyBonusAnimation(enJoppyType a_starType, enJoppyType a_jappyType, long a_jappyCount, System.Action a_soundAction)
         {
             StopJappyTween();
-            mJappyAniCor = StartCoroutine(JappyBonusAnimation(kqt, kqu, kqv, kqw));
+            mJappyAniCor = StartCoroutine(JappyBonusAnimation(a_starType, a_jappyType, a_jappyCount, a_soundAction));
 
             OnlyJPTextFlash();
         }
@@ -810,31 +810,31 @@ namespace Game6
             return PlayMurinWin(a_value, a_index, a_murniTotalValue);
         }
 
-        public float PlayMurinWin(long kpt, int kpu, long kpv)
+        public float PlayMurinWin(long a_value, int a_index, long a_murniTotalValue)
         {
             float tempJumpTime = 0f;
-            UnityEngine.MonoBehaviour.print("murni win" + kpt);
-            tempJumpTime = SetChipsPrizeWin(kpt, 10 - kpu);
-            SetTFCrditValue(kpt, true, true, true, 0, tempJumpTime, true);
-            long redValue = long.Parse(mJappyValueTexts[10 - kpu].GetComponentsInParent<Text>()[0].text.Replace(",", string.Empty));
-            if (redValue == kpv / 2)
+            UnityEngine.MonoBehaviour.print("murni win" + a_value);
+            tempJumpTime = SetChipsPrizeWin(a_value, 10 - a_index);
+            SetTFCrditValue(a_value, true, true, true, 0, tempJumpTime, true);
+            long redValue = long.Parse(mJappyValueTexts[10 - a_index].GetComponentsInParent<Text>()[0].text.Replace(",", string.Empty));
+            if (redValue == a_murniTotalValue / 2)
             {
-                mJappyValueTexts[10 - kpu].GetComponentsInParent<Text>()[1].color = Color.red;
+                mJappyValueTexts[10 - a_index].GetComponentsInParent<Text>()[1].color = Color.red;
             }
-            ControlTextFlashing(mChipsCountTexts[10 - kpu]);
+            ControlTextFlashing(mChipsCountTexts[10 - a_index]);
             return tempJumpTime;
         }
 
-        public void FlashJappyValue(int kov)
+        public void FlashJappyValue(int a_index)
         {
             OnlyJPTextFlash();
-            kov = kov == 10 ? 9 : kov;
-            mJappyValueTexts[kov].color = Color.red;
+            a_index = a_index == 10 ? 9 : a_index;
+            mJappyValueTexts[a_index].color = Color.red;
         }
 
-        public void ShowFulValue(int kox)
+        public void ShowFulValue(int a_poker)
         {
-            string tempStr = (kox % 13).ToString();
+            string tempStr = (a_poker % 13).ToString();
             switch (tempStr)
             {
                 case "1":
@@ -917,15 +917,15 @@ namespace Game6
             return time;
         }
 
-        public float PlayOnlyWin(long kpo, int kpp)
+        public float PlayOnlyWin(long a_value, int a_index)
         {
             float tempJumpTime = 0f;
-            if (10 - kpp >= 0 && 10 - kpp <= 9)
+            if (10 - a_index >= 0 && 10 - a_index <= 9)
             {
-                SetCardType((enJoppyType)(10 - kpp), kpo);
+                SetCardType((enJoppyType)(10 - a_index), a_value);
             }
-            tempJumpTime = SetJappyWin(kpo, 10 - kpp);
-            SetTFCrditValue(kpo, true, true, true, 0, tempJumpTime, true);
+            tempJumpTime = SetJappyWin(a_value, 10 - a_index);
+            SetTFCrditValue(a_value, true, true, true, 0, tempJumpTime, true);
             return tempJumpTime;
         }
 
@@ -990,14 +990,14 @@ namespace Game6
             ResetColor();
         }
 
-        public void SetJappyTexts(int[] kph)
+        public void SetJappyTexts(int[] jappyValue)
         {
-            SetJappyText(kph);
+            SetJappyText(jappyValue);
         }
 
-        public void ResetChips(bool kob = true)
+        public void ResetChips(bool a_isResetChip = true)
         {
-            Init(kob);
+            Init(a_isResetChip);
         }
 
         private void OnDestroy()
