@@ -53,17 +53,17 @@ public class UINetPing : MonoBehaviour
             }
         }
     }
-    private int GetPingLevel(int kal)
+    private int GetPingLevel(int ping)
     {
-        if (kal <= this.mLevel1)
+        if (ping <= this.mLevel1)
         {
             return 4;
         }
-        if (kal <= this.mLevel2 && kal > this.mLevel1)
+        if (ping <= this.mLevel2 && ping > this.mLevel1)
         {
             return 3;
         }
-        if (kal <= this.mLevel3 && kal > this.mLevel2)
+        if (ping <= this.mLevel3 && ping > this.mLevel2)
         {
             return 2;
         }
@@ -125,9 +125,9 @@ public class UINetPing : MonoBehaviour
     {
         return this.FlashingPing();
     }
-    public void LanceShow(int kam)
+    public void LanceShow(int ping)
     {
-        int lanceType = this.GetLanceType(kam);
+        int lanceType = this.GetLanceType(ping);
         this.mNetImage.sprite = this.mSpriteArray[lanceType];
     }
 }

@@ -1025,22 +1025,22 @@ public partial class UIGame4Root : MonoBehaviour
 
     }
 
-    public void RefreshChat(ClientProto.SC_CMD_CHAT tor)
+    public void RefreshChat(ClientProto.SC_CMD_CHAT chat)
     {
         //刷新聊天窗口
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetID() == tor.body.playerId)
+            if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetID() == chat.body.playerId)
             {
-                mGamePlayerList[i].ShowTalk(tor.body.content.type == 3 ? true : false, tor.body.content.tent, mEmojAllSpriteLists);
+                mGamePlayerList[i].ShowTalk(chat.body.content.type == 3 ? true : false, chat.body.content.tent, mEmojAllSpriteLists);
             }
         }
 
         //刷新另一个UIPage上的内容
         if (this.gameObject.name.ToLower().EndsWith("h") && mAnotherGame4Root != null)
         {
-            mAnotherGame4Root.OnChatMessage(tor);
+            mAnotherGame4Root.OnChatMessage(chat);
         }
     }
 
