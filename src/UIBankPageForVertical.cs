@@ -131,13 +131,12 @@ public class UIBankPageForVertical : MonoBehaviour
             transform.GetComponent<UIWhirlScp>().enabled = true;
         }
 
-        ClientProto.CS_CMD_BANK_RULE ssr = new ClientProto.CS_CMD_BANK_RULE();
-        ssr.cmd = 98;
-        ssr.body = new ClientProto.CS_CMD_BANK_RULE_body();
-        ssr.body.ruleType = 0;
+        ClientProto.CS_CMD_BANK_RULE request = new ClientProto.CS_CMD_BANK_RULE();
+        request.cmd = 98;
+        request.body = new ClientProto.CS_CMD_BANK_RULE_body();
+        request.body.ruleType = 0;
 
-        string zwr = JsonUtility.ToJson(ssr);
-        WsNetMgr.Send(zwr, false);
+        WsNetMgr.Send(JsonUtility.ToJson(request), false);
     }
 
 
