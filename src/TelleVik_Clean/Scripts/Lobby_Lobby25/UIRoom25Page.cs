@@ -17,19 +17,19 @@ public class UIRoom25Page : UIMachineListPage
         public string playerName;
 
         /// <summary>台号</summary>
-        public int bjw
+        public int RoomNo
         {
             get { return roomId; }
         }
 
         /// <summary>空着, 可以加入</summary>
-        public bool bzs
+        public bool IsFree
         {
             get { return string.IsNullOrEmpty(playerName); }
         }
 
         /// <summary>正在玩的人</summary>
-        public string bjx
+        public string PlayerName
         {
             get { return playerName; }
         }

@@ -80,9 +80,9 @@ public class UIRoom25PageItem : MonoBehaviour
 	{
 		this.mCurTextCount = 0;
 		this.mGameId = a;
-		this.mRoomId = croom.bjw;
-		this.mNoText.text = croom.bjw.ToString();
-		if (croom.bzs)
+		this.mRoomId = croom.RoomNo;
+		this.mNoText.text = croom.RoomNo.ToString();
+		if (croom.IsFree)
 		{
 			this.mJoinButton.transform.Find("Image").gameObject.SetActive(false);
 			this.mJoinButton.GetComponent<Button>().enabled = true;
@@ -94,7 +94,7 @@ public class UIRoom25PageItem : MonoBehaviour
 			this.mJoinButton.transform.Find("Image").gameObject.SetActive(true);
 			this.mJoinButton.GetComponent<Button>().enabled = false;
 			this.mViewButton.gameObject.SetActive(true);
-			this.mNameText.text = croom.bjx;
+			this.mNameText.text = croom.PlayerName;
 		}
 		this.CurrentRoom = croom;
 	}
@@ -103,13 +103,13 @@ public class UIRoom25PageItem : MonoBehaviour
 	{
 		this.mCurTextCount = 0;
 		this.mGameId = gameId;
-		this.mRoomId = room.bjw;
-		this.mNoText.text = room.bjw.ToString();
-		bool unlocked = room.bzs;
+		this.mRoomId = room.RoomNo;
+		this.mNoText.text = room.RoomNo.ToString();
+		bool unlocked = room.IsFree;
 		this.mJoinButton.transform.Find("Image").gameObject.SetActive(!unlocked);
 		this.mJoinButton.GetComponent<Button>().enabled = unlocked;
 		this.mViewButton.gameObject.SetActive(!unlocked);
-		this.mNameText.text = unlocked ? string.Empty : room.bjx;
+		this.mNameText.text = unlocked ? string.Empty : room.PlayerName;
 		this.CurrentRoom = room;
 	}
 
