@@ -20,6 +20,6 @@ public partial class Boot
     // 没有服务器地址时
     public void OnNetError()
     {
-        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), GameManager.en.enType_Box);
+        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), GameManager.MessageType.enType_Box);
     }
 }

@@ -404,7 +404,7 @@ public class UIBankPageForVertical : MonoBehaviour
             {
                 message = string.Empty;
 
-                GameManager.ShowMessage(result.insertBank.body.errmsg, GameManager.en.enType_Box);
+                GameManager.ShowMessage(result.insertBank.body.errmsg, GameManager.MessageType.enType_Box);
             }
         }
         else if (result.doingDeposit != null)
@@ -419,7 +419,7 @@ public class UIBankPageForVertical : MonoBehaviour
             else
             {
                 message = string.Empty;
-                GameManager.ShowMessage(result.doingDeposit.body.errmsg, GameManager.en.enType_Box);
+                GameManager.ShowMessage(result.doingDeposit.body.errmsg, GameManager.MessageType.enType_Box);
             }
 
         }
@@ -435,7 +435,7 @@ public class UIBankPageForVertical : MonoBehaviour
             else
             {
                 message = string.Empty;
-                GameManager.ShowMessage(result.doingWithdraw.body.errmsg, GameManager.en.enType_Box);
+                GameManager.ShowMessage(result.doingWithdraw.body.errmsg, GameManager.MessageType.enType_Box);
             }
         }
 
@@ -493,7 +493,7 @@ public class UIBankPageForVertical : MonoBehaviour
         {
             MLPanelMgr.Close(MLPanelMgr.Wait);
 
-            GameManager.ShowMessage(a.body.errmsg, GameManager.en.enType_Box);
+            GameManager.ShowMessage(a.body.errmsg, GameManager.MessageType.enType_Box);
             return;
         }
 
@@ -501,7 +501,7 @@ public class UIBankPageForVertical : MonoBehaviour
         if (a.body.bank == null)
         {
             MLPanelMgr.Close(MLPanelMgr.Wait);
-            GameManager.ShowMessage("Something Error", GameManager.en.enType_Box);
+            GameManager.ShowMessage("Something Error", GameManager.MessageType.enType_Box);
             return;
         }
         this._bankNameAndLengthInfo = a.body.bank;
@@ -543,7 +543,7 @@ public class UIBankPageForVertical : MonoBehaviour
         }
         else
         {
-            GameManager.ShowMessage(result.bankRule.body.errmsg, GameManager.en.enType_Box);
+            GameManager.ShowMessage(result.bankRule.body.errmsg, GameManager.MessageType.enType_Box);
         }
     }
 
@@ -802,7 +802,7 @@ public class UIBankPageForVertical : MonoBehaviour
         else
         {
             MLPanelMgr.Close(MLPanelMgr.Wait);
-            GameManager.ShowMessage(a.body.errmsg, GameManager.en.enType_Box);
+            GameManager.ShowMessage(a.body.errmsg, GameManager.MessageType.enType_Box);
         }
     }
     void showAnnouncePage(string a)

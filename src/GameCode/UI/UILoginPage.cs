@@ -97,12 +97,12 @@ public class UILoginPage : MonoBehaviour
         string pwd = mPasswordInput.text.Trim();
         if (account.Length <= 0)
         {
-            GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_1), GameManager.en.enType_Box);
+            GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_1), GameManager.MessageType.enType_Box);
             return;
         }
         if (pwd.Length <= 0)
         {
-            GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_2), GameManager.en.enType_Box);
+            GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_REGISTER_LOCAL_TIPS_2), GameManager.MessageType.enType_Box);
             return;
         }
         PlayerPrefs.SetString(GameConst.kLoginAccountKey, mRememberToggle.isOn ? account : string.Empty);

@@ -57,7 +57,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
     public void OnInitializeFailed(InitializationFailureReason error)
     {
         Debug.LogError("store init failed: " + error);
-        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_STORE_UNAVAILABLE), GameManager.en.enType_Box);
+        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_STORE_UNAVAILABLE), GameManager.MessageType.enType_Box);
     }
 
     private void OnBuyClick(string productId)
@@ -78,7 +78,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
     public void OnPurchaseFailed(Product product, PurchaseFailureReason reason)
     {
         Debug.LogError("purchase failed: " + reason);
-        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_STORE_PURCHASE_FAILED), GameManager.en.enType_Box);
+        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_STORE_PURCHASE_FAILED), GameManager.MessageType.enType_Box);
     }
 
     private void OnCloseClick()

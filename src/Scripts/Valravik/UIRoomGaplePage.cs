@@ -122,7 +122,7 @@ namespace Valravik
             string mo = ((SC_CMD_LOBBY_WORD_GAME_body)miParam1).word;
             if (string.IsNullOrEmpty(mo))
                 return;
-            GameManager.ShowMessage(mo, GameManager.en.enType_Box, string.Empty);
+            GameManager.ShowMessage(mo, GameManager.MessageType.enType_Box, string.Empty);
         }
 
         protected virtual void OnCloseButtonClicked()
@@ -775,7 +775,7 @@ namespace Valravik
             GlobalEventNotify.GetInstance().Notify(EventKey.GAPLE_GROUP_SEND, null);
 
             if (!string.IsNullOrEmpty(fSC_SUBS_QUERY_ROOMLIST.willShowMessage))
-                GameManager.ShowMessage(fSC_SUBS_QUERY_ROOMLIST.willShowMessage, GameManager.en.enType_Tip, string.Empty);
+                GameManager.ShowMessage(fSC_SUBS_QUERY_ROOMLIST.willShowMessage, GameManager.MessageType.enType_Tip, string.Empty);
         }
 
         internal enum enumSortType

@@ -202,11 +202,11 @@ public partial class LobbyManager
         ClientProto.SC_CMD_STORE_PURCHASE res = info.Parse<ClientProto.SC_CMD_STORE_PURCHASE>();
         if (!res.body.result)
         {
-            GameManager.ShowMessage(res.body.errmsg, GameManager.en.enType_Box);
+            GameManager.ShowMessage(res.body.errmsg, GameManager.MessageType.enType_Box);
             return;
         }
         LoginManager.GetInstance().SetTwoCoin(res.body.coin);
         GlobalEventNotify.GetInstance().Notify(EventKey.USERINFO_CHANGE, LoginManager.GetInstance().GetAccountBaseInfo());
-        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_STORE_PURCHASE_OK), GameManager.en.enType_Tip);
+        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_STORE_PURCHASE_OK), GameManager.MessageType.enType_Tip);
     }
 }

@@ -70,7 +70,7 @@ public partial class LobbyManager
         ClientProto.SC_CMD_ROOM_ENTER res = info.Parse<ClientProto.SC_CMD_ROOM_ENTER>();
         if (!res.body.result)
         {
-            GameManager.ShowMessage(res.body.errmsg, GameManager.en.enType_Box);
+            GameManager.ShowMessage(res.body.errmsg, GameManager.MessageType.enType_Box);
             return;
         }
         mRoomEnterBody = res.body;
@@ -174,11 +174,11 @@ public partial class LobbyManager
         ClientProto.SC_CMD_RESULT res = info.Parse<ClientProto.SC_CMD_RESULT>();
         if (res.body.result)
         {
-            GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_PROFILE_PASSWORD_OK), GameManager.en.enType_Tip);
+            GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_PROFILE_PASSWORD_OK), GameManager.MessageType.enType_Tip);
         }
         else
         {
-            GameManager.ShowMessage(res.body.errmsg, GameManager.en.enType_Box);
+            GameManager.ShowMessage(res.body.errmsg, GameManager.MessageType.enType_Box);
         }
     }
 

@@ -37,7 +37,7 @@ public partial class LobbyManager
         ClientProto.SC_CMD_CHANGE_USERINFO res = info.Parse<ClientProto.SC_CMD_CHANGE_USERINFO>();
         if (!res.body.result)
         {
-            GameManager.ShowMessage(res.body.errmsg, GameManager.en.enType_Box);
+            GameManager.ShowMessage(res.body.errmsg, GameManager.MessageType.enType_Box);
             return;
         }
         ClientProto.AccountBaseInfo account = LoginManager.GetInstance().GetAccountBaseInfo();
@@ -52,7 +52,7 @@ public partial class LobbyManager
                 account.name = res.body.name;
             }
         }
-        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_PROFILE_CHANGE_OK), GameManager.en.enType_Tip);
+        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_PROFILE_CHANGE_OK), GameManager.MessageType.enType_Tip);
         GlobalEventNotify.GetInstance().Notify(EventKey.USERINFO_CHANGE, account);
     }
 }

@@ -103,7 +103,7 @@ public partial class LobbyManager
         if (!res.body.result)
         {
             MLPanelMgr.Close(MLPanelMgr.Loading);
-            GameManager.ShowMessage(res.body.errmsg, GameManager.en.enType_Tip);
+            GameManager.ShowMessage(res.body.errmsg, GameManager.MessageType.enType_Tip);
             return;
         }
         mCurGameId = null;

@@ -74,7 +74,7 @@ public partial class LobbyManager
     {
         if (!string.IsNullOrEmpty(reason))
         {
-            GameManager.ShowMessage(reason, GameManager.en.enType_Tip);
+            GameManager.ShowMessage(reason, GameManager.MessageType.enType_Tip);
         }
     }
 }

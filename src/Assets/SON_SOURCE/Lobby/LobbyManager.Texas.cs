@@ -51,7 +51,7 @@ public partial class LobbyManager
         ClientProto.SC_CMD_ROOM_SITDOWN res = info.Parse<ClientProto.SC_CMD_ROOM_SITDOWN>();
         if (!res.body.result)
         {
-            GameManager.ShowMessage(res.body.errmsg, GameManager.en.enType_Tip);
+            GameManager.ShowMessage(res.body.errmsg, GameManager.MessageType.enType_Tip);
             return;
         }
         List<ClientProto.RoomMember> members = new List<ClientProto.RoomMember>(mRoomEnterBody.memberlist);

@@ -241,7 +241,7 @@ public class UIBankGartaroPage : MonoBehaviour
 			else
 			{
 				text = string.Empty;
-				GameManager.ShowMessage(messageHandle.doingWithdraw.body.errmsg, GameManager.en.enType_Box, string.Empty);
+				GameManager.ShowMessage(messageHandle.doingWithdraw.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
 			}
 		}
 		if (!string.IsNullOrEmpty(text))
@@ -272,7 +272,7 @@ public class UIBankGartaroPage : MonoBehaviour
 		if (!body.body.result)
 		{
 			MLPanelMgr.Close(MLPanelMgr.Wait);
-			GameManager.ShowMessage(body.body.errmsg, GameManager.en.enType_Box, string.Empty);
+			GameManager.ShowMessage(body.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
 		}
 	}
 

@@ -860,7 +860,7 @@ public partial class UIGame6Root : MonoBehaviour
     private void OnBackLobby(SC_SUBS_ROOM_BACKLOBBY backLobby) {
         if (!backLobby.result) {
             MLPanelMgr.Close(MLPanelMgr.Wait);
-            GameManager.ShowMessage(backLobby.reason, GameManager.en.enType_Tip, string.Empty);
+            GameManager.ShowMessage(backLobby.reason, GameManager.MessageType.enType_Tip, string.Empty);
         } else if (LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(backLobby.levelPlayerId) == 0) {
             if (backLobby.jetton > -999999999L) {
                 LMMonoSingleton<LoginManager>.GetInstance().SetTwoCoin(backLobby.jetton);

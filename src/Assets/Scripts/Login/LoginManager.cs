@@ -519,7 +519,7 @@ public sealed partial class LoginManager : LMMonoSingleton<LoginManager>
             }
             else
             {
-                GameManager.ShowMessage(regRes.body.errmsg, GameManager.en.enType_Box, string.Empty);
+                GameManager.ShowMessage(regRes.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
             }
         }
     }
@@ -564,7 +564,7 @@ public sealed partial class LoginManager : LMMonoSingleton<LoginManager>
                         else
                         {
                             MLPanelMgr.Close(MLPanelMgr.MessageBox);
-                            GameManager.ShowMessage(loginRes.body.errmsg, GameManager.en.enType_Box, string.Empty);
+                            GameManager.ShowMessage(loginRes.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
                         }
                     }
                 }

@@ -66,7 +66,7 @@ namespace Game12
             LogicSeq = res.logicSeq;
             if (!res.result)
             {
-                GameManager.ShowMessage(res.errmsg, GameManager.en.enType_Tip);
+                GameManager.ShowMessage(res.errmsg, GameManager.MessageType.enType_Tip);
                 return;
             }
             mTableChips.AddChip_V(res.betIndex, res.betChip, res.totalChip, res.totalChip - res.betChip);

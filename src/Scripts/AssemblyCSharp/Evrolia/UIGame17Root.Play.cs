@@ -381,7 +381,7 @@ namespace Evrolia
             MLPanelMgr.Close(MLPanelMgr.Loading);
             if (!leave.result)
             {
-                GameManager.ShowMessage(leave.reason, GameManager.en.enType_Tip, string.Empty);
+                GameManager.ShowMessage(leave.reason, GameManager.MessageType.enType_Tip, string.Empty);
                 return;
             }
             if (leave.jetton > -999999999)

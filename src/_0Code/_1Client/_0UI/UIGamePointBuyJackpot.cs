@@ -195,7 +195,7 @@ namespace PointGame {
         }
 
         private void ShowTips(string txt) {
-            GameManager.ShowMessage(txt, GameManager.en.enType_Tip, string.Empty);
+            GameManager.ShowMessage(txt, GameManager.MessageType.enType_Tip, string.Empty);
         }
 
         void OnDestroy() {

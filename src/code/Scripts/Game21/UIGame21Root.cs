@@ -475,7 +475,7 @@ namespace Game21
                 // 退出失败
                 else
                 {
-                    GameManager.ShowMessage(tBody.reason, GameManager.en.enType_Tip, string.Empty);
+                    GameManager.ShowMessage(tBody.reason, GameManager.MessageType.enType_Tip, string.Empty);
                 }
             }
         }

@@ -514,7 +514,7 @@ public partial class UIGame30Root
 
     private void ShowTips(string msg)
     {
-        GameManager.ShowMessage(msg, GameManager.en.enType_Tip);
+        GameManager.ShowMessage(msg, GameManager.MessageType.enType_Tip);
     }
 
     private void ShowGambleBtn(bool show)

@@ -98,7 +98,7 @@ public class UIGame5Root : GameRoot<UIGame5Root>
 
     public void ShowTips(string tips)
     {
-        GameManager.ShowMessage(tips, GameManager.en.enType_Tip);
+        GameManager.ShowMessage(tips, GameManager.MessageType.enType_Tip);
     }
 
     private void OnRoomEnter(int eventId, object data)

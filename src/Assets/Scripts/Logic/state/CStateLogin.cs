@@ -30,7 +30,7 @@ public class CStateLogin : CStateBase
         }
         else if (mConnectStarted)
         {
-            GameManager.ShowMessage(mReason, GameManager.en.enType_Box);
+            GameManager.ShowMessage(mReason, GameManager.MessageType.enType_Box);
             mReason = string.Empty;
         }
     }

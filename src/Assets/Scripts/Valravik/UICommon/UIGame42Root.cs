@@ -456,7 +456,7 @@ namespace Valravik
         {
             if (!sit.result)
             {
-                GameManager.ShowMessage(sit.errmsg, GameManager.en.enType_Tip);
+                GameManager.ShowMessage(sit.errmsg, GameManager.MessageType.enType_Tip);
                 return;
             }
             bool isMe = sit.member.id == LoginManager.GetInstance().GetAccountBaseInfo().id;
@@ -487,7 +487,7 @@ namespace Valravik
         {
             if (!back.result)
             {
-                GameManager.ShowMessage(back.reason, GameManager.en.enType_Tip);
+                GameManager.ShowMessage(back.reason, GameManager.MessageType.enType_Tip);
                 return;
             }
             if (back.levelPlayerId == LoginManager.GetInstance().GetAccountBaseInfo().id)

@@ -429,7 +429,7 @@ namespace Valravik
                 {
                     //有玩家
                     string keyStr = LocManager.GetInstance().GetString(LocKey.KEY_SEAT_HAVE_PLAYER);
-                    GameManager.ShowMessage(keyStr, GameManager.en.enType_Tip, string.Empty);
+                    GameManager.ShowMessage(keyStr, GameManager.MessageType.enType_Tip, string.Empty);
                     MLPanelMgr.Close(MLPanelMgr.TakeCoin);
                     return;
                 }
@@ -499,7 +499,7 @@ namespace Valravik
                 if (UIGame42Root.GetInstance() != null && UIGame42Root.GetInstance().HaveHeadPlayer(mChairId))
                 {
                     string keyStr = LocManager.GetInstance().GetString(LocKey.KEY_SEAT_HAVE_PLAYER);
-                    GameManager.ShowMessage(keyStr, GameManager.en.enType_Tip, string.Empty);
+                    GameManager.ShowMessage(keyStr, GameManager.MessageType.enType_Tip, string.Empty);
                     MLPanelMgr.Close(MLPanelMgr.TakeCoin);
                     return;
                 }

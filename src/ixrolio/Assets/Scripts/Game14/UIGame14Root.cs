@@ -226,7 +226,7 @@ public class UIGame14Root : GameRoot<UIGame14Root>
         SC_CMD_ROOM_SITDOWN_body body = info.Parse<SC_CMD_ROOM_SITDOWN>().body;
         if (!body.result)
         {
-            GameManager.ShowMessage(body.errmsg, GameManager.en.enType_Tip);
+            GameManager.ShowMessage(body.errmsg, GameManager.MessageType.enType_Tip);
             return;
         }
         RoomMember member = body.member;
@@ -554,7 +554,7 @@ public class UIGame14Root : GameRoot<UIGame14Root>
         List<int> cards = mCardData.GetAcceptList();
         if (!mCardData.isOutOfLastCard || cards == null)
         {
-            GameManager.ShowMessage(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME14_CANNOT_PLAY), GameManager.en.enType_Tip);
+            GameManager.ShowMessage(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_GAME14_CANNOT_PLAY), GameManager.MessageType.enType_Tip);
             return;
         }
         SendPlay(cards);

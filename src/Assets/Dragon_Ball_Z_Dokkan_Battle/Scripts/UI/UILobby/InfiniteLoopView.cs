@@ -493,7 +493,7 @@ internal class InfiniteLoopView : MonoBehaviour
             string txt = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_STILL_AT_GAME);
             txt = txt.Replace("{GAMENAME}", GameNameUtil.GetDisplayName(LMMonoSingleton<LobbyManager>.GetInstance().GameName));
 
-            GameManager.ShowMessage(txt, GameManager.en.enType_Box, string.Empty);
+            GameManager.ShowMessage(txt, GameManager.MessageType.enType_Box, string.Empty);
             bRes = false;
         }
 

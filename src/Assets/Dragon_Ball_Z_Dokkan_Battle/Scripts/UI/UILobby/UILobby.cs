@@ -70,7 +70,7 @@ public class UILobby : MonoBehaviour
         if (!string.IsNullOrEmpty(reason))
         {
             LobbyManager.GetInstance().SetBackLobbyReason(string.Empty);
-            GameManager.ShowMessage(reason, GameManager.en.enType_Box);
+            GameManager.ShowMessage(reason, GameManager.MessageType.enType_Box);
         }
         if (GameManager.GetInstance().GetCurFunc() == GameFunc.enFunc_SevenPage)
         {

@@ -192,7 +192,7 @@ namespace Game17New
 			}
 			else
 			{
-				GameManager.ShowMessage(leaveMsg.reason, GameManager.en.enType_Tip, string.Empty);
+				GameManager.ShowMessage(leaveMsg.reason, GameManager.MessageType.enType_Tip, string.Empty);
 			}
 		}
 		internal void biuh(int[][] positions)

@@ -437,10 +437,10 @@ public class UIGame40Root : GameRoot<UIGame40Root>
         LogicSeq = res.logicSeq;
         if (!res.result)
         {
-            GameManager.ShowMessage(res.errmsg, GameManager.en.enType_Tip);
+            GameManager.ShowMessage(res.errmsg, GameManager.MessageType.enType_Tip);
             return;
         }
         ClearAllBets();
-        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_GAME40_BET_OK), GameManager.en.enType_Tip);
+        GameManager.ShowMessage(LocManager.GetInstance().GetString(LocKey.KEY_GAME40_BET_OK), GameManager.MessageType.enType_Tip);
     }
 }

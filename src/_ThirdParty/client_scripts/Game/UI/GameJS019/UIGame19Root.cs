@@ -856,7 +856,7 @@ namespace Game19
             }
             else
             {
-                GameManager.ShowMessage(body.reason, GameManager.en.enType_Tip, string.Empty);
+                GameManager.ShowMessage(body.reason, GameManager.MessageType.enType_Tip, string.Empty);
             }
         }
 

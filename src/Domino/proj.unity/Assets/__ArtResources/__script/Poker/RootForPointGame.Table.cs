@@ -142,7 +142,7 @@ public partial class RootForPointGame
 
     public void ShowTips(string tips)
     {
-        GameManager.ShowMessage(tips, GameManager.en.enType_Tip);
+        GameManager.ShowMessage(tips, GameManager.MessageType.enType_Tip);
     }
 
     void Awake()

@@ -7,7 +7,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
     public bool mFirstLogin = false;
 
     public enum
-    en
+    MessageType
     {
         enType_Box,
         enType_Tip
@@ -67,17 +67,17 @@ public partial class GameManager : LMMonoSingleton<GameManager>
         SetGame();
     }
     //0 box  1 tip
-    public static void ShowMessage(string msg,en type,string title = "")
+    public static void ShowMessage(string msg,MessageType type,string title = "")
     {
         switch (type)
         {
-            case en.enType_Box:
+            case MessageType.enType_Box:
                 if(MLPanelMgr.GetCurActivePageKey().CompareTo(MLPanelMgr.MessageBox) == 0)
                 {
                     MLPanelMgr.Close(MLPanelMgr.MessageBox);
                 }
                 break;
-            case en.enType_Tip:
+            case MessageType.enType_Tip:
                 if (MLPanelMgr.GetCurActivePageKey().CompareTo(MLPanelMgr.Tips) == 0)
                 {
                     MLPanelMgr.Close(MLPanelMgr.Tips);
@@ -108,10 +108,10 @@ public partial class GameManager : LMMonoSingleton<GameManager>
         }
         switch (type)
         {
-            case en.enType_Box:
+            case MessageType.enType_Box:
                 _ShowMessageBox(strTitle, strMessage);
                 break;
-            case en.enType_Tip:
+            case MessageType.enType_Tip:
                 ShowTips(strMessage);
                 break;
             default:

@@ -62,7 +62,7 @@ public class UIBankRecordPage : MonoBehaviour
         ClientProto.SC_CMD_QUERY_BANK_RECORD_DETAIL detail = (ClientProto.SC_CMD_QUERY_BANK_RECORD_DETAIL)data;
         if (!detail.body.result)
         {
-            GameManager.ShowMessage(detail.body.errmsg, GameManager.en.enType_Box);
+            GameManager.ShowMessage(detail.body.errmsg, GameManager.MessageType.enType_Box);
             return;
         }
         mDetailDateText.text = detail.body.date;
