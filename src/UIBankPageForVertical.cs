@@ -132,7 +132,7 @@ public class UIBankPageForVertical : MonoBehaviour
         }
 
         ClientProto.CS_CMD_BANK_RULE request = new ClientProto.CS_CMD_BANK_RULE();
-        request.cmd = 98;
+        request.cmd = (int)ProtoIndexes.CMD_BANK_RULE;
         request.body = new ClientProto.CS_CMD_BANK_RULE_body();
         request.body.ruleType = 0;
 

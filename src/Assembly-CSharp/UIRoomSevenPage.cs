@@ -769,7 +769,7 @@ public class UIRoomSevenPage : MonoBehaviour
     void SendMsg()
     {
         ClientProto.CS_SUBS_LOBBY_WORD_7POKER lobby_word = new ClientProto.CS_SUBS_LOBBY_WORD_7POKER();
-        lobby_word.cmd = 93;
+        lobby_word.cmd = (int)ProtoIndexes.CMD_LOBBY_WORD_7POKER;
 
         string msgJson = JsonUtility.ToJson(lobby_word);
         WsNetMgr.Send(msgJson, false);

@@ -80,7 +80,7 @@ public class UIAnnouncementPage : MonoBehaviour
     {
         MLPanelMgr.Show(MLPanelMgr.Busy, false);
         ClientProto.CS_CMD_RULES_NEWS query_news_req = new ClientProto.CS_CMD_RULES_NEWS();
-        query_news_req.cmd = 66;
+        query_news_req.cmd = (int)ProtoIndexes.CMD_QUERY_RULES_NEWS;
         query_news_req.body = new ClientProto.CS_CMD_RULES_NEWS_body();
         query_news_req.body.isRules = true;
         string val = JsonUtility.ToJson(query_news_req);

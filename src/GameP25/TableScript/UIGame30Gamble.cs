@@ -465,7 +465,7 @@ public class UIGame30Gamble : MonoBehaviour
             MLPanelMgr.Show(MLPanelMgr.Loading, false);
             GameManager.GetInstance().SetCurFunc(GameFunc.enFunc_5Joker);
             GameManager.GetInstance().LeaveGame("30");
-            string data = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
+            string data = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = (int)ProtoIndexes.CMD_ROOM_BACKLOBBY });
             WsNetMgr.Send(data, false);
         }
     }

@@ -452,7 +452,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
     {
         ClientProto.CS_SUBS_LEAVE_NUMBERGAME_LOBBY sendData = new ClientProto.CS_SUBS_LEAVE_NUMBERGAME_LOBBY()
         {
-            cmd = 91
+            cmd = (int)ProtoIndexes.CMD_LEAVE_NUMBERGAME_LOBBY
         };
         string sendString = UnityEngine.JsonUtility.ToJson(sendData);
         WsNetMgr.Send(sendString);

@@ -475,7 +475,7 @@ namespace Valravik
             string fStrHDJson;
             CS_CMD_LOBBY_WORD_GAME gameWordFlash = new CS_CMD_LOBBY_WORD_GAME
             {
-                cmd = 109,
+                cmd = (int)ProtoIndexes.CMD_LOBBY_WORD_GAME,
                 body = new CS_CMD_LOBBY_WORD_GAME_body
                 {
                     gameId = _gameIdStr,

@@ -1009,7 +1009,7 @@ public partial class UIGame6Root : MonoBehaviour
             LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_SevenPage);
             LMMonoSingleton<GameManager>.GetInstance().LeaveGame(GameId);
             MLPanelMgr.Show(MLPanelMgr.Wait, false);
-            string json = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
+            string json = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = (int)ProtoIndexes.CMD_ROOM_BACKLOBBY });
             WsNetMgr.Send(json, false);
         }
     }

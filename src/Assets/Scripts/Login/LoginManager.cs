@@ -690,7 +690,7 @@ public sealed partial class LoginManager : LMMonoSingleton<LoginManager>
         MLPanelMgr.Show(MLPanelMgr.LoginWait, false);
 
         ClientProto.CS_CMD_LOGIN loginReq = new ClientProto.CS_CMD_LOGIN();
-        loginReq.cmd = 1;
+        loginReq.cmd = (int)ProtoIndexes.CMD_LOGIN;
         loginReq.body = new ClientProto.CS_CMD_LOGIN_body();
         loginReq.body.account = account;
         loginReq.body.password = pwd;
@@ -714,7 +714,7 @@ public sealed partial class LoginManager : LMMonoSingleton<LoginManager>
         userPassword = pwd;
 
         ClientProto.CS_CMD_REGISTER regReq = new ClientProto.CS_CMD_REGISTER();
-        regReq.cmd = 2;
+        regReq.cmd = (int)ProtoIndexes.CMD_REGISTER;
         regReq.body = new ClientProto.CS_CMD_REGISTER_body();
         regReq.body.account = account;
         regReq.body.password = pwd;
@@ -747,7 +747,7 @@ public sealed partial class LoginManager : LMMonoSingleton<LoginManager>
         MLPanelMgr.Show(MLPanelMgr.LoginWait, false);
 
         ClientProto.CS_CMD_QUERY_CURRENTFIXROOM querRoom = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM();
-        querRoom.cmd = 46;
+        querRoom.cmd = (int)ProtoIndexes.CMD_QUERY_CURRENTFIXROOM;
         querRoom.body = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM_body();
         querRoom.body.gameid = gameid;
         string sendMsg = JsonUtility.ToJson(querRoom);
@@ -759,7 +759,7 @@ public sealed partial class LoginManager : LMMonoSingleton<LoginManager>
         MLPanelMgr.Show(MLPanelMgr.Wait, false);
         ClientProto.CS_GET_URL_AD querRoom = new ClientProto.CS_GET_URL_AD();
         querRoom.appId=(Application.platform == RuntimePlatform.WindowsPlayer) ? NORMAL_APP_ID[0] : Application.identifier;
-		querRoom.cmd = 83;
+		querRoom.cmd = (int)ProtoIndexes.CMD_GET_URL_AD;
 		string sendMsg = JsonUtility.ToJson (querRoom);
 		WsNetMgr.Send (sendMsg);
 	}
@@ -767,7 +767,7 @@ public sealed partial class LoginManager : LMMonoSingleton<LoginManager>
     public void ReqChangeLanguage()
     {
         ClientProto.CS_LANGUAGE_CHOOSE languageReq = new ClientProto.CS_LANGUAGE_CHOOSE();
-        languageReq.cmd = 102;
+        languageReq.cmd = (int)ProtoIndexes.CS_LANGUAGE_CHOOSE;
         languageReq.language = UIDropDown.getCurrentLocalization();
         string sendMsg = JsonUtility.ToJson(languageReq);
         WsNetMgr.Send(sendMsg);

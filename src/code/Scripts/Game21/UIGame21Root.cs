@@ -487,7 +487,7 @@ namespace Game21
             LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_BirdParty);
             MLPanelMgr.Show(MLPanelMgr.Loading, false);
 
-            string data = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
+            string data = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = (int)ProtoIndexes.CMD_ROOM_BACKLOBBY });
             WsNetMgr.Send(data, false);
         }
 

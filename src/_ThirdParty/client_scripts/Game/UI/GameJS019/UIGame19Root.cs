@@ -1885,7 +1885,7 @@ namespace Game19
         {
             LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(GameFunc.enFunc_SuperDragon);
             MLPanelMgr.Show(MLPanelMgr.Loading, false);
-            string strJson = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
+            string strJson = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY() { cmd = (int)ProtoIndexes.CMD_ROOM_BACKLOBBY });
             WsNetMgr.Send(strJson, false);
         }
 

@@ -120,7 +120,7 @@ public class UIInputNamePage : MonoBehaviour
         if (!LMMonoSingleton<LoginManager>.GetInstance().IsOffline())
         {
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD req = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD();
-            req.cmd = 92;
+            req.cmd = (int)ProtoIndexes.CS_SUBS_QUERY_MAIL_ISREAD;
             string json = JsonUtility.ToJson(req);
             WsNetMgr.Send(json, false);
         }
