@@ -131,13 +131,12 @@ public class UIBankPageForVertical : MonoBehaviour
             transform.GetComponent<UIWhirlScp>().enabled = true;
         }
 
-        ClientProto.CS_CMD_BANK_RULE ssr = new ClientProto.CS_CMD_BANK_RULE();
-        ssr.cmd = 98;
-        ssr.body = new ClientProto.CS_CMD_BANK_RULE_body();
-        ssr.body.ruleType = 0;
+        ClientProto.CS_CMD_BANK_RULE request = new ClientProto.CS_CMD_BANK_RULE();
+        request.cmd = (int)ProtoIndexes.CMD_BANK_RULE;
+        request.body = new ClientProto.CS_CMD_BANK_RULE_body();
+        request.body.ruleType = 0;
 
-        string zwr = JsonUtility.ToJson(ssr);
-        WsNetMgr.Send(zwr, false);
+        WsNetMgr.Send(JsonUtility.ToJson(request), false);
     }
 
 
@@ -405,7 +404,7 @@ public class UIBankPageForVertical : MonoBehaviour
             {
                 message = string.Empty;
 
-                GameManager.ShowMessage(result.insertBank.body.errmsg, GameManager.en.enType_Box);
+                GameManager.ShowMessage(result.insertBank.body.errmsg, GameManager.MessageType.enType_Box);
             }
         }
         else if (result.doingDeposit != null)
@@ -420,7 +419,7 @@ public class UIBankPageForVertical : MonoBehaviour
             else
             {
                 message = string.Empty;
-                GameManager.ShowMessage(result.doingDeposit.body.errmsg, GameManager.en.enType_Box);
+                GameManager.ShowMessage(result.doingDeposit.body.errmsg, GameManager.MessageType.enType_Box);
             }
 
         }
@@ -436,7 +435,7 @@ public class UIBankPageForVertical : MonoBehaviour
             else
             {
                 message = string.Empty;
-                GameManager.ShowMessage(result.doingWithdraw.body.errmsg, GameManager.en.enType_Box);
+                GameManager.ShowMessage(result.doingWithdraw.body.errmsg, GameManager.MessageType.enType_Box);
             }
         }
 
@@ -494,7 +493,7 @@ public class UIBankPageForVertical : MonoBehaviour
         {
             MLPanelMgr.Close(MLPanelMgr.Wait);
 
-            GameManager.ShowMessage(a.body.errmsg, GameManager.en.enType_Box);
+            GameManager.ShowMessage(a.body.errmsg, GameManager.MessageType.enType_Box);
             return;
         }
 
@@ -502,7 +501,7 @@ public class UIBankPageForVertical : MonoBehaviour
         if (a.body.bank == null)
         {
             MLPanelMgr.Close(MLPanelMgr.Wait);
-            GameManager.ShowMessage("Something Error", GameManager.en.enType_Box);
+            GameManager.ShowMessage("Something Error", GameManager.MessageType.enType_Box);
             return;
         }
         this._bankNameAndLengthInfo = a.body.bank;
@@ -544,7 +543,7 @@ public class UIBankPageForVertical : MonoBehaviour
         }
         else
         {
-            GameManager.ShowMessage(result.bankRule.body.errmsg, GameManager.en.enType_Box);
+            GameManager.ShowMessage(result.bankRule.body.errmsg, GameManager.MessageType.enType_Box);
         }
     }
 
@@ -803,7 +802,7 @@ public class UIBankPageForVertical : MonoBehaviour
         else
         {
             MLPanelMgr.Close(MLPanelMgr.Wait);
-            GameManager.ShowMessage(a.body.errmsg, GameManager.en.enType_Box);
+            GameManager.ShowMessage(a.body.errmsg, GameManager.MessageType.enType_Box);
         }
     }
     void showAnnouncePage(string a)

@@ -191,7 +191,7 @@ namespace Game17New
 			}
 			else
 			{
-				GameManager.ShowMessage(leaveMsg.reason, GameManager.en.enType_Tip, string.Empty);
+				GameManager.ShowMessage(leaveMsg.reason, GameManager.MessageType.enType_Tip, string.Empty);
 			}
 		}
 		internal void OnRedEnvelopeFly(int[][] positions)
