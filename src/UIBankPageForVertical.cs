@@ -602,11 +602,6 @@ public class UIBankPageForVertical : MonoBehaviour
     }
     void onDepositSubmit()
     {
-        if (!ChecInterval("TIME_CLICL_DEPOSIT"))
-        {
-            return;
-        }
-
         string errorMsg = null;
 
         if (!hasString(this.m_DepositAmountH.text))
@@ -620,7 +615,10 @@ public class UIBankPageForVertical : MonoBehaviour
 
         if (errorMsg == null)
         {
-            LobbyManager.GetInstance().DoingDeposit(getInputAmount(this.m_DepositAmountH.text), mDepositDateH.GetDate().ToString("yyyy-MM-dd"));
+            if (ChecInterval("TIME_CLICL_DEPOSIT"))
+            {
+                LobbyManager.GetInstance().DoingDeposit(getInputAmount(this.m_DepositAmountH.text), mDepositDateH.GetDate().ToString("yyyy-MM-dd"));
+            }
         }
         else
         {
@@ -638,11 +636,6 @@ public class UIBankPageForVertical : MonoBehaviour
     }
     void onWithdrawSubmit()
     {
-        if (!ChecInterval("TIME_CLICL_WITHDRAW"))
-        {
-            return;
-        }
-
         string errorMsg = null;
 
         if (!hasString(this.m_WithdrawAmountH.text))
@@ -653,6 +646,10 @@ public class UIBankPageForVertical : MonoBehaviour
         {
             errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
+        else if (!hasString(this.m_WithdrawPasswordH.text))
+        {
+            errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocManager.Locs.LOGIN_PASSWORD) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_NOT_NULL);
+        }
 
         if (errorMsg == null)
         {
@@ -661,9 +658,9 @@ public class UIBankPageForVertical : MonoBehaviour
             {
                 errorMsg = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_BALANCE);
             }
-            else
+            else if (ChecInterval("TIME_CLICL_WITHDRAW"))
             {
-                LobbyManager.GetInstance().DoingWithdraw(check);
+                LobbyManager.GetInstance().DoingWithdraw(check, this.m_WithdrawPasswordH.text);
             }
         }
 

@@ -112,7 +112,10 @@ public class BankTests
             StandIn.Click("m_WithdrawAmountH");
             Keypad("UIBankPageForVertical", "200000");
             StandIn.Click("m_WithdrawSubmitH");
-            Assert.NotNull(h.Got("{\"cmd\":70,", "\"amount\":200000"));
+            Assert.True(h.Shows("mTipsText  text=\"Password cannot be empty.\""));
+            StandIn.Type("m_WithdrawPasswordH", "1234");
+            StandIn.Click("m_WithdrawSubmitH");
+            Assert.NotNull(h.Got("{\"cmd\":70,", "\"amount\":200000,\"password\":\"1234\""));
             Assert.True(h.RunUntil(() => h.Shows("mContentText  text=\"Your withdrawal has been submitted.\"")));
             StandIn.Click("UIMessageBoxPage/mOkButton");
             StandIn.Click("m_WithdrawSubmitH");
@@ -132,18 +135,24 @@ public class BankTests
             Assert.True(h.RunUntil(() => h.Shows("m_WithdrawBalanceH  text=\"250,000\"")));
             StandIn.Click("m_WithdrawAmountH");
             Keypad("UIBankPageForVertical", "250001");
+            StandIn.Type("m_WithdrawPasswordH", "9999");
             StandIn.Click("m_WithdrawSubmitH");
             Assert.True(h.Shows("mTipsText  text=\"Withdraw amount > balance\""));
-            // the whole balance may go, but the refused submit above started the minute
+            // the refused submit above doesn't start the minute: the whole balance may go, and the server checks the password
             StandIn.Click("m_WithdrawAmountH");
             Keypad("UIBankPageForVertical", "250000");
+            StandIn.Click("m_WithdrawSubmitH");
+            Assert.NotNull(h.Got("{\"cmd\":70,", "\"amount\":250000,\"password\":\"9999\""));
+            Assert.True(h.RunUntil(() => h.Shows("mContentText  text=\"Wrong withdraw password.\"")));
+            StandIn.Click("UIMessageBoxPage/mOkButton");
+            StandIn.Type("m_WithdrawPasswordH", "1234");
             StandIn.Click("m_WithdrawSubmitH");
             Assert.True(h.Shows("mContentText  text=\"The interval between two clicks of the button is one minute.\""));
             StandIn.Click("UIMessageBoxPage/mOkButton");
             PlayerPrefs.SetString("TIME_CLICL_WITHDRAW", SecondsSince1970(-61).ToString());
             StandIn.Click("m_WithdrawSubmitH");
-            Assert.NotNull(h.Got("{\"cmd\":70,", "\"amount\":250000"));
-            Assert.Single(h.Server.Received.FindAll(m => m.StartsWith("{\"cmd\":70,")));
+            Assert.True(h.RunUntil(() => h.Shows("mContentText  text=\"Your withdrawal has been submitted.\"")));
+            Assert.Equal(2, h.Server.Received.FindAll(m => m.StartsWith("{\"cmd\":70,")).Count);
         }
     }
 
@@ -166,13 +175,15 @@ public class BankTests
             StandIn.Click("UIBankGartaroPage/mWithdrawAmount");
             Keypad("UIBankGartaroPage", "300000");
             StandIn.Click("mWithdrawSubmit");
+            Assert.True(h.Shows("mTipsText  text=\"Password cannot be empty.\""));
+            StandIn.Type("mWithdrawPassword", "1234");
+            StandIn.Click("mWithdrawSubmit");
             Assert.True(h.Shows("mTipsText  text=\"Withdraw amount > balance\""));
             Assert.Null(h.Server.Received.Find(m => m.StartsWith("{\"cmd\":70,")));
-            PlayerPrefs.SetString("TIME_CLICL_WITHDRAW_GARTARO", SecondsSince1970(-61).ToString());
             StandIn.Click("UIBankGartaroPage/mWithdrawAmount");
             Keypad("UIBankGartaroPage", "1000");
             StandIn.Click("mWithdrawSubmit");
-            Assert.NotNull(h.Got("{\"cmd\":70,", "\"amount\":1000"));
+            Assert.NotNull(h.Got("{\"cmd\":70,", "\"amount\":1000,\"password\":\"1234\""));
             Assert.True(h.RunUntil(() => h.Shows("mContentText  text=\"Your withdrawal has been submitted.\"")));
             StandIn.Click("UIMessageBoxPage/mOkButton");
             StandIn.Click("mWithdrawSubmit");

@@ -71,14 +71,15 @@ public partial class LobbyManager
     }
 
     /// <summary>
-    /// 取款到绑定的银行卡
+    /// 取款到绑定的银行卡, 取款密码由服务器核对
     /// </summary>
-    public void DoingWithdraw(long amount)
+    public void DoingWithdraw(long amount, string password)
     {
         ClientProto.CS_CMD_DOING_WITHDRAW req = new ClientProto.CS_CMD_DOING_WITHDRAW();
         req.cmd = (int)ProtoIndexes.CMD_DOING_WITHDRAW;
         req.body = new ClientProto.CS_CMD_DOING_WITHDRAW_body();
         req.body.amount = amount;
+        req.body.password = password;
         SendBankRequest(JsonUtility.ToJson(req));
     }
 

@@ -80,39 +80,40 @@ public class UIBankGartaroPage : MonoBehaviour
 
 	private void OnWithdrawSubmitBtnClick()
 	{
-		if (TimeCountdown("TIME_CLICL_WITHDRAW_GARTARO"))
+		string text = null;
+		if (!CheckStringNotNull(mWithdrawAmount.text))
 		{
-			string text = null;
-			if (!CheckStringNotNull(mWithdrawAmount.text))
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_NOT_NULL);
+		}
+		else if (Number(mWithdrawAmount.text) < 0)
+		{
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+		}
+		else if (!CheckStringNotNull(mWithdrawPassword.text))
+		{
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocManager.Locs.LOGIN_PASSWORD) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_NOT_NULL);
+		}
+		if (text == null)
+		{
+			long num = Number(mWithdrawAmount.text);
+			if (num > mQueryWithdrawCache.body.balance)
 			{
-				text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_NOT_NULL);
+				text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_BALANCE);
 			}
-			else if (Number(mWithdrawAmount.text) < 0)
+			else if (TimeCountdown("TIME_CLICL_WITHDRAW_GARTARO"))
 			{
-				text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+				LMMonoSingleton<LobbyManager>.GetInstance().DoingWithdraw(num, mWithdrawPassword.text);
 			}
-			if (text == null)
+		}
+		if (text != null)
+		{
+			GameObject gameObject = MLPanelMgr.Show(MLPanelMgr.Tips, false);
+			if ((bool)gameObject)
 			{
-				long num = Number(mWithdrawAmount.text);
-				if (num > mQueryWithdrawCache.body.balance)
+				UITipsPage component = gameObject.GetComponent<UITipsPage>();
+				if ((bool)component)
 				{
-					text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + LMMonoSingleton<LocManager>.GetInstance().GetString(LocKey.KEY_BANK_WITHDRAW_BALANCE);
-				}
-				else
-				{
-					LMMonoSingleton<LobbyManager>.GetInstance().DoingWithdraw(num);
-				}
-			}
-			if (text != null)
-			{
-				GameObject gameObject = MLPanelMgr.Show(MLPanelMgr.Tips, false);
-				if ((bool)gameObject)
-				{
-					UITipsPage component = gameObject.GetComponent<UITipsPage>();
-					if ((bool)component)
-					{
-						component.ShowTips(text, 1f);
-					}
+					component.ShowTips(text, 1f);
 				}
 			}
 		}

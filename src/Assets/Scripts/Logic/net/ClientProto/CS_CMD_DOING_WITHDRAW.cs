@@ -13,5 +13,6 @@ namespace ClientProto
     public class CS_CMD_DOING_WITHDRAW_body
     {
         public long amount;
+        public string password;
     }
 }
